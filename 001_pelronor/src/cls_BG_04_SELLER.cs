@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using bits_controls;
 using System.Runtime.CompilerServices;
-using bits_globals;
 using FirebirdSql.Data.FirebirdClient;
 
 

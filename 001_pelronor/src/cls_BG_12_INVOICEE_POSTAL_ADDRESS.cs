@@ -1,4 +1,3 @@
-using bits_controls.cls_MonthCalendar;
 
 using FirebirdSql;
 using FirebirdSql.Data.FirebirdClient;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
-using bits_controls;
 using s2industries.ZUGFeRD;
 using pelronor;
 

@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml.XPath;
 
-using bits_controls.cls_MonthCalendar;
 
 using FirebirdSql;
 using FirebirdSql.Data.FirebirdClient;

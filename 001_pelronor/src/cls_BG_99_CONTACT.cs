@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using bits_controls;
 using System.Runtime.CompilerServices;
-using bits_globals;
 using FirebirdSql.Data.FirebirdClient;
 
 

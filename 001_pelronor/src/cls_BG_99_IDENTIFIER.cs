@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using bits_controls.cls_MonthCalendar;
 
 using FirebirdSql;
 using FirebirdSql.Data.FirebirdClient;

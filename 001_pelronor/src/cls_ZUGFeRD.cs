@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using bits_controls;
 using FirebirdSql.Data.FirebirdClient;
 using System.Collections.Generic;
 using System.Windows.Forms;

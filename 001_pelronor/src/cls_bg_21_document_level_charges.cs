@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.XPath;
 using s2industries.ZUGFeRD;
-using bits_controls;
 
 namespace pelronor
 {

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using s2industries.ZUGFeRD;
-using bits_controls;
 
 namespace pelronor
 {

@@ -4,11 +4,7 @@ using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Text;
-using ns_bits_allgemein;
-using ns_bits_controls_io;
-using ns_bits_dateisystem;
 using pelronor;
-using ns_bits_verknuepfung;
 using s2industries.ZUGFeRD;
 
 namespace pelronor

@@ -186,11 +186,11 @@ internal class cls_fb_db_verbindung
             catch (Exception ex_conn_string)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(
-                    v_ex: ex_conn_string, 
-                    v_show: false, 
-                    v_p_log_ebene: true, 
-                    v_ohne_exception: false, 
-                    l_logs: $"{l_anz_logs_try}" 
+                    ex_conn_string, 
+                    false, 
+                    true, 
+                    false, 
+                    $"{l_anz_logs_try}" 
                 );
             }
             l_anz_logs_while = 0;
@@ -198,10 +198,10 @@ internal class cls_fb_db_verbindung
             if (!l_try)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break;}
             n_schleifen_zaehler++;
@@ -237,20 +237,20 @@ internal class cls_fb_db_verbindung
             if (!p_fb_connection_string.Contains("initial catalog"))
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: false
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    false
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
                 break;
             }
             l_anz_logs_while++;
             if (p_fb_connection_string.Contains("initial catalog;"))
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: false
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    false
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
                 break;
             }
             l_anz_logs_try = 0;
@@ -266,21 +266,21 @@ internal class cls_fb_db_verbindung
             catch (Exception ex_connection)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(
-                    v_ex: ex_connection, 
-                    v_show: false, 
-                    v_p_log_ebene: true, 
-                    v_ohne_exception: false, 
-                    l_logs: $"{l_anz_logs_try}" 
+                    ex_connection, 
+                    false, 
+                    true, 
+                    false, 
+                    $"{l_anz_logs_try}" 
                 );
             }
             l_anz_logs_while++;
             if (!l_try)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break; }
             n_schleifen_zaehler++;

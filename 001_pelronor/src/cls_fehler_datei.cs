@@ -36,10 +36,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -52,10 +52,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -105,11 +105,11 @@ namespace pelronor
                 catch (Exception try_err)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(
-                            try_err_ex: try_err,
-                            l_stop: false,
-                            l_err_anzeigen: false,
-                            l_muss_anzeigen: true,
-                            l_ueberschrift: z_try.ToString()
+                            try_err,
+                            false,
+                            false,
+                            true,
+                            z_try.ToString()
                         );
                 }
                 // 
@@ -119,10 +119,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -139,10 +139,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -190,10 +190,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -206,10 +206,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -294,11 +294,11 @@ namespace pelronor
                 catch (Exception try_err)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(
-                            try_err_ex: try_err,
-                            l_stop: false,
-                            l_err_anzeigen: false,
-                            l_muss_anzeigen: true,
-                            l_ueberschrift: z_try.ToString()
+                            try_err,
+                            false,
+                            false,
+                            true,
+                            z_try.ToString()
                         );
                 }
                 // 
@@ -310,10 +310,10 @@ namespace pelronor
                     //
                     // Anzeige weil Fehlerprotokoll und nicht mehr wird.
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -361,11 +361,11 @@ namespace pelronor
                 catch (Exception try_err)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(
-                            try_err_ex: try_err,
-                            l_stop: false,
-                            l_err_anzeigen: true,
-                            l_muss_anzeigen: false,
-                            l_ueberschrift: z_try.ToString()
+                            try_err,
+                            false,
+                            true,
+                            false,
+                            z_try.ToString()
                         );
                 }
             }

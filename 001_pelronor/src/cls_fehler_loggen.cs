@@ -68,10 +68,10 @@ namespace pelronor
                 if (!ok)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -90,10 +90,10 @@ namespace pelronor
                 if (!ok)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -192,10 +192,10 @@ namespace pelronor
                 if (!ok)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: false,
-                            l_err_anzeigen: true,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            false,
+                            true,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -227,21 +227,21 @@ namespace pelronor
             catch (Exception try_err)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(
-                        try_err_ex: try_err,
-                        l_stop: false,
-                        l_err_anzeigen: false,
-                        l_muss_anzeigen: true,
-                        l_ueberschrift: z_try.ToString()
+                        try_err,
+                        false,
+                        false,
+                        true,
+                        z_try.ToString()
                     );
             }
             z_stop++;
             if (!sw_ok)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        l_stop: true,
-                        l_voll_stop: false,
-                        l_err_anzeigen: true,
-                        l_ueberschrift: z_stop.ToString()
+                        true,
+                        false,
+                        true,
+                        z_stop.ToString()
                     );
             }
             if (cls_statics.p_eigenschaften.p_stop)
@@ -301,10 +301,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: true,
-                                l_voll_stop: true,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                true,
+                                true,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)

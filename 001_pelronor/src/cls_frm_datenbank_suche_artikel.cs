@@ -119,9 +119,9 @@ namespace pelronor
                 hh++;
                 if (l_row == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true,
-                    flag_msg_for_user: true,
-                    flag_efb_info_for_program_exit: false,
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                    true,
+                    false,
                     $"{hh}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -135,9 +135,9 @@ namespace pelronor
                 hh++;
                 if (this.p_form.GetType() != typeof(frm_rechnung_erstellen))
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true,
-                    flag_msg_for_user: true,
-                    flag_efb_info_for_program_exit: false,
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                    true,
+                    false,
                     $"{hh}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -216,7 +216,7 @@ namespace pelronor
                 hf_return_02 = false;
                 hf_return_02 = cls_fb_code.p_f_fb_datenbank_schreiben(hf_abfrage_1, false);
                 hh++;
-                if (!hf_return_02) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (!hf_return_02) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
 
@@ -296,7 +296,7 @@ namespace pelronor
                 hf_return_02 = false;
                 hf_return_02 = cls_fb_code.p_f_fb_datenbank_schreiben(hf_abfrage_3, false);
                 hh++;
-                if (!hf_return_02) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (!hf_return_02) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
 
@@ -348,7 +348,7 @@ namespace pelronor
                 hf_return_02 = false;
                 hf_return_02 = cls_fb_code.p_f_fb_datenbank_schreiben(hf_abfrage_4, false);
                 hh++;
-                if (!hf_return_02) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (!hf_return_02) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
 
@@ -387,7 +387,7 @@ namespace pelronor
                 hp_DataTable_01 = null;
                 hp_DataTable_01 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_abfrage_5, false);
                 hh++;
-                if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_col = -1;
                 hf_count_col = hp_DataTable_01.Columns.Count;
@@ -497,7 +497,7 @@ namespace pelronor
                 hp_DataTable_01 = null;
                 hp_DataTable_01 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_abfrage_6, false);
                 hh++;
-                if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_col = -1;
                 hf_count_col = hp_DataTable_01.Columns.Count;
@@ -523,7 +523,7 @@ namespace pelronor
                 hp_DataTable_01 = null;
                 hp_DataTable_01 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_abfrage_7, false);
                 hh++;
-                if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_col = -1;
                 hf_count_col = hp_DataTable_01.Columns.Count;
@@ -556,7 +556,7 @@ namespace pelronor
                     hp_DataTable_01 = null;
                     hp_DataTable_01 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_abfrage_8, false);
                     hh++;
-                    if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                    if (hp_DataTable_01 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     hf_count_col = -1;
                     hf_count_col = hp_DataTable_01.Columns.Count;
@@ -609,7 +609,7 @@ namespace pelronor
                 hp_DataTable_02 = null;
                 hp_DataTable_02 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_suchtext, false);
                 hh++;
-                if (hp_DataTable_02 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_02 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_row = -1;
                 hf_count_row = hp_DataTable_02.Rows.Count;
@@ -632,7 +632,7 @@ namespace pelronor
                 hp_DataTable_03 = null;
                 hp_DataTable_03 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_suchtext, false);
                 hh++;
-                if (hp_DataTable_03 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_03 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_row = -1;
                 hf_count_row = hp_DataTable_03.Rows.Count;
@@ -655,7 +655,7 @@ namespace pelronor
                 hp_DataTable_04 = null;
                 hp_DataTable_04 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_suchtext, false);
                 hh++;
-                if (hp_DataTable_04 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_04 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_row = -1;
                 hf_count_row = hp_DataTable_04.Rows.Count;
@@ -678,7 +678,7 @@ namespace pelronor
                 hp_DataTable_05 = null;
                 hp_DataTable_05 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_suchtext, false);
                 hh++;
-                if (hp_DataTable_05 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_05 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_row = -1;
                 hf_count_row = hp_DataTable_05.Rows.Count;
@@ -713,7 +713,7 @@ namespace pelronor
                 hp_DataTable_06 = null;
                 hp_DataTable_06 = cls_fb_code.p_f_fb_db_daten_auslesen(hf_suchtext, false);
                 hh++;
-                if (hp_DataTable_06 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (hp_DataTable_06 == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 hf_count_row = -1;
                 hf_count_row = hp_DataTable_06.Rows.Count;
@@ -826,14 +826,14 @@ namespace pelronor
                 }
                 catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_Exception: ex,
-                        stop_programm_flow: false,
-                        flag_msg_for_user: true,
-                        flag_efb_info_for_program_exit: false,
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex,
+                        false,
+                        true,
+                        false,
                         $"{hf_Try}");
                 }
                 hh++;
-                if (!hf_return) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(flag_log_for_programmer: true, flag_msg_for_user: true, flag_efb_info_for_program_exit: false, $"{hh}"); }
+                if (!hf_return) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{hh}"); }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
                 hp_cls_thread_frm_dgv_zeile = null;

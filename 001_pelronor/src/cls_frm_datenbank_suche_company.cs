@@ -1,5 +1,3 @@
-using ns_datenbank;
-using ns_select;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -33,7 +33,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -58,7 +58,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row == null) { break; }
@@ -68,7 +68,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS))
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS)) { break; }
@@ -87,7 +87,7 @@ namespace pelronor
                 if (l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENT == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -212,7 +212,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -236,7 +236,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row == null) { break; }
@@ -246,7 +246,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_01_INVOICE_NOTE))
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_01_INVOICE_NOTE)) { break; }
@@ -265,7 +265,7 @@ namespace pelronor
                 if (l_BG_01_INVOICE_NOTE == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -389,7 +389,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -429,7 +429,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row == null) { break; }
@@ -441,7 +441,7 @@ namespace pelronor
                             if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_21_DOCUMENT_LEVEL_CHARGES))
                             {
                                 cls_statics.p_eigenschaften.p_stop =
-                                    cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                    cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                             }
                             if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                             if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_21_DOCUMENT_LEVEL_CHARGES)) { break; }
@@ -457,7 +457,7 @@ namespace pelronor
                                 if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES))
                                 {
                                     cls_statics.p_eigenschaften.p_stop =
-                                        cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                        cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                                 }
                                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                                 if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES)) { break; }
@@ -478,7 +478,7 @@ namespace pelronor
                 if (l_BG_20_DOCUMENT_LEVEL_ALLOWANCE == null && l_BG_21_DOCUMENT_LEVEL_CHARGE == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -673,7 +673,7 @@ namespace pelronor
                 if (lBoo_due == false)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -727,7 +727,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -765,7 +765,7 @@ namespace pelronor
                     if (l_uc_textbox_zahl == null)
                     {
                         cls_statics.p_eigenschaften.p_stop =
-                            cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                            cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                     }
                     if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -793,7 +793,7 @@ namespace pelronor
                     if (l_uc_textbox_zahl == null)
                     {
                         cls_statics.p_eigenschaften.p_stop =
-                            cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                            cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                     }
                     if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -817,7 +817,7 @@ namespace pelronor
                 if (lBoo_x == false)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -891,7 +891,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -914,7 +914,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row == null) { break; }
@@ -924,7 +924,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_99_TAX_SUB_TOTAL))
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_99_TAX_SUB_TOTAL)) { break; }
@@ -943,7 +943,7 @@ namespace pelronor
                 if (l_BG_99_TAX_SUB_TOTAL == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1082,7 +1082,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -1109,7 +1109,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row == null) { break; }
@@ -1119,7 +1119,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_25_INVOICE_LINE))
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_25_INVOICE_LINE)) { break; }
@@ -1138,7 +1138,7 @@ namespace pelronor
                 if (l_BG_25_INVOICE_LINE == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1162,7 +1162,7 @@ namespace pelronor
                 if (l_uc_dgv == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1302,7 +1302,7 @@ namespace pelronor
                 if (lBoo_due == false)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1359,7 +1359,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -1374,7 +1374,7 @@ namespace pelronor
                 if (l_textbox == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1392,7 +1392,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(lStr_kennung) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1412,7 +1412,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row == null) { break; }
@@ -1422,7 +1422,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS))
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                         if (l_frm_dgv_zeile.p_dgv_row.Tag.GetType() != typeof(cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS)) { break; }
@@ -1441,7 +1441,7 @@ namespace pelronor
                 if (l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENT == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1471,7 +1471,7 @@ namespace pelronor
                     if (lBoo_x == false)
                     {
                         cls_statics.p_eigenschaften.p_stop =
-                            cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                            cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                     }
                     if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1502,7 +1502,7 @@ namespace pelronor
                     if (lBoo_x == false)
                     {
                         cls_statics.p_eigenschaften.p_stop =
-                            cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                            cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                     }
                     if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                 }
@@ -1594,7 +1594,7 @@ namespace pelronor
                 if (lBoo_x == false)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1630,7 +1630,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
@@ -1651,7 +1651,7 @@ namespace pelronor
                         if (l_frm_dgv_zeile.p_dgv_row == null)
                         {
                             cls_statics.p_eigenschaften.p_stop =
-                                cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                                cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                         }
                         if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                     }
@@ -1786,7 +1786,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1794,7 +1794,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(l_dtp_name) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
             }
@@ -1808,7 +1808,7 @@ namespace pelronor
                 if (l_uc_dtp == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (l_uc_dtp == null) { break; }
 
@@ -1856,7 +1856,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1864,7 +1864,7 @@ namespace pelronor
                 if (l_BG_ALLOWANCE_CHARGE == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -1872,7 +1872,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(l_reason_code_name) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
             }
@@ -1886,7 +1886,7 @@ namespace pelronor
                 if (l_textbox == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
                 l_BG_ALLOWANCE_CHARGE.reason = l_textbox.Text;
@@ -2014,7 +2014,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -2022,7 +2022,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(l_textbox_name) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
             }
@@ -2044,7 +2044,7 @@ namespace pelronor
                 if (l_textbox == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: false, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(false, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (l_textbox == null) { break; }
 
@@ -2081,7 +2081,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -2089,7 +2089,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(l_textbox_name) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
             }
@@ -2134,7 +2134,7 @@ namespace pelronor
                 if (l_frm_dgv_zeile == null)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -2142,7 +2142,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(l_uc_cob_liste_name) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
 
@@ -2150,7 +2150,7 @@ namespace pelronor
                 if (string.IsNullOrEmpty(l_BG_name) == true)
                 {
                     cls_statics.p_eigenschaften.p_stop =
-                        cls_stop.p_f_err(l_exit_0: true, l_talk: true, l_prompt_loe: false, l_sessage: string.Format("{0}", f_excspt_count));
+                        cls_stop.p_f_err(true, true, false, string.Format("{0}", f_excspt_count));
                 }
                 if (cls_statics.p_eigenschaften.p_stop == true) { break; }
             }

@@ -61,14 +61,14 @@ namespace pelronor
                 }
                 catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex1: ex, l_print_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_try));
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", l_try));
 
                 }
                 l_err++;
                 if (d == null)
                 {
                     // nullpointer
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: true, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_err));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
@@ -85,7 +85,7 @@ namespace pelronor
                     }
                     if (l_selected_rows != 1)
                     {
-                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: true, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_err));
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     if (dr_r == null)
@@ -95,7 +95,7 @@ namespace pelronor
                         l_err++;
                         if (dr_r == null)
                         {
-                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: true, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_err));
                         }
                         if (cls_statics.p_eigenschaften.p_stop) { break; }
                     }
@@ -189,17 +189,17 @@ namespace pelronor
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "kennung", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "beschreibung", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "verweis", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 break;
             }
@@ -218,12 +218,12 @@ namespace pelronor
                 l_ret = false;
                 l_ret = pr_v_uc_cob_liste_befuellen(l_dgv_row: l_dgv_row, l_name: "kennung", l_BG_name: "cls_BG_01_INVOICE_NOTE");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "bemerkung", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 break;
             }
@@ -266,7 +266,7 @@ namespace pelronor
                     l_ret = false;
                     l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(TaxCategoryCodes), TaxCategoryCodes.S));
                     l_err++;
-                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
 
                 break;
@@ -296,7 +296,7 @@ namespace pelronor
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "art", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 
                 l_amount = 0;
                 l_basisbetrag_zu_abschlag = 0;
@@ -322,7 +322,7 @@ namespace pelronor
                             l_ret = false;
                             l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_art), pc_enum.zuschlag_abschlag_art.Abschlag));
                             l_err++;
-                            if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                            if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                             pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag(sender: l);
                             l.Enabled = false; //auf disabled, warum
                         }
@@ -340,7 +340,7 @@ namespace pelronor
                                 l_ret = false;
                                 l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: l_text);
                                 l_err++;
-                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 l.Enabled = false;  //auf disabled, warum
                             }
                         }
@@ -363,7 +363,7 @@ namespace pelronor
                             l_ret = false;
                             l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_art), pc_enum.zuschlag_abschlag_art.Zuschlag));
                             l_err++;
-                            if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                            if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                             pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag(sender: l);
                             l.Enabled = false; //auf disabled, warum 
                         }
@@ -381,7 +381,7 @@ namespace pelronor
                                 l_ret = false;
                                 l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: l_text);
                                 l_err++;
-                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 l.Enabled = false;  //auf disabled, warum
                             }
                         }
@@ -392,7 +392,7 @@ namespace pelronor
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "prozentsatz");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 // BT 96-0, 97-0
                 l = null;
                 l = pr_frm_dgv_zeile.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("betrag_prozent", "cls_BG_99_ALLOWANCES_CHARGES");
@@ -413,7 +413,7 @@ namespace pelronor
                         l_ret = false;
                         l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Prozent));
                         l_err++;
-                        if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                        if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                         pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_betrag_prozent(sender: l);
                         l = null;
                         l = pr_frm_dgv_zeile.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("positionssumme", "cls_BG_99_ALLOWANCES_CHARGES");
@@ -425,7 +425,7 @@ namespace pelronor
                                 l_ret = false;
                                 l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: "Grundbetrag = netto Summe aller Positionen");
                                 l_err++;
-                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag_positionssumme(sender: l);
                             }
                             else
@@ -433,7 +433,7 @@ namespace pelronor
                                 l_ret = false;
                                 l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: "Grundbetrag = manuelle Eingabe");
                                 l_err++;
-                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag_positionssumme(sender: l);
                             }
                         }
@@ -443,25 +443,25 @@ namespace pelronor
                         l_ret = false;
                         l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Betrag));
                         l_err++;
-                        if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                        if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                     }
                 }
                 // z.B. Für Nebenkoste in Baurechnungen
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "grundbetrag");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 // mwst
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "mwst");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 // betrag
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "betrag");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 // vat_category_code BT 95 - 0, 102 - 0
                 l_ret = false;
                 l_ret = pr_v_uc_cob_liste_befuellen(l_dgv_row: l_dgv_row, l_name: "vat_category_code", l_BG_name: "cls_BG_99_ALLOWANCES_CHARGES");
@@ -564,22 +564,22 @@ namespace pelronor
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "steuerbefreiungsgrund", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 // netto
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "grundbetrag");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 // mwst
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "mwst");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 // steuerbetrag
                 l_ret = false;
                 l_ret = pr_v_textbox_zahl_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "steuerbetrag");
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 break;
             }
@@ -603,7 +603,7 @@ namespace pelronor
                     l_ret = false;
                     l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(QuantityCodes), QuantityCodes.C62));
                     l_err++;
-                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
                 l = null;
                 l = pr_frm_dgv_zeile.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("item_vat_category_code", "cls_BG_30_INVOICE_LINE_VAT_INFORMATION");
@@ -612,7 +612,7 @@ namespace pelronor
                     l_ret = false;
                     l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(TaxCategoryCodes), TaxCategoryCodes.S));
                     l_err++;
-                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
                 l = null;
                 l = pr_frm_dgv_zeile.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("zgf_tax_type_code", "cls_BG_30_INVOICE_LINE_VAT_INFORMATION");
@@ -621,7 +621,7 @@ namespace pelronor
                     l_ret = false;
                     l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(TaxTypes), TaxTypes.VAT));
                     l_err++;
-                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
                 t = null;
                 t = pr_frm_dgv_zeile.p_dic_aller_uc_textbox_zahl.p_f_uc_textbox_zahl_nach_name_endswith("price_base_quantity");
@@ -637,7 +637,7 @@ namespace pelronor
                     l_ret = false;
                     l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(QuantityCodes), QuantityCodes.C62));
                     l_err++;
-                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
                 l = null;
                 // country_of_origin alles andere ist quatsch
@@ -647,7 +647,7 @@ namespace pelronor
                     l_ret = false;
                     l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(CountryCodes), CountryCodes.DE));
                     l_err++;
-                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
 
                 break;
@@ -691,24 +691,24 @@ namespace pelronor
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "kennung", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "beschreibung", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "verweis", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "mime", l_alte_textbox: false);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 l_ret = false;
                 l_ret = pr_v_textbox_text_befuellen(l_dgv_row: l_dgv_row, l_textbox_name: "_" + "dateiname", l_alte_textbox: true);
                 l_err++;
-                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
 
                 break;
             }
@@ -731,7 +731,7 @@ namespace pelronor
                     u = pr_frm_dgv_zeile.p_dic_aller_uc_dtp.p_f_uc_dtp_liste_nach_name_endswith("" + "_" + "faelligkeitsdatum");
                     cls_statics.p_eigenschaften.p_dummy = "hier nicht";
                     l_err++;
-                    if (u == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (u == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     u.p_textbox.Text = pr_frm_rechnung_erstellen_03.p_BG_00_INVOICE.payment_due_date;
                 }
@@ -742,7 +742,7 @@ namespace pelronor
                     t = pr_frm_dgv_zeile.p_dic_aller_uc_textbox_text.p_f_uc_textbox_text_nach_name_endswith("" + "_" + "zahlungsbedingung");
                     cls_statics.p_eigenschaften.p_dummy = "hier nicht";
                     l_err++;
-                    if (t == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err)); }
+                    if (t == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     t.Text = pr_frm_rechnung_erstellen_03.p_BG_00_INVOICE.payment_terms;
                 }
@@ -773,7 +773,7 @@ namespace pelronor
                 l_err++;
                 if (t == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err));
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -785,7 +785,7 @@ namespace pelronor
                 l_err++;
                 if (!l_dgv_row.DataGridView.Columns.Contains(l_column_name)) //Spalte nicht im dgv
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: true, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_err));
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -835,7 +835,7 @@ namespace pelronor
                 l_err++;
                 if (!l_dgv_row.DataGridView.Columns.Contains(l_column_name)) //Spalte nicht im dgv
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: true, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_err));
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -876,7 +876,7 @@ namespace pelronor
                 l_err++;
                 if (l_zahl == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err));
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -909,7 +909,7 @@ namespace pelronor
                 l_err++;
                 if (l == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err));
                 }
                 if (l == null)
                 {
@@ -926,7 +926,7 @@ namespace pelronor
                 l_err++;
                 if (!l_dgv_row.DataGridView.Columns.Contains(l_column_name)) //Spalte nicht im dgv
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_use_err: false, l_show_err_box: true, l_use_try: false, l_modul_per_err: string.Format("{0}", l_err));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err));
                 }
                 if (!l_dgv_row.DataGridView.Columns.Contains(l_column_name)) //Spalte nicht im dgv
                 {

@@ -50,10 +50,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: true,
-                                l_voll_stop: true,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                true,
+                                true,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -76,10 +76,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: true,
-                                l_voll_stop: true,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                true,
+                                true,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -102,10 +102,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: true,
-                                l_voll_stop: true,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                true,
+                                true,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -131,10 +131,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: false,
-                                l_voll_stop: false,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                false,
+                                false,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -160,10 +160,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: false,
-                                l_voll_stop: false,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                false,
+                                false,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -189,10 +189,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: false,
-                                l_voll_stop: false,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                false,
+                                false,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -218,10 +218,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: false,
-                                l_voll_stop: false,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                false,
+                                false,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -245,10 +245,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: true,
-                                l_voll_stop: true,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                true,
+                                true,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -274,10 +274,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: false,
-                                l_voll_stop: false,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                false,
+                                false,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -303,10 +303,10 @@ namespace pelronor
                     {
                         //
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                                l_stop: false,
-                                l_voll_stop: false,
-                                l_err_anzeigen: false,
-                                l_ueberschrift: z_stop.ToString()
+                                false,
+                                false,
+                                false,
+                                z_stop.ToString()
                             );
                     }
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -405,10 +405,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: true,
-                            l_err_anzeigen: false,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            true,
+                            false,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -428,10 +428,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: true,
-                            l_err_anzeigen: false,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            true,
+                            false,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -481,10 +481,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: true,
-                            l_err_anzeigen: false,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            true,
+                            false,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -504,10 +504,10 @@ namespace pelronor
                 {
                     //
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                            l_stop: true,
-                            l_voll_stop: true,
-                            l_err_anzeigen: false,
-                            l_ueberschrift: z_stop.ToString()
+                            true,
+                            true,
+                            false,
+                            z_stop.ToString()
                         );
                 }
                 if (cls_statics.p_eigenschaften.p_stop)

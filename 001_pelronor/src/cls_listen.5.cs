@@ -19,7 +19,7 @@ namespace pelronor
     /// Holds static factory methods that each return a new dictionary. No state is shared between
     /// calls.
     /// </summary>
-    internal class cls_listen
+    internal partial class cls_listen
 
     {
 

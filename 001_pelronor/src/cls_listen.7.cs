@@ -21,7 +21,7 @@ namespace pelronor
     /// carries no state. Every result lives either in a method's return value or in
     /// cls_statics.p_eigenschaften.
     /// </summary>
-    class cls_listen
+    partial class cls_listen
     {
         #region "Methoden"
 

@@ -72,10 +72,10 @@ internal class cls_netzwerk
             if (String.IsNullOrEmpty(l_rechner_name_bzw_host_name))
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break; }
             n_schleifen_zaehler++;
@@ -169,11 +169,11 @@ internal class cls_netzwerk
             if (v_ex_zugriff_fehler != null)
             {
                 cls_try.p_f_err(
-                    v_ex: v_ex_zugriff_fehler
-                    , v_show: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_try}"
+                    v_ex_zugriff_fehler
+                    , true
+                    , true
+                    , false
+                    , $"{l_anz_logs_try}"
                 );
                 l_meldung = string.Empty;
                 l_meldung = cls_texte.p_f_text_aufbereiten(v_ex_zugriff_fehler.Message, 50);
@@ -194,10 +194,10 @@ internal class cls_netzwerk
             if (!l_protokoll_try)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break;}
 
@@ -225,10 +225,10 @@ internal class cls_netzwerk
             if (!l_ist_erreichbar)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break; }
 
@@ -367,10 +367,10 @@ internal class cls_netzwerk
         if (l_n_anzahl_firebird_server == 0)
         {
             cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                l_programm_abbrechen: true
-                , v_p_log_ebene: true
-                , v_ohne_exception: false
-                , l_logs: $"{l_anz_logs_while}");
+                true
+                , true
+                , false
+                , $"{l_anz_logs_while}");
         }
         if (cls_statics.p_eigenschaften.p_stop) { break; }
 
@@ -422,10 +422,10 @@ internal class cls_netzwerk
             if (cls_statics.p_eigenschaften.p_fb_db_verbindung == null)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break; }
             n_schliefen_zaehler++;
@@ -510,11 +510,11 @@ internal class cls_netzwerk
             if (v_ex_zugriff_fehler != null)
             {
                 cls_try.p_f_err(
-                    v_ex: v_ex_zugriff_fehler
-                    , v_show: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_try}"
+                    v_ex_zugriff_fehler
+                    , true
+                    , true
+                    , false
+                    , $"{l_anz_logs_try}"
                 );
                 l_meldung = string.Empty;
                 l_meldung = cls_texte.p_f_text_aufbereiten(v_ex_zugriff_fehler.Message, 50);
@@ -535,10 +535,10 @@ internal class cls_netzwerk
             if (!l_protokoll_try)
             {
                 cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                    l_programm_abbrechen: true
-                    , v_p_log_ebene: true
-                    , v_ohne_exception: false
-                    , l_logs: $"{l_anz_logs_while}");
+                    true
+                    , true
+                    , false
+                    , $"{l_anz_logs_while}");
             }
             if (cls_statics.p_eigenschaften.p_stop) { break; }
 

@@ -5,9 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using s2industries.ZUGFeRD;
-using bits_globals;
 using System.Linq;
-using XRechnung;
 
 namespace pelronor
 {

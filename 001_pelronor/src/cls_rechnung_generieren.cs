@@ -220,21 +220,21 @@ namespace pelronor
                 }
                 catch (Exception e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e: e,
-                                                                         l_cls_error: false,
-                                                                         l_cls_meldungen: true,
-                                                                         l_erg: false,
-                                                                         l_meldungstext: l_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e,
+                                                                         false,
+                                                                         true,
+                                                                         false,
+                                                                         l_try.ToString());
                 }
 
                 l_fehler_zaehler++;
 
                 if (!l_dt_return)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true,
-                                                                          l_cls_error: true,
-                                                                          l_cls_meldungen: false,
-                                                                          l_meldungstext: l_fehler_zaehler.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                                                                          true,
+                                                                          false,
+                                                                          l_fehler_zaehler.ToString());
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -273,10 +273,10 @@ namespace pelronor
 
                     if (!l_return_thread)
                     {
-                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true,
-                                                                              l_cls_error: true,
-                                                                              l_cls_meldungen: false,
-                                                                              l_meldungstext: l_fehler_zaehler.ToString());
+                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                                                                              true,
+                                                                              false,
+                                                                              l_fehler_zaehler.ToString());
                     }
 
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -1290,10 +1290,10 @@ namespace pelronor
 
             if (!l_return_thread)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true,
-                                                                      l_cls_error: true,
-                                                                      l_cls_meldungen: false,
-                                                                      l_meldungstext: l_fehler_zaehler.ToString());
+                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                                                                      true,
+                                                                      false,
+                                                                      l_fehler_zaehler.ToString());
             }
 
             //objects entsorgen
@@ -1592,10 +1592,10 @@ namespace pelronor
 
                     if (l_BG_25_INVOICE_LINE == null)
                     {
-                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: false,
-                                                                              l_cls_error: true,
-                                                                              l_cls_meldungen: false,
-                                                                              l_meldungstext: l_fehler_zaehler.ToString());
+                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false,
+                                                                              true,
+                                                                              false,
+                                                                              l_fehler_zaehler.ToString());
                     }
 
                     if (cls_statics.p_eigenschaften.p_stop)
@@ -1722,21 +1722,21 @@ namespace pelronor
             }
             catch (Exception e)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e: e,
-                                                                     l_cls_error: false,
-                                                                     l_cls_meldungen: true,
-                                                                     l_erg: false,
-                                                                     l_meldungstext: l_try.ToString());
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e,
+                                                                     false,
+                                                                     true,
+                                                                     false,
+                                                                     l_try.ToString());
             }
 
             l_fehler_zaehler++;
 
             if (!l_dt_return)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true,
-                                                                      l_cls_error: true,
-                                                                      l_cls_meldungen: false,
-                                                                      l_meldungstext: l_fehler_zaehler.ToString());
+                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                                                                      true,
+                                                                      false,
+                                                                      l_fehler_zaehler.ToString());
             }
         }
 
@@ -1765,21 +1765,21 @@ namespace pelronor
             }
             catch (Exception e)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e: e,
-                                                                     l_cls_error: false,
-                                                                     l_cls_meldungen: true,
-                                                                     l_erg: false,
-                                                                     l_meldungstext: l_try.ToString());
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e,
+                                                                     false,
+                                                                     true,
+                                                                     false,
+                                                                     l_try.ToString());
             }
 
             l_fehler_zaehler++;
 
             if (!l_dt_return)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true,
-                                                                      l_cls_error: true,
-                                                                      l_cls_meldungen: false,
-                                                                      l_meldungstext: l_fehler_zaehler.ToString());
+                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                                                                      true,
+                                                                      false,
+                                                                      l_fehler_zaehler.ToString());
             }
         }
 
@@ -1832,7 +1832,7 @@ namespace pelronor
                 l_fehler_zaehler++;
                 if (l_liste_BG_25_INVOICE_LINE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true, l_cls_error: true, l_cls_meldungen: false, l_meldungstext: l_fehler_zaehler.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_fehler_zaehler.ToString());
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop)
@@ -2004,21 +2004,21 @@ namespace pelronor
                 }
                 catch (Exception e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e: e,
-                                                                         l_cls_error: false,
-                                                                         l_cls_meldungen: true,
-                                                                         l_erg: false,
-                                                                         l_meldungstext: l_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e,
+                                                                         false,
+                                                                         true,
+                                                                         false,
+                                                                         l_try.ToString());
                 }
 
                 l_fehler_zaehler++;
 
                 if (!l_dt_return)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(fehlerbit: true,
-                                                                          l_cls_error: true,
-                                                                          l_cls_meldungen: false,
-                                                                          l_meldungstext: l_fehler_zaehler.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true,
+                                                                          true,
+                                                                          false,
+                                                                          l_fehler_zaehler.ToString());
                 }
 
                 if (cls_statics.p_eigenschaften.p_stop)

@@ -3,9 +3,6 @@ using FirebirdSql.Data;
 using FirebirdSql.Data.FirebirdClient;
 using System.Windows.Forms;
 using s2industries.ZUGFeRD;
-using ns_sqlite;
-using ns_sql;
-using cyrilix_rechnung;
 
 namespace pelronor
 {

@@ -20,7 +20,7 @@ namespace pelronor
     /// Groups the page builders; they share state only through the static members of
     /// pr_frm_rechnung_erstellen_03 and cls_statics.
     /// </summary>
-    internal class cls_tabpages_erstellen
+    internal partial class cls_tabpages_erstellen
     {
         /// <summary>
         /// Fills the form's BG_19 table with a heading and three direct debit fields, then places
@@ -165,10 +165,10 @@ namespace pelronor
                     // The result of cls_stop.p_f_err is written to the shared stop flag, which the
                     // following line reads to leave the pass.
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
@@ -177,10 +177,10 @@ namespace pelronor
                 {
 
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 #endregion Fehlerkontrolle
@@ -255,10 +255,10 @@ namespace pelronor
                 {
 
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
@@ -269,10 +269,10 @@ namespace pelronor
                 {
 
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 #endregion Fehlerkontrolle
@@ -642,10 +642,10 @@ namespace pelronor
                 {
 
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 #endregion Fehlerkontrolle
@@ -705,10 +705,10 @@ namespace pelronor
                 {
 
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 
@@ -717,10 +717,10 @@ namespace pelronor
                 {
 
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(
-                        p_stop: true,
-                        p_pause: true,
-                        p_exit: false,
-                        p_info: string.Format("{0}", l_fehler_00));
+                        true,
+                        true,
+                        false,
+                        string.Format("{0}", l_fehler_00));
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
 #endregion Fehlerkontrolle

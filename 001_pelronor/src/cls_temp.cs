@@ -10,7 +10,6 @@ using System.Data;
 
 using s2industries.ZUGFeRD;
 
-using B = global::bits_controls;
 
 namespace pelronor
 {

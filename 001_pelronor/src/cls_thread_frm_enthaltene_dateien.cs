@@ -33,7 +33,7 @@ namespace pelronor
             }
             catch (Exception ex)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, l_throw: false, l_showbox: true, l_logonly: false, string.Format("{0}", l_i));
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", l_i));
             }
         }
         private void pr_v_task_start_action()
@@ -64,7 +64,7 @@ namespace pelronor
             }
             catch (Exception ex)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, l_throw: false, l_showbox: true, l_logonly: false, string.Format("{0}", l_i));
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", l_i));
             }
             if (!this.pr_rechnung_02.p_frm_enthaltene_dateien.IsDisposed)
             {
@@ -76,7 +76,7 @@ namespace pelronor
                 }
                 catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, l_throw: false, l_showbox: true, l_logonly: false, string.Format("{0}", l_i));
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", l_i));
                 }
             }
         }

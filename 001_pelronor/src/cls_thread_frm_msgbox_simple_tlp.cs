@@ -73,8 +73,8 @@ namespace pelronor
             }
             catch (Exception err)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, ckb_fehler_rueckmeldung_anzeigen: false,
-                    ckb_fehler_log_schreiben: true, ckb_fehler_zurueckgeben: false, l_stelle: Convert.ToString(l_try));
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, false,
+                    true, false, Convert.ToString(l_try));
             }
         }
 
@@ -99,8 +99,8 @@ namespace pelronor
                 }
                 catch (Exception err)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, ckb_fehler_rueckmeldung_anzeigen: false,
-                    ckb_fehler_log_schreiben: true, ckb_fehler_zurueckgeben: false, l_stelle: Convert.ToString(l_try));
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, false,
+                    true, false, Convert.ToString(l_try));
                 }
                 pr_frm_msgbox_simple_tlp = null;
                 pr_frm_msgbox_simple_tlp = new frm_msgbox_simple_tlp();
@@ -120,8 +120,8 @@ namespace pelronor
             }
             catch (Exception err)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, ckb_fehler_rueckmeldung_anzeigen: false,
-                    ckb_fehler_log_schreiben: true, ckb_fehler_zurueckgeben: false, l_stelle: Convert.ToString(l_try));
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, false,
+                    true, false, Convert.ToString(l_try));
             }
 
             #endregion prepare and show form
@@ -138,8 +138,8 @@ namespace pelronor
                 }
                 catch (Exception err)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, ckb_fehler_rueckmeldung_anzeigen: false,
-                        ckb_fehler_log_schreiben: true, ckb_fehler_zurueckgeben: false, l_stelle: Convert.ToString(l_try));
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, false,
+                        true, false, Convert.ToString(l_try));
                 }
             }
 

@@ -55,11 +55,11 @@ namespace pelronor
 			}
 			catch (Exception err)
 			{
-				cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err: err,
+				cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err,
 															 l_meldung: false,
-															 l_msgbox: true,
-															 l_log: false,
-															 l_err_pos: string.Format("{0}", var_err_pos));
+															 true,
+															 false,
+															 string.Format("{0}", var_err_pos));
 			} 
 		} // internal void p_v_task_start()
 
@@ -90,11 +90,11 @@ namespace pelronor
 			}
 			catch (Exception err)
 			{
-				cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err: err,
+				cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err,
 															 l_meldung: false,
-															 l_msgbox: true,
-															 l_log: false,
-															 l_err_pos: string.Format("{0}", var_err_pos));
+															 true,
+															 false,
+															 string.Format("{0}", var_err_pos));
 			}
 
 			// Formular schließen
@@ -108,11 +108,11 @@ namespace pelronor
 				}
 				catch (Exception err)
 				{
-					cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err: err,
+					cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err,
 																 l_meldung: false,
-																 l_msgbox: true,
-																 l_log: false,
-																 l_err_pos: string.Format("{0}", var_err_pos));
+																 true,
+																 false,
+																 string.Format("{0}", var_err_pos));
 				}
 			} // if (var_form.IsDisposed == false)
 

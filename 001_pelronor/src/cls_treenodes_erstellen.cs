@@ -2,9 +2,6 @@ using FirebirdSql.Data;
 using FirebirdSql.Data.FirebirdClient;
 using System.Windows.Forms;
 using s2industries.ZUGFeRD;
-using ns_sqlite;
-using ns_sql;
-using breal_estate;
 
 namespace pelronor
 {

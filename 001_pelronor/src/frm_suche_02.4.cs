@@ -8,7 +8,6 @@ namespace pelronor
     using System.Drawing.Imaging;
     using System.Globalization;
     using System.Timers;
-    using ns_fb_steuerung;
 
     public partial class frm_suche_02 : Form
     {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using FirebirdSql.Data.FirebirdClient;
 
-namespace ns_symedex
+namespace pelronor
 {
     internal class cls_dateisystem
     {

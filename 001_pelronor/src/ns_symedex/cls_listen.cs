@@ -9,7 +9,7 @@
  * to match. Only the label table can fail while it is filled, and it reports that failure through
  * the shared error handler instead of throwing.
  */
-namespace ns_symedex
+namespace pelronor
 {
     using System;
     using System.Collections.Generic;
@@ -18,13 +18,9 @@ namespace ns_symedex
 
     using s2industries.ZUGFeRD;
 
-    using bits_standard;
 
-    using bc_sql;
-    using bc_daten;
-    using bc_steuern;
 
-    using pc_enum;
+    using static pelronor.pc_enum;
 
     using Microsoft.Win32;
 

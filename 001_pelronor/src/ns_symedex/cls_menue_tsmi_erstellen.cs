@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace ns_symedex
+namespace pelronor
 {
     class cls_menue_tsmi_erstellen
     {
@@ -356,7 +356,7 @@ namespace ns_symedex
                     if (l_frm_rechnung_aktuell_02.p_rechnung_02.p_dt_enthaltene_dateien.Rows.Count > 0)
                     {
                         l_tsmi_ml_dateien.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                        l_tsmi_ml_dateien.Image = global::ns_symedex.Properties.Resources.klammer_02_trans_24x24;
+                        l_tsmi_ml_dateien.Image = global::pelronor.Properties.Resources.klammer_02_trans_24x24;
                         l_tsmi_ml_dateien.Enabled = true;
                         l_tsmi_ml_dateien.ToolTipText = "Öffnet ein Fenster mit einer Liste\r\naller enthaltenen Dateien.";
                         l_tsmi_ml_dateien.AutoToolTip = true;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-namespace ns_symedex
+namespace pelronor
 {
 	public class frm_lizenz : System.Windows.Forms.Form
 	{
@@ -26,7 +26,7 @@ namespace ns_symedex
 			this.Text = cls_statics.p_eigenschaften.p_programm_titel;
 			this.BackColor = cls_statics.p_hintergrund_farbe;
 			DialogResult = System.Windows.Forms.DialogResult.None;
-			base.Icon = global::ns_symedex.Properties.Resources.auge_12;
+			base.Icon = global::pelronor.Properties.Resources.auge_12;
 		}
 
 		private string pr_zur_lizenzanfrage { get; set; } = null;
@@ -146,38 +146,38 @@ namespace ns_symedex
 					l_bit_schreiben_ok = cls_dateisystem.p_f_datei_kopieren(l_lizenz_datei_name, l_lizenz_datei_name_sicherung, false, string.Empty);
 					if (!l_bit_schreiben_ok) { pr_v_fehler(); }
 					++l_z_fehler;
-					if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+					if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 					if (cls_statics.p_eigenschaften.p_stop) { return; }
 					l_bit_existiert = false;
 					l_bit_existiert = cls_dateisystem.p_f_datei_existiert(l_lizenz_datei_name_sicherung);
 					if (!l_bit_existiert) { pr_v_fehler(); }
 					++l_z_fehler;
-					if (!l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+					if (!l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 					if (cls_statics.p_eigenschaften.p_stop) { return; }
 					l_bit_schreiben_ok = false;
 					l_bit_schreiben_ok = cls_dateisystem.p_f_datei_loeschen(l_lizenz_datei_name, string.Empty);
 					if (!l_bit_schreiben_ok) { pr_v_fehler(); }
 					++l_z_fehler;
-					if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+					if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 					if (cls_statics.p_eigenschaften.p_stop) { return; }
 					l_bit_existiert = false;
 					l_bit_existiert = cls_dateisystem.p_f_datei_existiert(l_lizenz_datei_name);
 					if (l_bit_existiert) { pr_v_fehler(); }
 					++l_z_fehler;
-					if (l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+					if (l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 					if (cls_statics.p_eigenschaften.p_stop) { return; }
 				}
 				l_bit_schreiben_ok = false;
 				l_bit_schreiben_ok = cls_datei.p_f_datei_schreiben(l_lizenz_datei_name, l_lizenz_code, Encoding.UTF8);
 				if (!l_bit_schreiben_ok) { pr_v_fehler(); }
 				++l_z_fehler;
-				if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+				if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 				if (cls_statics.p_eigenschaften.p_stop) { return; }
 				l_bit_existiert = false;
 				l_bit_existiert = cls_dateisystem.p_f_datei_existiert(l_lizenz_datei_name);
 				if (!l_bit_existiert) { pr_v_fehler(); }
 				++l_z_fehler;
-				if (!l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+				if (!l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 				if (cls_statics.p_eigenschaften.p_stop) { return; }
 				if (l_bit_lizenz_datei_gefunden)
 				{
@@ -185,13 +185,13 @@ namespace ns_symedex
 					l_bit_schreiben_ok = cls_dateisystem.p_f_datei_loeschen(l_lizenz_datei_name_sicherung, string.Empty);
 					if (!l_bit_schreiben_ok) { pr_v_fehler(); }
 					++l_z_fehler;
-					if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+					if (!l_bit_schreiben_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 					if (cls_statics.p_eigenschaften.p_stop) { return; }
 					l_bit_existiert = false;
 					l_bit_existiert = cls_dateisystem.p_f_datei_existiert(l_lizenz_datei_name_sicherung);
 					if (l_bit_existiert) { pr_v_fehler(); }
 					++l_z_fehler;
-					if (l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(l_bit_erzeuge_log_datei: true, l_bit_frage_user: true, l_bit_nach_liste: false, l_text_programmier_info: l_z_fehler + ""); }
+					if (l_bit_existiert) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_z_fehler + ""); }
 					if (cls_statics.p_eigenschaften.p_stop) { return; }
 				}
 				l_text = string.Empty;

@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using System.Windows.Forms;
 
-namespace ns_talrelin_suite
+namespace pelronor
 {
     internal class cls_dateinamen
     {

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Net;
 using System.Net.NetworkInformation;
 
-namespace ns_talrelin_suite
+namespace pelronor
 {
     class cls_internet
     {

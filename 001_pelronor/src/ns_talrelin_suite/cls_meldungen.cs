@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 
-namespace ns_talrelin_suite
+namespace pelronor
 {
     internal class cls_meldungen
     {

@@ -1,4 +1,4 @@
-namespace ns_tormelin
+namespace ns_bits_controls
 {
     using System;
     using System.Drawing;

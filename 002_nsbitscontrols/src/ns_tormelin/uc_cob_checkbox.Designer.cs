@@ -62,7 +62,7 @@ namespace ns_tormelin
             this.uc_btn_liste_oeffnen.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.uc_btn_liste_oeffnen.Dock = System.Windows.Forms.DockStyle.Fill;
             this.uc_btn_liste_oeffnen.FlatAppearance.BorderSize = 0;
-            this.uc_btn_liste_oeffnen.Image = global::ns_tormelin.Properties.Resources.pfeil_runter_11x11_png;
+            this.uc_btn_liste_oeffnen.Image = global::ns_bits_controls.Properties.Resources.pfeil_runter_11x11_png;
             this.uc_btn_liste_oeffnen.Location = new System.Drawing.Point(28, 0);
             this.uc_btn_liste_oeffnen.Margin = new Padding(0);
             this.uc_btn_liste_oeffnen.Name = "uc_btn_liste_oeffnen";

@@ -1,0 +1,8 @@
+using System;
+
+namespace pelronor
+{
+    internal class cls_fb_code
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace pelronor
+{
+    public partial class frm_dgv_zeile : Form
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace ns_bits_controls
+{
+    public class uc_dtp : UserControl
+    {
+    }
+}
