@@ -18,7 +18,7 @@ namespace pelronor
         /// <param name="l_text"></param>
         /// <param name="l_default"></param>
         /// <returns></returns>
-        internal static T p_f_text_in_enum<T>(string l_text, T l_default)
+        internal static T p_f_text_in_enum<T>(string l_text, T l_default = default)
         {
             // -------------
             // Ersten USE-Code beinhalten
@@ -307,7 +307,7 @@ namespace pelronor
         /// 16.05.2020
         /// </summary>
         /// <returns></returns>
-        internal static T p_f_text_in_enum_v2<T>(string l_text, T l_default)
+        internal static T p_f_text_in_enum_v2<T>(string l_text, T l_default = default)
         {
             // -------------
             // Ersten USE-Code beinhalten

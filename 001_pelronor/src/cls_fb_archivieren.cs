@@ -2819,7 +2819,7 @@ namespace pelronor
             {
                li_stop_try++;
                lb_stop_02 = false;
-               ls_pfad_01 = ls_pfad_01 + cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_ordner);
+               ls_pfad_01 = ls_pfad_01 + cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_ordner, pc_enum.dateisystem_modus.ordner);
                ls_pfad_01 = ls_pfad_01 + "\\" + ls_unterordner;
                lb_stop_02 = true;
             }
@@ -2863,7 +2863,7 @@ namespace pelronor
             {
                li_stop_try++;
                lb_stop_02 = false;
-               ls_pfad_03 = ls_pfad_03 + cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner);
+               ls_pfad_03 = ls_pfad_03 + cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner, pc_enum.dateisystem_modus.ordner);
                ls_pfad_03 = ls_pfad_03 + "\\" + ls_unterordner;
                lb_stop_02 = true;
             }
@@ -3495,7 +3495,7 @@ namespace pelronor
             ls_hinweis = ls_hinweis + "Die Funktion wird abgebrochen.";
 
             ls_ordner = String.Empty;
-            ls_ordner = cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_ordner);
+            ls_ordner = cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_ordner, pc_enum.dateisystem_modus.ordner);
 
             li_stop++;
             if (String.IsNullOrEmpty(ls_ordner)) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, String.Format("{0}", li_stop));
@@ -3532,7 +3532,7 @@ namespace pelronor
             ls_hinweis = ls_hinweis + "Die Funktion wird abgebrochen.";
 
             ls_ordner = String.Empty;
-            ls_ordner = cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner);
+            ls_ordner = cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner, pc_enum.dateisystem_modus.ordner);
 
             li_stop++;
             if (String.IsNullOrEmpty(ls_ordner)) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, String.Format("{0}", li_stop));

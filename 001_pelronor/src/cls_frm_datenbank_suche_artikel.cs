@@ -505,7 +505,7 @@ namespace pelronor
                 hf_count_row = hp_DataTable_01.Rows.Count;
                 if (hf_count_row > 1)
                 {
-                    cls_msgbox.p_f_frm_msgbox_information_ok(msgboxtext: hi_display, stop_programm_flow: false, used_control: null, top_most: true);
+                    cls_msgbox.p_f_frm_msgbox_information_ok(hi_display, false, null, true);
                 }
 
 
@@ -571,7 +571,7 @@ namespace pelronor
                 {
                     hi_display = string.Empty;
                     hi_display += "Der Artikel konnte nicht eindeutig identifiziert werden.";
-                    cls_msgbox.p_f_frm_msgbox_information_ok(msgboxtext: hi_display, stop_programm_flow: false, used_control: null, top_most: true);
+                    cls_msgbox.p_f_frm_msgbox_information_ok(hi_display, false, null, true);
                 }
 
                 //Temporäre Views wieder löschen.

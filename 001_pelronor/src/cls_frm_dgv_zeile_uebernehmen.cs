@@ -123,11 +123,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", 1)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", 1)
                                 );
                     }
                 }
@@ -154,11 +154,11 @@ namespace pelronor
                             cls_statics.p_eigenschaften.p_stop =
                                 cls_try.p_f_err
                                     (
-                                    f_try_exception: f_try_exception
-                                    , l_prompt_loe: false
-                                    , l_talk: true
-                                    , l_rethrow: false
-                                    , l_sessage: string.Format("{0}", 1)
+                                    f_try_exception
+                                    , false
+                                    , true
+                                    , false
+                                    , string.Format("{0}", 1)
                                     );
                         }
                     }
@@ -297,11 +297,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", 1)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", 1)
                                 );
                     }
                 }
@@ -328,11 +328,11 @@ namespace pelronor
                             cls_statics.p_eigenschaften.p_stop =
                                 cls_try.p_f_err
                                     (
-                                    f_try_exception: f_try_exception
-                                    , l_prompt_loe: false
-                                    , l_talk: true
-                                    , l_rethrow: false
-                                    , l_sessage: string.Format("{0}", 1)
+                                    f_try_exception
+                                    , false
+                                    , true
+                                    , false
+                                    , string.Format("{0}", 1)
                                     );
                         }
                     }
@@ -541,11 +541,11 @@ namespace pelronor
                             cls_statics.p_eigenschaften.p_stop =
                                 cls_try.p_f_err
                                     (
-                                    f_try_exception: f_try_exception
-                                    , l_prompt_loe: false
-                                    , l_talk: true
-                                    , l_rethrow: false
-                                    , l_sessage: string.Format("{0}", 1)
+                                    f_try_exception
+                                    , false
+                                    , true
+                                    , false
+                                    , string.Format("{0}", 1)
                                     );
                         }
                     }
@@ -577,11 +577,11 @@ namespace pelronor
                                 cls_statics.p_eigenschaften.p_stop =
                                     cls_try.p_f_err
                                         (
-                                        f_try_exception: f_try_exception
-                                        , l_prompt_loe: false
-                                        , l_talk: true
-                                        , l_rethrow: false
-                                        , l_sessage: string.Format("{0}", 1)
+                                        f_try_exception
+                                        , false
+                                        , true
+                                        , false
+                                        , string.Format("{0}", 1)
                                         );
                             }
                         }
@@ -615,11 +615,11 @@ namespace pelronor
                                 cls_statics.p_eigenschaften.p_stop =
                                     cls_try.p_f_err
                                         (
-                                        f_try_exception: f_try_exception
-                                        , l_prompt_loe: false
-                                        , l_talk: true
-                                        , l_rethrow: false
-                                        , l_sessage: string.Format("{0}", 1)
+                                        f_try_exception
+                                        , false
+                                        , true
+                                        , false
+                                        , string.Format("{0}", 1)
                                         );
                             }
                         }
@@ -649,11 +649,11 @@ namespace pelronor
                                     cls_statics.p_eigenschaften.p_stop =
                                         cls_try.p_f_err
                                             (
-                                            f_try_exception: f_try_exception
-                                            , l_prompt_loe: false
-                                            , l_talk: true
-                                            , l_rethrow: false
-                                            , l_sessage: string.Format("{0}", 1)
+                                            f_try_exception
+                                            , false
+                                            , true
+                                            , false
+                                            , string.Format("{0}", 1)
                                             );
                                 }
                             }
@@ -834,11 +834,11 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop =
                         cls_try.p_f_err
                             (
-                            f_try_exception: f_try_exception
-                            , l_prompt_loe: false
-                            , l_talk: true
-                            , l_rethrow: false
-                            , l_sessage: string.Format("{0}", f_try_count)
+                            f_try_exception
+                            , false
+                            , true
+                            , false
+                            , string.Format("{0}", f_try_count)
                             );
                 }
 
@@ -1013,11 +1013,11 @@ namespace pelronor
                             cls_statics.p_eigenschaften.p_stop =
                                 cls_try.p_f_err
                                     (
-                                    f_try_exception: f_try_exception
-                                    , l_prompt_loe: false
-                                    , l_talk: true
-                                    , l_rethrow: false
-                                    , l_sessage: string.Format("{0}", 1)
+                                    f_try_exception
+                                    , false
+                                    , true
+                                    , false
+                                    , string.Format("{0}", 1)
                                     );
                         }
                     }
@@ -1203,11 +1203,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", 1)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", 1)
                                 );
                     }
                 }
@@ -1241,11 +1241,11 @@ namespace pelronor
                             cls_statics.p_eigenschaften.p_stop =
                                 cls_try.p_f_err
                                     (
-                                    f_try_exception: f_try_exception
-                                    , l_prompt_loe: false
-                                    , l_talk: true
-                                    , l_rethrow: false
-                                    , l_sessage: string.Format("{0}", 1)
+                                    f_try_exception
+                                    , false
+                                    , true
+                                    , false
+                                    , string.Format("{0}", 1)
                                     );
                         }
                     }
@@ -1283,11 +1283,11 @@ namespace pelronor
                                 cls_statics.p_eigenschaften.p_stop =
                                     cls_try.p_f_err
                                         (
-                                        f_try_exception: f_try_exception
-                                        , l_prompt_loe: false
-                                        , l_talk: true
-                                        , l_rethrow: false
-                                        , l_sessage: string.Format("{0}", 1)
+                                        f_try_exception
+                                        , false
+                                        , true
+                                        , false
+                                        , string.Format("{0}", 1)
                                         );
                             }
 
@@ -1459,11 +1459,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", f_try_count)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", f_try_count)
                                 );
                     }
 
@@ -1490,11 +1490,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", f_try_count)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", f_try_count)
                                 );
                     }
 
@@ -1582,11 +1582,11 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop =
                         cls_try.p_f_err
                             (
-                            f_try_exception: f_try_exception
-                            , l_prompt_loe: false
-                            , l_talk: true
-                            , l_rethrow: false
-                            , l_sessage: string.Format("{0}", f_try_count)
+                            f_try_exception
+                            , false
+                            , true
+                            , false
+                            , string.Format("{0}", f_try_count)
                             );
                 }
 
@@ -1687,11 +1687,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", 1)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", 1)
                                 );
                     }
 
@@ -1708,11 +1708,11 @@ namespace pelronor
                         cls_statics.p_eigenschaften.p_stop =
                             cls_try.p_f_err
                                 (
-                                f_try_exception: f_try_exception
-                                , l_prompt_loe: false
-                                , l_talk: true
-                                , l_rethrow: false
-                                , l_sessage: string.Format("{0}", 1)
+                                f_try_exception
+                                , false
+                                , true
+                                , false
+                                , string.Format("{0}", 1)
                                 );
                     }
                 }
@@ -1739,11 +1739,11 @@ namespace pelronor
                             cls_statics.p_eigenschaften.p_stop =
                                 cls_try.p_f_err
                                     (
-                                    f_try_exception: f_try_exception
-                                    , l_prompt_loe: false
-                                    , l_talk: true
-                                    , l_rethrow: false
-                                    , l_sessage: string.Format("{0}", 1)
+                                    f_try_exception
+                                    , false
+                                    , true
+                                    , false
+                                    , string.Format("{0}", 1)
                                     );
                         }
                     }

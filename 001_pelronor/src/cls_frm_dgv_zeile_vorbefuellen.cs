@@ -264,7 +264,7 @@ namespace pelronor
                 if (l != null)
                 {
                     l_ret = false;
-                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(TaxCategoryCodes), TaxCategoryCodes.S));
+                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(TaxCategoryCodes), TaxCategoryCodes.S));
                     l_err++;
                     if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
@@ -320,7 +320,7 @@ namespace pelronor
                         if (l != null)
                         {
                             l_ret = false;
-                            l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_art), pc_enum.zuschlag_abschlag_art.Abschlag));
+                            l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(pc_enum.zuschlag_abschlag_art), pc_enum.zuschlag_abschlag_art.Abschlag));
                             l_err++;
                             if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                             pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag(sender: l);
@@ -338,7 +338,7 @@ namespace pelronor
                                 l_text = string.Empty;
                                 l_text = cls_frm_code.p_f_wert_in_liste_suchen(dt: l.p_data_source, l_check_code: pr_frm_dgv_zeile.p_BG_20_DOCUMENT_LEVEL_ALLOWANCE.reason_code);
                                 l_ret = false;
-                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: l_text);
+                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_text);
                                 l_err++;
                                 if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 l.Enabled = false;  //auf disabled, warum
@@ -361,7 +361,7 @@ namespace pelronor
                         if (l != null)
                         {
                             l_ret = false;
-                            l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_art), pc_enum.zuschlag_abschlag_art.Zuschlag));
+                            l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(pc_enum.zuschlag_abschlag_art), pc_enum.zuschlag_abschlag_art.Zuschlag));
                             l_err++;
                             if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                             pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag(sender: l);
@@ -379,7 +379,7 @@ namespace pelronor
                                 l_text = string.Empty;
                                 l_text = cls_frm_code.p_f_wert_in_liste_suchen(dt: l.p_data_source, l_check_code: pr_frm_dgv_zeile.p_BG_21_DOCUMENT_LEVEL_CHARGE.reason_code);
                                 l_ret = false;
-                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: l_text);
+                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_text);
                                 l_err++;
                                 if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 l.Enabled = false;  //auf disabled, warum
@@ -411,7 +411,7 @@ namespace pelronor
                     {
                         // vor dem Befüllen von Text, prozentbasis (nettoline summe), muss schon gesetzt sein
                         l_ret = false;
-                        l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Prozent));
+                        l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Prozent));
                         l_err++;
                         if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                         pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_betrag_prozent(sender: l);
@@ -423,7 +423,7 @@ namespace pelronor
                             {
                                 // ist der grundbetrag = netto positionenssumme oder muss nur berechnet werden, aber wird nicht benutzt
                                 l_ret = false;
-                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: "Grundbetrag = netto Summe aller Positionen");
+                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben("Grundbetrag = netto Summe aller Positionen");
                                 l_err++;
                                 if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag_positionssumme(sender: l);
@@ -431,7 +431,7 @@ namespace pelronor
                             else
                             {
                                 l_ret = false;
-                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: "Grundbetrag = manuelle Eingabe");
+                                l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben("Grundbetrag = manuelle Eingabe");
                                 l_err++;
                                 if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                                 pr_frm_dgv_zeile.p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag_positionssumme(sender: l);
@@ -441,7 +441,7 @@ namespace pelronor
                     else
                     {
                         l_ret = false;
-                        l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Betrag));
+                        l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Betrag));
                         l_err++;
                         if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                     }
@@ -601,7 +601,7 @@ namespace pelronor
                 if (l != null)
                 {
                     l_ret = false;
-                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(QuantityCodes), QuantityCodes.C62));
+                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(QuantityCodes), QuantityCodes.C62));
                     l_err++;
                     if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
@@ -610,7 +610,7 @@ namespace pelronor
                 if (l != null)
                 {
                     l_ret = false;
-                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(TaxCategoryCodes), TaxCategoryCodes.S));
+                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(TaxCategoryCodes), TaxCategoryCodes.S));
                     l_err++;
                     if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
@@ -619,7 +619,7 @@ namespace pelronor
                 if (l != null)
                 {
                     l_ret = false;
-                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(TaxTypes), TaxTypes.VAT));
+                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(TaxTypes), TaxTypes.VAT));
                     l_err++;
                     if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
@@ -635,7 +635,7 @@ namespace pelronor
                 if (l != null)
                 {
                     l_ret = false;
-                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(QuantityCodes), QuantityCodes.C62));
+                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(QuantityCodes), QuantityCodes.C62));
                     l_err++;
                     if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }
@@ -645,7 +645,7 @@ namespace pelronor
                 if (l != null)
                 {
                     l_ret = false;
-                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_wert: Enum.GetName(typeof(CountryCodes), CountryCodes.DE));
+                    l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(Enum.GetName(typeof(CountryCodes), CountryCodes.DE));
                     l_err++;
                     if (!l_ret) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_err)); }
                 }

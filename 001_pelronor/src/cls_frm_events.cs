@@ -1324,7 +1324,7 @@ namespace pelronor
                 {
                     l_BG_99_IDENTIFIER = null;
                     l_BG_99_IDENTIFIER = new cls_BG_99_IDENTIFIER(l_bg_name,
-                        "identifier", 0, l_item.Trim());
+                        "identifier", 0, l_item.Trim(), null);
 
                     l_liste_bg_xx_identifier.Add(l_BG_99_IDENTIFIER);
                 }

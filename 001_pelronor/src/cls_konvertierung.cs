@@ -784,7 +784,7 @@ namespace pelronor
         /// <param name="l_objekt">Objekt zur Konvertierung</param>
         /// <param name="l_anz_dezimalstellen">Anzahl der Dezimalstellen</param>
         /// <returns>ergebnis-decimal </returns>
-        internal static decimal p_f_convert_to_decimal_v1(object l_objekt, int l_anz_dezimalstellen)
+        internal static decimal p_f_convert_to_decimal_v1(object l_objekt, int l_anz_dezimalstellen = -1)
         {
             string text = null;
             string ergebnis_string = null;

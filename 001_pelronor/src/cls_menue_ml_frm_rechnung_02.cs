@@ -32,15 +32,15 @@ namespace pelronor
                                 p_menueleiste.Tag = l_frm_rechnung_02;
 
                                 ltsmi_sv_einstellung = null; ltsmi_sv_einstellung = cls_menue_tsmi_erstellen.p_f_ml_erstellen_rechnung
-                                (l_tsmi: ltsmi_sv_einstellung,
-                                l_frm_rechnung_02: l_frm_rechnung_02);
+                                (ltsmi_sv_einstellung,
+                                l_frm_rechnung_02);
                                 p_menueleiste.Items.Add(ltsmi_sv_einstellung);
                                 
                                 if (cls_statics.p_eigenschaften.p_modul_ist_aktiv_enthaltene_dokumente_speichern)
                                 {
                                     ltsmi_sv_bearbeitung = null; ltsmi_sv_bearbeitung = cls_menue_tsmi_erstellen.p_f_ml_erstellen_dateien
-                                    (l_tsmi: ltsmi_sv_bearbeitung,
-                                    l_frm_rechnung_02: l_frm_rechnung_02);
+                                    (ltsmi_sv_bearbeitung,
+                                    l_frm_rechnung_02);
                                     p_menueleiste.Items.Add(ltsmi_sv_bearbeitung);
                                 }
 
@@ -49,15 +49,15 @@ namespace pelronor
                                     if (cls_statics.p_eigenschaften.p_ini_admin_mode)
                                     {
                                         ltsmi_sv_debug = null; ltsmi_sv_debug = cls_menue_tsmi_erstellen.p_f_ml_erstellen_extras
-                                        (l_tsmi: ltsmi_sv_debug,
-                                        l_frm_rechnung_02: l_frm_rechnung_02);
+                                        (ltsmi_sv_debug,
+                                        l_frm_rechnung_02);
                                         p_menueleiste.Items.Add(ltsmi_sv_debug);
                                     }
                                 }
 
                                 ltsmi_sv_einstellung = null; ltsmi_sv_einstellung = cls_menue_tsmi_erstellen.p_f_ml_erstellen_hilfe
-                                (l_tsmi: ltsmi_sv_einstellung,
-                                l_frm_rechnung_02: l_frm_rechnung_02);
+                                (ltsmi_sv_einstellung,
+                                l_frm_rechnung_02);
                                 p_menueleiste.Items.Add(ltsmi_sv_einstellung);
                             }
                             catch (Exception l_ex)

@@ -54,10 +54,10 @@ namespace pelronor
                         lby_counter_01 = 1;
                         for (; lby_counter_01 == lby_case; lby_counter_01++)
                         {
-                            li_pos++; if (l_liste_programm_optionen == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, string.Format("{0}", li_pos)); }
+                            li_pos++; if (l_liste_programm_optionen == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_pos)); }
                             if (cls_statics.p_eigenschaften.p_stop)break;
 
-                            li_pos++; if (l_args == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, string.Format("{0}", li_pos)); }
+                            li_pos++; if (l_args == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_pos)); }
                             if (cls_statics.p_eigenschaften.p_stop)break;
                         }
                         lby_counter_01 = unchecked((byte)(0));
@@ -103,10 +103,10 @@ namespace pelronor
                                 if (!string.IsNullOrEmpty(lstr_wrong_item))
                                 {
                                     lstr_meldung = string.Empty; lstr_meldung += "Unbekannte Option: "; lstr_meldung += lstr_wrong_item;
-                                    cls_msgbox.p_f_frm_msgbox_warnung_ok(l_text: lstr_meldung, l_big: true, l_fenster_text: null, l_verzoegert: true);
+                                    cls_msgbox.p_f_frm_msgbox_warnung_ok(lstr_meldung, true, null, true);
                                 }
 
-                                li_pos++; if (!string.IsNullOrEmpty(lstr_wrong_item)) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, string.Format("{0}", li_pos)); }
+                                li_pos++; if (!string.IsNullOrEmpty(lstr_wrong_item)) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_pos)); }
                                 if (cls_statics.p_eigenschaften.p_stop)break;
 
                             }
@@ -195,7 +195,7 @@ namespace pelronor
                                                 cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}",li_pos));
                                             }
 
-                                        li_count_03++; if (!lb_params_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, string.Format("{0}", li_count_03)); }
+                                        li_count_03++; if (!lb_params_ok) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_count_03)); }
                                         if (cls_statics.p_eigenschaften.p_stop)break;
 
                                         if (lb_file_ok)cls_statics.p_eigenschaften.p_xml_datei_aus_optionen = lstr_params_trim;
@@ -232,10 +232,10 @@ namespace pelronor
                         lby_counter_01 = 1;
                         for (; lby_counter_01 == lby_case; lby_counter_01 ++)
                         {
-                            li_pos ++; if (l_liste_programm_optionen == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (l_stop_mitteilungsbox: true, l_stop_error_log: true, l_nummer: string.Format ("{0}", li_pos));}
+                            li_pos ++; if (l_liste_programm_optionen == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (true, true, false, string.Format ("{0}", li_pos));}
                             if (cls_statics.p_eigenschaften.p_stop) break;
 
-                            li_pos ++; if (l_args == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (l_stop_mitteilungsbox: true, l_stop_error_log: true, l_nummer: string.Format ("{0}", li_pos));}
+                            li_pos ++; if (l_args == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (true, true, false, string.Format ("{0}", li_pos));}
                             if (cls_statics.p_eigenschaften.p_stop) break;
                         }
                         lby_counter_01 = unchecked((byte)(0));
@@ -278,10 +278,10 @@ namespace pelronor
                                 if (!string.IsNullOrEmpty(lstr_wrong_item))
                                 {
                                     lstr_meldung = string.Empty; lstr_meldung += "Unbekannte Option: "; lstr_meldung += lstr_wrong_item;
-                                    cls_msgbox.p_f_frm_msgbox_warnung_ok(l_text: lstr_meldung, l_big: true, l_fenster_text: null, l_verzoegert: true);
+                                    cls_msgbox.p_f_frm_msgbox_warnung_ok(lstr_meldung, true, null, true);
                                 }
 
-                                li_pos ++; if (!string.IsNullOrEmpty (lstr_wrong_item)) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (l_stop_mitteilungsbox: true, l_stop_error_log: true, l_nummer: string.Format ("{0}", li_pos));}
+                                li_pos ++; if (!string.IsNullOrEmpty (lstr_wrong_item)) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (true, true, false, string.Format ("{0}", li_pos));}
                                 if (cls_statics.p_eigenschaften.p_stop) break;
 
                             }

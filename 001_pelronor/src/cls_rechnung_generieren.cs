@@ -265,9 +265,9 @@ namespace pelronor
 
                     //Wir erstellen das XML-Filepart
                     l_return_thread = false;
-                    l_return_thread = cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice_header: pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE,
-                                                                     l_descriptor: l_descriptor,
-                                                                     l_rechnung: pr_rechnung_02);
+                    l_return_thread = cls_invoice_to_zugferd.p_f_invoice_to_zugferd(pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE,
+                                                                     l_descriptor,
+                                                                     pr_rechnung_02);
 
                     l_fehler_zaehler++;
 
@@ -295,8 +295,8 @@ namespace pelronor
                     }
 
                     l_return_thread = false;
-                    l_return_thread = cls_datei.p_f_e_rechnung_speichern(l_descriptor: l_descriptor,
-                                                                       l_speicherform: cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format);
+                    l_return_thread = cls_datei.p_f_e_rechnung_speichern(l_descriptor,
+                                                                       cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format);
 
                 }
 
@@ -315,7 +315,7 @@ namespace pelronor
 
             //objecte entsorgen
             cls_dispose.p_f_dispose_datatable(l_datatable_Query_02);
-            cls_dispose.p_f_dispose_datatable(l_dt: pr_tabelle_invoice_line);
+            cls_dispose.p_f_dispose_datatable(pr_tabelle_invoice_line);
             cls_dispose.p_f_dispose_datatable(pr_tabelle_invoice_line_price_details);
             cls_dispose.p_f_dispose_datatable(pr_tabelle_invoice_line_vat_information);
             cls_dispose.p_f_dispose_datatable(pr_tabelle_invoice_line_item_information);

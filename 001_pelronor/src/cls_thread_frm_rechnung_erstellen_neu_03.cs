@@ -56,7 +56,7 @@ namespace pelronor
 			catch (Exception err)
 			{
 				cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err,
-															 l_meldung: false,
+															 false,
 															 true,
 															 false,
 															 string.Format("{0}", var_err_pos));
@@ -91,7 +91,7 @@ namespace pelronor
 			catch (Exception err)
 			{
 				cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err,
-															 l_meldung: false,
+															 false,
 															 true,
 															 false,
 															 string.Format("{0}", var_err_pos));
@@ -109,7 +109,7 @@ namespace pelronor
 				catch (Exception err)
 				{
 					cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err,
-																 l_meldung: false,
+																 false,
 																 true,
 																 false,
 																 string.Format("{0}", var_err_pos));

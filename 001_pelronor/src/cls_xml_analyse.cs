@@ -79,7 +79,7 @@ namespace pelronor
             return i_iststand;
         }
 
-        internal static string p_f_string_aus_nodes_contains_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen)
+        internal static string p_f_string_aus_nodes_contains_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen = true)
         {
             cls_startwerte.p_v_default();      
             XmlNode xml_node = null;
@@ -381,7 +381,7 @@ namespace pelronor
             return s_ausgabe;
         }//internal static string p_f_string_aus_nodes_identisch_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen)
 
-        internal static string p_f_string_aus_nodes_ends_with_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen)
+        internal static string p_f_string_aus_nodes_ends_with_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen = true)
         {
             cls_startwerte.p_v_default();
             XmlNode xml_node = null;
@@ -453,7 +453,7 @@ namespace pelronor
         }//internal static string p_f_string_aus_nodes_ends_with_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen)
 
         
-        internal static XmlNode p_f_xml_node_aus_nodes_contains_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen)
+        internal static XmlNode p_f_xml_node_aus_nodes_contains_v1(ref List<XmlNode> l_liste_xml_nodes, string l_suchbegriff, bool l_xml_node_aus_der_liste_loeschen = true)
         {
             cls_startwerte.p_v_default();
             XmlNode xml_node = null;

@@ -507,7 +507,7 @@ namespace pelronor
 
                 l_frm_dpgdv = null;
 
-                l_frm_dpgdv = new frm_dgv(l_datatable);
+                l_frm_dpgdv = new frm_dgv(l_datatable, string.Empty);
 
                 l_frm_dpgdv.p_immer_im_vordergrund_halten = true;
 
