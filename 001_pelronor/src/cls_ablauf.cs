@@ -171,7 +171,7 @@ namespace pelronor
 
                 //21.12.2019
                 l_strErrorMeldung = String.Empty;
-                l_strErrorMeldung = cls_statics.p_eigenschaften.p_process.MainModule.FileVersionInfo.ProductName;
+                l_strErrorMeldung = System.Diagnostics.FileVersionInfo.GetVersionInfo(cls_statics.p_eigenschaften.p_assembly.Location).ProductName; // the program file's (under Mono the main module is the runtime)
 
                 if (cls_statics.p_eigenschaften.p_lite)
                 {
@@ -956,7 +956,7 @@ namespace pelronor
 
                 //21.12.2019
                 l_strErrorMeldung = String.Empty;
-                l_strErrorMeldung = cls_statics.p_eigenschaften.p_process.MainModule.FileVersionInfo.ProductName;
+                l_strErrorMeldung = System.Diagnostics.FileVersionInfo.GetVersionInfo(cls_statics.p_eigenschaften.p_assembly.Location).ProductName; // the program file's (under Mono the main module is the runtime)
 
                 if (cls_statics.p_eigenschaften.p_lite)
                 {

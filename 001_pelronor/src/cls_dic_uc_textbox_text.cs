@@ -36,7 +36,7 @@ namespace pelronor
         /// </summary>
         /// <param name="l_uc_textbox_text"></param>
         /// <param name="l_ueberschreiben"></param>
-        internal void p_v_add(uc_textbox_text l_uc_textbox_text, bool l_ueberschreiben)
+        internal void p_v_add(uc_textbox_text l_uc_textbox_text, bool l_ueberschreiben = true)
         {
             cls_startwerte.p_v_default();
             cls_tag cls_tag_text = null;

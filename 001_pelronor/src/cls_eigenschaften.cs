@@ -57,6 +57,11 @@ namespace pelronor
         
         internal String p_dummy { get; set; } = null;
 
+        // Bezeichnungen der Arten zusätzlicher Unterlagen (BG-24, Code 50 / 130 / 961)
+        internal String p_auftragsbestaetigung { get; set; } = "Auftragsbestätigung";
+        internal String p_rechnungsunterlage { get; set; } = "Rechnungsunterlage";
+        internal String p_ergaenzende_unterlagen { get; set; } = "Ergänzende Unterlagen";
+
         internal Boolean p_ini_admin_mode { get; set; } = false;
         internal Boolean p_ini_debug_mode { get; set; } = false;
         internal Boolean p_ini_error_meldungen_einzeln { get; set; } = false;

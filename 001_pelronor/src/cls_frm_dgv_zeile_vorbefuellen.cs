@@ -336,7 +336,7 @@ namespace pelronor
                             if (l != null)
                             {
                                 l_text = string.Empty;
-                                l_text = cls_frm_code.p_f_wert_in_liste_suchen(dt: l.p_data_source, l_check_code: pr_frm_dgv_zeile.p_BG_20_DOCUMENT_LEVEL_ALLOWANCE.reason_code);
+                                l_text = cls_frm_code.p_f_wert_in_liste_suchen(l.p_data_source, pr_frm_dgv_zeile.p_BG_20_DOCUMENT_LEVEL_ALLOWANCE.reason_code);
                                 l_ret = false;
                                 l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_text);
                                 l_err++;
@@ -377,7 +377,7 @@ namespace pelronor
                             if (l != null)
                             {
                                 l_text = string.Empty;
-                                l_text = cls_frm_code.p_f_wert_in_liste_suchen(dt: l.p_data_source, l_check_code: pr_frm_dgv_zeile.p_BG_21_DOCUMENT_LEVEL_CHARGE.reason_code);
+                                l_text = cls_frm_code.p_f_wert_in_liste_suchen(l.p_data_source, pr_frm_dgv_zeile.p_BG_21_DOCUMENT_LEVEL_CHARGE.reason_code);
                                 l_ret = false;
                                 l_ret = l.p_f_wert_an_das_uc_cob_liste_uebergeben(l_text);
                                 l_err++;
@@ -512,7 +512,7 @@ namespace pelronor
                     {
                         if (!string.IsNullOrEmpty(pr_frm_dgv_zeile.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.paid_amount))
                         {
-                            t.p_textbox_uebergabe.Text = cls_konvertierung.p_f_decimal_als_string_zahl_formatierung_waehrung(l_wert: pr_frm_dgv_zeile.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_paid_amount_dec);
+                            t.p_textbox_uebergabe.Text = cls_konvertierung.p_f_decimal_als_string_zahl_formatierung_waehrung(pr_frm_dgv_zeile.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_paid_amount_dec);
 
                         }
                     }
@@ -528,7 +528,7 @@ namespace pelronor
                     {
                         if (!string.IsNullOrEmpty(pr_frm_dgv_zeile.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.rounding_amount))
                         {
-                            t.p_textbox_uebergabe.Text = cls_konvertierung.p_f_decimal_als_string_zahl_formatierung_waehrung(l_wert: pr_frm_dgv_zeile.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_rounding_amount_dec);
+                            t.p_textbox_uebergabe.Text = cls_konvertierung.p_f_decimal_als_string_zahl_formatierung_waehrung(pr_frm_dgv_zeile.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_rounding_amount_dec);
 
                         }
                     }

@@ -570,7 +570,7 @@ namespace pelronor
         // "Produktbezeichnung"
         private static string pr_f_programm_produkt_name()
         {
-            return (System.Diagnostics.Process.GetCurrentProcess().MainModule.FileVersionInfo.ProductName);
+            return (System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).ProductName);
         }
     }
 }

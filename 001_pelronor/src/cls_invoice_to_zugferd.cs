@@ -1888,6 +1888,7 @@ namespace pelronor
                                 s2industries.ZUGFeRD.AdditionalReferencedDocumentTypeCode.ReferenceDocument,
                                 l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.bits_zgf_formatted_issue_date_time,
                                 p_description,
+                                string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_reference_type_code) ? (s2industries.ZUGFeRD.ReferenceTypeCodes?)null :
                                 (s2industries.ZUGFeRD.ReferenceTypeCodes)
                                  Enum.Parse(typeof(s2industries.ZUGFeRD.ReferenceTypeCodes),
                                             l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_reference_type_code),

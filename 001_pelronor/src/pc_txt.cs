@@ -416,7 +416,7 @@ namespace pelronor
 
                 mif_info += System.Environment.NewLine;
                 mif_info = mif_info + System.Environment.NewLine + @" Programm: " + "\t" + @" " + cls_statics.p_eigenschaften.p_programm_produkt_name;
-                mif_info = mif_info + System.Environment.NewLine + @" Version:  " + "\t" + @" " + Process.GetCurrentProcess().MainModule.FileVersionInfo.FileVersion;
+                mif_info = mif_info + System.Environment.NewLine + @" Version:  " + "\t" + @" " + FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileVersion;
                 mif_info = mif_info + System.Environment.NewLine + @" Datum:    " + "\t" + @" " + aktuelles_programm_datum;
 
                 if (!cls_statics.p_eigenschaften.p_lite)

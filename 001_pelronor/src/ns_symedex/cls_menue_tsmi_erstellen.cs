@@ -673,6 +673,24 @@ namespace pelronor
                 l_tsmi.ToolTipText = "Erstellt ein Icon (eine Verknüpfung) der " + cls_statics.p_eigenschaften.p_programm_produkt_name + "\r\nauf dem Desktop (der Windows Oberfäche).";
                 l_tsmi_ml_extras.DropDownItems.Add(l_tsmi);
 
+                l_tsmi = null;
+                l_tsmi = p_f_tsmi_erstellen(
+                        l_objekt_fuer_tag,
+                        "mnu_registry_explorer_km_hinzufuegen",
+                        "Explorer Kontextmenü hinzufügen",
+                        cls_menue_events_ml.p_v_ml_registry_explorer_km_hinzufuegen);
+                l_tsmi.ToolTipText = "Trägt die " + cls_statics.p_eigenschaften.p_programm_produkt_name + " für *.xml Dateien\r\nin das Kontextmenü \"Öffnen mit\" des Explorers ein.";
+                l_tsmi_ml_extras.DropDownItems.Add(l_tsmi);
+
+                l_tsmi = null;
+                l_tsmi = p_f_tsmi_erstellen(
+                        l_objekt_fuer_tag,
+                        "mnu_registry_explorer_km_entfernen",
+                        "Explorer Kontextmenü entfernen",
+                        cls_menue_events_ml.p_v_ml_registry_explorer_km_entfernen);
+                l_tsmi.ToolTipText = "Entfernt den Eintrag der " + cls_statics.p_eigenschaften.p_programm_produkt_name + "\r\naus dem Kontextmenü des Explorers.";
+                l_tsmi_ml_extras.DropDownItems.Add(l_tsmi);
+
                 l_tsmi_ml_extras.DropDownItems.Add(new ToolStripSeparator());
 
                 l_tsmi = null;

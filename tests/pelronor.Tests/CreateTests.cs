@@ -1,0 +1,584 @@
+// Tests for the form frm_rechnung_erstellen: new invoice, new from a file, save as XRechnung and
+// as ZUGFeRD, plausibility finding. The form runs modal on its own thread (as the program opens it);
+// the test drives it through its controls with Invoke, and a watcher thread answers the dialogs that
+// the form's thread shows (file dialogs, plausibility list, message boxes).
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ns_bits_controls;
+using Xunit;
+
+namespace pelronor.Tests
+{
+    public class CreateTests
+    {
+        private static readonly string pr_daten = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "create");
+
+        #region Hilfen
+
+        private static readonly object pr_sperre = new object();
+
+        /// <summary>
+        /// The start of cls_ablauf.p_f_app_start up to the licence check, then stands behind it
+        /// with cls_ablauf.pr_f_lizenz_default (test use only): all modules, analysis included.
+        /// </summary>
+        private static void pr_v_start()
+        {
+            lock (pr_sperre)
+            {
+                cls_statics.p_eigenschaften = new cls_eigenschaften();
+                cls_startwerte.p_v_minimal();
+                cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
+                cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
+                cls_statics.p_eigenschaften.p_f_default_werte();
+                cls_statics.p_eigenschaften.p_f_default_werte_eigene();
+                cls_info.p_f_programm_infos_erstellen();
+                cls_dateinamen.p_f_dateinamen_erstellen();
+                cls_listen.p_f_listen_erstellen();
+                cls_listen.p_f_listen_erstellen_v2();
+
+                MethodInfo l_mi = typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static);
+                l_mi.Invoke(null, null);
+
+                cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+                cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format = pc_enum.xml_speichern_format.Individuell;
+                cls_statics.p_eigenschaften.p_stop = false;
+            }
+        }
+
+        internal static Control p_f_suchen(Control l_wurzel, Func<Control, bool> l_bedingung)
+        {
+            foreach (Control l_c in l_wurzel.Controls)
+            {
+                if (l_bedingung(l_c)) { return l_c; }
+                Control l_r = p_f_suchen(l_c, l_bedingung);
+                if (l_r != null) { return l_r; }
+            }
+            return null;
+        }
+
+        internal static T p_f_ui<T>(Control l_c, Func<T> l_f)
+        {
+            T l_ret = default(T);
+            l_c.Invoke(new MethodInvoker(delegate { l_ret = l_f(); }));
+            return l_ret;
+        }
+
+        internal static void p_v_ui(Control l_c, Action l_a)
+        {
+            l_c.Invoke(new MethodInvoker(delegate { l_a(); }));
+        }
+
+        internal static Form[] p_f_offene_fenster()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                try { return Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { Thread.Sleep(20); }
+            }
+            return new Form[0];
+        }
+
+        internal static T p_f_warten<T>(Func<T> l_f, int l_ms = 30000) where T : class
+        {
+            DateTime l_ende = DateTime.Now.AddMilliseconds(l_ms);
+            while (DateTime.Now < l_ende)
+            {
+                T l_r = null;
+                try { l_r = l_f(); } catch (Exception) { l_r = null; }
+                if (l_r != null) { return l_r; }
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Answers the dialogs shown on the given threads: a save dialog gets the next path from
+        /// p_speichern (null = cancel), an open dialog p_oeffnen, the plausibility list (frm_dgv) is
+        /// read into p_pruef_meldungen and closed with "Schliessen", other dialogs are closed.
+        /// </summary>
+        internal sealed class DialogWaechter : IDisposable
+        {
+            private readonly Thread pr_thread;
+            private volatile bool pr_ende;
+            private readonly HashSet<Form> pr_erledigt = new HashSet<Form>();
+            internal readonly ConcurrentBag<int> p_threads = new ConcurrentBag<int>();
+            internal readonly ConcurrentQueue<string> p_speichern = new ConcurrentQueue<string>();
+            internal string p_oeffnen;
+            internal readonly List<string> p_pruef_meldungen = new List<string>();
+            internal readonly List<string> p_protokoll = new List<string>();
+            internal volatile bool p_pruefung_gesehen;
+            internal volatile bool p_datei_bei_pruefung_vorhanden;
+            internal string p_pruef_datei;
+
+            internal DialogWaechter()
+            {
+                pr_thread = new Thread(pr_v_schleife) { IsBackground = true };
+                pr_thread.Start();
+            }
+
+            private void pr_v_schleife()
+            {
+                while (!pr_ende)
+                {
+                    Thread.Sleep(100);
+                    foreach (Form l_f in p_f_offene_fenster())
+                    {
+                        if (pr_erledigt.Contains(l_f)) { continue; }
+                        try { pr_v_fenster(l_f); }
+                        catch (Exception l_ex) { lock (p_protokoll) { p_protokoll.Add("Fehler: " + l_ex.Message); } }
+                    }
+                }
+            }
+
+            private void pr_v_fenster(Form l_f)
+            {
+                if (l_f.IsDisposed || !l_f.IsHandleCreated) { return; }
+                int l_tid = p_f_ui(l_f, () => Thread.CurrentThread.ManagedThreadId);
+                if (!p_threads.Contains(l_tid)) { return; }
+                if (l_f is frm_rechnung_erstellen || l_f is frm_bedienung || l_f.GetType().Name == "frm_dgv_zeile") { return; }
+                if (!p_f_ui(l_f, () => l_f.Visible)) { return; }
+
+                string l_typ = l_f.GetType().FullName;
+                if (l_typ.Contains("DialogForm"))
+                {
+                    pr_erledigt.Add(l_f);
+                    pr_v_datei_dialog(l_f);
+                    return;
+                }
+                if (l_f.GetType() == typeof(frm_dgv))
+                {
+                    pr_erledigt.Add(l_f);
+                    p_v_ui(l_f, () =>
+                    {
+                        DataGridView l_dgv = (DataGridView)p_f_suchen(l_f, c => c is DataGridView);
+                        lock (p_pruef_meldungen)
+                        {
+                            foreach (DataGridViewRow l_row in l_dgv.Rows)
+                            {
+                                foreach (DataGridViewCell l_cell in l_row.Cells) { p_pruef_meldungen.Add(Convert.ToString(l_cell.Value)); }
+                            }
+                        }
+                        p_datei_bei_pruefung_vorhanden = p_pruef_datei != null && File.Exists(p_pruef_datei);
+                        p_pruefung_gesehen = true;
+                        Button l_btn = (Button)p_f_suchen(l_f, c => c is Button && c.Name == "btn_schliessen");
+                        l_btn.PerformClick();
+                    });
+                    return;
+                }
+                pr_erledigt.Add(l_f);
+                p_v_ui(l_f, () =>
+                {
+                    lock (p_protokoll) { p_protokoll.Add(l_typ + ": " + l_f.Text + " " + pr_f_texte(l_f)); }
+                    if (l_f.Modal) { l_f.DialogResult = DialogResult.OK; } else { l_f.Close(); }
+                });
+            }
+
+            private static string pr_f_texte(Control l_c)
+            {
+                string l_s = string.Empty;
+                foreach (Control l_k in l_c.Controls) { l_s += " | " + l_k.Text + pr_f_texte(l_k); }
+                return l_s;
+            }
+
+            private void pr_v_datei_dialog(Form l_f)
+            {
+                p_v_ui(l_f, () =>
+                {
+                    bool l_speichern = p_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Speichern")) != null;
+                    string l_pfad = null;
+                    if (l_speichern) { if (!p_speichern.TryDequeue(out l_pfad)) { l_pfad = null; } }
+                    else { l_pfad = p_oeffnen; }
+                    lock (p_protokoll) { p_protokoll.Add("Dateidialog " + l_f.Text + ": " + (l_pfad ?? "abbrechen")); }
+                    if (l_pfad == null)
+                    {
+                        ((Button)p_f_suchen(l_f, c => c is Button && c.Text == "Cancel")).PerformClick();
+                        return;
+                    }
+                    ComboBox l_cb = (ComboBox)p_f_suchen(l_f, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList);
+                    l_cb.Text = l_pfad;
+                    ((Button)p_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Open" || c.Text == "Speichern" || c.Text == "Öffnen"))).PerformClick();
+                });
+            }
+
+            public void Dispose()
+            {
+                pr_ende = true;
+                pr_thread.Join(2000);
+            }
+        }
+
+        /// <summary>
+        /// Waits for the invoice form that the program opened and registers its thread with the watcher.
+        /// </summary>
+        private static frm_rechnung_erstellen pr_f_formular(DialogWaechter l_waechter, frm_rechnung_erstellen l_nicht = null)
+        {
+            frm_rechnung_erstellen l_frm = p_f_warten(() =>
+                p_f_offene_fenster().OfType<frm_rechnung_erstellen>().FirstOrDefault(f => f != l_nicht && f.IsHandleCreated && !f.IsDisposed
+                    && p_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0)));
+            Assert.NotNull(l_frm);
+            l_waechter.p_threads.Add(p_f_ui(l_frm, () => Thread.CurrentThread.ManagedThreadId));
+            Thread.Sleep(300);
+            return l_frm;
+        }
+
+        private static TabPage pr_f_tabpage(frm_rechnung_erstellen l_frm, string l_name)
+        {
+            return p_f_ui(l_frm, () => l_frm.p_tabs.TabPages[l_name]);
+        }
+
+        /// <summary>
+        /// Types a value into the input of page l_tabpage whose name is l_name (uc_textbox_text,
+        /// uc_textbox_zahl, uc_dtp or the text box of a uc_cob_liste).
+        /// </summary>
+        internal static void p_v_eingabe(Form l_frm, Control l_wurzel, string l_name, string l_wert)
+        {
+            p_v_ui(l_frm, () =>
+            {
+                Control l_c = p_f_suchen(l_wurzel, c => c.Name == l_name && c.Visible);
+                if (l_c == null) { l_c = p_f_suchen(l_wurzel, c => c.Name == l_name); }
+                Assert.True(l_c != null, "Feld fehlt: " + l_name);
+                if (l_c is uc_cob_liste) { ((uc_cob_liste)l_c).p_textbox.Text = l_wert; }
+                else { l_c.Text = l_wert; }
+            });
+        }
+
+        private static void pr_v_knoten(frm_rechnung_erstellen l_frm, string l_haupt, string l_unter)
+        {
+            p_v_ui(l_frm, () =>
+            {
+                TreeNode l_tn = l_frm.p_trv.Nodes[l_haupt];
+                if (l_unter != null) { l_tn = l_tn.Nodes[l_unter]; }
+                l_tn.Checked = true;
+                l_frm.p_trv.SelectedNode = l_tn;
+            });
+        }
+
+        /// <summary>
+        /// One invoice line through the form's button "Hinzufügen" and the line dialog.
+        /// </summary>
+        private static void pr_v_position(frm_rechnung_erstellen l_frm, string l_pos, string l_artikel, string l_name,
+            string l_menge, string l_preis, string l_mwst, string l_netto)
+        {
+            p_v_ui(l_frm, () => { l_frm.p_trv.SelectedNode = l_frm.p_trv.Nodes["cls_BG_25_INVOICE_LINE"]; l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"]; });
+            int l_anzahl = p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count);
+            p_v_ui(l_frm, () => ((Button)p_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
+
+            Form l_dlg = p_f_warten(() => p_f_offene_fenster().FirstOrDefault(f => f.GetType().Name == "frm_dgv_zeile" && f.IsHandleCreated && !f.IsDisposed
+                && p_f_ui(f, () => f.Visible && p_f_suchen(f, c => c.Name == "tb_net_price") != null)));
+            Assert.NotNull(l_dlg);
+            Thread.Sleep(300);
+
+            p_v_eingabe(l_dlg, l_dlg, "tb_line_identifier", l_pos);
+            p_v_eingabe(l_dlg, l_dlg, "tb_sellers_identifier", l_artikel);
+            p_v_eingabe(l_dlg, l_dlg, "tb_name", l_name);
+            p_v_eingabe(l_dlg, l_dlg, "col_quantity_unit_of_measure_code", "H87");
+            p_v_eingabe(l_dlg, l_dlg, "col_item_vat_category_code", "S");
+            p_v_eingabe(l_dlg, l_dlg, "tb_item_vat_rate", l_mwst);
+            p_v_eingabe(l_dlg, l_dlg, "tb_quantity", l_menge);
+            p_v_eingabe(l_dlg, l_dlg, "tb_net_price", l_preis);
+            p_v_eingabe(l_dlg, l_dlg, "tb_line_net_amount", l_netto);
+
+            p_v_ui(l_dlg, () =>
+            {
+                Button l_btn = (Button)p_f_suchen(l_dlg, c => c is Button && c.Visible && c.Enabled && (c.Name.Contains("uebernehmen") || c.Text.Contains("bernehmen")));
+                Assert.True(l_btn != null, "Übernehmen fehlt");
+                l_btn.PerformClick();
+            });
+
+            Assert.NotNull(p_f_warten(() => p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count > l_anzahl
+                && pr_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count > l_anzahl) ? "ok" : null));
+            p_f_warten(() => l_dlg.IsDisposed || !p_f_ui(l_dlg, () => l_dlg.Visible) ? "zu" : null, 5000);
+            if (!l_dlg.IsDisposed) { try { p_v_ui(l_dlg, () => l_dlg.Close()); } catch (Exception) { } }
+        }
+
+        private static uc_dgv pr_f_uc_dgv(frm_rechnung_erstellen l_frm, string l_tabpage)
+        {
+            return (uc_dgv)p_f_suchen(l_frm.p_tabs.TabPages[l_tabpage], c => c is uc_dgv);
+        }
+
+        private static List<string> pr_f_zeilen(frm_rechnung_erstellen l_frm, string l_tabpage)
+        {
+            return p_f_ui(l_frm, () =>
+            {
+                List<string> l_liste = new List<string>();
+                foreach (DataGridViewRow l_row in pr_f_uc_dgv(l_frm, l_tabpage).Rows)
+                {
+                    l_liste.Add(string.Join(";", l_row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value))));
+                }
+                return l_liste;
+            });
+        }
+
+        /// <summary>
+        /// Fills a new invoice through the form: number, seller, buyer, transfer, two lines at 19 % and 7 %.
+        /// </summary>
+        private static void pr_v_rechnung_ausfuellen(frm_rechnung_erstellen l_frm, string l_rechnungsnr)
+        {
+            TabPage l_tp = pr_f_tabpage(l_frm, "cls_BG_00_INVOICE");
+            if (l_rechnungsnr != null) { p_v_eingabe(l_frm, l_tp, "tb_identifier", l_rechnungsnr); }
+
+            l_tp = pr_f_tabpage(l_frm, "cls_BG_04_SELLER");
+            p_v_eingabe(l_frm, l_tp, "tb_name", "Neu Erstellt GmbH");
+            p_v_eingabe(l_frm, l_tp, "tb_address_line_1", "Werkstrasse 5");
+            p_v_eingabe(l_frm, l_tp, "tb_post_code", "80331");
+            p_v_eingabe(l_frm, l_tp, "tb_city", "Muenchen");
+            p_v_eingabe(l_frm, l_tp, "tb_vat_identifier", "DE999888777");
+
+            l_tp = pr_f_tabpage(l_frm, "cls_BG_07_BUYER");
+            p_v_eingabe(l_frm, l_tp, "tb_name", "Kaeufer Nord AG");
+            p_v_eingabe(l_frm, l_tp, "tb_address_line_1", "Hafenstrasse 12");
+            p_v_eingabe(l_frm, l_tp, "tb_post_code", "28195");
+            p_v_eingabe(l_frm, l_tp, "tb_city", "Bremen");
+
+            pr_v_knoten(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS", "cls_BG_17_CREDIT_TRANSFER");
+            l_tp = pr_f_tabpage(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS");
+            p_v_eingabe(l_frm, l_tp, "tb_account_name", "Neu Erstellt GmbH");
+            p_v_eingabe(l_frm, l_tp, "tb_account_identifier", "DE75512108001245126199");
+
+            pr_v_position(l_frm, "1", "A-19", "Werkzeugkoffer", "3", pr_f_betrag(40.00m), "19", pr_f_betrag(120.00m));
+            pr_v_position(l_frm, "2", "B-07", "Fachbuch Technik", "2", pr_f_betrag(25.50m), "7", pr_f_betrag(51.00m));
+        }
+
+        private static void pr_v_menue(frm_rechnung_erstellen l_frm, string l_name)
+        {
+            l_frm.BeginInvoke(new MethodInvoker(delegate
+            {
+                ToolStripItem l_tsmi = l_frm.MainMenuStrip.Items.Find(l_name, true).First();
+                l_tsmi.PerformClick();
+            }));
+        }
+
+        private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
+        {
+            if (l_frm.IsDisposed) { return; }
+            try { pr_v_menue(l_frm, "mnu_schliessen"); } catch (Exception) { }
+            p_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000);
+        }
+
+        private static cls_rechnung pr_f_oeffnen(string l_datei)
+        {
+            cls_rechnung l_rechnung = new cls_rechnung();
+            Assert.True(l_rechnung.p_f_initialisieren(pc_enum.ausfuehrung_modus.oeffnen, l_datei));
+            Assert.True(l_rechnung.p_f_analysieren(false, false));
+            return l_rechnung;
+        }
+
+        private static cls_BG_00_INVOICE pr_f_invoice(cls_rechnung l_rechnung)
+        {
+            return l_rechnung.p_en_rechnungsstruktur == pc_enum.rechnungsstruktur.zugferd
+                ? l_rechnung.p_zugferd.p_BG_00_INVOICE
+                : l_rechnung.p_xrechnung.p_BG_00_INVOICE;
+        }
+
+        /// <summary>
+        /// An amount as the program shows it (cls_konvertierung: "#,##0.00" in the current culture).
+        /// </summary>
+        private static string pr_f_betrag(decimal l_d)
+        {
+            return string.Format("{0:#,##0.00}", l_d);
+        }
+
+        private static decimal pr_f_dec(string l_s)
+        {
+            return decimal.Parse(l_s.Replace(" ", "").Replace("€", "").Replace("EUR", ""), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Fills, checks the totals shown, saves through the menu and opens the file again.
+        /// </summary>
+        private static void pr_v_erstellen_und_speichern(string l_menue, pc_enum.rechnungsstruktur l_erwartet)
+        {
+            pr_v_start();
+            string l_datei = Path.Combine(Path.GetTempPath(), "create_" + l_menue + "_" + Guid.NewGuid().ToString("N") + ".xml");
+            using (DialogWaechter l_waechter = new DialogWaechter())
+            {
+                cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
+                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                try
+                {
+                    pr_v_rechnung_ausfuellen(l_frm, "RE-2026-100");
+
+                    // the totals and the tax breakdown shown on the form
+                    List<string> l_summen = pr_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS");
+                    string l_summen_text = string.Join(" / ", l_summen);
+                    Assert.Contains(pr_f_betrag(171.00m), l_summen_text);
+                    Assert.Contains(pr_f_betrag(26.37m), l_summen_text);
+                    Assert.Contains(pr_f_betrag(197.37m), l_summen_text);
+                    string l_mwst_text = string.Join(" / ", pr_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
+                    Assert.Contains(pr_f_betrag(22.80m), l_mwst_text);
+                    Assert.Contains(pr_f_betrag(3.57m), l_mwst_text);
+
+                    l_waechter.p_speichern.Enqueue(l_datei);
+                    pr_v_menue(l_frm, l_menue);
+                    Assert.NotNull(p_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null));
+                    Thread.Sleep(500);
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+
+            cls_rechnung l_rechnung = pr_f_oeffnen(l_datei);
+            Assert.Equal(l_erwartet, l_rechnung.p_en_rechnungsstruktur);
+            cls_BG_00_INVOICE l_inv = pr_f_invoice(l_rechnung);
+            Assert.Equal("RE-2026-100", l_inv.invoice_number.identifier);
+            Assert.Equal("Neu Erstellt GmbH", l_inv.BG_04_SELLER.name);
+            Assert.Equal("Muenchen", l_inv.BG_04_SELLER.BG_POSTAL_ADDRESS.city);
+            Assert.Equal("DE999888777", l_inv.BG_04_SELLER.vat_identifier.identifier);
+            Assert.Equal("Kaeufer Nord AG", l_inv.BG_07_BUYER.name);
+            Assert.Equal("28195", l_inv.BG_07_BUYER.BG_POSTAL_ADDRESS.post_code);
+            Assert.Equal("DE75512108001245126199", l_inv.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS[0].account_identifier.identifier);
+            Assert.Equal(2, l_inv.p_liste_BG_25_INVOICE_LINES.Count);
+            Assert.Equal("Werkzeugkoffer", l_inv.p_liste_BG_25_INVOICE_LINES[0].BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
+            Assert.Equal(51.00m, pr_f_dec(l_inv.p_liste_BG_25_INVOICE_LINES[1].line_net_amount));
+            Assert.Equal(171.00m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.sum_of_invoice_line_net_amount));
+            Assert.Equal(26.37m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.total_vat_amount));
+            Assert.Equal(197.37m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.amount_due_for_payment));
+            Assert.Equal(2, l_inv.p_liste_BG_23_VAT_BREAKDOWNS.Count);
+            File.Delete(l_datei);
+        }
+
+        #endregion Hilfen
+
+        [Fact]
+        public void Neu_oeffnet_leere_rechnung_mit_pflichtseiten_und_vorgaben()
+        {
+            pr_v_start();
+            using (DialogWaechter l_waechter = new DialogWaechter())
+            {
+                cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
+                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                try
+                {
+                    List<string> l_seiten = p_f_ui(l_frm, () => l_frm.p_tabs.TabPages.Cast<TabPage>().Select(t => t.Name).ToList());
+                    foreach (string l_pflicht in new[] { "cls_BG_00_INVOICE", "cls_BG_04_SELLER", "cls_BG_07_BUYER", "cls_BG_16_PAYMENT_INSTRUCTIONS",
+                        "cls_BG_25_INVOICE_LINE", "cls_BG_22_DOCUMENT_TOTALS", "cls_BG_23_VAT_BREAKDOWN" })
+                    {
+                        Assert.Contains(l_pflicht, l_seiten);
+                    }
+                    Assert.DoesNotContain("cls_BG_10_PAYEE", l_seiten);
+                    Assert.Equal(pc_enum.ausfuehrung_modus.neu, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
+                    Assert.Equal("Invoice", p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("invoice_type_code", "cls_BG_00_INVOICE").p_textbox.Text));
+                    Assert.Equal(DateTime.Now.ToShortDateString(), l_frm.p_BG_00_INVOICE.invoice_issue_date);
+
+                    // an optional group: checked it gets its page, unchecked the page goes again
+                    pr_v_knoten(l_frm, "cls_BG_10_PAYEE", null);
+                    Assert.NotNull(pr_f_tabpage(l_frm, "cls_BG_10_PAYEE"));
+                    p_v_ui(l_frm, () => l_frm.p_trv.Nodes["cls_BG_10_PAYEE"].Checked = false);
+                    Assert.Null(pr_f_tabpage(l_frm, "cls_BG_10_PAYEE"));
+                    // a mandatory group stays
+                    p_v_ui(l_frm, () => l_frm.p_trv.Nodes["cls_BG_04_SELLER"].Checked = false);
+                    Assert.True(p_f_ui(l_frm, () => l_frm.p_trv.Nodes["cls_BG_04_SELLER"].Checked));
+                    Assert.NotNull(pr_f_tabpage(l_frm, "cls_BG_04_SELLER"));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+                Assert.True(l_frm.IsDisposed || !l_frm.Visible);
+            }
+        }
+
+        [Fact]
+        public void Neu_von_befuellt_das_formular_mit_den_werten_der_datei()
+        {
+            pr_v_start();
+            using (DialogWaechter l_waechter = new DialogWaechter())
+            {
+                l_waechter.p_oeffnen = Path.Combine(pr_daten, "neu_von_ubl.xml");
+                Thread l_t = new Thread(() =>
+                {
+                    l_waechter.p_threads.Add(Thread.CurrentThread.ManagedThreadId);
+                    frm_bedienung l_bed = new frm_bedienung();
+                    ToolStripMenuItem l_tsmi = new ToolStripMenuItem() { Tag = l_bed };
+                    cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu_von(l_tsmi);
+                });
+                l_t.SetApartmentState(ApartmentState.STA);
+                l_t.IsBackground = true;
+                l_t.Start();
+
+                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                try
+                {
+                    Assert.Equal(pc_enum.ausfuehrung_modus.neu_von, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
+
+                    TabPage l_tp = pr_f_tabpage(l_frm, "cls_BG_04_SELLER");
+                    Assert.Equal("Vorlage Handel GmbH", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_name").Text));
+                    Assert.Equal("Altstadt", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_city").Text));
+                    l_tp = pr_f_tabpage(l_frm, "cls_BG_07_BUYER");
+                    Assert.Equal("Kunde Neustadt KG", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_name").Text));
+                    Assert.Equal("20095", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_post_code").Text));
+
+                    l_tp = pr_f_tabpage(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS");
+                    Assert.True(p_f_ui(l_frm, () => l_frm.p_trv.Nodes["cls_BG_16_PAYMENT_INSTRUCTIONS"].Nodes["cls_BG_17_CREDIT_TRANSFER"].Checked));
+                    Assert.Equal("DE89370400440532013000", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_account_identifier").Text));
+
+                    List<string> l_pos = pr_f_zeilen(l_frm, "cls_BG_25_INVOICE_LINE");
+                    Assert.Equal(2, l_pos.Count);
+                    Assert.Contains("Schraubstock Vorlage", l_pos[0]);
+                    Assert.Contains("Handbuch Vorlage", l_pos[1]);
+                    string l_mwst_text = string.Join(" / ", pr_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
+                    Assert.Contains(pr_f_betrag(22.80m), l_mwst_text);
+                    Assert.Contains(pr_f_betrag(5.30m), l_mwst_text);
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+        }
+
+        [Fact]
+        public void Speichern_als_XRechnung_schreibt_eine_datei_mit_den_werten_des_formulars()
+        {
+            pr_v_erstellen_und_speichern("mnu_rechnung_speichern_xrechnung", pc_enum.rechnungsstruktur.xrechnung);
+        }
+
+        [Fact]
+        public void Speichern_als_ZUGFeRD_schreibt_eine_datei_mit_den_werten_des_formulars()
+        {
+            pr_v_erstellen_und_speichern("mnu_rechnung_speichern_zugferd", pc_enum.rechnungsstruktur.zugferd);
+        }
+
+        [Fact]
+        public void Fehlende_rechnungsnummer_gibt_den_pruefhinweis_vor_dem_speichern()
+        {
+            pr_v_start();
+            string l_datei = Path.Combine(Path.GetTempPath(), "create_ohne_nr_" + Guid.NewGuid().ToString("N") + ".xml");
+            using (DialogWaechter l_waechter = new DialogWaechter())
+            {
+                l_waechter.p_pruef_datei = l_datei;
+                cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
+                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                try
+                {
+                    pr_v_rechnung_ausfuellen(l_frm, null);
+
+                    // the user reads the finding and then cancels the save dialog
+                    l_waechter.p_speichern.Enqueue(null);
+                    pr_v_menue(l_frm, "mnu_rechnung_speichern_xrechnung");
+                    Assert.NotNull(p_f_warten(() => l_waechter.p_pruefung_gesehen ? "ja" : null));
+                    Thread.Sleep(1000);
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+                lock (l_waechter.p_pruef_meldungen)
+                {
+                    Assert.Contains(l_waechter.p_pruef_meldungen, m => m != null && m.StartsWith("BR-2 "));
+                    Assert.DoesNotContain(l_waechter.p_pruef_meldungen, m => m == "Die Analyse ergab keine Fehler.");
+                }
+                Assert.False(l_waechter.p_datei_bei_pruefung_vorhanden);
+            }
+            Assert.False(File.Exists(l_datei));
+        }
+    }
+}

@@ -1,0 +1,565 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using pelronor;
+using Xunit;
+
+namespace pelronor.Tests
+{
+    /// <summary>
+    /// Runs the program behind the licence check: the main window on its own UI thread, and a
+    /// helper that answers the dialogs the program shows (message boxes, file, folder and print
+    /// dialogs) the way a user would, so that no modal dialog blocks a test.
+    /// </summary>
+    public sealed class ViewerFixture : IDisposable
+    {
+        internal frm_bedienung p_frm_bedienung;
+        internal readonly List<string> p_meldungen = new List<string>();
+        /// <summary>
+        /// File name the next file dialog gets; null lets it keep its folder and accept.
+        /// </summary>
+        internal volatile string p_dateiname_fuer_dialog;
+        internal string p_ordner;
+        /// <summary>
+        /// Invoice given on the command line of the started program.
+        /// </summary>
+        internal string p_datei_kommandozeile;
+
+        private readonly Thread pr_ui_thread;
+        private readonly Thread pr_dialog_thread;
+        private volatile bool pr_ende;
+
+        public ViewerFixture()
+        {
+            ManualResetEvent l_bereit = new ManualResetEvent(false);
+            Exception l_fehler = null;
+
+            p_ordner = Path.Combine(Path.GetTempPath(), "pelronor_viewer_" + Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(Path.Combine(p_ordner, "kommandozeile"));
+            p_datei_kommandozeile = Path.Combine(p_ordner, "kommandozeile", "viewer_ubl.xml");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "viewer", "viewer_ubl.xml"), p_datei_kommandozeile, true);
+
+            pr_ui_thread = new Thread(() =>
+            {
+                try
+                {
+                    pr_v_programm_starten(p_datei_kommandozeile);
+                    p_frm_bedienung = new frm_bedienung();
+                    cls_statics.p_eigenschaften.p_frm_bedienung = p_frm_bedienung;
+                    p_frm_bedienung.Shown += (s, e) => l_bereit.Set();
+                }
+                catch (Exception l_ex)
+                {
+                    l_fehler = l_ex;
+                    l_bereit.Set();
+                    return;
+                }
+                Application.Run(p_frm_bedienung);
+            });
+            pr_ui_thread.SetApartmentState(ApartmentState.STA);
+            pr_ui_thread.IsBackground = true;
+            pr_ui_thread.Start();
+
+            pr_dialog_thread = new Thread(pr_v_dialoge_beantworten);
+            pr_dialog_thread.IsBackground = true;
+            pr_dialog_thread.Start();
+
+            l_bereit.WaitOne(60000);
+            if (l_fehler != null) { throw l_fehler; }
+        }
+
+        /// <summary>
+        /// The start of cls_ablauf.p_f_app_start up to the licence check, then what a valid
+        /// licence gives (all modules, one running instance), then the command line.
+        /// </summary>
+        private static void pr_v_programm_starten(string l_datei_kommandozeile)
+        {
+            cls_statics.p_eigenschaften = new cls_eigenschaften();
+            cls_startwerte.p_v_minimal();
+            cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
+            cls_statics.p_eigenschaften.p_process = Process.GetCurrentProcess();
+            cls_statics.p_eigenschaften.p_f_default_werte();
+            cls_statics.p_eigenschaften.p_f_default_werte_eigene();
+            cls_info.p_f_programm_infos_erstellen();
+            cls_dateinamen.p_f_dateinamen_erstellen();
+            cls_listen.p_f_listen_erstellen();
+            cls_listen.p_f_listen_erstellen_v2();
+
+            typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+
+            cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+            cls_statics.p_eigenschaften.p_modul_ist_aktiv_basis = true;
+            cls_statics.p_eigenschaften.p_modul_ist_aktiv_analyse = false;
+            cls_statics.p_eigenschaften.p_modul_ist_aktiv_drucken_und_csv_und_pdf_erstellen = true;
+            cls_statics.p_eigenschaften.p_modul_ist_aktiv_enthaltene_dokumente_speichern = true;
+            cls_statics.p_eigenschaften.p_modul_ist_aktiv_archivieren = true;
+            cls_statics.p_eigenschaften.p_ini_standard_drucker = "PDF";
+
+            cls_statics.p_eigenschaften.p_optionen = new cls_optionen();
+            cls_statics.p_eigenschaften.p_optionen.p_f_initialisieren_v2(cls_statics.p_eigenschaften.p_liste_programm_optionen, new string[] { l_datei_kommandozeile });
+            cls_statics.p_eigenschaften.p_optionen.p_f_optionen_auswerten_v2();
+        }
+
+        internal void p_v_im_ui_thread(Control l_control, Action l_aktion)
+        {
+            l_control.Invoke((MethodInvoker)delegate () { l_aktion(); });
+        }
+
+        internal static bool p_f_warten(Func<bool> l_bedingung, int l_ms = 30000)
+        {
+            Stopwatch l_uhr = Stopwatch.StartNew();
+            while (l_uhr.ElapsedMilliseconds < l_ms)
+            {
+                try { if (l_bedingung()) { return true; } } catch { }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        internal string[] p_f_meldungen()
+        {
+            lock (p_meldungen) { return p_meldungen.ToArray(); }
+        }
+
+        private static IEnumerable<Control> pr_f_alle(Control l_control)
+        {
+            foreach (Control l_kind in l_control.Controls)
+            {
+                yield return l_kind;
+                foreach (Control l_enkel in pr_f_alle(l_kind)) { yield return l_enkel; }
+            }
+        }
+
+        private void pr_v_dialoge_beantworten()
+        {
+            while (!pr_ende)
+            {
+                Thread.Sleep(150);
+                Form[] l_formen;
+                try { l_formen = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
+                foreach (Form l_form in l_formen)
+                {
+                    try { pr_v_dialog_beantworten(l_form); } catch { }
+                }
+            }
+        }
+
+        private void pr_v_dialog_beantworten(Form l_form)
+        {
+            string l_typ = l_form.GetType().FullName;
+            if (!l_form.Visible || !l_form.IsHandleCreated) { return; }
+
+            if (l_typ == "pelronor.frm_msgbox" || l_typ == "pelronor.frm_msgbox_simple")
+            {
+                string l_name = l_typ == "pelronor.frm_msgbox" ? "p_tb_anzeigetext" : "p_meldung";
+                BindingFlags l_flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+                PropertyInfo l_property = l_form.GetType().GetProperty(l_name, l_flags);
+                FieldInfo l_field = l_form.GetType().GetField(l_name, l_flags);
+                object l_text = l_property != null ? l_property.GetValue(l_form) : (l_field != null ? l_field.GetValue(l_form) : l_form.Text);
+                lock (p_meldungen) { p_meldungen.Add(Convert.ToString(l_text)); }
+                l_form.Invoke((MethodInvoker)delegate () { l_form.DialogResult = DialogResult.OK; l_form.Close(); });
+            }
+            else if (l_typ.EndsWith("MessageBoxForm"))
+            {
+                lock (p_meldungen) { p_meldungen.Add(l_form.Text); }
+                l_form.Invoke((MethodInvoker)delegate () { l_form.DialogResult = DialogResult.Yes; l_form.Close(); });
+            }
+            else if (l_typ.EndsWith("CommonDialog+DialogForm"))
+            {
+                l_form.Invoke((MethodInvoker)delegate ()
+                {
+                    ComboBox l_dateiname = pr_f_alle(l_form).OfType<ComboBox>()
+                        .FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (l_dateiname != null && p_dateiname_fuer_dialog != null)
+                    {
+                        l_dateiname.Text = p_dateiname_fuer_dialog;
+                        p_dateiname_fuer_dialog = null;
+                    }
+                    if (l_form.AcceptButton != null) { l_form.AcceptButton.PerformClick(); }
+                });
+            }
+        }
+
+        /// <summary>
+        /// The main window stays open on its background thread until the test process ends.
+        /// </summary>
+        public void Dispose()
+        {
+            pr_ende = true;
+            try { Directory.Delete(p_ordner, true); } catch { }
+        }
+    }
+
+    /// <summary>
+    /// Opening an e-invoice in the viewer and the jobs of its menu, each through the menu event
+    /// the user triggers.
+    /// </summary>
+    public class ViewerTests : IClassFixture<ViewerFixture>
+    {
+        private readonly ViewerFixture pr_fixture;
+
+        public ViewerTests(ViewerFixture l_fixture)
+        {
+            pr_fixture = l_fixture;
+        }
+
+        private static string pr_f_testdatei(string l_name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "viewer", l_name);
+        }
+
+        /// <summary>
+        /// Copies the invoice into a folder of its own, so that files made beside it do not
+        /// meet files of other tests.
+        /// </summary>
+        private string pr_f_kopie(string l_name, string l_test)
+        {
+            string l_ordner = Path.Combine(pr_fixture.p_ordner, l_test);
+            Directory.CreateDirectory(l_ordner);
+            string l_datei = Path.Combine(l_ordner, l_name);
+            File.Copy(pr_f_testdatei(l_name), l_datei, true);
+            return l_datei;
+        }
+
+        /// <summary>
+        /// Datei > Öffnen in the main window with the file typed into the open dialog.
+        /// </summary>
+        private void pr_v_oeffnen(string l_datei)
+        {
+            frm_bedienung l_bedienung = pr_fixture.p_frm_bedienung;
+            pr_fixture.p_dateiname_fuer_dialog = l_datei;
+            pr_fixture.p_v_im_ui_thread(l_bedienung, () =>
+            {
+                ToolStripMenuItem l_tsmi = new ToolStripMenuItem() { Tag = l_bedienung };
+                cls_menue_events_ml.p_v_ml_datei_oeffnen(l_tsmi, EventArgs.Empty);
+            });
+        }
+
+        private frm_rechnung pr_f_viewer_oeffnen(string l_datei)
+        {
+            cls_rechnung l_rechnung = null;
+
+            pr_v_oeffnen(l_datei);
+            Assert.True(ViewerFixture.p_f_warten(() =>
+            {
+                l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
+                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible;
+            }), "Der Viewer wurde nicht angezeigt.");
+            return l_rechnung.p_frm_rechnung_02;
+        }
+
+        private void pr_v_menue(frm_rechnung l_viewer, EventHandler l_event)
+        {
+            pr_fixture.p_v_im_ui_thread(l_viewer, () =>
+            {
+                ToolStripMenuItem l_tsmi = new ToolStripMenuItem() { Tag = l_viewer };
+                l_event(l_tsmi, EventArgs.Empty);
+            });
+        }
+
+        private void pr_v_schliessen(frm_rechnung l_viewer)
+        {
+            if (l_viewer.IsDisposed || !l_viewer.IsHandleCreated) { return; }
+            try { pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_schliessen); } catch (ObjectDisposedException) { }
+        }
+
+        private static string pr_f_csv_text(cls_rechnung l_rechnung)
+        {
+            return string.Join("\n", l_rechnung.p_dt_csv_ausgabe_tabelle.Rows.Cast<System.Data.DataRow>()
+                .Select(r => string.Join(";", r.ItemArray.Select(Convert.ToString))));
+        }
+
+        private static string pr_f_pdf_text(string l_pdf_datei)
+        {
+            ProcessStartInfo l_start = new ProcessStartInfo("pdftotext", "\"" + l_pdf_datei + "\" -")
+            {
+                RedirectStandardOutput = true,
+                UseShellExecute = false
+            };
+            using (Process l_process = Process.Start(l_start))
+            {
+                string l_text = l_process.StandardOutput.ReadToEnd();
+                l_process.WaitForExit();
+                return l_text;
+            }
+        }
+
+        [Fact]
+        public void Oeffnen_UBL_zeigt_Verkaeufer_Kaeufer_Positionen_und_Summen()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "oeffnen_ubl");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                Assert.Contains(l_datei, pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>());
+                string l_angezeigt = pr_f_csv_text(l_viewer.p_rechnung_02);
+                Assert.Contains("UBL Lieferant GmbH", l_angezeigt);
+                Assert.Contains("UBL Kunde AG", l_angezeigt);
+                Assert.Contains("Bohrmaschine Viewer", l_angezeigt);
+                Assert.Contains("Fachbuch Viewer", l_angezeigt);
+                Assert.Contains("270,10", l_angezeigt);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Oeffnen_CII_zeigt_Verkaeufer_Kaeufer_Positionen_und_Summen()
+        {
+            string l_datei = pr_f_kopie("viewer_cii.xml", "oeffnen_cii");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                string l_angezeigt = pr_f_csv_text(l_viewer.p_rechnung_02);
+                Assert.Contains("CII Handel KG", l_angezeigt);
+                Assert.Contains("CII Kundschaft GmbH", l_angezeigt);
+                Assert.Contains("Werkzeugkoffer CII", l_angezeigt);
+                Assert.Contains("Kochbuch CII", l_angezeigt);
+                Assert.Contains("291,50", l_angezeigt);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Datei_auf_der_Kommandozeile_wird_beim_Start_geoeffnet()
+        {
+            string l_datei = pr_fixture.p_datei_kommandozeile;
+            cls_rechnung l_rechnung = null;
+
+            Assert.True(ViewerFixture.p_f_warten(() =>
+            {
+                l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
+                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible;
+            }));
+            Assert.Contains(l_datei, pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>());
+            Assert.Contains("UBL Kunde AG", pr_f_csv_text(l_rechnung));
+            pr_v_schliessen(l_rechnung.p_frm_rechnung_02);
+        }
+
+        [Fact]
+        public void Oeffnen_leere_xml_gibt_Fehlermeldung_und_keinen_Viewer()
+        {
+            string l_datei = pr_f_kopie("leer.xml", "leer");
+            int l_anz_vorher = pr_fixture.p_f_meldungen().Length;
+
+            pr_v_oeffnen(l_datei);
+
+            Assert.True(ViewerFixture.p_f_warten(() => pr_fixture.p_f_meldungen().Skip(l_anz_vorher).Any(m => m.Contains("Beim Laden der xml Datei ist ein Fehler aufgetreten"))));
+            Assert.DoesNotContain(l_datei, pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>());
+            Assert.Null(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei && r.p_frm_rechnung_02 != null));
+        }
+
+        [Fact]
+        public void Pdf_erstellen_im_Ordner_der_Optionen_enthaelt_die_Rechnung()
+        {
+            string l_datei = pr_f_kopie("viewer_cii.xml", "pdf_erstellen");
+            string l_ordner = Path.Combine(pr_fixture.p_ordner, "pdf_ausgabe");
+            Directory.CreateDirectory(l_ordner);
+            // A folder of the options may name an environment variable.
+            Environment.SetEnvironmentVariable("PELRONOR_VIEWER_PDF", l_ordner);
+            cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = "%PELRONOR_VIEWER_PDF%";
+            string l_pdf = Path.Combine(l_ordner, "viewer_cii.pdf");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_pdf_erstellen);
+
+                Assert.True(File.Exists(l_pdf));
+                string l_text = pr_f_pdf_text(l_pdf);
+                Assert.Contains("CII Handel KG", l_text);
+                Assert.Contains("CII Kundschaft GmbH", l_text);
+                Assert.Contains("Werkzeugkoffer CII", l_text);
+                Assert.Contains("291,50", l_text);
+            }
+            finally
+            {
+                pr_v_schliessen(l_viewer);
+                cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = "default";
+            }
+        }
+
+        [Fact]
+        public void Pdf_speichern_unter_schreibt_die_gewaehlte_Datei()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "pdf_unter");
+            string l_pdf = Path.Combine(Path.GetDirectoryName(l_datei), "gewaehlt.pdf");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_fixture.p_dateiname_fuer_dialog = l_pdf;
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_pdf_speichern_unter);
+
+                Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_pdf) && new FileInfo(l_pdf).Length > 0));
+                string l_text = pr_f_pdf_text(l_pdf);
+                Assert.Contains("UBL Lieferant GmbH", l_text);
+                Assert.Contains("Fachbuch Viewer", l_text);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Csv_erstellen_im_Ordner_der_Optionen_enthaelt_die_Rechnung()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "csv_erstellen");
+            string l_ordner = Path.Combine(pr_fixture.p_ordner, "csv_ausgabe");
+            Directory.CreateDirectory(l_ordner);
+            Environment.SetEnvironmentVariable("PELRONOR_VIEWER_CSV", l_ordner);
+            cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = "%PELRONOR_VIEWER_CSV%";
+            string l_csv = Path.Combine(l_ordner, "viewer_ubl.csv");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_csv_erstellen);
+
+                Assert.True(File.Exists(l_csv));
+                string l_text = File.ReadAllText(l_csv);
+                Assert.Contains("UBL Lieferant GmbH", l_text);
+                Assert.Contains("UBL Kunde AG", l_text);
+                Assert.Contains("Bohrmaschine Viewer", l_text);
+                Assert.Contains("270,10", l_text);
+            }
+            finally
+            {
+                pr_v_schliessen(l_viewer);
+                cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = "default";
+            }
+        }
+
+        [Fact]
+        public void Csv_speichern_unter_schreibt_die_gewaehlte_Datei()
+        {
+            string l_datei = pr_f_kopie("viewer_cii.xml", "csv_unter");
+            string l_csv = Path.Combine(Path.GetDirectoryName(l_datei), "gewaehlt.csv");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_fixture.p_dateiname_fuer_dialog = l_csv;
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_csv_speichern_unter);
+
+                Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_csv) && File.ReadAllText(l_csv).Contains("Kochbuch CII")));
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Druckvorschau_zeigt_Seiten_und_gibt_das_Drucken_frei()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "vorschau");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_druck_vorschau);
+
+                Assert.True(ViewerFixture.p_f_warten(() => l_viewer.p_anz_seiten_letzter_druck > 0));
+                ToolStripMenuItem l_rechnung = (ToolStripMenuItem)l_viewer.MainMenuStrip.Items["mnu_rechnung"];
+                Assert.True(l_rechnung.DropDownItems["mnu_drucken"].Enabled);
+                Assert.NotNull(l_rechnung.DropDownItems["mnu_drucken_windows_standard_drucker"]);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Drucken_auf_dem_Standarddrucker_des_Systems()
+        {
+            string l_datei = pr_f_kopie("viewer_cii.xml", "drucken_system");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_drucken_windows_standard_drucker);
+                Assert.True(l_viewer.p_anz_seiten_letzter_druck > 0);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Drucken_auf_dem_Drucker_der_Optionen()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "drucken_optionen");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_drucken_symedex_standard_drucker);
+                Assert.True(l_viewer.p_anz_seiten_letzter_druck > 0);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Drucken_auf_einem_fehlenden_Drucker_der_Optionen_meldet_ihn()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "drucken_fehlt");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            int l_anz_vorher = pr_fixture.p_f_meldungen().Length;
+            cls_statics.p_eigenschaften.p_ini_standard_drucker = "Kein_Drucker_Viewer";
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_drucken_symedex_standard_drucker);
+                Assert.Contains(pr_fixture.p_f_meldungen().Skip(l_anz_vorher), m => m.Contains("Kein_Drucker_Viewer"));
+                Assert.Equal(0, l_viewer.p_anz_seiten_letzter_druck);
+            }
+            finally
+            {
+                cls_statics.p_eigenschaften.p_ini_standard_drucker = "PDF";
+                pr_v_schliessen(l_viewer);
+            }
+        }
+
+        [Fact]
+        public void Drucken_auf_dem_im_Dialog_gewaehlten_Drucker()
+        {
+            string l_datei = pr_f_kopie("viewer_cii.xml", "drucken_auswahl");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_drucken_auswahl);
+                Assert.True(l_viewer.p_anz_seiten_letzter_druck > 0);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Enthaltene_Dateien_werden_gelistet_und_gespeichert()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "anhang");
+            string l_anhang = Path.Combine(Path.GetDirectoryName(l_datei), "anhang_viewer.txt");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_enthaltene_dateien_anzeigen);
+
+                frm_enthaltene_dateien l_liste = null;
+                Assert.True(ViewerFixture.p_f_warten(() =>
+                {
+                    l_liste = l_viewer.p_rechnung_02.p_frm_enthaltene_dateien;
+                    return l_liste != null && l_liste.Visible;
+                }));
+                DataGridView l_dgv = l_liste.Controls.Find("dgv_dateien", true).OfType<DataGridView>().Single();
+                Assert.Equal("anhang_viewer.txt", Convert.ToString(l_dgv.Rows[0].Cells[0].Value));
+
+                // "Speichern ..." with the folder the dialog offers: the folder of the invoice.
+                l_liste.BeginInvoke((MethodInvoker)delegate () { ((Button)l_liste.Controls.Find("btn_speichern", true)[0]).PerformClick(); });
+
+                Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_anhang)));
+                Assert.Equal("Anhang zur Rechnung R-2026-0815\n", File.ReadAllText(l_anhang));
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
+
+        [Fact]
+        public void Schliessen_nimmt_die_Rechnung_aus_der_Liste()
+        {
+            string l_datei = pr_f_kopie("viewer_cii.xml", "schliessen");
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+
+            pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_schliessen);
+
+            Assert.True(ViewerFixture.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible));
+            Assert.True(ViewerFixture.p_f_warten(() => !pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>().Contains(l_datei)));
+            Assert.DoesNotContain(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02, r => r.p_xml_datei == l_datei);
+        }
+    }
+}
