@@ -1906,6 +1906,15 @@ namespace pelronor
 
                 string lStr_SelectedValue = null;
                 lStr_SelectedValue = pr_f_wert_aus_uc_cob_liste_uebernehmen(l_frm_dgv_zeile, "betrag_prozent", "cls_BG_99_ALLOWANCES_CHARGES");
+                if (string.IsNullOrEmpty(lStr_SelectedValue) == true)
+                {
+                    // im Dialog werden Betrag/Prozent über die Knöpfe rbbetrag/rbprozent gewählt (keine Liste)
+                    System.Windows.Forms.RadioButton l_rb_prozent = l_frm_dgv_zeile.p_liste_aller_radio_buttons.p_f_radiobutton_nach_name_endswith("rbprozent");
+                    if (l_rb_prozent != null && l_rb_prozent.Checked == true)
+                    {
+                        lStr_SelectedValue = System.Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Prozent);
+                    }
+                }
                 lBoolZuschlag = false;
                 if (lStr_SelectedValue == System.Enum.GetName(typeof(pc_enum.zuschlag_abschlag_eingabe), pc_enum.zuschlag_abschlag_eingabe.Betrag))
                 {

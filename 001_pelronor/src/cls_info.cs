@@ -470,6 +470,11 @@ namespace pelronor
                 l_text = string.Empty;
                 //
                 l_text = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.Machine);
+                // Mono outside Windows has no machine environment variables: the system's temp folder there
+                if (String.IsNullOrEmpty(l_text) && Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    l_text = Path.GetTempPath();
+                }
                 if (String.IsNullOrEmpty(l_text))
                 {
                     //

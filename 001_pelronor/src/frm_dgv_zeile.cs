@@ -416,8 +416,13 @@ namespace pelronor
             bool l_ok = false;
             int l_zaehler = 0;
 
-            // eine Eingabe, deren Fokus noch nicht verlassen wurde, an die Bindung geben
-            this.ValidateChildren();
+            // ein Zahlenfeld gibt seinen Wert beim Verlassen an die Bindung: das für alle gebundenen Felder
+            // nachholen, damit auch die Eingabe im Feld, das noch den Fokus hat, übernommen wird
+            foreach (uc_textbox_zahl l_uc_textbox_zahl in p_dic_aller_uc_textbox_zahl.Values)
+            {
+                if (l_uc_textbox_zahl.p_textbox_uebergabe.DataBindings.Count == 0) { continue; }
+                this.InvokeLostFocus(l_uc_textbox_zahl, EventArgs.Empty);
+            }
 
             try
             {

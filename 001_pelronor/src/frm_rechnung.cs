@@ -300,10 +300,20 @@ namespace pelronor
         {
             cls_startwerte.p_v_default();
             PrinterSettings l_drucker = null;
+            bool l_vorhanden = false;
 
-            l_drucker = new PrinterSettings();
-            l_drucker.PrinterName = cls_statics.p_eigenschaften.p_ini_standard_drucker;
-            if (!l_drucker.IsValid)
+            // Looked up in the list first: Mono's PrinterSettings fails on the name of a printer
+            // that is not there.
+            foreach (string l_name in PrinterSettings.InstalledPrinters)
+            {
+                if (l_name == cls_statics.p_eigenschaften.p_ini_standard_drucker) { l_vorhanden = true; }
+            }
+            if (l_vorhanden)
+            {
+                l_drucker = new PrinterSettings();
+                l_drucker.PrinterName = cls_statics.p_eigenschaften.p_ini_standard_drucker;
+            }
+            if (!l_vorhanden || !l_drucker.IsValid)
             {
                 cls_msgbox.p_f_frm_msgbox_warnung_ok(
                     "Der in den Optionen angegebene Drucker ist nicht vorhanden:"

@@ -20,7 +20,7 @@ namespace s2industries.ZUGFeRD
 
         private void DateTimeString(string name, DateTime? value)
         {
-            if (!value.HasValue) { return; }
+            if (!value.HasValue || value.Value == DateTime.MinValue) { return; }
             S(name);
             EA("udt", "DateTimeString", UDT, value.Value.ToString("yyyyMMdd"), "format", "102");
             End();
@@ -28,7 +28,7 @@ namespace s2industries.ZUGFeRD
 
         private void FormattedDate(DateTime? value)
         {
-            if (!value.HasValue) { return; }
+            if (!value.HasValue || value.Value == DateTime.MinValue) { return; }
             S("FormattedIssueDateTime");
             EA("qdt", "DateTimeString", QDT, value.Value.ToString("yyyyMMdd"), "format", "102");
             End();
@@ -88,7 +88,6 @@ namespace s2industries.ZUGFeRD
         {
             if (id == null || id.IsEmpty) { return; }
             string l_scheme = SchemeCode(id);
-            if (name == "GlobalID" && l_scheme == null) { return; }
             Start("ram", name, RAM);
             if (l_scheme != null) { w.WriteAttributeString("schemeID", l_scheme); }
             w.WriteString(id.ID);

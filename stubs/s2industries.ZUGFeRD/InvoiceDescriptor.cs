@@ -200,7 +200,7 @@ namespace s2industries.ZUGFeRD
             {
                 ChargeIndicator = false, BasisAmount = basisAmount, Currency = currency, ActualAmount = actualAmount,
                 ChargePercentage = chargePercentage, Reason = reason, ReasonCodeAllowance = reasonCode,
-                Tax = new Tax() { TypeCode = taxTypeCode, CategoryCode = taxCategoryCode, Percent = taxPercent }
+                Tax = new Tax() { TypeCode = taxTypeCode, CategoryCode = pr_f_category(taxCategoryCode), Percent = taxPercent }
             };
             TradeAllowanceCharges.Add(l_tac);
             return l_tac;
@@ -215,7 +215,7 @@ namespace s2industries.ZUGFeRD
             {
                 ChargeIndicator = true, BasisAmount = basisAmount, Currency = currency, ActualAmount = actualAmount,
                 ChargePercentage = chargePercentage, Reason = reason, ReasonCodeCharge = reasonCode,
-                Tax = new Tax() { TypeCode = taxTypeCode, CategoryCode = taxCategoryCode, Percent = taxPercent }
+                Tax = new Tax() { TypeCode = taxTypeCode, CategoryCode = pr_f_category(taxCategoryCode), Percent = taxPercent }
             };
             TradeAllowanceCharges.Add(l_tac);
             return l_tac;
@@ -229,12 +229,18 @@ namespace s2industries.ZUGFeRD
         {
             Tax l_tax = new Tax()
             {
-                BasisAmount = basisAmount, Percent = percent, TaxAmount = taxAmount, TypeCode = typeCode, CategoryCode = categoryCode,
+                BasisAmount = basisAmount, Percent = percent, TaxAmount = taxAmount, TypeCode = typeCode, CategoryCode = pr_f_category(categoryCode),
                 AllowanceChargeBasisAmount = allowanceChargeBasisAmount, ExemptionReasonCode = exemptionReasonCode,
                 ExemptionReason = exemptionReason, LineTotalBasisAmount = lineTotalBasisAmount
             };
             Taxes.Add(l_tax);
             return l_tax;
+        }
+
+        /// <summary>Undefined is no category: it is kept as none, as Load gives it back.</summary>
+        private static TaxCategoryCodes? pr_f_category(TaxCategoryCodes? categoryCode)
+        {
+            return categoryCode == TaxCategoryCodes.Undefined ? null : categoryCode;
         }
 
         internal bool ChargeAmountWritten() { return ChargeTotalAmount.HasValue || TradeAllowanceCharges.Exists(x => x.ChargeIndicator); }

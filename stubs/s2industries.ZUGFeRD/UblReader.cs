@@ -301,7 +301,8 @@ namespace s2industries.ZUGFeRD
         {
             Tax l_tax = new Tax();
             if (cat == null) { return l_tax; }
-            l_tax.CategoryCode = EnumCodes.FromCode(T(cat, "cbc:ID"), TaxCategoryCodes.Undefined);
+            string l_category = T(cat, "cbc:ID");
+            if (l_category != null) { l_tax.CategoryCode = EnumCodes.FromCode(l_category, TaxCategoryCodes.Undefined); }
             l_tax.Percent = D(cat, "cbc:Percent") ?? 0m;
             string l_code = T(cat, "cbc:TaxExemptionReasonCode");
             if (l_code != null) { l_tax.ExemptionReasonCode = EnumCodes.FromCode(l_code, TaxExemptionReasonCodes.Unknown); }

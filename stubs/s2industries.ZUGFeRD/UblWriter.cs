@@ -17,7 +17,7 @@ namespace s2industries.ZUGFeRD
         private void BA(string name, string value, params string[] attributes) { EA("cbc", name, CBC, value, attributes); }
         private void Am(string name, decimal? value) { if (value.HasValue) { EA("cbc", name, CBC, Amount(value.Value), "currencyID", CurrencyCode); } }
         private void S(string name) { Start("cac", name, CAC); }
-        private static string Date(DateTime? value) { return value.HasValue ? value.Value.ToString("yyyy-MM-dd") : null; }
+        private static string Date(DateTime? value) { return value.HasValue && value.Value != DateTime.MinValue ? value.Value.ToString("yyyy-MM-dd") : null; }
 
         private static bool IsCreditNote(InvoiceType type)
         {
@@ -418,7 +418,7 @@ namespace s2industries.ZUGFeRD
             B("Name", li.Name);
             if (Has(li.BuyerAssignedID)) { S("BuyersItemIdentification"); B("ID", li.BuyerAssignedID); End(); }
             if (Has(li.SellerAssignedID)) { S("SellersItemIdentification"); B("ID", li.SellerAssignedID); End(); }
-            if (li.GlobalID != null && !li.GlobalID.IsEmpty && SchemeCode(li.GlobalID) != null)
+            if (li.GlobalID != null && !li.GlobalID.IsEmpty)
             {
                 S("StandardItemIdentification"); BA("ID", li.GlobalID.ID, "schemeID", SchemeCode(li.GlobalID)); End();
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -79,6 +80,13 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_programm_starten(string l_datei_kommandozeile)
         {
+            // The program runs on a German system.
+            CultureInfo l_de = new CultureInfo("de-DE");
+            CultureInfo.DefaultThreadCurrentCulture = l_de;
+            CultureInfo.DefaultThreadCurrentUICulture = l_de;
+            Thread.CurrentThread.CurrentCulture = l_de;
+            Thread.CurrentThread.CurrentUICulture = l_de;
+
             cls_statics.p_eigenschaften = new cls_eigenschaften();
             cls_startwerte.p_v_minimal();
             cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
@@ -248,8 +256,10 @@ namespace pelronor.Tests
             Assert.True(ViewerFixture.p_f_warten(() =>
             {
                 l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
-                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible;
+                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
             }), "Der Viewer wurde nicht angezeigt.");
+            // Its message loop runs once Load is done.
+            pr_fixture.p_v_im_ui_thread(l_rechnung.p_frm_rechnung_02, () => { });
             return l_rechnung.p_frm_rechnung_02;
         }
 
@@ -333,8 +343,9 @@ namespace pelronor.Tests
             Assert.True(ViewerFixture.p_f_warten(() =>
             {
                 l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
-                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible;
+                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
             }));
+            pr_fixture.p_v_im_ui_thread(l_rechnung.p_frm_rechnung_02, () => { });
             Assert.Contains(l_datei, pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>());
             Assert.Contains("UBL Kunde AG", pr_f_csv_text(l_rechnung));
             pr_v_schliessen(l_rechnung.p_frm_rechnung_02);

@@ -1,0 +1,505 @@
+// Tests for the line dialog frm_dgv_zeile (invoice line, document allowance/charge), the
+// plausibility list that stays open (cls_thread_frm_dgv_plausibilitaetspruefung) and the save
+// format dialog frm_rechnung_speichern_optionen. The invoice form runs on its own thread as the
+// program opens it, the line dialog on the thread cls_thread_frm_dgv_zeile starts; the test drives
+// both through their controls with Invoke, and a watcher thread answers the other dialogs.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ns_bits_controls;
+using Xunit;
+
+namespace pelronor.Tests
+{
+    public class DialogTests
+    {
+        #region Hilfen
+
+        /// <summary>
+        /// The start of cls_ablauf.p_f_app_start up to the licence check, then behind it with
+        /// cls_ablauf.pr_f_lizenz_default (test use only).
+        /// </summary>
+        private static void pr_v_start()
+        {
+            cls_statics.p_eigenschaften = new cls_eigenschaften();
+            cls_startwerte.p_v_minimal();
+            cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
+            cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
+            cls_statics.p_eigenschaften.p_f_default_werte();
+            cls_statics.p_eigenschaften.p_f_default_werte_eigene();
+            cls_info.p_f_programm_infos_erstellen();
+            cls_dateinamen.p_f_dateinamen_erstellen();
+            cls_listen.p_f_listen_erstellen();
+            cls_listen.p_f_listen_erstellen_v2();
+
+            typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+
+            cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+            cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format = pc_enum.xml_speichern_format.Individuell;
+            cls_statics.p_eigenschaften.p_stop = false;
+        }
+
+        private static Control pr_f_suchen(Control l_wurzel, Func<Control, bool> l_bedingung)
+        {
+            foreach (Control l_c in l_wurzel.Controls)
+            {
+                if (l_bedingung(l_c)) { return l_c; }
+                Control l_r = pr_f_suchen(l_c, l_bedingung);
+                if (l_r != null) { return l_r; }
+            }
+            return null;
+        }
+
+        private static T pr_f_ui<T>(Control l_c, Func<T> l_f)
+        {
+            T l_ret = default(T);
+            l_c.Invoke(new MethodInvoker(delegate { l_ret = l_f(); }));
+            return l_ret;
+        }
+
+        private static void pr_v_ui(Control l_c, Action l_a)
+        {
+            l_c.Invoke(new MethodInvoker(delegate { l_a(); }));
+        }
+
+        private static Form[] pr_f_offene_fenster()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                try { return Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { Thread.Sleep(20); }
+            }
+            return new Form[0];
+        }
+
+        private static T pr_f_warten<T>(Func<T> l_f, int l_ms = 30000) where T : class
+        {
+            DateTime l_ende = DateTime.Now.AddMilliseconds(l_ms);
+            while (DateTime.Now < l_ende)
+            {
+                T l_r = null;
+                try { l_r = l_f(); } catch (Exception) { l_r = null; }
+                if (l_r != null) { return l_r; }
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+
+        private static void pr_v_protected(Control l_c, string l_methode, EventArgs l_e)
+        {
+            typeof(Control).GetMethod(l_methode, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(l_c, new object[] { l_e });
+        }
+
+        private static decimal pr_f_zahl(string l_text)
+        {
+            return decimal.Parse(l_text, NumberStyles.Number, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// Answers the dialogs other than the invoice form and the line dialog: message boxes are
+        /// read and closed, the plausibility lists (frm_dgv) are read and answered with p_pruef_knopf,
+        /// the save format dialog gets p_format, a file dialog gets p_datei.
+        /// </summary>
+        private sealed class Waechter : IDisposable
+        {
+            private readonly Thread pr_thread;
+            private volatile bool pr_ende;
+            private readonly HashSet<Form> pr_erledigt = new HashSet<Form>();
+            internal readonly List<string> p_meldungen = new List<string>();
+            internal readonly List<List<string>> p_pruef_listen = new List<List<string>>();
+            internal readonly List<bool> p_pruef_weiter_aktiv = new List<bool>();
+            internal volatile string p_pruef_knopf = "btn_schliessen";
+            internal volatile string p_format;
+            internal volatile string p_datei;
+
+            internal Waechter()
+            {
+                pr_thread = new Thread(pr_v_schleife) { IsBackground = true };
+                pr_thread.Start();
+            }
+
+            private void pr_v_schleife()
+            {
+                while (!pr_ende)
+                {
+                    Thread.Sleep(100);
+                    foreach (Form l_f in pr_f_offene_fenster())
+                    {
+                        if (pr_erledigt.Contains(l_f)) { continue; }
+                        try { pr_v_fenster(l_f); }
+                        catch (Exception l_ex) { lock (p_meldungen) { p_meldungen.Add("Fehler: " + l_ex.Message); } }
+                    }
+                }
+            }
+
+            private void pr_v_fenster(Form l_f)
+            {
+                if (l_f.IsDisposed || !l_f.IsHandleCreated) { return; }
+                if (l_f is frm_rechnung_erstellen || l_f is frm_dgv_zeile || l_f is frm_bedienung) { return; }
+                if (!pr_f_ui(l_f, () => l_f.Visible)) { return; }
+                pr_erledigt.Add(l_f);
+
+                if (l_f is frm_dgv)
+                {
+                    pr_v_ui(l_f, () =>
+                    {
+                        DataGridView l_dgv = (DataGridView)pr_f_suchen(l_f, c => c is DataGridView);
+                        List<string> l_liste = new List<string>();
+                        foreach (DataGridViewRow l_row in l_dgv.Rows)
+                        {
+                            foreach (DataGridViewCell l_cell in l_row.Cells) { l_liste.Add(Convert.ToString(l_cell.Value)); }
+                        }
+                        Button l_weiter = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == "btn_weiter");
+                        lock (p_pruef_listen)
+                        {
+                            p_pruef_listen.Add(l_liste);
+                            p_pruef_weiter_aktiv.Add(l_weiter.Visible && l_weiter.Enabled);
+                        }
+                        ((Button)pr_f_suchen(l_f, c => c is Button && c.Name == p_pruef_knopf)).PerformClick();
+                    });
+                    return;
+                }
+                if (l_f is frm_rechnung_speichern_optionen)
+                {
+                    frm_rechnung_speichern_optionen l_opt = (frm_rechnung_speichern_optionen)l_f;
+                    pr_v_ui(l_f, () =>
+                    {
+                        lock (p_meldungen) { p_meldungen.Add("Format: " + l_opt.rb_xrechnung.Text + " / " + l_opt.rb_zugferd.Text); }
+                        if (p_format == "ZUGFeRD") { l_opt.rb_zugferd.Checked = true; } else { l_opt.rb_xrechnung.Checked = true; }
+                        l_opt.btn_ok.PerformClick();
+                    });
+                    return;
+                }
+                if (l_f.GetType().FullName.Contains("DialogForm"))
+                {
+                    pr_v_ui(l_f, () =>
+                    {
+                        ComboBox l_cb = (ComboBox)pr_f_suchen(l_f, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList);
+                        l_cb.Text = p_datei;
+                        ((Button)pr_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Speichern" || c.Text == "Open" || c.Text == "Öffnen"))).PerformClick();
+                    });
+                    return;
+                }
+                pr_v_ui(l_f, () =>
+                {
+                    lock (p_meldungen) { p_meldungen.Add(l_f.GetType().Name + ": " + l_f.Text); }
+                    if (l_f.Modal) { l_f.DialogResult = DialogResult.OK; } else { l_f.Close(); }
+                });
+            }
+
+            public void Dispose()
+            {
+                pr_ende = true;
+                pr_thread.Join(2000);
+            }
+        }
+
+        /// <summary>
+        /// Datei > E-Rechnung erstellen (neu) and waits for the invoice form.
+        /// </summary>
+        private static frm_rechnung_erstellen pr_f_rechnung_neu()
+        {
+            cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
+            frm_rechnung_erstellen l_frm = pr_f_warten(() =>
+                pr_f_offene_fenster().OfType<frm_rechnung_erstellen>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
+                    && pr_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0)));
+            Assert.NotNull(l_frm);
+            Thread.Sleep(300);
+            return l_frm;
+        }
+
+        private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
+        {
+            if (l_frm == null || l_frm.IsDisposed) { return; }
+            try
+            {
+                l_frm.BeginInvoke(new MethodInvoker(delegate
+                {
+                    l_frm.MainMenuStrip.Items.Find("mnu_schliessen", true).First().PerformClick();
+                }));
+            }
+            catch (Exception) { }
+            pr_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000);
+        }
+
+        /// <summary>
+        /// Selects the page (checking its tree node first) and clicks "Hinzufügen"; returns the line dialog.
+        /// </summary>
+        private static frm_dgv_zeile pr_f_dialog_hinzufuegen(frm_rechnung_erstellen l_frm, string l_tabpage, string l_feld)
+        {
+            pr_v_ui(l_frm, () =>
+            {
+                TreeNode l_tn = l_frm.p_trv.Nodes[l_tabpage];
+                if (!l_tn.Checked) { l_tn.Checked = true; }
+                l_frm.p_trv.SelectedNode = l_tn;
+                l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage];
+            });
+            pr_v_ui(l_frm, () => ((Button)pr_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
+
+            frm_dgv_zeile l_dlg = pr_f_warten(() => pr_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
+                && pr_f_ui(f, () => f.Visible && pr_f_suchen(f, c => c.Name == l_feld) != null)));
+            Assert.NotNull(l_dlg);
+            Thread.Sleep(200);
+            return l_dlg;
+        }
+
+        private static Control pr_f_feld(frm_dgv_zeile l_dlg, string l_name)
+        {
+            Control l_c = pr_f_ui(l_dlg, () => pr_f_suchen(l_dlg, c => c.Name == l_name));
+            Assert.True(l_c != null, "Feld fehlt: " + l_name);
+            return l_c;
+        }
+
+        /// <summary>
+        /// Types a value as a user does: key down, text, key up, then the field is left.
+        /// </summary>
+        private static void pr_v_tippen(frm_dgv_zeile l_dlg, string l_name, string l_wert)
+        {
+            Control l_c = pr_f_feld(l_dlg, l_name);
+            pr_v_ui(l_dlg, () =>
+            {
+                pr_v_protected(l_c, "OnKeyDown", new KeyEventArgs(Keys.D0));
+                if (l_c is uc_cob_liste) { ((uc_cob_liste)l_c).p_textbox.Text = l_wert; } else { l_c.Text = l_wert; }
+                pr_v_protected(l_c, "OnKeyUp", new KeyEventArgs(Keys.D0));
+                pr_v_protected(l_c, "OnLostFocus", EventArgs.Empty);
+            });
+        }
+
+        private static void pr_v_klicken(frm_dgv_zeile l_dlg, string l_name)
+        {
+            Control l_c = pr_f_feld(l_dlg, l_name);
+            pr_v_ui(l_dlg, () =>
+            {
+                if (l_c is RadioButton) { ((RadioButton)l_c).Checked = true; }
+                else if (l_c is CheckBox) { ((CheckBox)l_c).Checked = true; }
+                else { ((Button)l_c).PerformClick(); }
+            });
+        }
+
+        private static void pr_v_uebernehmen(frm_dgv_zeile l_dlg)
+        {
+            pr_v_ui(l_dlg, () => l_dlg.btn_ok.PerformClick());
+            Assert.NotNull(pr_f_warten(() => l_dlg.IsDisposed || !pr_f_ui(l_dlg, () => l_dlg.Visible) ? "zu" : null, 10000));
+        }
+
+        /// <summary>
+        /// One line through the dialog: net price, then quantity typed; the dialog computes the total.
+        /// </summary>
+        private static frm_dgv_zeile pr_f_position(frm_rechnung_erstellen l_frm, string l_menge, string l_preis)
+        {
+            frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_25_INVOICE_LINE", "tb_net_price");
+            pr_v_tippen(l_dlg, "tb_line_identifier", "1");
+            pr_v_tippen(l_dlg, "tb_name", "Werkzeugkoffer");
+            pr_v_tippen(l_dlg, "tb_item_vat_rate", "19");
+            pr_v_tippen(l_dlg, "tb_net_price", l_preis);
+            pr_v_tippen(l_dlg, "tb_quantity", l_menge);
+            return l_dlg;
+        }
+
+        #endregion Hilfen
+
+        [Fact]
+        public void Position_ueber_den_dialog_gibt_gesamtpreis_zeile_und_summen()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    frm_dgv_zeile l_dlg = pr_f_position(l_frm, "3", "40");
+
+                    // the dialog computed the line total while the quantity was typed
+                    Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
+                    Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => l_gesamt.Text)));
+
+                    pr_v_uebernehmen(l_dlg);
+
+                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count == 1) ? "ok" : null));
+                    cls_BG_25_INVOICE_LINE l_line = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
+                    Assert.Equal(120.00m, l_line.bits_line_net_amount_dec);
+                    Assert.Equal(3m, l_line.bits_quantity_dec);
+                    Assert.Equal("Werkzeugkoffer", l_line.BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
+                    Assert.Equal(1, pr_f_ui(l_frm, () => ((uc_dgv)pr_f_suchen(l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"], c => c is uc_dgv)).Rows.Count));
+                    Assert.Equal(120.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec));
+                    Assert.Equal(22.80m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_vat_amount_dec));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+        }
+
+        [Fact]
+        public void Position_standard_zeigt_nur_die_gebraeuchlichen_felder_erweitert_alle()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_25_INVOICE_LINE", "tb_net_price");
+                    Control l_listenpreis = pr_f_feld(l_dlg, "tb_gross_price");
+                    Control l_preis = pr_f_feld(l_dlg, "tb_net_price");
+
+                    Assert.True(pr_f_ui(l_dlg, () => l_dlg.p_rb_standard.Checked));
+                    Assert.False(pr_f_ui(l_dlg, () => l_listenpreis.Visible));
+                    Assert.True(pr_f_ui(l_dlg, () => l_preis.Visible));
+
+                    pr_v_ui(l_dlg, () => l_dlg.p_rb_erweitert.Checked = true);
+                    Assert.True(pr_f_ui(l_dlg, () => l_listenpreis.Visible && ((cls_tag)l_listenpreis.Tag).p_label.Visible));
+
+                    pr_v_ui(l_dlg, () => l_dlg.p_rb_standard.Checked = true);
+                    Assert.False(pr_f_ui(l_dlg, () => l_listenpreis.Visible));
+
+                    pr_v_ui(l_dlg, () => l_dlg.btn_abbrechen.PerformClick());
+                    Assert.Empty(pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+        }
+
+        [Fact]
+        public void Abschlag_in_prozent_der_positionssumme_wird_berechnet_und_abgezogen()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    pr_v_uebernehmen(pr_f_position(l_frm, "3", "40"));
+                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec == 120m) ? "ok" : null));
+
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES", "rb_abschlag");
+                    pr_v_klicken(l_dlg, "rb_abschlag");
+                    pr_v_klicken(l_dlg, "rbprozent");
+                    // percent mode: percentage and base amount shown, amount hidden
+                    Assert.True(pr_f_ui(l_dlg, () => pr_f_feld(l_dlg, "tb_prozentsatz").Visible && !pr_f_feld(l_dlg, "tb_betrag").Visible));
+                    pr_v_klicken(l_dlg, "cb_positionssumme");
+                    Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => pr_f_feld(l_dlg, "tb_grundbetrag").Text)));
+                    pr_v_tippen(l_dlg, "tb_art", "Treuerabatt");
+                    pr_v_tippen(l_dlg, "tb_prozentsatz", "10");
+                    pr_v_tippen(l_dlg, "tb_mwst", "19");
+                    pr_v_uebernehmen(l_dlg);
+
+                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES.Count == 1) ? "ok" : null));
+                    cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES l_abschlag = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES[0]);
+                    Assert.Equal(12.00m, l_abschlag.bits_amount_dec);
+                    Assert.Equal(10m, l_abschlag.bits_percentage_dec);
+                    Assert.Equal(120m, l_abschlag.bits_base_amount_dec);
+                    Assert.True(l_abschlag.bits_prozent_grundbetrag_ist_positionssumme);
+                    Assert.Equal("Treuerabatt", l_abschlag.reason);
+                    Assert.Empty(pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES));
+                    Assert.Equal(12.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_allowances_on_document_level_dec));
+                    Assert.Equal(108.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_amount_without_vat_dec));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+        }
+
+        [Fact]
+        public void Zuschlag_als_betrag_wird_zur_summe_addiert()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    pr_v_uebernehmen(pr_f_position(l_frm, "3", "40"));
+                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count == 1) ? "ok" : null));
+
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES", "rb_zuschlag");
+                    pr_v_klicken(l_dlg, "rb_zuschlag");
+                    Assert.True(pr_f_ui(l_dlg, () => pr_f_feld(l_dlg, "tb_betrag").Visible && !pr_f_feld(l_dlg, "tb_prozentsatz").Visible));
+                    pr_v_tippen(l_dlg, "tb_art", "Versand");
+                    pr_v_tippen(l_dlg, "tb_betrag", "5");
+                    pr_v_tippen(l_dlg, "tb_mwst", "19");
+                    pr_v_uebernehmen(l_dlg);
+
+                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES.Count == 1) ? "ok" : null));
+                    Assert.Equal(5.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES[0].bits_amount_dec));
+                    Assert.Empty(pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES));
+                    Assert.Equal(125.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_amount_without_vat_dec));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+        }
+
+        [Fact]
+        public void Plausibilitaet_weiter_laesst_die_meldungen_offen()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    // the check of a new invoice without invoice number; "Weiter" keeps the list open
+                    l_waechter.p_pruef_knopf = "btn_weiter";
+                    cls_rechnung l_rechnung = pr_f_ui(l_frm, () => l_frm.p_rechnung_02);
+                    Thread l_pruefung = new Thread(() => cls_plausibilitaet.p_f_pruefung_ausfuehren(l_rechnung)) { IsBackground = true };
+                    l_pruefung.SetApartmentState(ApartmentState.STA);
+                    l_pruefung.Start();
+
+                    Assert.NotNull(pr_f_warten(() => { lock (l_waechter.p_pruef_listen) { return l_waechter.p_pruef_listen.Count >= 2 ? "ok" : null; } }));
+                    lock (l_waechter.p_pruef_listen)
+                    {
+                        string l_erste = string.Join(" / ", l_waechter.p_pruef_listen[0]);
+                        Assert.Contains("BR-02", l_erste);
+                        Assert.Equal(l_waechter.p_pruef_listen[0], l_waechter.p_pruef_listen[1]);
+                        Assert.True(l_waechter.p_pruef_weiter_aktiv[0]);
+                        Assert.False(l_waechter.p_pruef_weiter_aktiv[1]);
+                    }
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                }
+            }
+        }
+
+        [Fact]
+        public void Speichern_individuell_fragt_das_format_und_schreibt_zugferd()
+        {
+            pr_v_start();
+            string l_datei = Path.Combine(Path.GetTempPath(), "dialog_" + Guid.NewGuid().ToString("N") + ".xml");
+            s2industries.ZUGFeRD.InvoiceDescriptor l_zgf = s2industries.ZUGFeRD.InvoiceDescriptor.Load(
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "viewer", "viewer_ubl.xml"));
+            using (Waechter l_waechter = new Waechter())
+            {
+                l_waechter.p_format = "ZUGFeRD";
+                l_waechter.p_datei = l_datei;
+                bool l_ok = false;
+                Thread l_thread = new Thread(() => l_ok = cls_datei.p_f_e_rechnung_speichern(l_zgf, pc_enum.xml_speichern_format.Individuell)) { IsBackground = true };
+                l_thread.SetApartmentState(ApartmentState.STA);
+                l_thread.Start();
+                Assert.True(l_thread.Join(30000));
+
+                lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
+            }
+            Assert.True(File.Exists(l_datei));
+            string l_xml = File.ReadAllText(l_datei);
+            Assert.Contains("CrossIndustryInvoice", l_xml);
+            Assert.Contains(l_zgf.InvoiceNo, l_xml);
+            File.Delete(l_datei);
+        }
+    }
+}
