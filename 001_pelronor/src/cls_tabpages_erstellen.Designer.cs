@@ -107,55 +107,55 @@ namespace pelronor {
                 l_tlp.Controls.Add((System.Windows.Forms.Control)l_uc_datagridview, 0, l_i_tabpage_zeile);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Prozentsatz")].ValueType = typeof(decimal);
+                    "prozentsatz")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].ValueType = typeof(decimal);
+                    "grundbetrag")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].ValueType = typeof(decimal);
+                    "mwst")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Betrag")].ValueType = typeof(decimal);
+                    "betrag")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Prozentsatz")].DefaultCellStyle.Format = "#0.00";
+                    "prozentsatz")].DefaultCellStyle.Format = "#0.00";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].DefaultCellStyle.Format = "N2";
+                    "grundbetrag")].DefaultCellStyle.Format = "N2";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].DefaultCellStyle.Format = "#0.00";
+                    "mwst")].DefaultCellStyle.Format = "#0.00";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Betrag")].DefaultCellStyle.Format = "N2";
+                    "betrag")].DefaultCellStyle.Format = "N2";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Prozentsatz")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "prozentsatz")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "grundbetrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "mwst")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Betrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "betrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Prozentsatz")].DefaultCellStyle.Alignment =
+                    "prozentsatz")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].DefaultCellStyle.Alignment =
+                    "grundbetrag")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].DefaultCellStyle.Alignment =
+                    "mwst")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Betrag")].DefaultCellStyle.Alignment =
+                    "betrag")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
 
                 l_tn_tp_tag.p_tabpage = l_tabpage;
@@ -416,22 +416,22 @@ namespace pelronor {
                     "steuerbefreiungsgrund")].ValueType = typeof(string);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].ValueType = typeof(decimal);
+                    "grundbetrag")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].ValueType = typeof(decimal);
+                    "mwst")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Steuerbetrag")].ValueType = typeof(decimal);
+                    "steuerbetrag")].ValueType = typeof(decimal);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].DefaultCellStyle.Format = "N2";
+                    "grundbetrag")].DefaultCellStyle.Format = "N2";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].DefaultCellStyle.Format = "N2";
+                    "mwst")].DefaultCellStyle.Format = "N2";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Steuerbetrag")].DefaultCellStyle.Format = "N2";
+                    "steuerbetrag")].DefaultCellStyle.Format = "N2";
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
                     "steuerbefreiungsgrund_code")].DefaultCellStyle.Font = cls_statics.p_schrift_text;
@@ -440,13 +440,13 @@ namespace pelronor {
                     "steuerbefreiungsgrund")].DefaultCellStyle.Font = cls_statics.p_schrift_text;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "grundbetrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "mwst")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Steuerbetrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
+                    "steuerbetrag")].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
                     "steuerbefreiungsgrund_code")].DefaultCellStyle.Alignment =
@@ -457,15 +457,15 @@ namespace pelronor {
                     System.Windows.Forms.DataGridViewContentAlignment.TopLeft;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Grundbetrag")].DefaultCellStyle.Alignment =
+                    "grundbetrag")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "MwSt")].DefaultCellStyle.Alignment =
+                    "mwst")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
-                    "Steuerbetrag")].DefaultCellStyle.Alignment =
+                    "steuerbetrag")].DefaultCellStyle.Alignment =
                     System.Windows.Forms.DataGridViewContentAlignment.TopRight;
                 l_tn_tp_tag.p_tabpage = l_tabpage;
                 l_tn_tp_tag.p_tlp = l_tlp;

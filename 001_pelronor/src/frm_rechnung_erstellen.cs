@@ -267,6 +267,8 @@ namespace pelronor
                 if (l_ok == false) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop)); }
                 if (cls_statics.p_eigenschaften.p_stop) { tabs.ResumeLayout(); break; }
 
+                pr_v_bindungen_einrichten(tabs);
+
                 if (p_rechnung_02.p_en_ausfuehrung_modus == pc_enum.ausfuehrung_modus.neu_von)
                 {
                     p_vorbefuellen_neu_von_wird_ausgefuehrt = true;
@@ -566,6 +568,8 @@ namespace pelronor
                 l_tag.p_tabpage = l_tp;
                 l_tag.p_tabpage_name = l_tp.Name;
 
+                pr_v_bindungen_einrichten(l_tp);
+
                 if (l_tp.Name == "cls_BG_16_PAYMENT_INSTRUCTIONS")
                 {
                     pr_v_zahlungsart_einstellen(l_tn, new TreeNode());
@@ -593,6 +597,44 @@ namespace pelronor
             l_uc_dgv = null;
 
             return l_tp;
+        }
+
+        /// <summary>
+        /// Die Eingabefelder erhalten ihre Bindung, bevor sie im Fenster stehen. Eine Bindung, die
+        /// dabei nicht wirksam geworden ist (Mono bindet nur Controls mit BindingContext), wird
+        /// neu angemeldet, sobald die Tabseite im Fenster steht; wirksame Bindungen bleiben.
+        /// </summary>
+        private static void pr_v_bindungen_einrichten(Control l_control)
+        {
+            List<Binding> l_liste = null;
+            int l_try = 0;
+
+            l_liste = new List<Binding>();
+            foreach (Binding l_binding in l_control.DataBindings)
+            {
+                if (l_binding.IsBinding == false) { l_liste.Add(l_binding); }
+            }
+
+            foreach (Binding l_binding in l_liste)
+            {
+                try
+                {
+                    l_try++;
+                    l_control.DataBindings.Remove(l_binding);
+                    l_control.DataBindings.Add(l_binding);
+                }
+                catch (Exception ex)
+                {
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", l_try));
+                }
+            }
+
+            foreach (Control l_kind in l_control.Controls)
+            {
+                pr_v_bindungen_einrichten(l_kind);
+            }
+
+            l_liste = null;
         }
 
         private void pr_v_tabpage_eigenschaft_leeren(string l_tabpage_name)

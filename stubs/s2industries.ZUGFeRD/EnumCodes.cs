@@ -40,7 +40,7 @@ namespace s2industries.ZUGFeRD
             return name;
         }
 
-        /// <summary>Member for a code read from an invoice (EnumStringValue first, then the name, then the number); l_default if none fits.</summary>
+        /// <summary>Member for a code read from an invoice (EnumStringValue first, then the name, then the number); fallback if none fits.</summary>
         internal static T FromCode<T>(string code, T fallback) where T : struct
         {
             if (string.IsNullOrWhiteSpace(code)) { return fallback; }
@@ -62,14 +62,6 @@ namespace s2industries.ZUGFeRD
                 return (T)Enum.ToObject(t, number);
             }
             return fallback;
-        }
-
-        internal static T? FromCodeNullable<T>(string code) where T : struct
-        {
-            if (string.IsNullOrWhiteSpace(code)) { return null; }
-            T unknown = default(T);
-            T result = FromCode(code, unknown);
-            return result;
         }
     }
 }

@@ -140,14 +140,14 @@ namespace s2industries.ZUGFeRD
             BillingPeriodEnd = billingPeriodEnd;
         }
 
-        public void SetPaymentMeans(PaymentMeansTypeCodes paymentCode, string information = null, string identifikationsnummer = null, string mandatsnummer = null)
+        public void SetPaymentMeans(PaymentMeansTypeCodes paymentCode, string information = null, string creditorIdentifier = null, string mandateReference = null)
         {
             if (PaymentMeans == null) { PaymentMeans = new PaymentMeans(); }
             if (PaymentMeans.FinancialCard == null) { PaymentMeans.FinancialCard = new FinancialCard(); }
             PaymentMeans.TypeCode = paymentCode;
             PaymentMeans.Information = information;
-            if (identifikationsnummer != null) { PaymentMeans.SEPACreditorIdentifier = identifikationsnummer; }
-            if (mandatsnummer != null) { PaymentMeans.SEPAMandateReference = mandatsnummer; }
+            if (creditorIdentifier != null) { PaymentMeans.SEPACreditorIdentifier = creditorIdentifier; }
+            if (mandateReference != null) { PaymentMeans.SEPAMandateReference = mandateReference; }
         }
 
         /// <summary>Direct debit (BG-19): creditor identifier, mandate reference and the debited IBAN.</summary>
@@ -177,7 +177,7 @@ namespace s2industries.ZUGFeRD
         }
 
         public void AddTradePaymentTerms(string description, DateTime? dueDate = null, int? dueDays = null, decimal? percentage = null,
-                                         decimal? baseAmount = null, decimal? actualAmount = null, DateTime? maturityDate = null, string reserved = null)
+                                         decimal? baseAmount = null, decimal? actualAmount = null, DateTime? maturityDate = null, string directDebitMandateID = null)
         {
             PaymentTermsList.Add(new PaymentTerms()
             {
@@ -189,6 +189,11 @@ namespace s2industries.ZUGFeRD
                 ActualAmount = actualAmount,
                 MaturityDate = maturityDate
             });
+            if (!string.IsNullOrEmpty(directDebitMandateID))
+            {
+                if (PaymentMeans == null) { PaymentMeans = new PaymentMeans() { FinancialCard = new FinancialCard() }; }
+                PaymentMeans.SEPAMandateReference = directDebitMandateID;
+            }
         }
 
         /// <summary>Document level allowance (BG-20).</summary>

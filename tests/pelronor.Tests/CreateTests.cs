@@ -31,6 +31,17 @@ namespace pelronor.Tests
         {
             lock (pr_sperre)
             {
+                // the program is written for a German system (dates and amounts in de-DE)
+                System.Globalization.CultureInfo l_de = new System.Globalization.CultureInfo("de-DE");
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = l_de;
+                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = l_de;
+                Thread.CurrentThread.CurrentCulture = l_de;
+                Thread.CurrentThread.CurrentUICulture = l_de;
+                // the program reads the system temp folder from TEMP (not set under Linux)
+                if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("TEMP")))
+                {
+                    Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
+                }
                 cls_statics.p_eigenschaften = new cls_eigenschaften();
                 cls_startwerte.p_v_minimal();
                 cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
@@ -197,13 +208,21 @@ namespace pelronor.Tests
                     lock (p_protokoll) { p_protokoll.Add("Dateidialog " + l_f.Text + ": " + (l_pfad ?? "abbrechen")); }
                     if (l_pfad == null)
                     {
-                        ((Button)p_f_suchen(l_f, c => c is Button && c.Text == "Cancel")).PerformClick();
+                        Button l_abbrechen = (Button)p_f_suchen(l_f, c => c is Button && c.Text == "Cancel");
+                        l_f.BeginInvoke(new MethodInvoker(delegate { l_abbrechen.PerformClick(); }));
                         return;
                     }
                     ComboBox l_cb = (ComboBox)p_f_suchen(l_f, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList);
                     l_cb.Text = l_pfad;
-                    ((Button)p_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Open" || c.Text == "Speichern" || c.Text == "Öffnen"))).PerformClick();
+                    // the click runs after this Invoke, so that a message it shows does not hold the watcher
+                    Button l_btn = (Button)p_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Open" || c.Text == "Speichern" || c.Text == "Öffnen"));
+                    l_f.BeginInvoke(new MethodInvoker(delegate { l_btn.PerformClick(); }));
                 });
+            }
+
+            internal string p_f_protokoll()
+            {
+                lock (p_protokoll) { return string.Join(" / ", p_protokoll); }
             }
 
             public void Dispose()
@@ -218,10 +237,16 @@ namespace pelronor.Tests
         /// </summary>
         private static frm_rechnung_erstellen pr_f_formular(DialogWaechter l_waechter, frm_rechnung_erstellen l_nicht = null)
         {
+            // loaded: all mandatory pages there and the invoice page selected at the end of Load
+            Func<frm_rechnung_erstellen, bool> l_geladen = f => p_f_ui(f, () => f.Visible && f.p_tabs.TabPages.ContainsKey("cls_BG_25_INVOICE_LINE")
+                && f.p_tabs.SelectedTab != null && f.p_tabs.SelectedTab.Name == "cls_BG_00_INVOICE"
+                && f.p_trv.SelectedNode != null && f.p_trv.SelectedNode.Name == "cls_BG_00_INVOICE");
             frm_rechnung_erstellen l_frm = p_f_warten(() =>
                 p_f_offene_fenster().OfType<frm_rechnung_erstellen>().FirstOrDefault(f => f != l_nicht && f.IsHandleCreated && !f.IsDisposed
-                    && p_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0)));
-            Assert.NotNull(l_frm);
+                    && l_geladen(f)));
+            Thread.Sleep(500);
+            Assert.True(l_frm != null, "Das Formular wurde nicht angezeigt. " + l_waechter.p_f_protokoll());
+            Assert.True(l_geladen(l_frm));
             l_waechter.p_threads.Add(p_f_ui(l_frm, () => Thread.CurrentThread.ManagedThreadId));
             Thread.Sleep(300);
             return l_frm;
@@ -230,6 +255,18 @@ namespace pelronor.Tests
         private static TabPage pr_f_tabpage(frm_rechnung_erstellen l_frm, string l_name)
         {
             return p_f_ui(l_frm, () => l_frm.p_tabs.TabPages[l_name]);
+        }
+
+        /// <summary>
+        /// Selects the group in the tree (its page comes to the front) and returns the page.
+        /// </summary>
+        private static TabPage pr_f_tabpage_zeigen(frm_rechnung_erstellen l_frm, string l_name)
+        {
+            p_v_ui(l_frm, () => l_frm.p_trv.SelectedNode = l_frm.p_trv.Nodes[l_name]);
+            Thread.Sleep(200);
+            TabPage l_tp = pr_f_tabpage(l_frm, l_name);
+            Assert.True(l_tp != null && p_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab == l_tp), "Seite nicht gewählt: " + l_name);
+            return l_tp;
         }
 
         /// <summary>
@@ -288,7 +325,7 @@ namespace pelronor.Tests
             {
                 Button l_btn = (Button)p_f_suchen(l_dlg, c => c is Button && c.Visible && c.Enabled && (c.Name.Contains("uebernehmen") || c.Text.Contains("bernehmen")));
                 Assert.True(l_btn != null, "Übernehmen fehlt");
-                l_btn.PerformClick();
+                l_dlg.BeginInvoke(new MethodInvoker(delegate { l_btn.PerformClick(); }));
             });
 
             Assert.NotNull(p_f_warten(() => p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count > l_anzahl
@@ -320,24 +357,24 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_rechnung_ausfuellen(frm_rechnung_erstellen l_frm, string l_rechnungsnr)
         {
-            TabPage l_tp = pr_f_tabpage(l_frm, "cls_BG_00_INVOICE");
+            TabPage l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_00_INVOICE");
             if (l_rechnungsnr != null) { p_v_eingabe(l_frm, l_tp, "tb_identifier", l_rechnungsnr); }
 
-            l_tp = pr_f_tabpage(l_frm, "cls_BG_04_SELLER");
+            l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_04_SELLER");
             p_v_eingabe(l_frm, l_tp, "tb_name", "Neu Erstellt GmbH");
             p_v_eingabe(l_frm, l_tp, "tb_address_line_1", "Werkstrasse 5");
             p_v_eingabe(l_frm, l_tp, "tb_post_code", "80331");
             p_v_eingabe(l_frm, l_tp, "tb_city", "Muenchen");
             p_v_eingabe(l_frm, l_tp, "tb_vat_identifier", "DE999888777");
 
-            l_tp = pr_f_tabpage(l_frm, "cls_BG_07_BUYER");
+            l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_07_BUYER");
             p_v_eingabe(l_frm, l_tp, "tb_name", "Kaeufer Nord AG");
             p_v_eingabe(l_frm, l_tp, "tb_address_line_1", "Hafenstrasse 12");
             p_v_eingabe(l_frm, l_tp, "tb_post_code", "28195");
             p_v_eingabe(l_frm, l_tp, "tb_city", "Bremen");
 
             pr_v_knoten(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS", "cls_BG_17_CREDIT_TRANSFER");
-            l_tp = pr_f_tabpage(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS");
+            l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS");
             p_v_eingabe(l_frm, l_tp, "tb_account_name", "Neu Erstellt GmbH");
             p_v_eingabe(l_frm, l_tp, "tb_account_identifier", "DE75512108001245126199");
 
@@ -345,13 +382,28 @@ namespace pelronor.Tests
             pr_v_position(l_frm, "2", "B-07", "Fachbuch Technik", "2", pr_f_betrag(25.50m), "7", pr_f_betrag(51.00m));
         }
 
+        private static ToolStripItem pr_f_menue_eintrag(ToolStripItemCollection l_items, string l_name)
+        {
+            foreach (ToolStripItem l_item in l_items)
+            {
+                if (l_item.Name == l_name) { return l_item; }
+                if (l_item is ToolStripMenuItem)
+                {
+                    ToolStripItem l_r = pr_f_menue_eintrag(((ToolStripMenuItem)l_item).DropDownItems, l_name);
+                    if (l_r != null) { return l_r; }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Clicks an entry of the form's menu (on the form's thread, without waiting for it).
+        /// </summary>
         private static void pr_v_menue(frm_rechnung_erstellen l_frm, string l_name)
         {
-            l_frm.BeginInvoke(new MethodInvoker(delegate
-            {
-                ToolStripItem l_tsmi = l_frm.MainMenuStrip.Items.Find(l_name, true).First();
-                l_tsmi.PerformClick();
-            }));
+            ToolStripItem l_tsmi = p_f_ui(l_frm, () => pr_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
+            Assert.True(l_tsmi != null, "Menüeintrag fehlt: " + l_name);
+            l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
         }
 
         private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
@@ -465,7 +517,7 @@ namespace pelronor.Tests
                     }
                     Assert.DoesNotContain("cls_BG_10_PAYEE", l_seiten);
                     Assert.Equal(pc_enum.ausfuehrung_modus.neu, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
-                    Assert.Equal("Invoice", p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("invoice_type_code", "cls_BG_00_INVOICE").p_textbox.Text));
+                    Assert.Equal("(380) Invoice", p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("invoice_type_code", "cls_BG_00_INVOICE").p_textbox.Text));
                     Assert.Equal(DateTime.Now.ToShortDateString(), l_frm.p_BG_00_INVOICE.invoice_issue_date);
 
                     // an optional group: checked it gets its page, unchecked the page goes again
@@ -493,6 +545,8 @@ namespace pelronor.Tests
             using (DialogWaechter l_waechter = new DialogWaechter())
             {
                 l_waechter.p_oeffnen = Path.Combine(pr_daten, "neu_von_ubl.xml");
+                // the open dialog starts in the last folder used
+                cls_statics.p_eigenschaften.p_letzter_ordner = pr_daten;
                 Thread l_t = new Thread(() =>
                 {
                     l_waechter.p_threads.Add(Thread.CurrentThread.ManagedThreadId);
@@ -509,14 +563,14 @@ namespace pelronor.Tests
                 {
                     Assert.Equal(pc_enum.ausfuehrung_modus.neu_von, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
 
-                    TabPage l_tp = pr_f_tabpage(l_frm, "cls_BG_04_SELLER");
+                    TabPage l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_04_SELLER");
                     Assert.Equal("Vorlage Handel GmbH", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_name").Text));
                     Assert.Equal("Altstadt", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_city").Text));
-                    l_tp = pr_f_tabpage(l_frm, "cls_BG_07_BUYER");
+                    l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_07_BUYER");
                     Assert.Equal("Kunde Neustadt KG", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_name").Text));
                     Assert.Equal("20095", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_post_code").Text));
 
-                    l_tp = pr_f_tabpage(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS");
+                    l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_16_PAYMENT_INSTRUCTIONS");
                     Assert.True(p_f_ui(l_frm, () => l_frm.p_trv.Nodes["cls_BG_16_PAYMENT_INSTRUCTIONS"].Nodes["cls_BG_17_CREDIT_TRANSFER"].Checked));
                     Assert.Equal("DE89370400440532013000", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_account_identifier").Text));
 

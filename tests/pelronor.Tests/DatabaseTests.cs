@@ -77,8 +77,7 @@ namespace pelronor.Tests
 
         /// <summary>
         /// The start of cls_ablauf.p_f_app_start with the INI file in the test folder (the database settings
-        /// as cls_ini reads them), behind the licence check with pr_f_lizenz_default (test use only),
-        /// then the database step of the start ("Datenbank anschliessen und pruefen"); German culture as on
+        /// as cls_ini reads them), then the database step of the start ("Datenbank anschliessen und pruefen"); German culture as on
         /// the users' machines.
         /// </summary>
         internal static void p_v_einstellungen(string l_ordner)
@@ -113,8 +112,6 @@ namespace pelronor.Tests
                     "ArchivBackupOrdner=" + Path.Combine(l_ordner, "archiv_bck") + "\r\n");
                 cls_statics.p_eigenschaften.p_ini_file = cls_ini.p_f_ini_auswerten_v4(cls_statics.p_eigenschaften.p_ini_datei);
                 Assert.NotNull(cls_statics.p_eigenschaften.p_ini_file);
-
-                typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
                 cls_statics.p_eigenschaften.p_stop = false;
 

@@ -18,6 +18,21 @@ namespace pelronor.Tests
 {
     public class DialogTests
     {
+        private readonly Xunit.Abstractions.ITestOutputHelper pr_ausgabe;
+
+        public DialogTests(Xunit.Abstractions.ITestOutputHelper l_ausgabe)
+        {
+            pr_ausgabe = l_ausgabe;
+        }
+
+        private void pr_v_protokoll(Waechter l_waechter)
+        {
+            lock (l_waechter.p_meldungen) { foreach (string l_s in l_waechter.p_meldungen) { pr_ausgabe.WriteLine("W: " + l_s); } }
+            List<string> l_fehler = cls_statics.p_eigenschaften.p_liste_error_meldungen;
+            if (l_fehler != null) { foreach (string l_s in l_fehler.ToArray()) { pr_ausgabe.WriteLine("E: " + l_s); } }
+            pr_ausgabe.WriteLine("stop: " + cls_statics.p_eigenschaften.p_stop);
+        }
+
         #region Hilfen
 
         /// <summary>
@@ -105,7 +120,7 @@ namespace pelronor.Tests
         /// read and closed, the plausibility lists (frm_dgv) are read and answered with p_pruef_knopf,
         /// the save format dialog gets p_format, a file dialog gets p_datei.
         /// </summary>
-        private sealed class Waechter : IDisposable
+        internal sealed class Waechter : IDisposable
         {
             private readonly Thread pr_thread;
             private volatile bool pr_ende;
@@ -235,15 +250,25 @@ namespace pelronor.Tests
             pr_v_ui(l_frm, () =>
             {
                 TreeNode l_tn = l_frm.p_trv.Nodes[l_tabpage];
-                if (!l_tn.Checked) { l_tn.Checked = true; }
-                l_frm.p_trv.SelectedNode = l_tn;
+                if (l_tn != null)
+                {
+                    if (!l_tn.Checked) { l_tn.Checked = true; }
+                    l_frm.p_trv.SelectedNode = l_tn;
+                }
                 l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage];
             });
             pr_v_ui(l_frm, () => ((Button)pr_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
 
             frm_dgv_zeile l_dlg = pr_f_warten(() => pr_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
-                && pr_f_ui(f, () => f.Visible && pr_f_suchen(f, c => c.Name == l_feld) != null)));
-            Assert.NotNull(l_dlg);
+                && pr_f_ui(f, () => f.Visible && pr_f_suchen(f, c => c.Name == l_feld) != null)), 15000);
+            if (l_dlg == null)
+            {
+                string l_info = string.Join(", ", pr_f_offene_fenster().Select(f => f.GetType().Name + ":" + f.Visible));
+                frm_dgv_zeile l_d = pr_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault();
+                if (l_d != null) { l_info += " | " + pr_f_ui(l_d, () => string.Join(",", l_d.tlp_elemente.Controls.Cast<Control>().Select(c => c.Name))); }
+                l_info += " | tab=" + pr_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab == null ? "null" : l_frm.p_tabs.SelectedTab.Name);
+                throw new Exception("Dialog fehlt: " + l_info);
+            }
             Thread.Sleep(200);
             return l_dlg;
         }
@@ -331,6 +356,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
+                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
                 }
             }
@@ -364,6 +390,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
+                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
                 }
             }
@@ -406,6 +433,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
+                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
                 }
             }
@@ -438,6 +466,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
+                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
                 }
             }
@@ -463,7 +492,8 @@ namespace pelronor.Tests
                     lock (l_waechter.p_pruef_listen)
                     {
                         string l_erste = string.Join(" / ", l_waechter.p_pruef_listen[0]);
-                        Assert.Contains("BR-02", l_erste);
+                        Assert.Contains("BR-2 ", l_erste);
+                        Assert.Contains("(BT-1)", l_erste);
                         Assert.Equal(l_waechter.p_pruef_listen[0], l_waechter.p_pruef_listen[1]);
                         Assert.True(l_waechter.p_pruef_weiter_aktiv[0]);
                         Assert.False(l_waechter.p_pruef_weiter_aktiv[1]);
@@ -471,6 +501,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
+                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
                 }
             }
@@ -493,6 +524,7 @@ namespace pelronor.Tests
                 l_thread.Start();
                 Assert.True(l_thread.Join(30000));
 
+                pr_v_protokoll(l_waechter);
                 lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
             }
             Assert.True(File.Exists(l_datei));

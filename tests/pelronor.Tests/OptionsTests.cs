@@ -16,7 +16,7 @@ using Xunit;
 namespace pelronor.Tests
 {
     /// <summary>
-    /// The program behind the licence check with its main window on its own thread; the INI files,
+    /// The program behind the licence check with its main window on its own thread; the INI files
     /// and the desktop live in a folder of this test run.
     /// </summary>
     public sealed class OptionsFixture : IDisposable
@@ -40,6 +40,15 @@ namespace pelronor.Tests
             // the desktop of this machine is where XDG_DESKTOP_DIR points
             p_desktop = Path.Combine(p_ordner, "desktop");
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", p_desktop);
+
+            // the test host runs a shadow copy of the program: the stand-in for wininet.dll, which the
+            // build puts beside the program, goes beside the copy, where the runtime looks for it
+            string l_stand_in = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libwininet.so");
+            string l_programm_kopie = Path.GetDirectoryName(typeof(cls_update).Assembly.Location);
+            if (File.Exists(l_stand_in) && !File.Exists(Path.Combine(l_programm_kopie, "libwininet.so")))
+            {
+                File.Copy(l_stand_in, Path.Combine(l_programm_kopie, "libwininet.so"));
+            }
 
             pr_ui_thread = new Thread(() =>
             {
@@ -223,6 +232,7 @@ namespace pelronor.Tests
                 }
             }
             catch { }
+            try { Directory.Delete(p_ordner, true); } catch { }
         }
     }
 
@@ -235,6 +245,24 @@ namespace pelronor.Tests
             pr_fixture = l_fixture;
             cls_statics.p_eigenschaften.p_stop = false;
             pr_fixture.p_f_meldungen_holen();
+        }
+
+        /// <summary>
+        /// Extras > Optionen; returns the window once its dialog runs on its own thread
+        /// </summary>
+        private frm_optionen pr_f_optionen_oeffnen()
+        {
+            frm_optionen l_frm = null;
+
+            OptionsFixture.p_v_menue(pr_fixture.p_frm_bedienung, "mnu_optionen");
+            Assert.True(OptionsFixture.p_f_warten(() =>
+            {
+                l_frm = cls_statics.p_eigenschaften.p_frm_optionen;
+                return l_frm != null && !l_frm.IsDisposed && l_frm.IsHandleCreated && l_frm.Visible;
+            }), "Das Fenster Optionen wurde nicht angezeigt.");
+            // answered only when the dialog's message loop runs, that is after Load
+            l_frm.Invoke((MethodInvoker)delegate () { });
+            return l_frm;
         }
 
         private string pr_f_ordner(string l_name)
@@ -257,9 +285,7 @@ namespace pelronor.Tests
             string l_db_backup = pr_f_ordner("db_backup");
             List<string> l_meldungen = new List<string>();
 
-            OptionsFixture.p_v_menue(pr_fixture.p_frm_bedienung, "mnu_optionen");
-            Assert.True(OptionsFixture.p_f_warten(() => cls_statics.p_eigenschaften.p_frm_optionen != null && cls_statics.p_eigenschaften.p_frm_optionen.Visible), "Das Fenster Optionen wurde nicht angezeigt.");
-            frm_optionen l_frm = cls_statics.p_eigenschaften.p_frm_optionen;
+            frm_optionen l_frm = pr_f_optionen_oeffnen();
             Assert.Equal(pc_enum.frm_optionen_modus.drucker, l_frm.p_frm_extras_optionen_modus);
 
             l_frm.Invoke((MethodInvoker)delegate ()
@@ -272,7 +298,8 @@ namespace pelronor.Tests
             Assert.True(pr_fixture.p_f_meldung_warten(m => m.Contains("Das neue Verzeichnis wurde registriert") && m.Contains(l_db_backup), l_meldungen), string.Join(" / ", l_meldungen));
 
             l_frm.Invoke((MethodInvoker)delegate () { l_frm.p_v_frm_close(); });
-            Assert.True(OptionsFixture.p_f_warten(() => !l_frm.Visible), "Das Fenster Optionen wurde nicht geschlossen.");
+            // its thread disposes the window after the dialog ends
+            Assert.True(OptionsFixture.p_f_warten(() => l_frm.IsDisposed), "Das Fenster Optionen wurde nicht geschlossen.");
 
             Assert.Equal(l_pdf, cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad);
             Assert.Equal(l_csv, cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad);
@@ -323,16 +350,14 @@ namespace pelronor.Tests
             string l_alt = cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner;
             List<string> l_meldungen = new List<string>();
 
-            OptionsFixture.p_v_menue(pr_fixture.p_frm_bedienung, "mnu_optionen");
-            Assert.True(OptionsFixture.p_f_warten(() => cls_statics.p_eigenschaften.p_frm_optionen != null && cls_statics.p_eigenschaften.p_frm_optionen.Visible), "Das Fenster Optionen wurde nicht angezeigt.");
-            frm_optionen l_frm = cls_statics.p_eigenschaften.p_frm_optionen;
+            frm_optionen l_frm = pr_f_optionen_oeffnen();
 
             l_frm.BeginInvoke((MethodInvoker)delegate () { l_frm.p_tb_archiv_backup_ordner.Text = Path.Combine(pr_fixture.p_ordner, "gibt_es_nicht"); });
             Assert.True(pr_fixture.p_f_meldung_warten(m => m.Contains("Das angegebene Verzeichnis ist ungültig"), l_meldungen), string.Join(" / ", l_meldungen));
             Assert.True(OptionsFixture.p_f_warten(() => (string)l_frm.Invoke((Func<string>)(() => l_frm.p_tb_archiv_backup_ordner.Text)) == l_alt));
 
             l_frm.Invoke((MethodInvoker)delegate () { l_frm.p_v_frm_close(); });
-            Assert.True(OptionsFixture.p_f_warten(() => !l_frm.Visible));
+            Assert.True(OptionsFixture.p_f_warten(() => l_frm.IsDisposed));
             Assert.Equal(l_alt, cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner);
             Assert.DoesNotContain(l_meldungen, m => m.Contains("Das neue Verzeichnis wurde registriert"));
         }
@@ -407,17 +432,20 @@ namespace pelronor.Tests
         }
 
         /// <summary>
-        /// Hilfe > Dokumentation: the file the code opens ships in the program folder.
+        /// Hilfe > Dokumentation: the file the code opens ships in the program folder (in the test,
+        /// the folder of the test build, where the build copies the program's files).
         /// </summary>
         [Fact]
         public void Dokumentation_liegt_im_Programmordner()
         {
             string l_datei = cls_hilfe.p_f_hilfe_datei_zu_hilfe_modus(pc_enum.hilfe_modus.index);
+            string l_im_programmordner = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "doku", "index.html");
 
             OptionsFixture.p_v_menue(pr_fixture.p_frm_bedienung, "mnu_doku");
 
-            Assert.True(File.Exists(l_datei.Replace('\\', Path.DirectorySeparatorChar)), "Die Dokumentation fehlt: " + l_datei);
-            Assert.Contains("<h1>Dokumentation</h1>", File.ReadAllText(l_datei.Replace('\\', Path.DirectorySeparatorChar)));
+            Assert.Equal(Application.StartupPath + "\\doku\\index.html", l_datei);
+            Assert.True(File.Exists(l_im_programmordner), "Die Dokumentation fehlt: " + l_im_programmordner);
+            Assert.Contains("<h1>Dokumentation</h1>", File.ReadAllText(l_im_programmordner));
         }
 
         /// <summary>

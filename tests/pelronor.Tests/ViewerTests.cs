@@ -33,6 +33,7 @@ namespace pelronor.Tests
 
         private readonly Thread pr_ui_thread;
         private readonly Thread pr_dialog_thread;
+        private readonly Dictionary<Form, DateTime> pr_dic_beantwortet = new Dictionary<Form, DateTime>();
         private volatile bool pr_ende;
 
         public ViewerFixture()
@@ -44,6 +45,9 @@ namespace pelronor.Tests
             Directory.CreateDirectory(Path.Combine(p_ordner, "kommandozeile"));
             p_datei_kommandozeile = Path.Combine(p_ordner, "kommandozeile", "viewer_ubl.xml");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "viewer", "viewer_ubl.xml"), p_datei_kommandozeile, true);
+            // "/" separates the options of the command line, so the path is given with "\" as
+            // on Windows (MONO_IOMAP=all maps it).
+            p_datei_kommandozeile = p_datei_kommandozeile.Replace('/', '\\');
 
             pr_ui_thread = new Thread(() =>
             {
@@ -157,36 +161,43 @@ namespace pelronor.Tests
             }
         }
 
+        /// <summary>
+        /// Answers on the dialog's own thread without waiting for it (a click may open the next
+        /// dialog there), once a second at most per dialog.
+        /// </summary>
         private void pr_v_dialog_beantworten(Form l_form)
         {
             string l_typ = l_form.GetType().FullName;
             if (!l_form.Visible || !l_form.IsHandleCreated) { return; }
+            if (pr_dic_beantwortet.ContainsKey(l_form) && (DateTime.Now - pr_dic_beantwortet[l_form]).TotalSeconds < 1) { return; }
 
             if (l_typ == "pelronor.frm_msgbox" || l_typ == "pelronor.frm_msgbox_simple")
             {
+                pr_dic_beantwortet[l_form] = DateTime.Now;
                 string l_name = l_typ == "pelronor.frm_msgbox" ? "p_tb_anzeigetext" : "p_meldung";
                 BindingFlags l_flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
                 PropertyInfo l_property = l_form.GetType().GetProperty(l_name, l_flags);
                 FieldInfo l_field = l_form.GetType().GetField(l_name, l_flags);
                 object l_text = l_property != null ? l_property.GetValue(l_form) : (l_field != null ? l_field.GetValue(l_form) : l_form.Text);
                 lock (p_meldungen) { p_meldungen.Add(Convert.ToString(l_text)); }
-                l_form.Invoke((MethodInvoker)delegate () { l_form.DialogResult = DialogResult.OK; l_form.Close(); });
+                l_form.BeginInvoke((MethodInvoker)delegate () { l_form.DialogResult = DialogResult.OK; l_form.Close(); });
             }
             else if (l_typ.EndsWith("MessageBoxForm"))
             {
+                pr_dic_beantwortet[l_form] = DateTime.Now;
                 lock (p_meldungen) { p_meldungen.Add(l_form.Text); }
-                l_form.Invoke((MethodInvoker)delegate () { l_form.DialogResult = DialogResult.Yes; l_form.Close(); });
+                l_form.BeginInvoke((MethodInvoker)delegate () { l_form.DialogResult = DialogResult.Yes; l_form.Close(); });
             }
             else if (l_typ.EndsWith("CommonDialog+DialogForm"))
             {
-                l_form.Invoke((MethodInvoker)delegate ()
+                pr_dic_beantwortet[l_form] = DateTime.Now;
+                l_form.BeginInvoke((MethodInvoker)delegate ()
                 {
                     ComboBox l_dateiname = pr_f_alle(l_form).OfType<ComboBox>()
                         .FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                     if (l_dateiname != null && p_dateiname_fuer_dialog != null)
                     {
                         l_dateiname.Text = p_dateiname_fuer_dialog;
-                        p_dateiname_fuer_dialog = null;
                     }
                     if (l_form.AcceptButton != null) { l_form.AcceptButton.PerformClick(); }
                 });
@@ -246,6 +257,7 @@ namespace pelronor.Tests
                 ToolStripMenuItem l_tsmi = new ToolStripMenuItem() { Tag = l_bedienung };
                 cls_menue_events_ml.p_v_ml_datei_oeffnen(l_tsmi, EventArgs.Empty);
             });
+            pr_fixture.p_dateiname_fuer_dialog = null;
         }
 
         private frm_rechnung pr_f_viewer_oeffnen(string l_datei)
@@ -405,6 +417,7 @@ namespace pelronor.Tests
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_pdf_speichern_unter);
 
                 Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_pdf) && new FileInfo(l_pdf).Length > 0));
+                pr_fixture.p_dateiname_fuer_dialog = null;
                 string l_text = pr_f_pdf_text(l_pdf);
                 Assert.Contains("UBL Lieferant GmbH", l_text);
                 Assert.Contains("Fachbuch Viewer", l_text);
@@ -452,6 +465,7 @@ namespace pelronor.Tests
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_csv_speichern_unter);
 
                 Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_csv) && File.ReadAllText(l_csv).Contains("Kochbuch CII")));
+                pr_fixture.p_dateiname_fuer_dialog = null;
             }
             finally { pr_v_schliessen(l_viewer); }
         }

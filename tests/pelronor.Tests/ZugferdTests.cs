@@ -17,12 +17,18 @@ namespace pelronor.Tests
 
         /// <summary>
         /// The start of cls_ablauf.p_f_app_start up to the licence check, then stands behind it
-        /// with cls_ablauf.pr_f_lizenz_default (test use only).
+        /// with cls_ablauf.pr_f_lizenz_default (test use only). Done once: a program already
+        /// started by another test class is used as it is.
         /// </summary>
         private static void pr_v_start()
         {
             lock (pr_sperre)
             {
+                if (cls_statics.p_eigenschaften != null && cls_statics.p_eigenschaften.p_dic_int_invoice_type != null)
+                {
+                    cls_statics.p_eigenschaften.p_stop = false;
+                    return;
+                }
                 cls_statics.p_eigenschaften = new cls_eigenschaften();
                 cls_startwerte.p_v_minimal();
                 cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
