@@ -274,6 +274,8 @@ namespace pelronor
                 ts_vorschau.Visible = true;
                 ppc_vorschau.Visible = true;
                 ppc_vorschau.BringToFront();
+                // The control makes the pages when it is painted.
+                ppc_vorschau.Refresh();
                 if (l_tsmi != null) { l_tsmi.Checked = true; }
 
                 pr_v_druck_menue_einblenden();

@@ -42,6 +42,8 @@ namespace pelronor.Tests
                 {
                     Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
                 }
+                // Mono's file dialogs start in the desktop folder, which a bare Linux account lacks
+                Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? Path.GetTempPath(), "Desktop"));
                 cls_statics.p_eigenschaften = new cls_eigenschaften();
                 cls_startwerte.p_v_minimal();
                 cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
@@ -73,16 +75,22 @@ namespace pelronor.Tests
             return null;
         }
 
+        /// <summary>
+        /// Runs l_f on the thread of l_c and returns its result; gives up after 60 s (a window
+        /// whose thread has ended answers no more).
+        /// </summary>
         internal static T p_f_ui<T>(Control l_c, Func<T> l_f)
         {
             T l_ret = default(T);
-            l_c.Invoke(new MethodInvoker(delegate { l_ret = l_f(); }));
+            IAsyncResult l_ar = l_c.BeginInvoke(new MethodInvoker(delegate { l_ret = l_f(); }));
+            if (!l_ar.AsyncWaitHandle.WaitOne(60000)) { throw new TimeoutException("Keine Antwort von " + l_c.Name); }
+            l_c.EndInvoke(l_ar);
             return l_ret;
         }
 
         internal static void p_v_ui(Control l_c, Action l_a)
         {
-            l_c.Invoke(new MethodInvoker(delegate { l_a(); }));
+            p_f_ui(l_c, () => { l_a(); return 0; });
         }
 
         internal static Form[] p_f_offene_fenster()
@@ -330,8 +338,13 @@ namespace pelronor.Tests
 
             Assert.NotNull(p_f_warten(() => p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count > l_anzahl
                 && pr_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count > l_anzahl) ? "ok" : null));
-            p_f_warten(() => l_dlg.IsDisposed || !p_f_ui(l_dlg, () => l_dlg.Visible) ? "zu" : null, 5000);
-            if (!l_dlg.IsDisposed) { try { p_v_ui(l_dlg, () => l_dlg.Close()); } catch (Exception) { } }
+            p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
+            try
+            {
+                if (!l_dlg.IsDisposed && l_dlg.IsHandleCreated) { l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); })); }
+            }
+            catch (Exception) { }
+            p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
         }
 
         private static uc_dgv pr_f_uc_dgv(frm_rechnung_erstellen l_frm, string l_tabpage)
@@ -468,7 +481,8 @@ namespace pelronor.Tests
 
                     l_waechter.p_speichern.Enqueue(l_datei);
                     pr_v_menue(l_frm, l_menue);
-                    Assert.NotNull(p_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null));
+                    Assert.True(p_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null) != null,
+                        "Die Datei wurde nicht geschrieben. " + l_waechter.p_f_protokoll());
                     Thread.Sleep(500);
                 }
                 finally
@@ -493,7 +507,9 @@ namespace pelronor.Tests
             Assert.Equal(171.00m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.sum_of_invoice_line_net_amount));
             Assert.Equal(26.37m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.total_vat_amount));
             Assert.Equal(197.37m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.amount_due_for_payment));
-            Assert.Equal(2, l_inv.p_liste_BG_23_VAT_BREAKDOWNS.Count);
+            List<decimal> l_steuern = l_inv.p_liste_BG_23_VAT_BREAKDOWNS.SelectMany(b => b.p_liste_TAX_SUB_TOTALS)
+                .Select(t => pr_f_dec(t.category_tax_amount)).OrderBy(d => d).ToList();
+            Assert.Equal(new List<decimal> { 3.57m, 22.80m }, l_steuern);
             File.Delete(l_datei);
         }
 

@@ -30,8 +30,12 @@ namespace pelronor.Tests
             Directory.CreateDirectory(Path.Combine(p_ordner, "archiv"));
             Directory.CreateDirectory(Path.Combine(p_ordner, "archiv_bck"));
             Directory.CreateDirectory(Path.Combine(p_ordner, "db_bck"));
-            Directory.CreateDirectory(Path.Combine(p_ordner, "temp"));
 
+            p_meldungen_archivieren = DatabaseTests.p_f_mit_dialogen(pr_v_einrichten);
+        }
+
+        private void pr_v_einrichten()
+        {
             DatabaseTests.p_v_einstellungen(p_ordner);
 
             // empty archive
@@ -49,7 +53,7 @@ namespace pelronor.Tests
                 frm_rechnung l_frm = new frm_rechnung();
                 l_frm.p_rechnung_02 = l_rechnung;
                 ToolStripMenuItem l_tsmi = new ToolStripMenuItem("Archivieren") { Tag = l_frm };
-                p_meldungen_archivieren.AddRange(DatabaseTests.p_f_mit_dialogen(() => cls_menue_funktionen.p_v_archivieren(l_tsmi)));
+                cls_menue_funktionen.p_v_archivieren(l_tsmi);
                 l_frm.Dispose();
             }
         }
@@ -68,7 +72,7 @@ namespace pelronor.Tests
         public DatabaseTests(DatabaseFixture l_fixture)
         {
             pr_fixture = l_fixture;
-            p_v_einstellungen(pr_fixture.p_ordner);
+            p_f_mit_dialogen(() => p_v_einstellungen(pr_fixture.p_ordner));
         }
 
         #region helpers
@@ -101,6 +105,9 @@ namespace pelronor.Tests
                 cls_listen.p_f_listen_erstellen();
                 cls_listen.p_f_listen_erstellen_v2();
 
+                // the archive folders as the options take them: cls_dateisystem.p_f_ordner_namen_korrektur resolves
+                // %variables%, drive and relative paths (the database backup folder is used as written)
+                Environment.SetEnvironmentVariable("PELRONOR_DB_TEST", l_ordner);
                 cls_statics.p_eigenschaften.p_ini_datei = Path.Combine(l_ordner, "pelronor.ini");
                 File.WriteAllText(cls_statics.p_eigenschaften.p_ini_datei,
                     "[Parameter]\r\n" +
@@ -108,8 +115,8 @@ namespace pelronor.Tests
                     "DataSource=localhost\r\n" +
                     "DatenbankOrdner={pelronor}\r\n" +
                     "DatenbankBackupOrdner=" + Path.Combine(l_ordner, "db_bck") + "\r\n" +
-                    "ArchivOrdner=" + Path.Combine(l_ordner, "archiv") + "\r\n" +
-                    "ArchivBackupOrdner=" + Path.Combine(l_ordner, "archiv_bck") + "\r\n");
+                    "ArchivOrdner=%PELRONOR_DB_TEST%/archiv\r\n" +
+                    "ArchivBackupOrdner=%PELRONOR_DB_TEST%/archiv_bck\r\n");
                 cls_statics.p_eigenschaften.p_ini_file = cls_ini.p_f_ini_auswerten_v4(cls_statics.p_eigenschaften.p_ini_datei);
                 Assert.NotNull(cls_statics.p_eigenschaften.p_ini_file);
                 cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
@@ -158,10 +165,25 @@ namespace pelronor.Tests
                 {
                     foreach (Form l_form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (l_form.InvokeRequired || !l_form.Modal || !l_form.Visible) continue;
-                        l_texte.Add(pr_f_texte(l_form));
-                        l_form.DialogResult = DialogResult.OK;
-                        l_form.Close();
+                        if (!l_form.InvokeRequired)
+                        {
+                            if (!l_form.Modal || !l_form.Visible) continue;
+                            l_texte.Add(pr_f_texte(l_form));
+                            l_form.DialogResult = DialogResult.OK;
+                            l_form.Close();
+                        }
+                        else if (l_form.GetType().Name.StartsWith("frm_msgbox") && !l_form.IsDisposed)
+                        {
+                            // a message box of a window that runs in its own thread (search windows)
+                            Form l_box = l_form;
+                            l_box.BeginInvoke(new Action(() =>
+                            {
+                                if (!l_box.Visible || !l_box.Modal) return;
+                                l_texte.Add(pr_f_texte(l_box));
+                                l_box.DialogResult = DialogResult.OK;
+                                l_box.Close();
+                            }));
+                        }
                     }
                 };
                 l_timer.Start();
@@ -215,8 +237,12 @@ namespace pelronor.Tests
         /// <summary>runs an action on the thread of the search window (with a time limit, so a dialog there cannot hang the test)</summary>
         private static T pr_f_im_suchfenster<T>(frm_suche_02 l_frm, Func<T> l_aktion)
         {
-            IAsyncResult l_ergebnis = l_frm.BeginInvoke(l_aktion);
-            Assert.True(l_ergebnis.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(120)), "Das Suchfenster antwortet nicht.");
+            IAsyncResult l_ergebnis = null;
+            p_f_mit_dialogen(() =>
+            {
+                l_ergebnis = l_frm.BeginInvoke(l_aktion);
+                pr_v_warten(l_ergebnis, "Das Suchfenster antwortet nicht.");
+            });
             return (T)l_frm.EndInvoke(l_ergebnis);
         }
 
@@ -228,7 +254,8 @@ namespace pelronor.Tests
                 pr_f_feld<TextBox>(l_frm, "tb_rechnungsnr_bt_1").Text = string.Empty;
                 pr_f_feld<TextBox>(l_frm, "tb_verkaeufer_name").Text = string.Empty;
                 pr_f_feld<TextBox>(l_frm, l_textbox).Text = l_text;
-                pr_f_feld<Button>(l_frm, "btn_suchen").PerformClick();
+                // what a click on "Suchen" runs
+                l_frm.GetType().GetMethod("pr_v_btn_suchen_click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(l_frm, new object[] { pr_f_feld<Button>(l_frm, "btn_suchen"), EventArgs.Empty });
                 return pr_f_zeilen(l_frm);
             });
         }
@@ -236,6 +263,18 @@ namespace pelronor.Tests
         private static void pr_v_suchfenster_schliessen(frm_suche_02 l_frm)
         {
             pr_f_im_suchfenster(l_frm, () => { l_frm.p_v_frm_schliessen(); return true; });
+        }
+
+        /// <summary>waits for work in another window's thread while this thread goes on handling its messages</summary>
+        private static void pr_v_warten(IAsyncResult l_ergebnis, string l_meldung)
+        {
+            DateTime l_ende = DateTime.Now.AddSeconds(120);
+            while (!l_ergebnis.IsCompleted && DateTime.Now < l_ende)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(l_ergebnis.IsCompleted, l_meldung);
         }
 
         private static List<string> pr_f_zeilen(frm_suche_02 l_frm)
@@ -366,16 +405,21 @@ namespace pelronor.Tests
             Assert.True(cls_db_suche_zur_befuellung.p_f_db_suche(l_frm));
 
             frm_datenbank_suche l_suche = pr_f_fenster_abwarten<frm_datenbank_suche>();
-            IAsyncResult l_ergebnis = l_suche.BeginInvoke(new Func<bool>(() =>
+            IAsyncResult l_ergebnis = null;
+            List<string> l_meldungen = p_f_mit_dialogen(() =>
             {
-                DataGridView l_dgv = pr_f_feld<DataGridView>(l_suche, "uc_dgv");
-                DataGridViewRow l_row = l_dgv.Rows.Cast<DataGridViewRow>().First(l_r => !l_r.IsNewRow && Convert.ToString(((DataRowView)l_r.DataBoundItem).Row[l_spalte]) == l_wert);
-                l_dgv.ClearSelection();
-                l_row.Selected = true;
-                return (bool)l_suche.GetType().GetMethod("pr_f_uebernehmen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(l_suche, null);
-            }));
-            Assert.True(l_ergebnis.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(120)), "Die Datenbank Suche antwortet nicht.");
-            Assert.True((bool)l_suche.EndInvoke(l_ergebnis));
+                l_ergebnis = l_suche.BeginInvoke(new Func<bool>(() =>
+                {
+                    DataGridView l_dgv = pr_f_feld<DataGridView>(l_suche, "uc_dgv");
+                    DataGridViewRow l_row = l_dgv.Rows.Cast<DataGridViewRow>().First(l_r => !l_r.IsNewRow && Convert.ToString(((DataRowView)l_r.DataBoundItem).Row[l_spalte]) == l_wert);
+                    l_dgv.ClearSelection();
+                    l_dgv.CurrentCell = l_row.Cells[0];
+                    l_row.Selected = true;
+                    return (bool)l_suche.GetType().GetMethod("pr_f_uebernehmen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(l_suche, null);
+                }));
+                pr_v_warten(l_ergebnis, "Die Datenbank Suche antwortet nicht.");
+            });
+            Assert.True((bool)l_suche.EndInvoke(l_ergebnis), string.Join(" / ", l_meldungen));
             l_suche.BeginInvoke(new Action(() => l_suche.Close()));
         }
 

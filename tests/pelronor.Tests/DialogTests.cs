@@ -41,6 +41,13 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_start()
         {
+            // the program works with German numbers and dates, as on the user's machine
+            CultureInfo l_de = new CultureInfo("de-DE");
+            CultureInfo.DefaultThreadCurrentCulture = l_de;
+            CultureInfo.DefaultThreadCurrentUICulture = l_de;
+            Thread.CurrentThread.CurrentCulture = l_de;
+            Thread.CurrentThread.CurrentUICulture = l_de;
+
             cls_statics.p_eigenschaften = new cls_eigenschaften();
             cls_startwerte.p_v_minimal();
             cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
@@ -255,8 +262,11 @@ namespace pelronor.Tests
                     if (!l_tn.Checked) { l_tn.Checked = true; }
                     l_frm.p_trv.SelectedNode = l_tn;
                 }
-                l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage];
             });
+            // the form builds its pages after it is shown
+            Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_tabs.TabPages[l_tabpage])));
+            pr_v_ui(l_frm, () => l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage]);
+            Assert.Equal(l_tabpage, pr_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab.Name));
             pr_v_ui(l_frm, () => ((Button)pr_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
 
             frm_dgv_zeile l_dlg = pr_f_warten(() => pr_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed

@@ -35,6 +35,7 @@ namespace pelronor.Tests
             private readonly Thread pr_thread;
             private volatile bool pr_ende;
             private readonly HashSet<Form> pr_erledigt = new HashSet<Form>();
+            private readonly HashSet<Form> pr_gesehen = new HashSet<Form>();
             private readonly List<string> pr_dialoge = new List<string>();
 
             internal DialogWaechter()
@@ -61,6 +62,8 @@ namespace pelronor.Tests
                         try
                         {
                             if (l_form.IsDisposed || !l_form.IsHandleCreated || !l_form.Visible) { continue; }
+                            // read one poll after it became visible, when its Load has filled it
+                            if (!pr_gesehen.Contains(l_form)) { pr_gesehen.Add(l_form); continue; }
                             pr_erledigt.Add(l_form);
                             l_form.Invoke((MethodInvoker)delegate ()
                             {
@@ -117,6 +120,16 @@ namespace pelronor.Tests
             return (bool)l_mi.Invoke(null, l_mi.GetParameters().Length == 0 ? null : l_args);
         }
 
+        /// <summary>
+        /// A step that must succeed; on failure the start's collected error text is shown.
+        /// </summary>
+        private static void pr_v_schritt_ok(string l_name, params object[] l_args)
+        {
+            bool l_ok = pr_f_schritt(l_name, l_args);
+            string l_text = (string)typeof(cls_ablauf).GetField("pr_text_fehler", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.True(l_ok, l_name + ": " + l_text);
+        }
+
         private static string pr_f_arbeitsordner()
         {
             string l_ordner = Path.Combine(Path.GetTempPath(), "pelronor_start_" + Guid.NewGuid().ToString("N"));
@@ -136,23 +149,23 @@ namespace pelronor.Tests
             cls_statics.p_eigenschaften.p_assembly = typeof(cls_ablauf).Assembly;
             cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
 
-            Assert.True(pr_f_schritt("pr_f_default_werte"));
+            pr_v_schritt_ok("pr_f_default_werte");
 
             cls_statics.p_eigenschaften.p_programm_ordner = pr_programm_ordner;
             cls_statics.p_eigenschaften.p_ini_datei = Path.Combine(l_ordner, "pelronor.ini");
             cls_statics.p_eigenschaften.p_lizenz_datei = Path.Combine(l_ordner, "pelronor.liz");
             cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei = Path.Combine(l_ordner, "blatt_einstellungen.ini");
 
-            Assert.True(pr_f_schritt("pr_f_programm_infos"));
-            Assert.True(pr_f_schritt("pr_f_dateinamen"));
-            Assert.True(pr_f_schritt("pr_f_listen"));
+            pr_v_schritt_ok("pr_f_programm_infos");
+            pr_v_schritt_ok("pr_f_dateinamen");
+            pr_v_schritt_ok("pr_f_listen");
 
             // not "Lite": the licence is to be checked (3.1 of p_f_app_start)
             cls_statics.p_eigenschaften.p_lite = false;
             cls_statics.p_eigenschaften.p_lizenz_pruefung = true;
             cls_statics.p_eigenschaften.p_laufende_programm_instanz = 0;
 
-            Assert.True(pr_f_schritt("pr_f_ini_datei"));
+            pr_v_schritt_ok("pr_f_ini_datei");
         }
 
         /// <summary>
@@ -162,10 +175,10 @@ namespace pelronor.Tests
         private static bool pr_f_hinter_der_lizenzpruefung(string l_ordner, string[] l_args)
         {
             pr_v_bis_zur_lizenzpruefung(l_ordner);
-            Assert.True(pr_f_schritt("pr_f_lizenz_default"));
+            pr_v_schritt_ok("pr_f_lizenz_default");
             cls_statics.p_eigenschaften.p_stop = false;
-            Assert.True(pr_f_schritt("pr_f_lizenz_nach_ini"));
-            Assert.True(pr_f_schritt("pr_f_referenzen"));
+            pr_v_schritt_ok("pr_f_lizenz_nach_ini");
+            pr_v_schritt_ok("pr_f_referenzen");
             return pr_f_schritt("pr_f_optionen", new object[] { l_args });
         }
 
@@ -234,7 +247,7 @@ namespace pelronor.Tests
 
                 Assert.Equal(new[] { "mnu_datei=Datei/Rechnung", "mnu_datenbank=Datenbank", "mnu_extras=Extras", "mnu_hilfe=Hilfe" }, l_menues);
                 // the instance check of the main window let it stay open without a message
-                Assert.Empty(l_waechter.p_dialoge.Where(d => d.Contains("Lizenz")));
+                Assert.DoesNotContain(l_waechter.p_dialoge, d => d.Contains("Lizenz"));
             }
         }
 
@@ -295,10 +308,10 @@ namespace pelronor.Tests
                     cls_startwerte.p_v_minimal();
                     cls_statics.p_eigenschaften.p_assembly = typeof(cls_ablauf).Assembly;
                     cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
-                    Assert.True(pr_f_schritt("pr_f_default_werte"));
+                    pr_v_schritt_ok("pr_f_default_werte");
                     // a program folder without the files of the list
                     cls_statics.p_eigenschaften.p_programm_ordner = l_leer;
-                    Assert.True(pr_f_schritt("pr_f_programm_infos"));
+                    pr_v_schritt_ok("pr_f_programm_infos");
                     return pr_f_schritt("pr_f_listen");
                 });
 

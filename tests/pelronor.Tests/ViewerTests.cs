@@ -76,6 +76,39 @@ namespace pelronor.Tests
 
             l_bereit.WaitOne(60000);
             if (l_fehler != null) { throw l_fehler; }
+
+            pr_v_kommandozeile_pruefen();
+        }
+
+        /// <summary>
+        /// What the start made of the invoice on the command line, noted before its viewer is
+        /// closed again: only one viewer at a time is open in these tests, because Mono's
+        /// windows on several threads share one caret.
+        /// </summary>
+        internal bool p_kommandozeile_viewer_angezeigt;
+        internal bool p_kommandozeile_in_der_liste;
+        internal string p_kommandozeile_angezeigt;
+
+        private void pr_v_kommandozeile_pruefen()
+        {
+            cls_rechnung l_rechnung = null;
+            frm_rechnung l_viewer = null;
+
+            p_kommandozeile_viewer_angezeigt = p_f_warten(() =>
+            {
+                l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == p_datei_kommandozeile);
+                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
+            });
+            if (!p_kommandozeile_viewer_angezeigt) { return; }
+
+            l_viewer = l_rechnung.p_frm_rechnung_02;
+            p_v_warten_bis_angezeigt(l_viewer);
+            p_kommandozeile_in_der_liste = p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>().Contains(p_datei_kommandozeile);
+            p_kommandozeile_angezeigt = string.Join("\n", l_rechnung.p_dt_csv_ausgabe_tabelle.Rows.Cast<System.Data.DataRow>()
+                .Select(r => string.Join(";", r.ItemArray.Select(Convert.ToString))));
+
+            p_v_im_ui_thread(l_viewer, () => cls_menue_events_ml.p_v_ml_schliessen(new ToolStripMenuItem() { Tag = l_viewer }, EventArgs.Empty));
+            p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible, 10000);
         }
 
         /// <summary>
@@ -111,6 +144,9 @@ namespace pelronor.Tests
             cls_statics.p_eigenschaften.p_modul_ist_aktiv_enthaltene_dokumente_speichern = true;
             cls_statics.p_eigenschaften.p_modul_ist_aktiv_archivieren = true;
             cls_statics.p_eigenschaften.p_ini_standard_drucker = "PDF";
+            // The file dialogs start in the folder used last (else in the desktop folder, which
+            // this machine lacks).
+            cls_statics.p_eigenschaften.p_letzter_ordner = Path.GetTempPath();
 
             cls_statics.p_eigenschaften.p_optionen = new cls_optionen();
             cls_statics.p_eigenschaften.p_optionen.p_f_initialisieren_v2(cls_statics.p_eigenschaften.p_liste_programm_optionen, new string[] { l_datei_kommandozeile });
@@ -120,6 +156,17 @@ namespace pelronor.Tests
         internal void p_v_im_ui_thread(Control l_control, Action l_aktion)
         {
             l_control.Invoke((MethodInvoker)delegate () { l_aktion(); });
+        }
+
+        /// <summary>
+        /// Load of the viewer has laid out the invoice when the csv table has rows and the mode
+        /// "anzeige" is over.
+        /// </summary>
+        internal void p_v_warten_bis_angezeigt(frm_rechnung l_viewer)
+        {
+            p_f_warten(() => l_viewer.p_rechnung_02.p_dt_csv_ausgabe_tabelle.Rows.Count > 0
+                && l_viewer.p_en_ausfuehrung_modus == pc_enum.ausfuehrung_modus.none);
+            p_v_im_ui_thread(l_viewer, () => { });
         }
 
         internal static bool p_f_warten(Func<bool> l_bedingung, int l_ms = 30000)
@@ -270,8 +317,7 @@ namespace pelronor.Tests
                 l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
                 return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
             }), "Der Viewer wurde nicht angezeigt.");
-            // Its message loop runs once Load is done.
-            pr_fixture.p_v_im_ui_thread(l_rechnung.p_frm_rechnung_02, () => { });
+            pr_fixture.p_v_warten_bis_angezeigt(l_rechnung.p_frm_rechnung_02);
             return l_rechnung.p_frm_rechnung_02;
         }
 
@@ -284,10 +330,15 @@ namespace pelronor.Tests
             });
         }
 
+        /// <summary>
+        /// Closes the viewer and waits until it is gone, so that the next test meets no window of
+        /// this one.
+        /// </summary>
         private void pr_v_schliessen(frm_rechnung l_viewer)
         {
             if (l_viewer.IsDisposed || !l_viewer.IsHandleCreated) { return; }
-            try { pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_schliessen); } catch (ObjectDisposedException) { }
+            try { pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_schliessen); } catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
+            ViewerFixture.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible, 10000);
         }
 
         private static string pr_f_csv_text(cls_rechnung l_rechnung)
@@ -349,18 +400,9 @@ namespace pelronor.Tests
         [Fact]
         public void Datei_auf_der_Kommandozeile_wird_beim_Start_geoeffnet()
         {
-            string l_datei = pr_fixture.p_datei_kommandozeile;
-            cls_rechnung l_rechnung = null;
-
-            Assert.True(ViewerFixture.p_f_warten(() =>
-            {
-                l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
-                return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
-            }));
-            pr_fixture.p_v_im_ui_thread(l_rechnung.p_frm_rechnung_02, () => { });
-            Assert.Contains(l_datei, pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>());
-            Assert.Contains("UBL Kunde AG", pr_f_csv_text(l_rechnung));
-            pr_v_schliessen(l_rechnung.p_frm_rechnung_02);
+            Assert.True(pr_fixture.p_kommandozeile_viewer_angezeigt);
+            Assert.True(pr_fixture.p_kommandozeile_in_der_liste);
+            Assert.Contains("UBL Kunde AG", pr_fixture.p_kommandozeile_angezeigt);
         }
 
         [Fact]
@@ -563,7 +605,13 @@ namespace pelronor.Tests
                     return l_liste != null && l_liste.Visible;
                 }));
                 DataGridView l_dgv = l_liste.Controls.Find("dgv_dateien", true).OfType<DataGridView>().Single();
-                Assert.Equal("anhang_viewer.txt", Convert.ToString(l_dgv.Rows[0].Cells[0].Value));
+                string l_erste_datei = null;
+                ViewerFixture.p_f_warten(() =>
+                {
+                    pr_fixture.p_v_im_ui_thread(l_liste, () => { l_erste_datei = l_dgv.Rows.Count > 0 ? Convert.ToString(l_dgv.Rows[0].Cells[0].Value) : null; });
+                    return l_erste_datei != null;
+                });
+                Assert.Equal("anhang_viewer.txt", l_erste_datei);
 
                 // "Speichern ..." with the folder the dialog offers: the folder of the invoice.
                 l_liste.BeginInvoke((MethodInvoker)delegate () { ((Button)l_liste.Controls.Find("btn_speichern", true)[0]).PerformClick(); });

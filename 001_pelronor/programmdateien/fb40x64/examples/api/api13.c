@@ -1,0 +1,1 @@
+Placeholder for the Windows-only Firebird 4.0 x64 client file "fb40x64\examples\api\api13.c" (named in the list of required program files); not usable on this system.
