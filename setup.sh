@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export DEBIAN_FRONTEND=noninteractive
-pakete="mono-devel libgdiplus xvfb xauth firebird3.0-server firebird3.0-utils cups printer-driver-cups-pdf poppler-utils"
+pakete="mono-devel libgdiplus xvfb xauth gcc firebird3.0-server firebird3.0-utils cups printer-driver-cups-pdf poppler-utils"
 fehlt=""
 for p in $pakete; do dpkg -s "$p" >/dev/null 2>&1 || fehlt="$fehlt $p"; done
 if [ -n "$fehlt" ]; then
