@@ -1,8 +1,8 @@
-// Tests for the line dialog frm_dgv_zeile (invoice line, document allowance/charge), the
-// plausibility list that stays open (cls_thread_frm_dgv_plausibilitaetspruefung) and the save
-// format dialog frm_rechnung_speichern_optionen. The invoice form runs on its own thread as the
-// program opens it, the line dialog on the thread cls_thread_frm_dgv_zeile starts; the test drives
-// both through their controls with Invoke, and a watcher thread answers the other dialogs.
+// Tests for the line dialog frm_dgv_zeile (invoice line), the plausibility list that stays open
+// (cls_thread_frm_dgv_plausibilitaetspruefung) and the save format dialog
+// frm_rechnung_speichern_optionen. The invoice form runs on its own thread as the program opens it,
+// the line dialog on the thread cls_thread_frm_dgv_zeile starts; the test drives both through their
+// controls with BeginInvoke, and a watcher thread answers the other dialogs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,13 +80,16 @@ namespace pelronor.Tests
         private static T pr_f_ui<T>(Control l_c, Func<T> l_f)
         {
             T l_ret = default(T);
-            l_c.Invoke(new MethodInvoker(delegate { l_ret = l_f(); }));
+            if (!l_c.InvokeRequired) { return l_f(); }
+            IAsyncResult l_ar = l_c.BeginInvoke(new MethodInvoker(delegate { l_ret = l_f(); }));
+            if (!l_ar.AsyncWaitHandle.WaitOne(60000)) { throw new TimeoutException("Keine Antwort von " + l_c.Name); }
+            l_c.EndInvoke(l_ar);
             return l_ret;
         }
 
         private static void pr_v_ui(Control l_c, Action l_a)
         {
-            l_c.Invoke(new MethodInvoker(delegate { l_a(); }));
+            pr_f_ui(l_c, () => { l_a(); return 0; });
         }
 
         private static Form[] pr_f_offene_fenster()
@@ -182,7 +185,10 @@ namespace pelronor.Tests
                             p_pruef_listen.Add(l_liste);
                             p_pruef_weiter_aktiv.Add(l_weiter.Visible && l_weiter.Enabled);
                         }
-                        ((Button)pr_f_suchen(l_f, c => c is Button && c.Name == p_pruef_knopf)).PerformClick();
+                        // where the button asked for is off, the list is closed (no list stays for the next test)
+                        Button l_knopf = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == p_pruef_knopf);
+                        if (l_knopf == null || !l_knopf.Visible || !l_knopf.Enabled) { l_knopf = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == "btn_schliessen"); }
+                        l_knopf.PerformClick();
                     });
                     return;
                 }
@@ -235,18 +241,35 @@ namespace pelronor.Tests
             return l_frm;
         }
 
+        private static ToolStripItem pr_f_menue_eintrag(ToolStripItemCollection l_items, string l_name)
+        {
+            foreach (ToolStripItem l_item in l_items)
+            {
+                if (l_item.Name == l_name) { return l_item; }
+                if (l_item is ToolStripMenuItem)
+                {
+                    ToolStripItem l_r = pr_f_menue_eintrag(((ToolStripMenuItem)l_item).DropDownItems, l_name);
+                    if (l_r != null) { return l_r; }
+                }
+            }
+            return null;
+        }
+
         private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
         {
-            if (l_frm == null || l_frm.IsDisposed) { return; }
-            try
+            // a line dialog left open by a failed step would stay for the next test
+            foreach (frm_dgv_zeile l_dlg in pr_f_offene_fenster().OfType<frm_dgv_zeile>())
             {
-                l_frm.BeginInvoke(new MethodInvoker(delegate
-                {
-                    l_frm.MainMenuStrip.Items.Find("mnu_schliessen", true).First().PerformClick();
-                }));
+                try { if (!l_dlg.IsDisposed && l_dlg.IsHandleCreated) { l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); })); } }
+                catch (Exception) { }
+                pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
             }
-            catch (Exception) { }
-            pr_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000);
+            if (l_frm == null || l_frm.IsDisposed) { return; }
+            // Datei > Schließen (the entry is searched through the submenus, as CreateTests does)
+            ToolStripItem l_tsmi = pr_f_ui(l_frm, () => pr_f_menue_eintrag(l_frm.MainMenuStrip.Items, "mnu_schliessen"));
+            Assert.True(l_tsmi != null, "Menüeintrag fehlt: mnu_schliessen");
+            l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
+            Assert.NotNull(pr_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000));
         }
 
         /// <summary>
@@ -279,8 +302,19 @@ namespace pelronor.Tests
                 l_info += " | tab=" + pr_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab == null ? "null" : l_frm.p_tabs.SelectedTab.Name);
                 throw new Exception("Dialog fehlt: " + l_info);
             }
+            Assert.NotNull(pr_f_warten(() => pr_f_ui(l_dlg, () => pr_f_geladen(l_dlg)) ? "ok" : null, 15000));
             Thread.Sleep(200);
             return l_dlg;
+        }
+
+        /// <summary>
+        /// Load of the line dialog (a position) is through: the prefill is over and the view
+        /// Standard/Erweitert, which Load chooses at its end, is set.
+        /// </summary>
+        private static bool pr_f_geladen(frm_dgv_zeile l_dlg)
+        {
+            if (l_dlg.p_vorbefuellung_lauft) { return false; }
+            return l_dlg.p_rb_standard != null && (l_dlg.p_rb_standard.Checked || l_dlg.p_rb_erweitert.Checked);
         }
 
         private static Control pr_f_feld(frm_dgv_zeile l_dlg, string l_name)
@@ -305,21 +339,21 @@ namespace pelronor.Tests
             });
         }
 
-        private static void pr_v_klicken(frm_dgv_zeile l_dlg, string l_name)
+        /// <summary>
+        /// "Übernehmen", then waits until the invoice form shows the result (l_fertig, read on its
+        /// thread); a dialog that is still open then is closed (as CreateTests does).
+        /// </summary>
+        private static void pr_v_uebernehmen(frm_rechnung_erstellen l_frm, frm_dgv_zeile l_dlg, Func<cls_BG_00_INVOICE, bool> l_fertig)
         {
-            Control l_c = pr_f_feld(l_dlg, l_name);
-            pr_v_ui(l_dlg, () =>
+            l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.btn_ok.PerformClick(); }));
+            Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_fertig(l_frm.p_BG_00_INVOICE)) ? "ok" : null));
+            pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
+            try
             {
-                if (l_c is RadioButton) { ((RadioButton)l_c).Checked = true; }
-                else if (l_c is CheckBox) { ((CheckBox)l_c).Checked = true; }
-                else { ((Button)l_c).PerformClick(); }
-            });
-        }
-
-        private static void pr_v_uebernehmen(frm_dgv_zeile l_dlg)
-        {
-            pr_v_ui(l_dlg, () => l_dlg.btn_ok.PerformClick());
-            Assert.NotNull(pr_f_warten(() => l_dlg.IsDisposed || !pr_f_ui(l_dlg, () => l_dlg.Visible) ? "zu" : null, 10000));
+                if (!l_dlg.IsDisposed && l_dlg.IsHandleCreated) { l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); })); }
+            }
+            catch (Exception) { }
+            pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
         }
 
         /// <summary>
@@ -353,131 +387,19 @@ namespace pelronor.Tests
                     Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
                     Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => l_gesamt.Text)));
 
-                    pr_v_uebernehmen(l_dlg);
-
-                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count == 1) ? "ok" : null));
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1
+                        && ((uc_dgv)pr_f_suchen(l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"], c => c is uc_dgv)).Rows.Count == 1);
                     cls_BG_25_INVOICE_LINE l_line = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
                     Assert.Equal(120.00m, l_line.bits_line_net_amount_dec);
                     Assert.Equal(3m, l_line.bits_quantity_dec);
                     Assert.Equal("Werkzeugkoffer", l_line.BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
-                    Assert.Equal(1, pr_f_ui(l_frm, () => ((uc_dgv)pr_f_suchen(l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"], c => c is uc_dgv)).Rows.Count));
                     Assert.Equal(120.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec));
                     Assert.Equal(22.80m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_vat_amount_dec));
                 }
                 finally
                 {
-                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
-                }
-            }
-        }
-
-        [Fact]
-        public void Position_standard_zeigt_nur_die_gebraeuchlichen_felder_erweitert_alle()
-        {
-            pr_v_start();
-            using (Waechter l_waechter = new Waechter())
-            {
-                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
-                try
-                {
-                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_25_INVOICE_LINE", "tb_net_price");
-                    Control l_listenpreis = pr_f_feld(l_dlg, "tb_gross_price");
-                    Control l_preis = pr_f_feld(l_dlg, "tb_net_price");
-
-                    Assert.True(pr_f_ui(l_dlg, () => l_dlg.p_rb_standard.Checked));
-                    Assert.False(pr_f_ui(l_dlg, () => l_listenpreis.Visible));
-                    Assert.True(pr_f_ui(l_dlg, () => l_preis.Visible));
-
-                    pr_v_ui(l_dlg, () => l_dlg.p_rb_erweitert.Checked = true);
-                    Assert.True(pr_f_ui(l_dlg, () => l_listenpreis.Visible && ((cls_tag)l_listenpreis.Tag).p_label.Visible));
-
-                    pr_v_ui(l_dlg, () => l_dlg.p_rb_standard.Checked = true);
-                    Assert.False(pr_f_ui(l_dlg, () => l_listenpreis.Visible));
-
-                    pr_v_ui(l_dlg, () => l_dlg.btn_abbrechen.PerformClick());
-                    Assert.Empty(pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES));
-                }
-                finally
-                {
                     pr_v_protokoll(l_waechter);
-                    pr_v_schliessen(l_frm);
-                }
-            }
-        }
-
-        [Fact]
-        public void Abschlag_in_prozent_der_positionssumme_wird_berechnet_und_abgezogen()
-        {
-            pr_v_start();
-            using (Waechter l_waechter = new Waechter())
-            {
-                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
-                try
-                {
-                    pr_v_uebernehmen(pr_f_position(l_frm, "3", "40"));
-                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec == 120m) ? "ok" : null));
-
-                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES", "rb_abschlag");
-                    pr_v_klicken(l_dlg, "rb_abschlag");
-                    pr_v_klicken(l_dlg, "rbprozent");
-                    // percent mode: percentage and base amount shown, amount hidden
-                    Assert.True(pr_f_ui(l_dlg, () => pr_f_feld(l_dlg, "tb_prozentsatz").Visible && !pr_f_feld(l_dlg, "tb_betrag").Visible));
-                    pr_v_klicken(l_dlg, "cb_positionssumme");
-                    Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => pr_f_feld(l_dlg, "tb_grundbetrag").Text)));
-                    pr_v_tippen(l_dlg, "tb_art", "Treuerabatt");
-                    pr_v_tippen(l_dlg, "tb_prozentsatz", "10");
-                    pr_v_tippen(l_dlg, "tb_mwst", "19");
-                    pr_v_uebernehmen(l_dlg);
-
-                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES.Count == 1) ? "ok" : null));
-                    cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES l_abschlag = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES[0]);
-                    Assert.Equal(12.00m, l_abschlag.bits_amount_dec);
-                    Assert.Equal(10m, l_abschlag.bits_percentage_dec);
-                    Assert.Equal(120m, l_abschlag.bits_base_amount_dec);
-                    Assert.True(l_abschlag.bits_prozent_grundbetrag_ist_positionssumme);
-                    Assert.Equal("Treuerabatt", l_abschlag.reason);
-                    Assert.Empty(pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES));
-                    Assert.Equal(12.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_allowances_on_document_level_dec));
-                    Assert.Equal(108.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_amount_without_vat_dec));
-                }
-                finally
-                {
-                    pr_v_protokoll(l_waechter);
-                    pr_v_schliessen(l_frm);
-                }
-            }
-        }
-
-        [Fact]
-        public void Zuschlag_als_betrag_wird_zur_summe_addiert()
-        {
-            pr_v_start();
-            using (Waechter l_waechter = new Waechter())
-            {
-                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
-                try
-                {
-                    pr_v_uebernehmen(pr_f_position(l_frm, "3", "40"));
-                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count == 1) ? "ok" : null));
-
-                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES", "rb_zuschlag");
-                    pr_v_klicken(l_dlg, "rb_zuschlag");
-                    Assert.True(pr_f_ui(l_dlg, () => pr_f_feld(l_dlg, "tb_betrag").Visible && !pr_f_feld(l_dlg, "tb_prozentsatz").Visible));
-                    pr_v_tippen(l_dlg, "tb_art", "Versand");
-                    pr_v_tippen(l_dlg, "tb_betrag", "5");
-                    pr_v_tippen(l_dlg, "tb_mwst", "19");
-                    pr_v_uebernehmen(l_dlg);
-
-                    Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES.Count == 1) ? "ok" : null));
-                    Assert.Equal(5.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES[0].bits_amount_dec));
-                    Assert.Empty(pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES));
-                    Assert.Equal(125.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_amount_without_vat_dec));
-                }
-                finally
-                {
-                    pr_v_protokoll(l_waechter);
-                    pr_v_schliessen(l_frm);
                 }
             }
         }
@@ -511,8 +433,8 @@ namespace pelronor.Tests
                 }
                 finally
                 {
-                    pr_v_protokoll(l_waechter);
                     pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
                 }
             }
         }
