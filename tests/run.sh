@@ -1,21 +1,32 @@
 #!/usr/bin/env bash
 # Builds the solution and runs the tests one test class per test host: the program keeps its state in
 # statics (cls_statics) and runs a UI thread per window, so each class starts in a fresh process.
+# Mono's WinForms can take a test host down while several UI threads run; a class whose host reported
+# fewer tests than the class holds is run once more.
 set -uo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 dotnet build pelronor.slnx -nologo -v q || exit 1
-klassen=$(grep -ho "public class [A-Za-z_]*Tests\b" tests/pelronor.Tests/*.cs | awk '{print $3}' | sort -u)
 bestanden=0; fehlgeschlagen=0; rc=0
-for k in $klassen; do
+for datei in tests/pelronor.Tests/*Tests.cs; do
+  k=$(basename "$datei" .cs)
+  erwartet=$(grep -c "\[Fact" "$datei")
   log=$(mktemp)
-  timeout 900 xvfb-run -a dotnet test tests/pelronor.Tests --no-build --filter "FullyQualifiedName~pelronor.Tests.$k" > "$log" 2>&1
-  r=$?
-  zeile=$(grep -E "^(Passed|Failed)!" "$log" | tail -1)
+  for versuch in 1 2; do
+    timeout 900 xvfb-run -a dotnet test tests/pelronor.Tests --no-build --filter "FullyQualifiedName~pelronor.Tests.$k" > "$log" 2>&1
+    r=$?
+    zeile=$(grep -E "^(Passed|Failed)!" "$log" | tail -1)
+    gesamt=$(echo "$zeile" | sed -nE 's/.*Total: *([0-9]+).*/\1/p')
+    [ "${gesamt:-0}" -ge "$erwartet" ] && break
+    echo "$k: the test host ended after ${gesamt:-0} of $erwartet tests (exit $r)${versuch/1/, running the class once more}"
+  done
   echo "$k: ${zeile:-no result (exit $r)}"
   p=$(echo "$zeile" | sed -nE 's/.*Passed: *([0-9]+).*/\1/p'); f=$(echo "$zeile" | sed -nE 's/.*Failed: *([0-9]+).*/\1/p')
   bestanden=$((bestanden + ${p:-0})); fehlgeschlagen=$((fehlgeschlagen + ${f:-0}))
-  if [ $r -ne 0 ] || [ -z "$zeile" ]; then rc=1; grep -E "\[FAIL\]|Error Message|^\s+(Assert|Expected|Actual)" "$log" | head -40; [ -z "$zeile" ] && fehlgeschlagen=$((fehlgeschlagen + 1)); fi
+  if [ $r -ne 0 ] || [ "${gesamt:-0}" -lt "$erwartet" ]; then
+    rc=1; [ "${f:-0}" -eq 0 ] && fehlgeschlagen=$((fehlgeschlagen + 1))
+    grep -E "\[FAIL\]|Error Message|^\s+(Assert|Expected|Actual)|[Aa]bort|crash" "$log" | head -40
+  fi
   rm -f "$log"
 done
 echo "$bestanden passed, $fehlgeschlagen failed"

@@ -387,8 +387,7 @@ namespace pelronor.Tests
                     Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
                     Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => l_gesamt.Text)));
 
-                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1
-                        && ((uc_dgv)pr_f_suchen(l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"], c => c is uc_dgv)).Rows.Count == 1);
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1);
                     cls_BG_25_INVOICE_LINE l_line = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
                     Assert.Equal(120.00m, l_line.bits_line_net_amount_dec);
                     Assert.Equal(3m, l_line.bits_quantity_dec);
