@@ -18,7 +18,7 @@ for datei in tests/pelronor.Tests/*Tests.cs; do
     zeile=$(grep -E "^(Passed|Failed)!" "$log" | tail -1)
     gesamt=$(echo "$zeile" | sed -nE 's/.*Total: *([0-9]+).*/\1/p')
     [ "${gesamt:-0}" -ge "$erwartet" ] && break
-    echo "$k: the test host ended after ${gesamt:-0} of $erwartet tests (exit $r), running the class again"
+    echo "$k: the test host ended after ${gesamt:-0} of $erwartet tests (exit $r, try $versuch of 3)"
   done
   echo "$k: ${zeile:-no result (exit $r)}"
   p=$(echo "$zeile" | sed -nE 's/.*Passed: *([0-9]+).*/\1/p'); f=$(echo "$zeile" | sed -nE 's/.*Failed: *([0-9]+).*/\1/p')
