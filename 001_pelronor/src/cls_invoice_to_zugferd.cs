@@ -1065,6 +1065,8 @@ namespace pelronor
                             l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.remittance_information;
 
                         p_kontodaten.p_account_name = l_BG_17_CREDIT_TRANSFER.account_name;
+                        p_kontodaten.p_account_identifier = l_BG_17_CREDIT_TRANSFER.account_identifier.identifier;
+                        p_kontodaten.p_service_provider_identifier = l_BG_17_CREDIT_TRANSFER.service_provider_identifier.identifier;
                     }
                 }
 

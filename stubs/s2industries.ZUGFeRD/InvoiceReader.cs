@@ -41,27 +41,31 @@ namespace s2industries.ZUGFeRD
         }
     }
 
-    /// <summary>Reads rsm:CrossIndustryInvoice (ZUGFeRD 2.x, Factur-X, XRechnung CII).</summary>
-    internal class CiiReader
+    /// <summary>What the CII and UBL readers share: the document, its namespaces (prefix, uri, ...) and the XPath helpers.</summary>
+    internal abstract class XmlInvoiceReaderBase
     {
-        private readonly XmlDocument pr_doc;
-        private readonly XmlNamespaceManager ns;
+        protected readonly XmlDocument pr_doc;
+        protected readonly XmlNamespaceManager ns;
 
-        internal CiiReader(XmlDocument doc)
+        protected XmlInvoiceReaderBase(XmlDocument doc, params string[] namespaces)
         {
             pr_doc = doc;
             ns = new XmlNamespaceManager(doc.NameTable);
-            ns.AddNamespace("rsm", InvoiceReader.NsRsm);
-            ns.AddNamespace("ram", InvoiceReader.NsRam);
-            ns.AddNamespace("udt", InvoiceReader.NsUdt);
-            ns.AddNamespace("qdt", InvoiceReader.NsQdt);
+            for (int i = 0; i + 1 < namespaces.Length; i += 2) { ns.AddNamespace(namespaces[i], namespaces[i + 1]); }
         }
 
-        private string T(XmlNode n, string x) { return XmlUtils.Text(n, x, ns); }
-        private decimal? D(XmlNode n, string x) { return XmlUtils.Decimal(n, x, ns); }
-        private DateTime? Dt(XmlNode n, string x) { return XmlUtils.Date(n, x, ns); }
-        private XmlNode N(XmlNode n, string x) { return n == null ? null : n.SelectSingleNode(x, ns); }
-        private XmlNodeList L(XmlNode n, string x) { return n.SelectNodes(x, ns); }
+        protected string T(XmlNode n, string x) { return XmlUtils.Text(n, x, ns); }
+        protected decimal? D(XmlNode n, string x) { return XmlUtils.Decimal(n, x, ns); }
+        protected DateTime? Dt(XmlNode n, string x) { return XmlUtils.Date(n, x, ns); }
+        protected XmlNode N(XmlNode n, string x) { return n == null ? null : n.SelectSingleNode(x, ns); }
+        protected XmlNodeList L(XmlNode n, string x) { return n.SelectNodes(x, ns); }
+    }
+
+    /// <summary>Reads rsm:CrossIndustryInvoice (ZUGFeRD 2.x, Factur-X, XRechnung CII).</summary>
+    internal class CiiReader : XmlInvoiceReaderBase
+    {
+        internal CiiReader(XmlDocument doc) : base(doc, "rsm", InvoiceReader.NsRsm, "ram", InvoiceReader.NsRam,
+                                                   "udt", InvoiceReader.NsUdt, "qdt", InvoiceReader.NsQdt) { }
 
         internal InvoiceDescriptor Read()
         {

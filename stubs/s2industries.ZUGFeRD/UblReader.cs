@@ -5,24 +5,10 @@ using System.Xml;
 
 namespace s2industries.ZUGFeRD
 {
-    internal class UblReader
+    internal class UblReader : XmlInvoiceReaderBase
     {
-        private readonly XmlDocument pr_doc;
-        private readonly XmlNamespaceManager ns;
+        internal UblReader(XmlDocument doc) : base(doc, "cac", InvoiceReader.NsCac, "cbc", InvoiceReader.NsCbc) { }
 
-        internal UblReader(XmlDocument doc)
-        {
-            pr_doc = doc;
-            ns = new XmlNamespaceManager(doc.NameTable);
-            ns.AddNamespace("cac", InvoiceReader.NsCac);
-            ns.AddNamespace("cbc", InvoiceReader.NsCbc);
-        }
-
-        private string T(XmlNode n, string x) { return XmlUtils.Text(n, x, ns); }
-        private decimal? D(XmlNode n, string x) { return XmlUtils.Decimal(n, x, ns); }
-        private DateTime? Dt(XmlNode n, string x) { return XmlUtils.Date(n, x, ns); }
-        private XmlNode N(XmlNode n, string x) { return n == null ? null : n.SelectSingleNode(x, ns); }
-        private XmlNodeList L(XmlNode n, string x) { return n.SelectNodes(x, ns); }
         private static string A(XmlNode n, string attribute) { return n == null || n.Attributes == null || n.Attributes[attribute] == null ? null : n.Attributes[attribute].Value; }
 
         internal InvoiceDescriptor Read()

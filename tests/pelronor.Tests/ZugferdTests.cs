@@ -51,6 +51,15 @@ namespace pelronor.Tests
             return cls_xml_code.p_f_invoice_descriptor_aus_datei(new cls_rechnung(), Path.Combine(pr_daten, l_datei));
         }
 
+        /// <summary>Opens an invoice file as the viewer does and returns its invoice groups.</summary>
+        private static cls_BG_00_INVOICE pr_f_oeffnen(string l_datei, out cls_rechnung l_rechnung)
+        {
+            l_rechnung = new cls_rechnung();
+            Assert.True(l_rechnung.p_f_initialisieren(pc_enum.ausfuehrung_modus.oeffnen, l_datei));
+            Assert.True(l_rechnung.p_f_analysieren(false, false));
+            return l_rechnung.p_en_rechnungsstruktur == pc_enum.rechnungsstruktur.zugferd ? l_rechnung.p_zugferd.p_BG_00_INVOICE : l_rechnung.p_xrechnung.p_BG_00_INVOICE;
+        }
+
         private static InvoiceDescriptor pr_f_speichern_und_laden(InvoiceDescriptor l_zgf, Profile l_profil, ZUGFeRDFormats l_format)
         {
             using (MemoryStream l_ms = new MemoryStream())
@@ -142,12 +151,8 @@ namespace pelronor.Tests
         public void Rechnung_des_Programms_wird_als_XRechnung_UBL_und_ZUGFeRD_CII_gespeichert_und_gelesen()
         {
             pr_v_start();
-            cls_rechnung l_rechnung = new cls_rechnung();
-            Assert.True(l_rechnung.p_f_initialisieren(pc_enum.ausfuehrung_modus.oeffnen, Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml")));
-            Assert.True(l_rechnung.p_f_analysieren(false, false));
-            cls_BG_00_INVOICE l_invoice = l_rechnung.p_en_rechnungsstruktur == pc_enum.rechnungsstruktur.zugferd
-                ? l_rechnung.p_zugferd.p_BG_00_INVOICE
-                : l_rechnung.p_xrechnung.p_BG_00_INVOICE;
+            cls_rechnung l_rechnung;
+            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
             InvoiceDescriptor l_zgf = new InvoiceDescriptor();
             Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
 
@@ -172,6 +177,38 @@ namespace pelronor.Tests
                              l_gelesen.GetTradeLineItems().Select(x => new { x.Name, x.BilledQuantity, x.UnitCode, x.NetUnitPrice, x.LineTotalAmount, x.TaxCategoryCode, x.TaxPercent }));
                 Assert.Equal(1572.45m, l_gelesen.GrandTotalAmount);
                 Assert.Equal(2, l_gelesen.GetTradeLineItems().Count);
+            }
+        }
+
+        /// <summary>
+        /// An opened invoice saved through cls_invoice_to_zugferd as XRechnung UBL and as ZUGFeRD CII and opened again
+        /// keeps its line period (BG-26) and credit transfer account (BT-84, BT-86: IBAN and BIC were not carried over).
+        /// Runs in the German culture the program expects.
+        /// </summary>
+        [Fact]
+        public void Positionszeitraum_und_Bankverbindung_bleiben_nach_Speichern_und_Oeffnen_gleich()
+        {
+            pr_v_start();
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            cls_rechnung l_rechnung;
+            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
+            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
+            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
+            foreach (ZUGFeRDFormats l_format in new[] { ZUGFeRDFormats.UBL, ZUGFeRDFormats.CII })
+            {
+                string l_datei = Path.Combine(Path.GetTempPath(), "zugferd_" + l_format + "_" + Guid.NewGuid().ToString("N") + ".xml");
+                using (FileStream l_fs = new FileStream(l_datei, FileMode.Create))
+                {
+                    l_zgf.Save(l_fs, ZUGFeRDVersion.Version23, l_format == ZUGFeRDFormats.UBL ? Profile.XRechnung : Profile.Comfort, l_format);
+                }
+                TradeLineItem l_pos1 = InvoiceDescriptor.Load(l_datei).GetTradeLineItems()[0];
+                Assert.Equal(new DateTime(2026, 11, 3), l_pos1.BillingPeriodStart);
+                Assert.Equal(new DateTime(2026, 11, 4), l_pos1.BillingPeriodEnd);
+                cls_BG_00_INVOICE l_gelesen = pr_f_oeffnen(l_datei, out l_rechnung);
+                File.Delete(l_datei);
+                cls_BG_17_CREDIT_TRANSFER l_konto = l_gelesen.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS.Single();
+                Assert.Equal("DE02120300000000202051", l_konto.account_identifier.identifier);
+                Assert.Equal("BYLADEM1001", l_konto.service_provider_identifier.identifier);
             }
         }
 
