@@ -88,7 +88,8 @@ namespace pelronor
         // global / lokal
         try
         {
-          cls_statics.p_eigenschaften.p_frm_optionen.ShowDialog();
+          // Mono: ShowDialog sperrt dort alle offenen Fenster aller Threads, bis es endet; Application.Run ist unter Windows wie ShowDialog ohne Besitzer im eigenen Thread
+          System.Windows.Forms.Application.Run(cls_statics.p_eigenschaften.p_frm_optionen);
         }
         catch (Exception ex)
         {

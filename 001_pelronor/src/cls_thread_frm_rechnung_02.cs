@@ -56,7 +56,8 @@ namespace pelronor
                             }
                             try
                             {
-                                pr_rechnung_02.p_frm_rechnung_02.ShowDialog ();
+                                // Mono: ShowDialog sperrt dort alle offenen Fenster aller Threads, bis es endet; Application.Run ist unter Windows wie ShowDialog ohne Besitzer im eigenen Thread
+                                System.Windows.Forms.Application.Run (pr_rechnung_02.p_frm_rechnung_02);
                             }
                             catch (Exception l_ex)
                             {

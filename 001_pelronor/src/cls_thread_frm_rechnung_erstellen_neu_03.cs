@@ -86,7 +86,8 @@ namespace pelronor
 			{
 				var_err_pos += 1;  // 1
 
-				var_form.ShowDialog();
+				// Mono: ShowDialog sperrt dort alle offenen Fenster aller Threads, bis es endet; Application.Run ist unter Windows wie ShowDialog ohne Besitzer im eigenen Thread
+				Application.Run(var_form);
 			}
 			catch (Exception err)
 			{

@@ -233,7 +233,8 @@ namespace pelronor
             // already sees true.
             cls_statics.p_eigenschaften.p_frm_bedienung_wird_geschlossen = true;
 
-            foreach (Form l_item in cls_statics.p_eigenschaften.p_liste_fenster_alle)
+            // a copy: a window closed here takes itself out of the list in its FormClosing (frm_rechnung)
+            foreach (Form l_item in cls_statics.p_eigenschaften.p_liste_fenster_alle.ToArray())
             {
                 // Pumps pending messages before each form is handled, so earlier closes can
                 // finish.

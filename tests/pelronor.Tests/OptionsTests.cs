@@ -258,9 +258,11 @@ namespace pelronor.Tests
             Assert.True(OptionsFixture.p_f_warten(() =>
             {
                 l_frm = cls_statics.p_eigenschaften.p_frm_optionen;
-                return l_frm != null && !l_frm.IsDisposed && l_frm.IsHandleCreated && l_frm.Visible;
+                // Mono's Invoke runs the call on the caller's thread until the handle's creation has
+                // noted the window's thread (InvokeRequired), though IsHandleCreated is true before
+                return l_frm != null && !l_frm.IsDisposed && l_frm.IsHandleCreated && l_frm.Visible && l_frm.InvokeRequired;
             }), "Das Fenster Optionen wurde nicht angezeigt.");
-            // answered only when the dialog's message loop runs, that is after Load
+            // answered only when the window's message loop runs, that is after Load
             l_frm.Invoke((MethodInvoker)delegate () { });
             return l_frm;
         }
@@ -495,7 +497,7 @@ namespace pelronor.Tests
         /// <summary>
         /// Datei > Beenden closes the open e-invoices and the main window.
         /// </summary>
-        [Fact(Skip = "hangs at present once the invoice window opens: Datei > Beenden with an open e-invoice does not return (cls_menue_funktionen.p_v_datei_beenden / cls_rechnung.p_v_schliessen), to be looked into")]
+        [Fact]
         public void Beenden_schliesst_alle_Rechnungen_und_das_Hauptfenster()
         {
             frm_bedienung l_frm = null;
@@ -504,6 +506,8 @@ namespace pelronor.Tests
 
             // a second main window counts as a second instance for the licence check of its Shown
             cls_statics.p_eigenschaften.p_laufende_programm_instanz = 2;
+            // without the analysis module the viewer opens without the plausibility list first
+            cls_statics.p_eigenschaften.p_modul_ist_aktiv_analyse = false;
             pr_fixture.p_frm_bedienung.Invoke((MethodInvoker)delegate ()
             {
                 l_frm = new frm_bedienung();
@@ -516,6 +520,8 @@ namespace pelronor.Tests
 
             try
             {
+                // the open viewer leaves the main window usable, as a user's click needs
+                Assert.True((bool)l_frm.Invoke((Func<bool>)(() => l_frm.Enabled)), "Das Hauptfenster ist gesperrt.");
                 OptionsFixture.p_v_menue(l_frm, "mnu_beenden");
 
                 Assert.True(OptionsFixture.p_f_warten(() => l_frm.IsDisposed || !l_frm.Visible), "Das Hauptfenster wurde nicht geschlossen.");
@@ -526,6 +532,7 @@ namespace pelronor.Tests
             {
                 cls_statics.p_eigenschaften.p_frm_bedienung_wird_geschlossen = false;
                 cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+                cls_statics.p_eigenschaften.p_modul_ist_aktiv_analyse = true;
             }
         }
     }
