@@ -212,6 +212,33 @@ namespace pelronor
         #region lesen und schreiben
 
         /// <summary>
+        /// prüft die SQL Anweisung und öffnet die Datenbank (der Anfang jeder Abfrage und jeder schreibenden Anweisung)
+        /// </summary>
+        /// <param name="l_sql">SQL Anweisung</param>
+        /// <returns>true, wenn die Anweisung ausgeführt werden kann</returns>
+        private static bool pr_f_sql_pruefen_und_db_oeffnen(string l_sql)
+        {
+            bool l_erfolg = false;
+            int l_stop = 0;
+
+            for (byte l_schleife = 1; l_schleife == 1; l_schleife++)
+            {
+                l_stop++;
+                if (string.IsNullOrEmpty(l_sql)) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
+                if (cls_statics.p_eigenschaften.p_stop) break;
+
+                l_erfolg = false;
+                l_erfolg = p_f_fb_db_oeffnen();
+
+                l_stop++;
+                if (!l_erfolg) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
+                if (cls_statics.p_eigenschaften.p_stop) break;
+            }
+
+            return !cls_statics.p_eigenschaften.p_stop;
+        }
+
+        /// <summary>
         /// führt eine Abfrage aus und gibt das Ergebnis als DataTable zurück
         /// </summary>
         /// <param name="l_sql">SQL Anweisung</param>
@@ -236,22 +263,11 @@ namespace pelronor
             DataTable l_ergebnis = null;
             FbCommand l_command = null;
             FbDataAdapter l_adapter = null;
-            bool l_erfolg = false;
             int l_try = 0;
-            int l_stop = 0;
 
             for (byte l_schleife = 1; l_schleife == 1; l_schleife++)
             {
-                l_stop++;
-                if (string.IsNullOrEmpty(l_sql)) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
-                if (cls_statics.p_eigenschaften.p_stop) break;
-
-                l_erfolg = false;
-                l_erfolg = p_f_fb_db_oeffnen();
-
-                l_stop++;
-                if (!l_erfolg) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
-                if (cls_statics.p_eigenschaften.p_stop) break;
+                if (!pr_f_sql_pruefen_und_db_oeffnen(l_sql)) break;
 
                 try
                 {
@@ -303,22 +319,11 @@ namespace pelronor
             cls_startwerte.p_v_default();
             FbCommand l_command = null;
             object l_wert = null;
-            bool l_erfolg = false;
             int l_try = 0;
-            int l_stop = 0;
 
             for (byte l_schleife = 1; l_schleife == 1; l_schleife++)
             {
-                l_stop++;
-                if (string.IsNullOrEmpty(l_sql)) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
-                if (cls_statics.p_eigenschaften.p_stop) break;
-
-                l_erfolg = false;
-                l_erfolg = p_f_fb_db_oeffnen();
-
-                l_stop++;
-                if (!l_erfolg) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
-                if (cls_statics.p_eigenschaften.p_stop) break;
+                if (!pr_f_sql_pruefen_und_db_oeffnen(l_sql)) break;
 
                 try
                 {
@@ -363,23 +368,12 @@ namespace pelronor
             cls_startwerte.p_v_default();
             FbCommand l_command = null;
             FbTransaction l_transaction = null;
-            bool l_erfolg = false;
             bool l_fertig = false;
             int l_try = 0;
-            int l_stop = 0;
 
             for (byte l_schleife = 1; l_schleife == 1; l_schleife++)
             {
-                l_stop++;
-                if (string.IsNullOrEmpty(l_sql)) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
-                if (cls_statics.p_eigenschaften.p_stop) break;
-
-                l_erfolg = false;
-                l_erfolg = p_f_fb_db_oeffnen();
-
-                l_stop++;
-                if (!l_erfolg) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", l_stop));
-                if (cls_statics.p_eigenschaften.p_stop) break;
+                if (!pr_f_sql_pruefen_und_db_oeffnen(l_sql)) break;
 
                 try
                 {

@@ -132,7 +132,8 @@ namespace pelronor
             this.tlp_kriterien.Controls.Add(this.lbl_kriterium_05, 2, 1);
             this.tlp_kriterien.Controls.Add(this.tb_kriterium_01, 1, 1);
             this.tlp_kriterien.Controls.Add(this.tb_kriterium_05, 3, 1);
-            this.tlp_kriterien.Dock = System.Windows.Forms.DockStyle.Fill;
+            // Top, not Fill: Mono's GroupBox counts a filling child's bottom into its AutoSize height, so it grew with every layout and left the grid no height
+            this.tlp_kriterien.Dock = System.Windows.Forms.DockStyle.Top;
             this.tlp_kriterien.Location = new System.Drawing.Point(3, 16);
             this.tlp_kriterien.Name = "tlp_kriterien";
             this.tlp_kriterien.RowCount = 5;

@@ -432,6 +432,9 @@ namespace pelronor
                     // reset needed ==> !!! otherwise no new line gets displayed !!!
                     this.p_binding_source_dgv.DataSource = null;
 					this.p_binding_source_dgv.DataSource = l_tabelle;
+                    // Mono: das DataGridView legt seine Spalten nur an, wenn seine DataSource gesetzt wird, nicht bei einer neuen Liste der BindingSource
+                    dgv.DataSource = null;
+                    dgv.DataSource = this.p_binding_source_dgv;
                     try
                     {
                         err_i++;

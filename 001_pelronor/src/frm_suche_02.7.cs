@@ -312,7 +312,8 @@ namespace pelronor
       tlp_suchkriterien_rechnung.Controls.Add(uc_cbo_rechnungstyp, 1, 3);
       tlp_suchkriterien_rechnung.Controls.Add(tb_verkaeufer_name, 1, 4);
       tlp_suchkriterien_rechnung.Controls.Add(tb_kaeufer_name, 1, 5);
-      tlp_suchkriterien_rechnung.Dock = DockStyle.Fill;
+      // Top, not Fill: Mono's GroupBox counts a filling child's bottom into its AutoSize height, so it grew with every layout and left the grid no height
+      tlp_suchkriterien_rechnung.Dock = DockStyle.Top;
       tlp_suchkriterien_rechnung.Location = new Point(3, 16);
       tlp_suchkriterien_rechnung.Margin = new Padding(3, 2, 3, 2);
       tlp_suchkriterien_rechnung.Name = "tlp_suchkriterien_rechnung";
@@ -530,7 +531,7 @@ namespace pelronor
       tlp_grp_suchkriterien.Controls.Add(label8, 0, 0);
       tlp_grp_suchkriterien.Controls.Add(tb_gesuchter_begriff, 1, 0);
       tlp_grp_suchkriterien.Controls.Add(lbl_info, 1, 1);
-      tlp_grp_suchkriterien.Dock = DockStyle.Fill;
+      tlp_grp_suchkriterien.Dock = DockStyle.Top;
       tlp_grp_suchkriterien.Location = new Point(3, 16);
       tlp_grp_suchkriterien.Name = "tlp_grp_suchkriterien";
       tlp_grp_suchkriterien.RowCount = 2;

@@ -330,6 +330,74 @@ namespace pelronor.Tests
         }
 
         [Fact]
+        public void Suche_findet_jede_Rechnung_nach_Nummer_und_Verkaeufer_oeffnet_und_speichert_sie()
+        {
+            cls_statics.p_eigenschaften.p_frm_bedienung = new frm_bedienung();
+            IntPtr l_handle = cls_statics.p_eigenschaften.p_frm_bedienung.Handle;
+            frm_suche_02 l_frm = pr_f_suchfenster_oeffnen();
+
+            foreach (cls_rechnung l_rechnung in pr_fixture.p_rechnungen)
+            {
+                cls_BG_00_INVOICE l_invoice = p_f_invoice(l_rechnung);
+                string l_nummer = l_invoice.invoice_number.identifier;
+                string l_verkaeufer = l_invoice.BG_04_SELLER.name;
+
+                List<string> l_zeilen = pr_f_suchen(l_frm, "tb_rechnungsnr_bt_1", l_nummer);
+                Assert.Single(l_zeilen);
+                Assert.Contains(l_nummer, l_zeilen[0]);
+
+                l_zeilen = pr_f_suchen(l_frm, "tb_verkaeufer_name", l_verkaeufer);
+                Assert.Contains(l_zeilen, l_z => l_z.Contains(l_nummer) && l_z.Contains(l_verkaeufer));
+
+                // open the found invoice in the viewer
+                int l_geladen = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.Count;
+                bool l_geoeffnet = pr_f_im_suchfenster(l_frm, () =>
+                {
+                    DataGridViewRow l_row = l_frm.dgv.Rows.Cast<DataGridViewRow>().First(l_r => !l_r.IsNewRow && Convert.ToString(l_r.Cells[1].Value) == l_nummer);
+                    l_frm.dgv.ClearSelection();
+                    l_frm.dgv.CurrentCell = l_row.Cells[0];
+                    l_row.Cells[0].Selected = true;
+                    return l_frm.p_f_rechnung_oeffnen();
+                });
+                Assert.True(l_geoeffnet);
+                Assert.Equal(l_geladen + 1, cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.Count);
+                cls_rechnung l_offen = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.Last();
+                Assert.Equal(l_nummer, p_f_invoice(l_offen).invoice_number.identifier);
+
+                // the viewer shows it in its own thread; close it as its menu "Schliessen" does, in that thread (its closing calls
+                // back into frm_bedienung's thread, this one, which therefore goes on handling messages; p_v_schliessen(null) from
+                // here is for the program's end only and would wait on the viewer while the viewer waits on this thread)
+                DateTime l_ende = DateTime.Now.AddSeconds(60);
+                while (DateTime.Now < l_ende && (l_offen.p_frm_rechnung_02 == null || !l_offen.p_frm_rechnung_02.IsHandleCreated || !l_offen.p_frm_rechnung_02.InvokeRequired)) Thread.Sleep(100);
+                pr_v_warten(l_offen.p_frm_rechnung_02.BeginInvoke(new Action(l_offen.p_frm_rechnung_02.p_v_schliessen)), "Der Viewer schließt nicht.");
+
+                // save it as a file: in the save dialog (Mono's own form, modal in the search window's thread) the target is typed in and accepted
+                string l_ziel = Path.Combine(pr_fixture.p_ordner, "gespeichert_" + l_nummer + ".xml");
+                Assert.True(pr_f_im_suchfenster(l_frm, () =>
+                {
+                    using (System.Windows.Forms.Timer l_timer = new System.Windows.Forms.Timer { Interval = 100 })
+                    {
+                        l_timer.Tick += (l_s, l_e) =>
+                        {
+                            Form l_dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(l_f => l_f.Modal && l_f.GetType().Assembly == typeof(Form).Assembly);
+                            if (l_dialog == null) return;
+                            l_timer.Stop();
+                            Func<Control, IEnumerable<Control>> l_alle = null;
+                            l_alle = l_c => l_c.Controls.Cast<Control>().SelectMany(l_k => new[] { l_k }.Concat(l_alle(l_k)));
+                            l_alle(l_dialog).OfType<ComboBox>().First(l_cb => l_cb.Text.EndsWith(".xml")).Text = l_ziel;
+                            ((Button)l_dialog.AcceptButton).PerformClick();
+                        };
+                        l_timer.Start();
+                        return l_frm.p_f_rechnung_speichern_unter();
+                    }
+                }));
+                Assert.Contains(l_nummer, File.ReadAllText(l_ziel));
+            }
+
+            pr_v_suchfenster_schliessen(l_frm);
+        }
+
+        [Fact]
         public void Suche_ohne_Treffer_meldet_keine_Rechnungen_gefunden()
         {
             frm_suche_02 l_frm = pr_f_suchfenster_oeffnen();
@@ -382,6 +450,38 @@ namespace pelronor.Tests
             });
             Assert.True((bool)l_suche.EndInvoke(l_ergebnis), string.Join(" / ", l_meldungen));
             l_suche.BeginInvoke(new Action(() => l_suche.Close()));
+            // the next search must not take this window for its own: wait until its thread has disposed it
+            DateTime l_ende = DateTime.Now.AddSeconds(60);
+            while (!l_suche.IsDisposed && DateTime.Now < l_ende) Thread.Sleep(50);
+        }
+
+        [Fact]
+        public void Firma_und_Artikel_aus_der_Datenbank_befuellen_die_Rechnung_und_die_Zeile()
+        {
+            cls_BG_00_INVOICE l_archiviert = p_f_invoice(pr_fixture.p_rechnungen[0]);
+            string l_verkaeufer = l_archiviert.BG_04_SELLER.name;
+            string l_artikel = l_archiviert.p_liste_BG_25_INVOICE_LINES[0].BG_31_INVOICE_LINE_ITEM_INFORMATION.name;
+
+            // the search table names its columns by their headings
+            string l_spalte_name = cls_statics.p_eigenschaften.p_dic_spalten_name_ueberschrift["name"];
+
+            frm_rechnung_erstellen l_frm = new frm_rechnung_erstellen(null);
+            l_frm.Show();
+            Application.DoEvents();
+
+            // company: the seller tab's database search fills the seller of the new invoice
+            pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_04_SELLER, l_spalte_name, l_verkaeufer);
+            Assert.Equal(l_verkaeufer, l_frm.p_BG_00_INVOICE.BG_04_SELLER.name);
+            Assert.Equal(l_archiviert.BG_04_SELLER.BG_POSTAL_ADDRESS.city, l_frm.p_BG_00_INVOICE.BG_04_SELLER.BG_POSTAL_ADDRESS.city);
+
+            // article: the line tab's database search opens the line dialog with the article
+            pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_25_INVOICE_LINE, l_spalte_name, l_artikel);
+            frm_dgv_zeile l_zeile = pr_f_fenster_abwarten<frm_dgv_zeile>();
+            Assert.Equal(l_artikel, l_zeile.p_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
+            l_zeile.BeginInvoke(new Action(() => l_zeile.Close()));
+
+            l_frm.Close();
+            l_frm.Dispose();
         }
 
         [Fact]
