@@ -91,7 +91,8 @@ namespace pelronor
                     l_s++;
                     l_frm = new frm_suche_02();
                     cls_statics.p_eigenschaften.p_frm_suche_02 = l_frm;
-                    l_frm.ShowDialog();
+                    // Mono: ShowDialog sperrt dort alle offenen Fenster aller Threads, bis es endet; Application.Run ist unter Windows wie ShowDialog ohne Besitzer im eigenen Thread
+                    System.Windows.Forms.Application.Run(l_frm);
                 }
                 catch (Exception ex)
                 {

@@ -25,15 +25,10 @@ namespace pelronor.Tests
         internal readonly string p_ordner;
         internal readonly string p_desktop;
         private readonly List<string> pr_meldungen = new List<string>();
-        private readonly Thread pr_ui_thread;
-        private readonly Thread pr_waechter;
         private volatile bool pr_ende;
 
         public OptionsFixture()
         {
-            ManualResetEvent l_bereit = new ManualResetEvent(false);
-            Exception l_fehler = null;
-
             p_ordner = Path.Combine(Path.GetTempPath(), "pelronor_options_" + Process.GetCurrentProcess().Id);
             Directory.CreateDirectory(p_ordner);
 
@@ -50,38 +45,8 @@ namespace pelronor.Tests
                 File.Copy(l_stand_in, Path.Combine(l_programm_kopie, "libwininet.so"));
             }
 
-            pr_ui_thread = new Thread(() =>
-            {
-                try
-                {
-                    pr_v_programm_starten();
-                    p_frm_bedienung = new frm_bedienung();
-                    cls_statics.p_eigenschaften.p_frm_bedienung = p_frm_bedienung;
-                    p_frm_bedienung.Shown += (s, e) => l_bereit.Set();
-                }
-                catch (Exception l_ex)
-                {
-                    l_fehler = l_ex;
-                    l_bereit.Set();
-                    return;
-                }
-                Application.Run(p_frm_bedienung);
-            });
-            pr_ui_thread.SetApartmentState(ApartmentState.STA);
-            pr_ui_thread.IsBackground = true;
-            pr_ui_thread.Start();
-
-            pr_waechter = new Thread(pr_v_meldungen_schliessen);
-            pr_waechter.IsBackground = true;
-            pr_waechter.Start();
-
-            bool l_gezeigt = l_bereit.WaitOne(60000);
-            if (l_fehler != null) { throw l_fehler; }
-            if (!l_gezeigt)
-            {
-                throw new TimeoutException("Das Hauptfenster wurde nicht angezeigt; offen: "
-                    + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'")));
-            }
+            p_frm_bedienung = TestStart.p_f_hauptfenster_starten(pr_v_programm_starten,
+                () => TestStart.p_v_fenster_beobachten(() => pr_ende, 100, pr_v_meldung_schliessen));
         }
 
         /// <summary>
@@ -91,23 +56,11 @@ namespace pelronor.Tests
         /// </summary>
         private void pr_v_programm_starten()
         {
-            cls_statics.p_eigenschaften = new cls_eigenschaften();
-            cls_startwerte.p_v_minimal();
-            cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
-            cls_statics.p_eigenschaften.p_process = Process.GetCurrentProcess();
-            cls_statics.p_eigenschaften.p_f_default_werte();
-            cls_statics.p_eigenschaften.p_f_default_werte_eigene();
-            cls_info.p_f_programm_infos_erstellen();
-            cls_dateinamen.p_f_dateinamen_erstellen();
+            TestStart.p_v_bis_zur_lizenzpruefung();
             cls_statics.p_eigenschaften.p_ini_datei = Path.Combine(p_ordner, "pelronor.ini");
             cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei = Path.Combine(p_ordner, "blatt_einstellungen.ini");
-            cls_listen.p_f_listen_erstellen();
-            cls_listen.p_f_listen_erstellen_v2();
             p_v_ini_lesen();
-
-            typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-
-            cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+            TestStart.p_v_lizenz_default();
             cls_statics.p_eigenschaften.p_ini_debug_mode = true;
             cls_statics.p_eigenschaften.p_stop = false;
         }
@@ -152,17 +105,6 @@ namespace pelronor.Tests
             return null;
         }
 
-        internal static bool p_f_warten(Func<bool> l_bedingung, int l_ms = 30000)
-        {
-            Stopwatch l_uhr = Stopwatch.StartNew();
-            while (l_uhr.ElapsedMilliseconds < l_ms)
-            {
-                try { if (l_bedingung()) { return true; } } catch { }
-                Thread.Sleep(100);
-            }
-            return false;
-        }
-
         /// <summary>
         /// the texts of the message boxes (frm_msgbox, frm_msgbox_simple) shown since the last call
         /// </summary>
@@ -178,25 +120,11 @@ namespace pelronor.Tests
 
         internal bool p_f_meldung_warten(Func<string, bool> l_bedingung, List<string> l_gesehen)
         {
-            return p_f_warten(() =>
+            return TestStart.p_f_warten(() =>
             {
                 l_gesehen.AddRange(p_f_meldungen_holen());
                 return l_gesehen.Any(l_bedingung);
             });
-        }
-
-        private void pr_v_meldungen_schliessen()
-        {
-            while (!pr_ende)
-            {
-                Thread.Sleep(100);
-                Form[] l_formen;
-                try { l_formen = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
-                foreach (Form l_form in l_formen)
-                {
-                    try { pr_v_meldung_schliessen(l_form); } catch { }
-                }
-            }
         }
 
         private void pr_v_meldung_schliessen(Form l_form)
@@ -255,7 +183,7 @@ namespace pelronor.Tests
             frm_optionen l_frm = null;
 
             OptionsFixture.p_v_menue(pr_fixture.p_frm_bedienung, "mnu_optionen");
-            Assert.True(OptionsFixture.p_f_warten(() =>
+            Assert.True(TestStart.p_f_warten(() =>
             {
                 l_frm = cls_statics.p_eigenschaften.p_frm_optionen;
                 // Mono's Invoke runs the call on the caller's thread until the handle's creation has
@@ -301,7 +229,7 @@ namespace pelronor.Tests
 
             l_frm.Invoke((MethodInvoker)delegate () { l_frm.p_v_frm_close(); });
             // its thread disposes the window after the dialog ends
-            Assert.True(OptionsFixture.p_f_warten(() => l_frm.IsDisposed), "Das Fenster Optionen wurde nicht geschlossen.");
+            Assert.True(TestStart.p_f_warten(() => l_frm.IsDisposed), "Das Fenster Optionen wurde nicht geschlossen.");
 
             Assert.Equal(l_pdf, cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad);
             Assert.Equal(l_csv, cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad);
@@ -320,10 +248,7 @@ namespace pelronor.Tests
             cls_eigenschaften l_dieser_lauf = cls_statics.p_eigenschaften;
             try
             {
-                cls_statics.p_eigenschaften = new cls_eigenschaften();
-                cls_startwerte.p_v_minimal();
-                cls_statics.p_eigenschaften.p_assembly = l_dieser_lauf.p_assembly;
-                cls_statics.p_eigenschaften.p_process = l_dieser_lauf.p_process;
+                TestStart.p_v_eigenschaften_neu();
                 cls_statics.p_eigenschaften.p_f_default_werte();
                 cls_statics.p_eigenschaften.p_f_default_werte_eigene();
                 cls_statics.p_eigenschaften.p_ini_datei = l_dieser_lauf.p_ini_datei;
@@ -356,10 +281,10 @@ namespace pelronor.Tests
 
             l_frm.BeginInvoke((MethodInvoker)delegate () { l_frm.p_tb_archiv_backup_ordner.Text = Path.Combine(pr_fixture.p_ordner, "gibt_es_nicht"); });
             Assert.True(pr_fixture.p_f_meldung_warten(m => m.Contains("Das angegebene Verzeichnis ist ungültig"), l_meldungen), string.Join(" / ", l_meldungen));
-            Assert.True(OptionsFixture.p_f_warten(() => (string)l_frm.Invoke((Func<string>)(() => l_frm.p_tb_archiv_backup_ordner.Text)) == l_alt));
+            Assert.True(TestStart.p_f_warten(() => (string)l_frm.Invoke((Func<string>)(() => l_frm.p_tb_archiv_backup_ordner.Text)) == l_alt));
 
             l_frm.Invoke((MethodInvoker)delegate () { l_frm.p_v_frm_close(); });
-            Assert.True(OptionsFixture.p_f_warten(() => l_frm.IsDisposed));
+            Assert.True(TestStart.p_f_warten(() => l_frm.IsDisposed));
             Assert.Equal(l_alt, cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner);
             Assert.DoesNotContain(l_meldungen, m => m.Contains("Das neue Verzeichnis wurde registriert"));
         }
@@ -513,9 +438,9 @@ namespace pelronor.Tests
                 l_frm = new frm_bedienung();
                 l_frm.Show();
             });
-            Assert.True(OptionsFixture.p_f_warten(() => l_frm.Visible));
+            Assert.True(TestStart.p_f_warten(() => l_frm.Visible));
             l_frm.Invoke((MethodInvoker)delegate () { cls_menue_funktionen.p_v_rechnung_analysieren(l_frm, l_xml); });
-            Assert.True(OptionsFixture.p_f_warten(() => cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.Any(r => r.p_xml_datei == l_xml && r.p_frm_rechnung_02 != null && r.p_frm_rechnung_02.Visible)), "Die Rechnung wurde nicht angezeigt.");
+            Assert.True(TestStart.p_f_warten(() => cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.Any(r => r.p_xml_datei == l_xml && r.p_frm_rechnung_02 != null && r.p_frm_rechnung_02.Visible)), "Die Rechnung wurde nicht angezeigt.");
             frm_rechnung l_viewer = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.First(r => r.p_xml_datei == l_xml).p_frm_rechnung_02;
 
             try
@@ -524,8 +449,8 @@ namespace pelronor.Tests
                 Assert.True((bool)l_frm.Invoke((Func<bool>)(() => l_frm.Enabled)), "Das Hauptfenster ist gesperrt.");
                 OptionsFixture.p_v_menue(l_frm, "mnu_beenden");
 
-                Assert.True(OptionsFixture.p_f_warten(() => l_frm.IsDisposed || !l_frm.Visible), "Das Hauptfenster wurde nicht geschlossen.");
-                Assert.True(OptionsFixture.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible), "Die Rechnung wurde nicht geschlossen.");
+                Assert.True(TestStart.p_f_warten(() => l_frm.IsDisposed || !l_frm.Visible), "Das Hauptfenster wurde nicht geschlossen.");
+                Assert.True(TestStart.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible), "Die Rechnung wurde nicht geschlossen.");
                 Assert.Empty(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02);
             }
             finally

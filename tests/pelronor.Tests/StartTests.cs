@@ -40,7 +40,7 @@ namespace pelronor.Tests
 
             internal DialogWaechter()
             {
-                pr_thread = new Thread(pr_v_schleife) { IsBackground = true };
+                pr_thread = new Thread(() => TestStart.p_v_fenster_beobachten(() => pr_ende, 100, pr_v_fenster)) { IsBackground = true };
                 pr_thread.Start();
             }
 
@@ -49,31 +49,18 @@ namespace pelronor.Tests
                 get { lock (pr_dialoge) { return pr_dialoge.ToArray(); } }
             }
 
-            private void pr_v_schleife()
+            private void pr_v_fenster(Form l_form)
             {
-                while (!pr_ende)
+                if (l_form is frm_bedienung || pr_erledigt.Contains(l_form)) { return; }
+                if (l_form.IsDisposed || !l_form.IsHandleCreated || !l_form.Visible) { return; }
+                // read one poll after it became visible, when its Load has filled it
+                if (!pr_gesehen.Contains(l_form)) { pr_gesehen.Add(l_form); return; }
+                pr_erledigt.Add(l_form);
+                l_form.Invoke((MethodInvoker)delegate ()
                 {
-                    Thread.Sleep(100);
-                    Form[] l_formen;
-                    try { l_formen = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
-                    foreach (Form l_form in l_formen)
-                    {
-                        if (l_form is frm_bedienung || pr_erledigt.Contains(l_form)) { continue; }
-                        try
-                        {
-                            if (l_form.IsDisposed || !l_form.IsHandleCreated || !l_form.Visible) { continue; }
-                            // read one poll after it became visible, when its Load has filled it
-                            if (!pr_gesehen.Contains(l_form)) { pr_gesehen.Add(l_form); continue; }
-                            pr_erledigt.Add(l_form);
-                            l_form.Invoke((MethodInvoker)delegate ()
-                            {
-                                lock (pr_dialoge) { pr_dialoge.Add(l_form.GetType().Name + ": " + l_form.Text + pr_f_texte(l_form)); }
-                                if (l_form.Modal) { l_form.DialogResult = DialogResult.Cancel; } else { l_form.Close(); }
-                            });
-                        }
-                        catch { }
-                    }
-                }
+                    lock (pr_dialoge) { pr_dialoge.Add(l_form.GetType().Name + ": " + l_form.Text + pr_f_texte(l_form)); }
+                    if (l_form.Modal) { l_form.DialogResult = DialogResult.Cancel; } else { l_form.Close(); }
+                });
             }
 
             private static string pr_f_texte(Control l_c)
@@ -144,10 +131,7 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_bis_zur_lizenzpruefung(string l_ordner)
         {
-            cls_statics.p_eigenschaften = new cls_eigenschaften();
-            cls_startwerte.p_v_minimal();
-            cls_statics.p_eigenschaften.p_assembly = typeof(cls_ablauf).Assembly;
-            cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
+            TestStart.p_v_eigenschaften_neu();
 
             pr_v_schritt_ok("pr_f_default_werte");
 
@@ -304,10 +288,7 @@ namespace pelronor.Tests
             {
                 bool l_ergebnis = pr_f_im_ui_thread(() =>
                 {
-                    cls_statics.p_eigenschaften = new cls_eigenschaften();
-                    cls_startwerte.p_v_minimal();
-                    cls_statics.p_eigenschaften.p_assembly = typeof(cls_ablauf).Assembly;
-                    cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
+                    TestStart.p_v_eigenschaften_neu();
                     pr_v_schritt_ok("pr_f_default_werte");
                     // a program folder without the files of the list
                     cls_statics.p_eigenschaften.p_programm_ordner = l_leer;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,16 +30,11 @@ namespace pelronor.Tests
         /// </summary>
         internal string p_datei_kommandozeile;
 
-        private readonly Thread pr_ui_thread;
-        private readonly Thread pr_dialog_thread;
         private readonly Dictionary<Form, DateTime> pr_dic_beantwortet = new Dictionary<Form, DateTime>();
         private volatile bool pr_ende;
 
         public ViewerFixture()
         {
-            ManualResetEvent l_bereit = new ManualResetEvent(false);
-            Exception l_fehler = null;
-
             p_ordner = Path.Combine(Path.GetTempPath(), "pelronor_viewer_" + Process.GetCurrentProcess().Id);
             Directory.CreateDirectory(Path.Combine(p_ordner, "kommandozeile"));
             p_datei_kommandozeile = Path.Combine(p_ordner, "kommandozeile", "viewer_ubl.xml");
@@ -49,34 +43,8 @@ namespace pelronor.Tests
             // on Windows (MONO_IOMAP=all maps it).
             p_datei_kommandozeile = p_datei_kommandozeile.Replace('/', '\\');
 
-            pr_ui_thread = new Thread(() =>
-            {
-                try
-                {
-                    pr_v_programm_starten(p_datei_kommandozeile);
-                    p_frm_bedienung = new frm_bedienung();
-                    cls_statics.p_eigenschaften.p_frm_bedienung = p_frm_bedienung;
-                    p_frm_bedienung.Shown += (s, e) => l_bereit.Set();
-                }
-                catch (Exception l_ex)
-                {
-                    l_fehler = l_ex;
-                    l_bereit.Set();
-                    return;
-                }
-                Application.Run(p_frm_bedienung);
-            });
-            pr_ui_thread.SetApartmentState(ApartmentState.STA);
-            pr_ui_thread.IsBackground = true;
-            pr_ui_thread.Start();
-
-            pr_dialog_thread = new Thread(pr_v_dialoge_beantworten);
-            pr_dialog_thread.IsBackground = true;
-            pr_dialog_thread.Start();
-
-            l_bereit.WaitOne(60000);
-            if (l_fehler != null) { throw l_fehler; }
-
+            p_frm_bedienung = TestStart.p_f_hauptfenster_starten(() => pr_v_programm_starten(p_datei_kommandozeile),
+                () => TestStart.p_v_fenster_beobachten(() => pr_ende, 150, pr_v_dialog_beantworten));
             pr_v_kommandozeile_pruefen();
         }
 
@@ -94,7 +62,7 @@ namespace pelronor.Tests
             cls_rechnung l_rechnung = null;
             frm_rechnung l_viewer = null;
 
-            p_kommandozeile_viewer_angezeigt = p_f_warten(() =>
+            p_kommandozeile_viewer_angezeigt = TestStart.p_f_warten(() =>
             {
                 l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == p_datei_kommandozeile);
                 return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
@@ -108,7 +76,7 @@ namespace pelronor.Tests
                 .Select(r => string.Join(";", r.ItemArray.Select(Convert.ToString))));
 
             p_v_im_ui_thread(l_viewer, () => cls_menue_events_ml.p_v_ml_schliessen(new ToolStripMenuItem() { Tag = l_viewer }, EventArgs.Empty));
-            p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible, 10000);
+            TestStart.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible, 10000);
         }
 
         /// <summary>
@@ -117,27 +85,9 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_programm_starten(string l_datei_kommandozeile)
         {
-            // The program runs on a German system.
-            CultureInfo l_de = new CultureInfo("de-DE");
-            CultureInfo.DefaultThreadCurrentCulture = l_de;
-            CultureInfo.DefaultThreadCurrentUICulture = l_de;
-            Thread.CurrentThread.CurrentCulture = l_de;
-            Thread.CurrentThread.CurrentUICulture = l_de;
-
-            cls_statics.p_eigenschaften = new cls_eigenschaften();
-            cls_startwerte.p_v_minimal();
-            cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
-            cls_statics.p_eigenschaften.p_process = Process.GetCurrentProcess();
-            cls_statics.p_eigenschaften.p_f_default_werte();
-            cls_statics.p_eigenschaften.p_f_default_werte_eigene();
-            cls_info.p_f_programm_infos_erstellen();
-            cls_dateinamen.p_f_dateinamen_erstellen();
-            cls_listen.p_f_listen_erstellen();
-            cls_listen.p_f_listen_erstellen_v2();
-
-            typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-
-            cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+            TestStart.p_v_kultur_de();
+            TestStart.p_v_bis_zur_lizenzpruefung();
+            TestStart.p_v_lizenz_default();
             cls_statics.p_eigenschaften.p_modul_ist_aktiv_basis = true;
             cls_statics.p_eigenschaften.p_modul_ist_aktiv_analyse = false;
             cls_statics.p_eigenschaften.p_modul_ist_aktiv_drucken_und_csv_und_pdf_erstellen = true;
@@ -164,20 +114,9 @@ namespace pelronor.Tests
         /// </summary>
         internal void p_v_warten_bis_angezeigt(frm_rechnung l_viewer)
         {
-            p_f_warten(() => l_viewer.p_rechnung_02.p_dt_csv_ausgabe_tabelle.Rows.Count > 0
+            TestStart.p_f_warten(() => l_viewer.p_rechnung_02.p_dt_csv_ausgabe_tabelle.Rows.Count > 0
                 && l_viewer.p_en_ausfuehrung_modus == pc_enum.ausfuehrung_modus.none);
             p_v_im_ui_thread(l_viewer, () => { });
-        }
-
-        internal static bool p_f_warten(Func<bool> l_bedingung, int l_ms = 30000)
-        {
-            Stopwatch l_uhr = Stopwatch.StartNew();
-            while (l_uhr.ElapsedMilliseconds < l_ms)
-            {
-                try { if (l_bedingung()) { return true; } } catch { }
-                Thread.Sleep(100);
-            }
-            return false;
         }
 
         internal string[] p_f_meldungen()
@@ -191,20 +130,6 @@ namespace pelronor.Tests
             {
                 yield return l_kind;
                 foreach (Control l_enkel in pr_f_alle(l_kind)) { yield return l_enkel; }
-            }
-        }
-
-        private void pr_v_dialoge_beantworten()
-        {
-            while (!pr_ende)
-            {
-                Thread.Sleep(150);
-                Form[] l_formen;
-                try { l_formen = Application.OpenForms.Cast<Form>().ToArray(); } catch { continue; }
-                foreach (Form l_form in l_formen)
-                {
-                    try { pr_v_dialog_beantworten(l_form); } catch { }
-                }
             }
         }
 
@@ -312,7 +237,7 @@ namespace pelronor.Tests
             cls_rechnung l_rechnung = null;
 
             pr_v_oeffnen(l_datei);
-            Assert.True(ViewerFixture.p_f_warten(() =>
+            Assert.True(TestStart.p_f_warten(() =>
             {
                 l_rechnung = cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei);
                 return l_rechnung != null && l_rechnung.p_frm_rechnung_02 != null && l_rechnung.p_frm_rechnung_02.Visible && l_rechnung.p_frm_rechnung_02.IsHandleCreated;
@@ -338,7 +263,7 @@ namespace pelronor.Tests
         {
             if (l_viewer.IsDisposed || !l_viewer.IsHandleCreated) { return; }
             try { pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_schliessen); } catch (ObjectDisposedException) { } catch (InvalidOperationException) { }
-            ViewerFixture.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible, 10000);
+            TestStart.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible, 10000);
         }
 
         private static string pr_f_csv_text(cls_rechnung l_rechnung)
@@ -413,38 +338,45 @@ namespace pelronor.Tests
 
             pr_v_oeffnen(l_datei);
 
-            Assert.True(ViewerFixture.p_f_warten(() => pr_fixture.p_f_meldungen().Skip(l_anz_vorher).Any(m => m.Contains("Beim Laden der xml Datei ist ein Fehler aufgetreten"))));
+            Assert.True(TestStart.p_f_warten(() => pr_fixture.p_f_meldungen().Skip(l_anz_vorher).Any(m => m.Contains("Beim Laden der xml Datei ist ein Fehler aufgetreten"))));
             Assert.DoesNotContain(l_datei, pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>());
             Assert.Null(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02.FirstOrDefault(r => r.p_xml_datei == l_datei && r.p_frm_rechnung_02 != null));
+        }
+
+        /// <summary>
+        /// "... erstellen" (l_art pdf or csv) of the viewer into the folder of the options, which
+        /// names an environment variable, then the file made holds l_erwartet.
+        /// </summary>
+        private void pr_v_im_ordner_der_optionen_erstellen(string l_name, string l_art, EventHandler l_event, Action<string> l_ordner_setzen, Func<string, string> l_f_text, params string[] l_erwartet)
+        {
+            string l_datei = pr_f_kopie(l_name, l_art + "_erstellen");
+            string l_ordner = Path.Combine(pr_fixture.p_ordner, l_art + "_ausgabe");
+            Directory.CreateDirectory(l_ordner);
+            // A folder of the options may name an environment variable.
+            Environment.SetEnvironmentVariable("PELRONOR_VIEWER_" + l_art.ToUpper(), l_ordner);
+            l_ordner_setzen("%PELRONOR_VIEWER_" + l_art.ToUpper() + "%");
+            string l_ausgabe = Path.Combine(l_ordner, Path.ChangeExtension(l_name, l_art));
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, l_event);
+
+                Assert.True(File.Exists(l_ausgabe));
+                string l_text = l_f_text(l_ausgabe);
+                foreach (string l_s in l_erwartet) { Assert.Contains(l_s, l_text); }
+            }
+            finally
+            {
+                pr_v_schliessen(l_viewer);
+                l_ordner_setzen("default");
+            }
         }
 
         [Fact]
         public void Pdf_erstellen_im_Ordner_der_Optionen_enthaelt_die_Rechnung()
         {
-            string l_datei = pr_f_kopie("viewer_cii.xml", "pdf_erstellen");
-            string l_ordner = Path.Combine(pr_fixture.p_ordner, "pdf_ausgabe");
-            Directory.CreateDirectory(l_ordner);
-            // A folder of the options may name an environment variable.
-            Environment.SetEnvironmentVariable("PELRONOR_VIEWER_PDF", l_ordner);
-            cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = "%PELRONOR_VIEWER_PDF%";
-            string l_pdf = Path.Combine(l_ordner, "viewer_cii.pdf");
-            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
-            try
-            {
-                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_pdf_erstellen);
-
-                Assert.True(File.Exists(l_pdf));
-                string l_text = pr_f_pdf_text(l_pdf);
-                Assert.Contains("CII Handel KG", l_text);
-                Assert.Contains("CII Kundschaft GmbH", l_text);
-                Assert.Contains("Werkzeugkoffer CII", l_text);
-                Assert.Contains("291,50", l_text);
-            }
-            finally
-            {
-                pr_v_schliessen(l_viewer);
-                cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = "default";
-            }
+            pr_v_im_ordner_der_optionen_erstellen("viewer_cii.xml", "pdf", cls_menue_events_ml.p_v_ml_pdf_erstellen, l => cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = l,
+                pr_f_pdf_text, "CII Handel KG", "CII Kundschaft GmbH", "Werkzeugkoffer CII", "291,50");
         }
 
         [Fact]
@@ -458,7 +390,7 @@ namespace pelronor.Tests
                 pr_fixture.p_dateiname_fuer_dialog = l_pdf;
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_pdf_speichern_unter);
 
-                Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_pdf) && new FileInfo(l_pdf).Length > 0));
+                Assert.True(TestStart.p_f_warten(() => File.Exists(l_pdf) && new FileInfo(l_pdf).Length > 0));
                 pr_fixture.p_dateiname_fuer_dialog = null;
                 string l_text = pr_f_pdf_text(l_pdf);
                 Assert.Contains("UBL Lieferant GmbH", l_text);
@@ -470,29 +402,8 @@ namespace pelronor.Tests
         [Fact]
         public void Csv_erstellen_im_Ordner_der_Optionen_enthaelt_die_Rechnung()
         {
-            string l_datei = pr_f_kopie("viewer_ubl.xml", "csv_erstellen");
-            string l_ordner = Path.Combine(pr_fixture.p_ordner, "csv_ausgabe");
-            Directory.CreateDirectory(l_ordner);
-            Environment.SetEnvironmentVariable("PELRONOR_VIEWER_CSV", l_ordner);
-            cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = "%PELRONOR_VIEWER_CSV%";
-            string l_csv = Path.Combine(l_ordner, "viewer_ubl.csv");
-            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
-            try
-            {
-                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_csv_erstellen);
-
-                Assert.True(File.Exists(l_csv));
-                string l_text = File.ReadAllText(l_csv);
-                Assert.Contains("UBL Lieferant GmbH", l_text);
-                Assert.Contains("UBL Kunde AG", l_text);
-                Assert.Contains("Bohrmaschine Viewer", l_text);
-                Assert.Contains("270,10", l_text);
-            }
-            finally
-            {
-                pr_v_schliessen(l_viewer);
-                cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = "default";
-            }
+            pr_v_im_ordner_der_optionen_erstellen("viewer_ubl.xml", "csv", cls_menue_events_ml.p_v_ml_csv_erstellen, l => cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = l,
+                File.ReadAllText, "UBL Lieferant GmbH", "UBL Kunde AG", "Bohrmaschine Viewer", "270,10");
         }
 
         [Fact]
@@ -506,7 +417,7 @@ namespace pelronor.Tests
                 pr_fixture.p_dateiname_fuer_dialog = l_csv;
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_csv_speichern_unter);
 
-                Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_csv) && File.ReadAllText(l_csv).Contains("Kochbuch CII")));
+                Assert.True(TestStart.p_f_warten(() => File.Exists(l_csv) && File.ReadAllText(l_csv).Contains("Kochbuch CII")));
                 pr_fixture.p_dateiname_fuer_dialog = null;
             }
             finally { pr_v_schliessen(l_viewer); }
@@ -521,7 +432,7 @@ namespace pelronor.Tests
             {
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_druck_vorschau);
 
-                Assert.True(ViewerFixture.p_f_warten(() => l_viewer.p_anz_seiten_letzter_druck > 0));
+                Assert.True(TestStart.p_f_warten(() => l_viewer.p_anz_seiten_letzter_druck > 0));
                 ToolStripMenuItem l_rechnung = (ToolStripMenuItem)l_viewer.MainMenuStrip.Items["mnu_rechnung"];
                 Assert.True(l_rechnung.DropDownItems["mnu_drucken"].Enabled);
                 Assert.NotNull(l_rechnung.DropDownItems["mnu_drucken_windows_standard_drucker"]);
@@ -599,14 +510,14 @@ namespace pelronor.Tests
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_enthaltene_dateien_anzeigen);
 
                 frm_enthaltene_dateien l_liste = null;
-                Assert.True(ViewerFixture.p_f_warten(() =>
+                Assert.True(TestStart.p_f_warten(() =>
                 {
                     l_liste = l_viewer.p_rechnung_02.p_frm_enthaltene_dateien;
                     return l_liste != null && l_liste.Visible;
                 }));
                 DataGridView l_dgv = l_liste.Controls.Find("dgv_dateien", true).OfType<DataGridView>().Single();
                 string l_erste_datei = null;
-                ViewerFixture.p_f_warten(() =>
+                TestStart.p_f_warten(() =>
                 {
                     pr_fixture.p_v_im_ui_thread(l_liste, () => { l_erste_datei = l_dgv.Rows.Count > 0 ? Convert.ToString(l_dgv.Rows[0].Cells[0].Value) : null; });
                     return l_erste_datei != null;
@@ -616,7 +527,7 @@ namespace pelronor.Tests
                 // "Speichern ..." with the folder the dialog offers: the folder of the invoice.
                 l_liste.BeginInvoke((MethodInvoker)delegate () { ((Button)l_liste.Controls.Find("btn_speichern", true)[0]).PerformClick(); });
 
-                Assert.True(ViewerFixture.p_f_warten(() => File.Exists(l_anhang)));
+                Assert.True(TestStart.p_f_warten(() => File.Exists(l_anhang)));
                 Assert.Equal("Anhang zur Rechnung R-2026-0815\n", File.ReadAllText(l_anhang));
             }
             finally { pr_v_schliessen(l_viewer); }
@@ -630,8 +541,8 @@ namespace pelronor.Tests
 
             pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_schliessen);
 
-            Assert.True(ViewerFixture.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible));
-            Assert.True(ViewerFixture.p_f_warten(() => !pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>().Contains(l_datei)));
+            Assert.True(TestStart.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible));
+            Assert.True(TestStart.p_f_warten(() => !pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>().Contains(l_datei)));
             Assert.DoesNotContain(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02, r => r.p_xml_datei == l_datei);
         }
     }

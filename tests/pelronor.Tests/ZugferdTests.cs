@@ -4,7 +4,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using s2industries.ZUGFeRD;
 using Xunit;
 
@@ -29,18 +28,8 @@ namespace pelronor.Tests
                     cls_statics.p_eigenschaften.p_stop = false;
                     return;
                 }
-                cls_statics.p_eigenschaften = new cls_eigenschaften();
-                cls_startwerte.p_v_minimal();
-                cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
-                cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
-                cls_statics.p_eigenschaften.p_f_default_werte();
-                cls_statics.p_eigenschaften.p_f_default_werte_eigene();
-                cls_info.p_f_programm_infos_erstellen();
-                cls_dateinamen.p_f_dateinamen_erstellen();
-                cls_listen.p_f_listen_erstellen();
-                cls_listen.p_f_listen_erstellen_v2();
-                typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+                TestStart.p_v_bis_zur_lizenzpruefung();
+                TestStart.p_v_lizenz_default();
                 cls_statics.p_eigenschaften.p_stop = false;
             }
         }
