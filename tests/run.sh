@@ -13,7 +13,7 @@ for datei in tests/pelronor.Tests/*Tests.cs; do
   erwartet=$(grep -c "\[Fact" "$datei")
   log=$(mktemp)
   for versuch in 1 2 3; do
-    timeout 900 xvfb-run -a dotnet test tests/pelronor.Tests --no-build --filter "FullyQualifiedName~pelronor.Tests.$k" > "$log" 2>&1
+    timeout 600 xvfb-run -a dotnet test tests/pelronor.Tests --no-build --filter "FullyQualifiedName~pelronor.Tests.$k" > "$log" 2>&1
     r=$?
     zeile=$(grep -E "^(Passed|Failed)!" "$log" | tail -1)
     gesamt=$(echo "$zeile" | sed -nE 's/.*Total: *([0-9]+).*/\1/p')

@@ -586,6 +586,11 @@ namespace pelronor
             l_grundbetrag = p_dic_aller_uc_textbox_zahl.p_f_uc_textbox_zahl_nach_name_endswith("tb_grundbetrag");
             if (l_grundbetrag != null)
             {
+                // wie bei der Checkbox: der nicht änderbare Grundbetrag bekommt die Netto Summe der Positionen
+                if (p_prozent_grundbetrag_ist_positionssumme)
+                {
+                    l_grundbetrag.p_textbox_uebergabe.Text = cls_konvertierung.p_f_decimal_als_string(pr_f_netto_summe_der_positionen());
+                }
                 l_grundbetrag.ReadOnly = p_prozent_grundbetrag_ist_positionssumme;
             }
         }

@@ -465,12 +465,13 @@ namespace s2industries.ZUGFeRD
         [EnumStringValue("105")] YearlyTurnover = 105,
     }
 
-    // QuantityRelatedDelay is a charge given by text only (no code is written for it).
+    // QuantityRelatedDelay is a charge whose reason is given by text: UNTDID 7161 has no code of its own for it, it is
+    // written as ZZZ (mutually defined). Each member but Unknown carries its code, the program lists the charges by code.
     /// <summary>Charge reasons (UNTDID 7161); the code is in EnumStringValue.</summary>
     public enum ChargeReasonCodes
     {
         Unknown = 0,
-        QuantityRelatedDelay = 1,
+        [EnumStringValue("ZZZ")] QuantityRelatedDelay = 1,
         [EnumStringValue("AA")] Advertising = 2,
         [EnumStringValue("AAA")] Telecommunication = 3,
         [EnumStringValue("AAC")] TechnicalModification = 4,
@@ -494,7 +495,7 @@ namespace s2industries.ZUGFeRD
         [EnumStringValue("AEL")] SmallOrderProcessingService = 22,
         [EnumStringValue("AEM")] ClericalOrAdministrativeServices = 23,
         [EnumStringValue("AEN")] Guarantee = 24,
-        [EnumStringValue("AEO")] Insulation = 25,
+        [EnumStringValue("AEO")] CollectionAndRecycling = 25,
         [EnumStringValue("FC")] FreightService = 26,
         [EnumStringValue("FI")] Financing = 27,
         [EnumStringValue("LA")] Labelling = 28,
@@ -503,7 +504,6 @@ namespace s2industries.ZUGFeRD
         [EnumStringValue("SH")] SpecialHandling = 31,
         [EnumStringValue("TAC")] Testing = 32,
         [EnumStringValue("TT")] Transportation = 33,
-        [EnumStringValue("ZZZ")] MutuallyDefined = 34,
     }
 
     /// <summary>Type of a referenced document (UNTDID 1001), the value is the code.</summary>

@@ -337,7 +337,7 @@ namespace pelronor.Tests
             });
 
             Assert.NotNull(p_f_warten(() => p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count > l_anzahl
-                && pr_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count > l_anzahl) ? "ok" : null));
+                && p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count > l_anzahl) ? "ok" : null));
             p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
             try
             {
@@ -347,17 +347,17 @@ namespace pelronor.Tests
             p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
         }
 
-        private static uc_dgv pr_f_uc_dgv(frm_rechnung_erstellen l_frm, string l_tabpage)
+        internal static uc_dgv p_f_uc_dgv(frm_rechnung_erstellen l_frm, string l_tabpage)
         {
             return (uc_dgv)p_f_suchen(l_frm.p_tabs.TabPages[l_tabpage], c => c is uc_dgv);
         }
 
-        private static List<string> pr_f_zeilen(frm_rechnung_erstellen l_frm, string l_tabpage)
+        internal static List<string> p_f_zeilen(frm_rechnung_erstellen l_frm, string l_tabpage)
         {
             return p_f_ui(l_frm, () =>
             {
                 List<string> l_liste = new List<string>();
-                foreach (DataGridViewRow l_row in pr_f_uc_dgv(l_frm, l_tabpage).Rows)
+                foreach (DataGridViewRow l_row in p_f_uc_dgv(l_frm, l_tabpage).Rows)
                 {
                     l_liste.Add(string.Join(";", l_row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value))));
                 }
@@ -368,7 +368,7 @@ namespace pelronor.Tests
         /// <summary>
         /// Fills a new invoice through the form: number, seller, buyer, transfer, two lines at 19 % and 7 %.
         /// </summary>
-        private static void pr_v_rechnung_ausfuellen(frm_rechnung_erstellen l_frm, string l_rechnungsnr)
+        internal static void p_v_rechnung_ausfuellen(frm_rechnung_erstellen l_frm, string l_rechnungsnr)
         {
             TabPage l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_00_INVOICE");
             if (l_rechnungsnr != null) { p_v_eingabe(l_frm, l_tp, "tb_identifier", l_rechnungsnr); }
@@ -391,8 +391,8 @@ namespace pelronor.Tests
             p_v_eingabe(l_frm, l_tp, "tb_account_name", "Neu Erstellt GmbH");
             p_v_eingabe(l_frm, l_tp, "tb_account_identifier", "DE75512108001245126199");
 
-            pr_v_position(l_frm, "1", "A-19", "Werkzeugkoffer", "3", pr_f_betrag(40.00m), "19", pr_f_betrag(120.00m));
-            pr_v_position(l_frm, "2", "B-07", "Fachbuch Technik", "2", pr_f_betrag(25.50m), "7", pr_f_betrag(51.00m));
+            pr_v_position(l_frm, "1", "A-19", "Werkzeugkoffer", "3", p_f_betrag(40.00m), "19", p_f_betrag(120.00m));
+            pr_v_position(l_frm, "2", "B-07", "Fachbuch Technik", "2", p_f_betrag(25.50m), "7", p_f_betrag(51.00m));
         }
 
         private static ToolStripItem pr_f_menue_eintrag(ToolStripItemCollection l_items, string l_name)
@@ -426,7 +426,7 @@ namespace pelronor.Tests
             p_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000);
         }
 
-        private static cls_rechnung pr_f_oeffnen(string l_datei)
+        internal static cls_rechnung p_f_oeffnen(string l_datei)
         {
             cls_rechnung l_rechnung = new cls_rechnung();
             Assert.True(l_rechnung.p_f_initialisieren(pc_enum.ausfuehrung_modus.oeffnen, l_datei));
@@ -434,7 +434,7 @@ namespace pelronor.Tests
             return l_rechnung;
         }
 
-        private static cls_BG_00_INVOICE pr_f_invoice(cls_rechnung l_rechnung)
+        internal static cls_BG_00_INVOICE p_f_invoice(cls_rechnung l_rechnung)
         {
             return l_rechnung.p_en_rechnungsstruktur == pc_enum.rechnungsstruktur.zugferd
                 ? l_rechnung.p_zugferd.p_BG_00_INVOICE
@@ -444,12 +444,12 @@ namespace pelronor.Tests
         /// <summary>
         /// An amount as the program shows it (cls_konvertierung: "#,##0.00" in the current culture).
         /// </summary>
-        private static string pr_f_betrag(decimal l_d)
+        internal static string p_f_betrag(decimal l_d)
         {
             return string.Format("{0:#,##0.00}", l_d);
         }
 
-        private static decimal pr_f_dec(string l_s)
+        internal static decimal p_f_dec(string l_s)
         {
             return decimal.Parse(l_s.Replace(" ", "").Replace("€", "").Replace("EUR", ""), System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -467,17 +467,17 @@ namespace pelronor.Tests
                 frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
                 try
                 {
-                    pr_v_rechnung_ausfuellen(l_frm, "RE-2026-100");
+                    p_v_rechnung_ausfuellen(l_frm, "RE-2026-100");
 
                     // the totals and the tax breakdown shown on the form
-                    List<string> l_summen = pr_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS");
+                    List<string> l_summen = p_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS");
                     string l_summen_text = string.Join(" / ", l_summen);
-                    Assert.Contains(pr_f_betrag(171.00m), l_summen_text);
-                    Assert.Contains(pr_f_betrag(26.37m), l_summen_text);
-                    Assert.Contains(pr_f_betrag(197.37m), l_summen_text);
-                    string l_mwst_text = string.Join(" / ", pr_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
-                    Assert.Contains(pr_f_betrag(22.80m), l_mwst_text);
-                    Assert.Contains(pr_f_betrag(3.57m), l_mwst_text);
+                    Assert.Contains(p_f_betrag(171.00m), l_summen_text);
+                    Assert.Contains(p_f_betrag(26.37m), l_summen_text);
+                    Assert.Contains(p_f_betrag(197.37m), l_summen_text);
+                    string l_mwst_text = string.Join(" / ", p_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
+                    Assert.Contains(p_f_betrag(22.80m), l_mwst_text);
+                    Assert.Contains(p_f_betrag(3.57m), l_mwst_text);
 
                     l_waechter.p_speichern.Enqueue(l_datei);
                     pr_v_menue(l_frm, l_menue);
@@ -491,9 +491,9 @@ namespace pelronor.Tests
                 }
             }
 
-            cls_rechnung l_rechnung = pr_f_oeffnen(l_datei);
+            cls_rechnung l_rechnung = p_f_oeffnen(l_datei);
             Assert.Equal(l_erwartet, l_rechnung.p_en_rechnungsstruktur);
-            cls_BG_00_INVOICE l_inv = pr_f_invoice(l_rechnung);
+            cls_BG_00_INVOICE l_inv = p_f_invoice(l_rechnung);
             Assert.Equal("RE-2026-100", l_inv.invoice_number.identifier);
             Assert.Equal("Neu Erstellt GmbH", l_inv.BG_04_SELLER.name);
             Assert.Equal("Muenchen", l_inv.BG_04_SELLER.BG_POSTAL_ADDRESS.city);
@@ -503,12 +503,12 @@ namespace pelronor.Tests
             Assert.Equal("DE75512108001245126199", l_inv.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS[0].account_identifier.identifier);
             Assert.Equal(2, l_inv.p_liste_BG_25_INVOICE_LINES.Count);
             Assert.Equal("Werkzeugkoffer", l_inv.p_liste_BG_25_INVOICE_LINES[0].BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
-            Assert.Equal(51.00m, pr_f_dec(l_inv.p_liste_BG_25_INVOICE_LINES[1].line_net_amount));
-            Assert.Equal(171.00m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.sum_of_invoice_line_net_amount));
-            Assert.Equal(26.37m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.total_vat_amount));
-            Assert.Equal(197.37m, pr_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.amount_due_for_payment));
+            Assert.Equal(51.00m, p_f_dec(l_inv.p_liste_BG_25_INVOICE_LINES[1].line_net_amount));
+            Assert.Equal(171.00m, p_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.sum_of_invoice_line_net_amount));
+            Assert.Equal(26.37m, p_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.total_vat_amount));
+            Assert.Equal(197.37m, p_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.amount_due_for_payment));
             List<decimal> l_steuern = l_inv.p_liste_BG_23_VAT_BREAKDOWNS.SelectMany(b => b.p_liste_TAX_SUB_TOTALS)
-                .Select(t => pr_f_dec(t.category_tax_amount)).OrderBy(d => d).ToList();
+                .Select(t => p_f_dec(t.category_tax_amount)).OrderBy(d => d).ToList();
             Assert.Equal(new List<decimal> { 3.57m, 22.80m }, l_steuern);
             File.Delete(l_datei);
         }
@@ -590,13 +590,13 @@ namespace pelronor.Tests
                     Assert.True(p_f_ui(l_frm, () => l_frm.p_trv.Nodes["cls_BG_16_PAYMENT_INSTRUCTIONS"].Nodes["cls_BG_17_CREDIT_TRANSFER"].Checked));
                     Assert.Equal("DE89370400440532013000", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_account_identifier").Text));
 
-                    List<string> l_pos = pr_f_zeilen(l_frm, "cls_BG_25_INVOICE_LINE");
+                    List<string> l_pos = p_f_zeilen(l_frm, "cls_BG_25_INVOICE_LINE");
                     Assert.Equal(2, l_pos.Count);
                     Assert.Contains("Schraubstock Vorlage", l_pos[0]);
                     Assert.Contains("Handbuch Vorlage", l_pos[1]);
-                    string l_mwst_text = string.Join(" / ", pr_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
-                    Assert.Contains(pr_f_betrag(22.80m), l_mwst_text);
-                    Assert.Contains(pr_f_betrag(5.30m), l_mwst_text);
+                    string l_mwst_text = string.Join(" / ", p_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
+                    Assert.Contains(p_f_betrag(22.80m), l_mwst_text);
+                    Assert.Contains(p_f_betrag(5.30m), l_mwst_text);
                 }
                 finally
                 {
@@ -629,7 +629,7 @@ namespace pelronor.Tests
                 frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
                 try
                 {
-                    pr_v_rechnung_ausfuellen(l_frm, null);
+                    p_v_rechnung_ausfuellen(l_frm, null);
 
                     // the user reads the finding and then cancels the save dialog
                     l_waechter.p_speichern.Enqueue(null);

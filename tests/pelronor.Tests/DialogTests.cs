@@ -1,4 +1,4 @@
-// Tests for the line dialog frm_dgv_zeile (invoice line), the plausibility list that stays open
+// Tests for the line dialog frm_dgv_zeile (invoice line, document allowance), the plausibility list that stays open
 // (cls_thread_frm_dgv_plausibilitaetspruefung) and the save format dialog
 // frm_rechnung_speichern_optionen. The invoice form runs on its own thread as the program opens it,
 // the line dialog on the thread cls_thread_frm_dgv_zeile starts; the test drives both through their
@@ -228,14 +228,19 @@ namespace pelronor.Tests
         }
 
         /// <summary>
-        /// Datei > E-Rechnung erstellen (neu) and waits for the invoice form.
+        /// Datei > E-Rechnung erstellen (neu) and waits for the invoice form's Load to end (it selects the
+        /// invoice node last; the first page is selected before). cls_tabpage_erstellen calls
+        /// Application.DoEvents, so steps sent before then run inside Load, and a line's row went into a
+        /// table that Load then set up anew (it read 0 rows).
         /// </summary>
         private static frm_rechnung_erstellen pr_f_rechnung_neu()
         {
             cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
             frm_rechnung_erstellen l_frm = pr_f_warten(() =>
                 pr_f_offene_fenster().OfType<frm_rechnung_erstellen>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
-                    && pr_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0)));
+                    && pr_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0
+                    && f.p_tabs.SelectedTab != null && f.p_tabs.SelectedTab.Name == "cls_BG_00_INVOICE"
+                    && f.p_trv.SelectedNode != null && f.p_trv.SelectedNode.Name == "cls_BG_00_INVOICE")));
             Assert.NotNull(l_frm);
             Thread.Sleep(300);
             return l_frm;
@@ -255,6 +260,16 @@ namespace pelronor.Tests
             return null;
         }
 
+        /// <summary>
+        /// Clicks an entry of the form's menu (searched through the submenus, as CreateTests does) without waiting for it.
+        /// </summary>
+        private static void pr_v_menue(frm_rechnung_erstellen l_frm, string l_name)
+        {
+            ToolStripItem l_tsmi = pr_f_ui(l_frm, () => pr_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
+            Assert.True(l_tsmi != null, "Menüeintrag fehlt: " + l_name);
+            l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
+        }
+
         private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
         {
             // a line dialog left open by a failed step would stay for the next test
@@ -265,10 +280,7 @@ namespace pelronor.Tests
                 pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
             }
             if (l_frm == null || l_frm.IsDisposed) { return; }
-            // Datei > Schließen (the entry is searched through the submenus, as CreateTests does)
-            ToolStripItem l_tsmi = pr_f_ui(l_frm, () => pr_f_menue_eintrag(l_frm.MainMenuStrip.Items, "mnu_schliessen"));
-            Assert.True(l_tsmi != null, "Menüeintrag fehlt: mnu_schliessen");
-            l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
+            pr_v_menue(l_frm, "mnu_schliessen");
             Assert.NotNull(pr_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000));
         }
 
@@ -309,11 +321,13 @@ namespace pelronor.Tests
 
         /// <summary>
         /// Load of the line dialog (a position) is through: the prefill is over and the view
-        /// Standard/Erweitert, which Load chooses at its end, is set.
+        /// Standard/Erweitert, which Load chooses at its end, is set. Other kinds have no view: the
+        /// field waited for is built in the same Load, before the prefill.
         /// </summary>
         private static bool pr_f_geladen(frm_dgv_zeile l_dlg)
         {
             if (l_dlg.p_vorbefuellung_lauft) { return false; }
+            if (l_dlg.p_frm_modus != pc_enum.frm_typ_modus.positionen) { return true; }
             return l_dlg.p_rb_standard != null && (l_dlg.p_rb_standard.Checked || l_dlg.p_rb_erweitert.Checked);
         }
 
@@ -387,7 +401,8 @@ namespace pelronor.Tests
                     Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
                     Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => l_gesamt.Text)));
 
-                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1);
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1
+                        && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count == 1);
                     cls_BG_25_INVOICE_LINE l_line = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
                     Assert.Equal(120.00m, l_line.bits_line_net_amount_dec);
                     Assert.Equal(3m, l_line.bits_quantity_dec);
@@ -401,6 +416,61 @@ namespace pelronor.Tests
                     pr_v_protokoll(l_waechter);
                 }
             }
+        }
+
+        [Fact]
+        public void Nachlass_in_prozent_aendert_die_summen_und_steht_in_der_xrechnung()
+        {
+            pr_v_start();
+            string l_datei = Path.Combine(Path.GetTempPath(), "nachlass_" + Guid.NewGuid().ToString("N") + ".xml");
+            using (Waechter l_waechter = new Waechter())
+            {
+                l_waechter.p_datei = l_datei;
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    // seller, buyer, transfer and two lines: 120,00 at 19 %, 51,00 at 7 %
+                    CreateTests.p_v_rechnung_ausfuellen(l_frm, "RE-2026-200");
+
+                    // Abschlag of 10 % on the lines at 19 % (Grundbetrag = netto Summe aller Positionen)
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES", "tb_mwst");
+                    pr_v_tippen(l_dlg, "col_zuschlag_abschlag", "Abschlag");
+                    pr_v_tippen(l_dlg, "col_betrag_prozent", "Prozent");
+                    pr_v_tippen(l_dlg, "col_positionssumme", "Grundbetrag = netto Summe aller Positionen");
+                    pr_v_tippen(l_dlg, "col_BG_20_reason_code", "(95) Discount");
+                    pr_v_tippen(l_dlg, "tb_art", "Treuerabatt");
+                    pr_v_tippen(l_dlg, "tb_prozentsatz", "10");
+                    pr_v_tippen(l_dlg, "tb_mwst", "19");
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.BG_22_DOCUMENT_TOTALS.bits_sum_of_allowances_on_document_level_dec != 0
+                        && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES").Rows.Count == 1);
+
+                    string l_summen = string.Join(" / ", CreateTests.p_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS"));
+                    foreach (decimal l_d in new[] { 12.00m, 159.00m, 24.09m, 183.09m }) { Assert.Contains(CreateTests.p_f_betrag(l_d), l_summen); }
+                    string l_mwst = string.Join(" / ", CreateTests.p_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
+                    Assert.Contains(CreateTests.p_f_betrag(20.52m), l_mwst);
+
+                    pr_v_menue(l_frm, "mnu_rechnung_speichern_xrechnung");
+                    Assert.NotNull(pr_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null));
+                    Thread.Sleep(500);
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
+                }
+            }
+            cls_rechnung l_rechnung = CreateTests.p_f_oeffnen(l_datei);
+            Assert.Equal(pc_enum.rechnungsstruktur.xrechnung, l_rechnung.p_en_rechnungsstruktur);
+            cls_BG_00_INVOICE l_inv = CreateTests.p_f_invoice(l_rechnung);
+            cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES l_nachlass = Assert.Single(l_inv.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES);
+            Assert.Equal(12.00m, CreateTests.p_f_dec(l_nachlass.amount));
+            Assert.Equal(120.00m, CreateTests.p_f_dec(l_nachlass.base_amount));
+            Assert.Equal(10m, CreateTests.p_f_dec(l_nachlass.percentage));
+            Assert.Equal("Treuerabatt", l_nachlass.reason);
+            Assert.Equal("95", l_nachlass.reason_code);
+            Assert.Equal(12.00m, CreateTests.p_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.sum_of_allowances_on_doc_level));
+            Assert.Equal(183.09m, CreateTests.p_f_dec(l_inv.BG_22_DOCUMENT_TOTALS.amount_due_for_payment));
+            File.Delete(l_datei);
         }
 
         [Fact]
