@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -88,22 +87,8 @@ namespace pelronor.Tests
         {
             lock (pr_sperre)
             {
-                CultureInfo l_de = new CultureInfo("de-DE");
-                Thread.CurrentThread.CurrentCulture = l_de;
-                Thread.CurrentThread.CurrentUICulture = l_de;
-                CultureInfo.DefaultThreadCurrentCulture = l_de;
-                CultureInfo.DefaultThreadCurrentUICulture = l_de;
-
-                cls_statics.p_eigenschaften = new cls_eigenschaften();
-                cls_startwerte.p_v_minimal();
-                cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
-                cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
-                cls_statics.p_eigenschaften.p_f_default_werte();
-                cls_statics.p_eigenschaften.p_f_default_werte_eigene();
-                cls_info.p_f_programm_infos_erstellen();
-                cls_dateinamen.p_f_dateinamen_erstellen();
-                cls_listen.p_f_listen_erstellen();
-                cls_listen.p_f_listen_erstellen_v2();
+                TestStart.p_v_kultur_de();
+                TestStart.p_v_bis_zur_lizenzpruefung();
 
                 // the archive folders as the options take them: cls_dateisystem.p_f_ordner_namen_korrektur resolves
                 // %variables%, drive and relative paths (the database backup folder is used as written)
@@ -228,15 +213,9 @@ namespace pelronor.Tests
         {
             cls_statics.p_eigenschaften.p_frm_suche_02 = null;
             cls_menue_funktionen.p_v_suchen();
-            DateTime l_ende = DateTime.Now.AddSeconds(60);
-            while (DateTime.Now < l_ende)
-            {
-                frm_suche_02 l_frm = cls_statics.p_eigenschaften.p_frm_suche_02;
-                if (l_frm != null && l_frm.IsHandleCreated && l_frm.Visible && l_frm.InvokeRequired) return l_frm;
-                Thread.Sleep(100);
-            }
-            Assert.Fail("Das Suchfenster wurde nicht geöffnet.");
-            return null;
+            frm_suche_02 l_frm = null;
+            Assert.True(TestStart.p_f_warten(() => (l_frm = cls_statics.p_eigenschaften.p_frm_suche_02) != null && l_frm.IsHandleCreated && l_frm.Visible && l_frm.InvokeRequired, 60000), "Das Suchfenster wurde nicht geöffnet.");
+            return l_frm;
         }
 
         /// <summary>runs an action on the thread of the search window (with a time limit, so a dialog there cannot hang the test)</summary>
@@ -367,8 +346,7 @@ namespace pelronor.Tests
                 // the viewer shows it in its own thread; close it as its menu "Schliessen" does, in that thread (its closing calls
                 // back into frm_bedienung's thread, this one, which therefore goes on handling messages; p_v_schliessen(null) from
                 // here is for the program's end only and would wait on the viewer while the viewer waits on this thread)
-                DateTime l_ende = DateTime.Now.AddSeconds(60);
-                while (DateTime.Now < l_ende && (l_offen.p_frm_rechnung_02 == null || !l_offen.p_frm_rechnung_02.IsHandleCreated || !l_offen.p_frm_rechnung_02.InvokeRequired)) Thread.Sleep(100);
+                TestStart.p_f_warten(() => l_offen.p_frm_rechnung_02 != null && l_offen.p_frm_rechnung_02.IsHandleCreated && l_offen.p_frm_rechnung_02.InvokeRequired, 60000);
                 pr_v_warten(l_offen.p_frm_rechnung_02.BeginInvoke(new Action(l_offen.p_frm_rechnung_02.p_v_schliessen)), "Der Viewer schließt nicht.");
 
                 // save it as a file: in the save dialog (Mono's own form, modal in the search window's thread) the target is typed in and accepted
@@ -451,8 +429,7 @@ namespace pelronor.Tests
             Assert.True((bool)l_suche.EndInvoke(l_ergebnis), string.Join(" / ", l_meldungen));
             l_suche.BeginInvoke(new Action(() => l_suche.Close()));
             // the next search must not take this window for its own: wait until its thread has disposed it
-            DateTime l_ende = DateTime.Now.AddSeconds(60);
-            while (!l_suche.IsDisposed && DateTime.Now < l_ende) Thread.Sleep(50);
+            TestStart.p_f_warten(() => l_suche.IsDisposed, 60000);
         }
 
         [Fact]
