@@ -31,12 +31,7 @@ namespace pelronor.Tests
         {
             lock (pr_sperre)
             {
-                // the program is written for a German system (dates and amounts in de-DE)
-                System.Globalization.CultureInfo l_de = new System.Globalization.CultureInfo("de-DE");
-                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = l_de;
-                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = l_de;
-                Thread.CurrentThread.CurrentCulture = l_de;
-                Thread.CurrentThread.CurrentUICulture = l_de;
+                TestStart.p_v_kultur_de();
                 // the program reads the system temp folder from TEMP (not set under Linux)
                 if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("TEMP")))
                 {
@@ -44,16 +39,7 @@ namespace pelronor.Tests
                 }
                 // Mono's file dialogs start in the desktop folder, which a bare Linux account lacks
                 Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? Path.GetTempPath(), "Desktop"));
-                cls_statics.p_eigenschaften = new cls_eigenschaften();
-                cls_startwerte.p_v_minimal();
-                cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
-                cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
-                cls_statics.p_eigenschaften.p_f_default_werte();
-                cls_statics.p_eigenschaften.p_f_default_werte_eigene();
-                cls_info.p_f_programm_infos_erstellen();
-                cls_dateinamen.p_f_dateinamen_erstellen();
-                cls_listen.p_f_listen_erstellen();
-                cls_listen.p_f_listen_erstellen_v2();
+                TestStart.p_v_bis_zur_lizenzpruefung();
 
                 MethodInfo l_mi = typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static);
                 l_mi.Invoke(null, null);
@@ -395,14 +381,14 @@ namespace pelronor.Tests
             pr_v_position(l_frm, "2", "B-07", "Fachbuch Technik", "2", p_f_betrag(25.50m), "7", p_f_betrag(51.00m));
         }
 
-        private static ToolStripItem pr_f_menue_eintrag(ToolStripItemCollection l_items, string l_name)
+        internal static ToolStripItem p_f_menue_eintrag(ToolStripItemCollection l_items, string l_name)
         {
             foreach (ToolStripItem l_item in l_items)
             {
                 if (l_item.Name == l_name) { return l_item; }
                 if (l_item is ToolStripMenuItem)
                 {
-                    ToolStripItem l_r = pr_f_menue_eintrag(((ToolStripMenuItem)l_item).DropDownItems, l_name);
+                    ToolStripItem l_r = p_f_menue_eintrag(((ToolStripMenuItem)l_item).DropDownItems, l_name);
                     if (l_r != null) { return l_r; }
                 }
             }
@@ -414,7 +400,7 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_menue(frm_rechnung_erstellen l_frm, string l_name)
         {
-            ToolStripItem l_tsmi = p_f_ui(l_frm, () => pr_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
+            ToolStripItem l_tsmi = p_f_ui(l_frm, () => p_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
             Assert.True(l_tsmi != null, "Menüeintrag fehlt: " + l_name);
             l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
         }

@@ -41,23 +41,8 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_start()
         {
-            // the program works with German numbers and dates, as on the user's machine
-            CultureInfo l_de = new CultureInfo("de-DE");
-            CultureInfo.DefaultThreadCurrentCulture = l_de;
-            CultureInfo.DefaultThreadCurrentUICulture = l_de;
-            Thread.CurrentThread.CurrentCulture = l_de;
-            Thread.CurrentThread.CurrentUICulture = l_de;
-
-            cls_statics.p_eigenschaften = new cls_eigenschaften();
-            cls_startwerte.p_v_minimal();
-            cls_statics.p_eigenschaften.p_assembly = typeof(cls_rechnung).Assembly;
-            cls_statics.p_eigenschaften.p_process = System.Diagnostics.Process.GetCurrentProcess();
-            cls_statics.p_eigenschaften.p_f_default_werte();
-            cls_statics.p_eigenschaften.p_f_default_werte_eigene();
-            cls_info.p_f_programm_infos_erstellen();
-            cls_dateinamen.p_f_dateinamen_erstellen();
-            cls_listen.p_f_listen_erstellen();
-            cls_listen.p_f_listen_erstellen_v2();
+            TestStart.p_v_kultur_de();
+            TestStart.p_v_bis_zur_lizenzpruefung();
 
             typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
@@ -246,26 +231,12 @@ namespace pelronor.Tests
             return l_frm;
         }
 
-        private static ToolStripItem pr_f_menue_eintrag(ToolStripItemCollection l_items, string l_name)
-        {
-            foreach (ToolStripItem l_item in l_items)
-            {
-                if (l_item.Name == l_name) { return l_item; }
-                if (l_item is ToolStripMenuItem)
-                {
-                    ToolStripItem l_r = pr_f_menue_eintrag(((ToolStripMenuItem)l_item).DropDownItems, l_name);
-                    if (l_r != null) { return l_r; }
-                }
-            }
-            return null;
-        }
-
         /// <summary>
         /// Clicks an entry of the form's menu (searched through the submenus, as CreateTests does) without waiting for it.
         /// </summary>
         private static void pr_v_menue(frm_rechnung_erstellen l_frm, string l_name)
         {
-            ToolStripItem l_tsmi = pr_f_ui(l_frm, () => pr_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
+            ToolStripItem l_tsmi = pr_f_ui(l_frm, () => CreateTests.p_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
             Assert.True(l_tsmi != null, "Menüeintrag fehlt: " + l_name);
             l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
         }
