@@ -535,11 +535,17 @@ namespace pelronor
         /// </summary>
         internal void p_v_cb_checked_changed_basisbetrag_eingabe(object sender, EventArgs e)
         {
-            CheckBox l_cb = null;
+            pr_v_grundbetrag_ist_positionssumme((sender as CheckBox).Checked);
+        }
+
+        /// <summary>
+        /// Grundbetrag = Netto Summe der Positionen (Checkbox oder Liste): der nicht änderbare Grundbetrag bekommt die Netto Summe der Positionen
+        /// </summary>
+        private void pr_v_grundbetrag_ist_positionssumme(bool l_ist_positionssumme)
+        {
             uc_textbox_zahl l_grundbetrag = null;
 
-            l_cb = sender as CheckBox;
-            p_prozent_grundbetrag_ist_positionssumme = l_cb.Checked;
+            p_prozent_grundbetrag_ist_positionssumme = l_ist_positionssumme;
 
             l_grundbetrag = p_dic_aller_uc_textbox_zahl.p_f_uc_textbox_zahl_nach_name_endswith("tb_grundbetrag");
             if (l_grundbetrag != null)
@@ -577,22 +583,7 @@ namespace pelronor
 
         internal void p_v_uc_cob_liste_p_textbox_text_changed_zuschlag_abschlag_positionssumme(object sender, EventArgs e = null)
         {
-            string l_text = null;
-            uc_textbox_zahl l_grundbetrag = null;
-
-            l_text = pr_f_text_des_senders(sender);
-            p_prozent_grundbetrag_ist_positionssumme = l_text == "Grundbetrag = netto Summe aller Positionen";
-
-            l_grundbetrag = p_dic_aller_uc_textbox_zahl.p_f_uc_textbox_zahl_nach_name_endswith("tb_grundbetrag");
-            if (l_grundbetrag != null)
-            {
-                // wie bei der Checkbox: der nicht änderbare Grundbetrag bekommt die Netto Summe der Positionen
-                if (p_prozent_grundbetrag_ist_positionssumme)
-                {
-                    l_grundbetrag.p_textbox_uebergabe.Text = cls_konvertierung.p_f_decimal_als_string(pr_f_netto_summe_der_positionen());
-                }
-                l_grundbetrag.ReadOnly = p_prozent_grundbetrag_ist_positionssumme;
-            }
+            pr_v_grundbetrag_ist_positionssumme(pr_f_text_des_senders(sender) == "Grundbetrag = netto Summe aller Positionen");
         }
 
         private static string pr_f_text_des_senders(object sender)
