@@ -113,7 +113,8 @@ namespace pelronor
                 try
                 {
                     l_zaehler++;
-                    l_frm_dgv.ShowDialog();
+                    // Mono: ShowDialog sperrt dort alle offenen Fenster aller Threads, bis es endet; Application.Run ist unter Windows wie ShowDialog ohne Besitzer im eigenen Thread
+                    System.Windows.Forms.Application.Run(l_frm_dgv);
                 }
                 catch (Exception l_ex)
                 {

@@ -291,6 +291,22 @@ namespace pelronor.Tests
         }
 
         /// <summary>
+        /// Clicks "Hinzufügen" of the selected page and returns the line dialog once its Load has ended: Load
+        /// turns the line events of cls_frm_events on as its last step (one is turned off here before), and
+        /// steps sent before then run inside Load (cls_tabpage_erstellen calls Application.DoEvents).
+        /// </summary>
+        internal static frm_dgv_zeile p_f_dialog_hinzufuegen(frm_rechnung_erstellen l_frm)
+        {
+            cls_frm_events.p_v_uc_textbox_text_changed_gross_price_ausfuehren = false;
+            p_v_ui(l_frm, () => ((Button)p_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
+            frm_dgv_zeile l_dlg = p_f_warten(() => cls_frm_events.p_v_uc_textbox_text_changed_gross_price_ausfuehren
+                ? p_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed && f.InvokeRequired && p_f_ui(f, () => f.Visible)) : null);
+            Assert.True(l_dlg != null, "Der Zeilendialog wurde nicht fertig geladen.");
+            Thread.Sleep(200);
+            return l_dlg;
+        }
+
+        /// <summary>
         /// One invoice line through the form's button "Hinzufügen" and the line dialog.
         /// </summary>
         private static void pr_v_position(frm_rechnung_erstellen l_frm, string l_pos, string l_artikel, string l_name,
@@ -298,12 +314,7 @@ namespace pelronor.Tests
         {
             p_v_ui(l_frm, () => { l_frm.p_trv.SelectedNode = l_frm.p_trv.Nodes["cls_BG_25_INVOICE_LINE"]; l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"]; });
             int l_anzahl = p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES.Count);
-            p_v_ui(l_frm, () => ((Button)p_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
-
-            Form l_dlg = p_f_warten(() => p_f_offene_fenster().FirstOrDefault(f => f.GetType().Name == "frm_dgv_zeile" && f.IsHandleCreated && !f.IsDisposed
-                && p_f_ui(f, () => f.Visible && p_f_suchen(f, c => c.Name == "tb_net_price") != null)));
-            Assert.NotNull(l_dlg);
-            Thread.Sleep(300);
+            Form l_dlg = p_f_dialog_hinzufuegen(l_frm);
 
             p_v_eingabe(l_dlg, l_dlg, "tb_line_identifier", l_pos);
             p_v_eingabe(l_dlg, l_dlg, "tb_sellers_identifier", l_artikel);

@@ -64,12 +64,7 @@ namespace pelronor.Tests
 
         private static T pr_f_ui<T>(Control l_c, Func<T> l_f)
         {
-            T l_ret = default(T);
-            if (!l_c.InvokeRequired) { return l_f(); }
-            IAsyncResult l_ar = l_c.BeginInvoke(new MethodInvoker(delegate { l_ret = l_f(); }));
-            if (!l_ar.AsyncWaitHandle.WaitOne(60000)) { throw new TimeoutException("Keine Antwort von " + l_c.Name); }
-            l_c.EndInvoke(l_ar);
-            return l_ret;
+            return CreateTests.p_f_ui(l_c, l_f);
         }
 
         private static void pr_v_ui(Control l_c, Action l_a)
@@ -123,12 +118,15 @@ namespace pelronor.Tests
             internal readonly List<string> p_meldungen = new List<string>();
             internal readonly List<List<string>> p_pruef_listen = new List<List<string>>();
             internal readonly List<bool> p_pruef_weiter_aktiv = new List<bool>();
+            internal readonly List<bool> p_pruef_rechnung_aktiv = new List<bool>();
             internal volatile string p_pruef_knopf = "btn_schliessen";
             internal volatile string p_format;
             internal volatile string p_datei;
 
             internal Waechter()
             {
+                // a window left open by an earlier test is not this test's
+                pr_erledigt.UnionWith(pr_f_offene_fenster());
                 pr_thread = new Thread(pr_v_schleife) { IsBackground = true };
                 pr_thread.Start();
             }
@@ -149,7 +147,7 @@ namespace pelronor.Tests
 
             private void pr_v_fenster(Form l_f)
             {
-                if (l_f.IsDisposed || !l_f.IsHandleCreated) { return; }
+                if (l_f.IsDisposed || !l_f.IsHandleCreated || !l_f.InvokeRequired) { return; }
                 if (l_f is frm_rechnung_erstellen || l_f is frm_dgv_zeile || l_f is frm_bedienung) { return; }
                 if (!pr_f_ui(l_f, () => l_f.Visible)) { return; }
                 pr_erledigt.Add(l_f);
@@ -169,6 +167,7 @@ namespace pelronor.Tests
                         {
                             p_pruef_listen.Add(l_liste);
                             p_pruef_weiter_aktiv.Add(l_weiter.Visible && l_weiter.Enabled);
+                            p_pruef_rechnung_aktiv.Add(pr_f_offene_fenster().OfType<frm_rechnung_erstellen>().All(f => f.Enabled));
                         }
                         // where the button asked for is off, the list is closed (no list stays for the next test)
                         Button l_knopf = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == p_pruef_knopf);
@@ -273,33 +272,9 @@ namespace pelronor.Tests
             Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_tabs.TabPages[l_tabpage])));
             pr_v_ui(l_frm, () => l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage]);
             Assert.Equal(l_tabpage, pr_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab.Name));
-            pr_v_ui(l_frm, () => ((Button)pr_f_suchen(l_frm, c => c.Name == "btn_hinzufuegen")).PerformClick());
-
-            frm_dgv_zeile l_dlg = pr_f_warten(() => pr_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
-                && pr_f_ui(f, () => f.Visible && pr_f_suchen(f, c => c.Name == l_feld) != null)), 15000);
-            if (l_dlg == null)
-            {
-                string l_info = string.Join(", ", pr_f_offene_fenster().Select(f => f.GetType().Name + ":" + f.Visible));
-                frm_dgv_zeile l_d = pr_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault();
-                if (l_d != null) { l_info += " | " + pr_f_ui(l_d, () => string.Join(",", l_d.tlp_elemente.Controls.Cast<Control>().Select(c => c.Name))); }
-                l_info += " | tab=" + pr_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab == null ? "null" : l_frm.p_tabs.SelectedTab.Name);
-                throw new Exception("Dialog fehlt: " + l_info);
-            }
-            Assert.NotNull(pr_f_warten(() => pr_f_ui(l_dlg, () => pr_f_geladen(l_dlg)) ? "ok" : null, 15000));
-            Thread.Sleep(200);
+            frm_dgv_zeile l_dlg = CreateTests.p_f_dialog_hinzufuegen(l_frm);
+            Assert.True(pr_f_ui(l_dlg, () => pr_f_suchen(l_dlg, c => c.Name == l_feld) != null), "Feld fehlt: " + l_feld);
             return l_dlg;
-        }
-
-        /// <summary>
-        /// Load of the line dialog (a position) is through: the prefill is over and the view
-        /// Standard/Erweitert, which Load chooses at its end, is set. Other kinds have no view: the
-        /// field waited for is built in the same Load, before the prefill.
-        /// </summary>
-        private static bool pr_f_geladen(frm_dgv_zeile l_dlg)
-        {
-            if (l_dlg.p_vorbefuellung_lauft) { return false; }
-            if (l_dlg.p_frm_modus != pc_enum.frm_typ_modus.positionen) { return true; }
-            return l_dlg.p_rb_standard != null && (l_dlg.p_rb_standard.Checked || l_dlg.p_rb_erweitert.Checked);
         }
 
         private static Control pr_f_feld(frm_dgv_zeile l_dlg, string l_name)
@@ -469,6 +444,8 @@ namespace pelronor.Tests
                         Assert.Equal(l_waechter.p_pruef_listen[0], l_waechter.p_pruef_listen[1]);
                         Assert.True(l_waechter.p_pruef_weiter_aktiv[0]);
                         Assert.False(l_waechter.p_pruef_weiter_aktiv[1]);
+                        // the list left open beside the program: the invoice form can be worked on
+                        Assert.True(l_waechter.p_pruef_rechnung_aktiv[1]);
                     }
                 }
                 finally
