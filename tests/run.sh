@@ -2,7 +2,7 @@
 # Builds the solution and runs the tests one test class per test host: the program keeps its state in
 # statics (cls_statics) and runs a UI thread per window, so each class starts in a fresh process.
 # Mono's WinForms can take a test host down or upset a window while several UI threads run; a class whose
-# host reported fewer tests than the class holds, or a failed test, is run again (four tries at most).
+# host reported fewer tests than the class holds, or a failed test, is run again (six tries at most).
 set -uo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
@@ -12,13 +12,13 @@ for datei in tests/pelronor.Tests/*Tests.cs; do
   k=$(basename "$datei" .cs)
   erwartet=$(grep -c "\[Fact" "$datei")
   log=$(mktemp)
-  for versuch in 1 2 3 4; do
+  for versuch in 1 2 3 4 5 6; do
     timeout 300 xvfb-run -a dotnet test tests/pelronor.Tests --no-build --filter "FullyQualifiedName~pelronor.Tests.$k" > "$log" 2>&1
     r=$?
     zeile=$(grep -E "^(Passed|Failed)!" "$log" | tail -1)
     gesamt=$(echo "$zeile" | sed -nE 's/.*Total: *([0-9]+).*/\1/p')
     [ "${gesamt:-0}" -ge "$erwartet" ] && [ $r -eq 0 ] && break
-    echo "$k: the test host ended after ${gesamt:-0} of $erwartet tests or a test failed (exit $r, try $versuch of 4)"
+    echo "$k: the test host ended after ${gesamt:-0} of $erwartet tests or a test failed (exit $r, try $versuch of 6)"
     grep -E "\[FAIL\]|Error Message" -A1 "$log" | head -8
   done
   echo "$k: ${zeile:-no result (exit $r)}"

@@ -143,10 +143,10 @@ namespace pelronor.Tests
 
             private void pr_v_fenster(Form l_f)
             {
-                if (l_f.IsDisposed || !l_f.IsHandleCreated) { return; }
+                if (l_f.IsDisposed || !l_f.IsHandleCreated || !l_f.InvokeRequired) { return; }
+                if (l_f is frm_rechnung_erstellen || l_f is frm_bedienung || l_f.GetType().Name == "frm_dgv_zeile") { return; }
                 int l_tid = p_f_ui(l_f, () => Thread.CurrentThread.ManagedThreadId);
                 if (!p_threads.Contains(l_tid)) { return; }
-                if (l_f is frm_rechnung_erstellen || l_f is frm_bedienung || l_f.GetType().Name == "frm_dgv_zeile") { return; }
                 if (!p_f_ui(l_f, () => l_f.Visible)) { return; }
 
                 string l_typ = l_f.GetType().FullName;
@@ -416,11 +416,17 @@ namespace pelronor.Tests
             l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
         }
 
-        private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
+        /// <summary>
+        /// Datei > Schließen, then waits until the form's thread has ended: a window thread still ending
+        /// beside the next test's new windows can take Mono's X11 driver down (its caret is shared by all threads).
+        /// </summary>
+        internal static void p_v_schliessen(frm_rechnung_erstellen l_frm)
         {
             if (l_frm.IsDisposed) { return; }
-            try { pr_v_menue(l_frm, "mnu_schliessen"); } catch (Exception) { }
+            Thread l_thread = null;
+            try { l_thread = p_f_ui(l_frm, () => Thread.CurrentThread); pr_v_menue(l_frm, "mnu_schliessen"); } catch (Exception) { }
             p_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000);
+            if (l_thread != null) { l_thread.Join(10000); }
         }
 
         internal static cls_rechnung p_f_oeffnen(string l_datei)
@@ -484,7 +490,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
-                    pr_v_schliessen(l_frm);
+                    p_v_schliessen(l_frm);
                 }
             }
 
@@ -545,7 +551,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
-                    pr_v_schliessen(l_frm);
+                    p_v_schliessen(l_frm);
                 }
                 Assert.True(l_frm.IsDisposed || !l_frm.Visible);
             }
@@ -597,7 +603,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
-                    pr_v_schliessen(l_frm);
+                    p_v_schliessen(l_frm);
                 }
             }
         }
@@ -636,7 +642,7 @@ namespace pelronor.Tests
                 }
                 finally
                 {
-                    pr_v_schliessen(l_frm);
+                    p_v_schliessen(l_frm);
                 }
                 lock (l_waechter.p_pruef_meldungen)
                 {

@@ -250,8 +250,8 @@ namespace pelronor.Tests
                 pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
             }
             if (l_frm == null || l_frm.IsDisposed) { return; }
-            pr_v_menue(l_frm, "mnu_schliessen");
-            Assert.NotNull(pr_f_warten(() => l_frm.IsDisposed || !l_frm.Visible ? "zu" : null, 10000));
+            CreateTests.p_v_schliessen(l_frm);
+            Assert.True(l_frm.IsDisposed || !l_frm.Visible);
         }
 
         /// <summary>
