@@ -41,10 +41,7 @@ namespace pelronor.Tests
                 Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? Path.GetTempPath(), "Desktop"));
                 TestStart.p_v_bis_zur_lizenzpruefung();
 
-                MethodInfo l_mi = typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static);
-                l_mi.Invoke(null, null);
-
-                cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+                TestStart.p_v_lizenz_default();
                 cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format = pc_enum.xml_speichern_format.Individuell;
                 cls_statics.p_eigenschaften.p_stop = false;
             }

@@ -44,55 +44,9 @@ namespace pelronor.Tests
             TestStart.p_v_kultur_de();
             TestStart.p_v_bis_zur_lizenzpruefung();
 
-            typeof(cls_ablauf).GetMethod("pr_f_lizenz_default", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-
-            cls_statics.p_eigenschaften.p_laufende_programm_instanz = 1;
+            TestStart.p_v_lizenz_default();
             cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format = pc_enum.xml_speichern_format.Individuell;
             cls_statics.p_eigenschaften.p_stop = false;
-        }
-
-        private static Control pr_f_suchen(Control l_wurzel, Func<Control, bool> l_bedingung)
-        {
-            foreach (Control l_c in l_wurzel.Controls)
-            {
-                if (l_bedingung(l_c)) { return l_c; }
-                Control l_r = pr_f_suchen(l_c, l_bedingung);
-                if (l_r != null) { return l_r; }
-            }
-            return null;
-        }
-
-        private static T pr_f_ui<T>(Control l_c, Func<T> l_f)
-        {
-            return CreateTests.p_f_ui(l_c, l_f);
-        }
-
-        private static void pr_v_ui(Control l_c, Action l_a)
-        {
-            pr_f_ui(l_c, () => { l_a(); return 0; });
-        }
-
-        private static Form[] pr_f_offene_fenster()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                try { return Application.OpenForms.Cast<Form>().ToArray(); }
-                catch (InvalidOperationException) { Thread.Sleep(20); }
-            }
-            return new Form[0];
-        }
-
-        private static T pr_f_warten<T>(Func<T> l_f, int l_ms = 30000) where T : class
-        {
-            DateTime l_ende = DateTime.Now.AddMilliseconds(l_ms);
-            while (DateTime.Now < l_ende)
-            {
-                T l_r = null;
-                try { l_r = l_f(); } catch (Exception) { l_r = null; }
-                if (l_r != null) { return l_r; }
-                Thread.Sleep(100);
-            }
-            return null;
         }
 
         private static void pr_v_protected(Control l_c, string l_methode, EventArgs l_e)
@@ -126,7 +80,7 @@ namespace pelronor.Tests
             internal Waechter()
             {
                 // a window left open by an earlier test is not this test's
-                pr_erledigt.UnionWith(pr_f_offene_fenster());
+                pr_erledigt.UnionWith(CreateTests.p_f_offene_fenster());
                 pr_thread = new Thread(pr_v_schleife) { IsBackground = true };
                 pr_thread.Start();
             }
@@ -136,7 +90,7 @@ namespace pelronor.Tests
                 while (!pr_ende)
                 {
                     Thread.Sleep(100);
-                    foreach (Form l_f in pr_f_offene_fenster())
+                    foreach (Form l_f in CreateTests.p_f_offene_fenster())
                     {
                         if (pr_erledigt.Contains(l_f)) { continue; }
                         try { pr_v_fenster(l_f); }
@@ -149,29 +103,29 @@ namespace pelronor.Tests
             {
                 if (l_f.IsDisposed || !l_f.IsHandleCreated || !l_f.InvokeRequired) { return; }
                 if (l_f is frm_rechnung_erstellen || l_f is frm_dgv_zeile || l_f is frm_bedienung) { return; }
-                if (!pr_f_ui(l_f, () => l_f.Visible)) { return; }
+                if (!CreateTests.p_f_ui(l_f, () => l_f.Visible)) { return; }
                 pr_erledigt.Add(l_f);
 
                 if (l_f is frm_dgv)
                 {
-                    pr_v_ui(l_f, () =>
+                    CreateTests.p_v_ui(l_f, () =>
                     {
-                        DataGridView l_dgv = (DataGridView)pr_f_suchen(l_f, c => c is DataGridView);
+                        DataGridView l_dgv = (DataGridView)CreateTests.p_f_suchen(l_f, c => c is DataGridView);
                         List<string> l_liste = new List<string>();
                         foreach (DataGridViewRow l_row in l_dgv.Rows)
                         {
                             foreach (DataGridViewCell l_cell in l_row.Cells) { l_liste.Add(Convert.ToString(l_cell.Value)); }
                         }
-                        Button l_weiter = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == "btn_weiter");
+                        Button l_weiter = (Button)CreateTests.p_f_suchen(l_f, c => c is Button && c.Name == "btn_weiter");
                         lock (p_pruef_listen)
                         {
                             p_pruef_listen.Add(l_liste);
                             p_pruef_weiter_aktiv.Add(l_weiter.Visible && l_weiter.Enabled);
-                            p_pruef_rechnung_aktiv.Add(pr_f_offene_fenster().OfType<frm_rechnung_erstellen>().All(f => f.Enabled));
+                            p_pruef_rechnung_aktiv.Add(CreateTests.p_f_offene_fenster().OfType<frm_rechnung_erstellen>().All(f => f.Enabled));
                         }
                         // where the button asked for is off, the list is closed (no list stays for the next test)
-                        Button l_knopf = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == p_pruef_knopf);
-                        if (l_knopf == null || !l_knopf.Visible || !l_knopf.Enabled) { l_knopf = (Button)pr_f_suchen(l_f, c => c is Button && c.Name == "btn_schliessen"); }
+                        Button l_knopf = (Button)CreateTests.p_f_suchen(l_f, c => c is Button && c.Name == p_pruef_knopf);
+                        if (l_knopf == null || !l_knopf.Visible || !l_knopf.Enabled) { l_knopf = (Button)CreateTests.p_f_suchen(l_f, c => c is Button && c.Name == "btn_schliessen"); }
                         l_knopf.PerformClick();
                     });
                     return;
@@ -179,7 +133,7 @@ namespace pelronor.Tests
                 if (l_f is frm_rechnung_speichern_optionen)
                 {
                     frm_rechnung_speichern_optionen l_opt = (frm_rechnung_speichern_optionen)l_f;
-                    pr_v_ui(l_f, () =>
+                    CreateTests.p_v_ui(l_f, () =>
                     {
                         lock (p_meldungen) { p_meldungen.Add("Format: " + l_opt.rb_xrechnung.Text + " / " + l_opt.rb_zugferd.Text); }
                         if (p_format == "ZUGFeRD") { l_opt.rb_zugferd.Checked = true; } else { l_opt.rb_xrechnung.Checked = true; }
@@ -189,15 +143,15 @@ namespace pelronor.Tests
                 }
                 if (l_f.GetType().FullName.Contains("DialogForm"))
                 {
-                    pr_v_ui(l_f, () =>
+                    CreateTests.p_v_ui(l_f, () =>
                     {
-                        ComboBox l_cb = (ComboBox)pr_f_suchen(l_f, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList);
+                        ComboBox l_cb = (ComboBox)CreateTests.p_f_suchen(l_f, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList);
                         l_cb.Text = p_datei;
-                        ((Button)pr_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Speichern" || c.Text == "Open" || c.Text == "Öffnen"))).PerformClick();
+                        ((Button)CreateTests.p_f_suchen(l_f, c => c is Button && (c.Text == "Save" || c.Text == "Speichern" || c.Text == "Open" || c.Text == "Öffnen"))).PerformClick();
                     });
                     return;
                 }
-                pr_v_ui(l_f, () =>
+                CreateTests.p_v_ui(l_f, () =>
                 {
                     lock (p_meldungen) { p_meldungen.Add(l_f.GetType().Name + ": " + l_f.Text); }
                     if (l_f.Modal) { l_f.DialogResult = DialogResult.OK; } else { l_f.Close(); }
@@ -220,9 +174,9 @@ namespace pelronor.Tests
         private static frm_rechnung_erstellen pr_f_rechnung_neu()
         {
             cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
-            frm_rechnung_erstellen l_frm = pr_f_warten(() =>
-                pr_f_offene_fenster().OfType<frm_rechnung_erstellen>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
-                    && pr_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0
+            frm_rechnung_erstellen l_frm = CreateTests.p_f_warten(() =>
+                CreateTests.p_f_offene_fenster().OfType<frm_rechnung_erstellen>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed
+                    && CreateTests.p_f_ui(f, () => f.Visible && f.p_tabs.TabPages.Count > 0 && f.p_trv.Nodes.Count > 0
                     && f.p_tabs.SelectedTab != null && f.p_tabs.SelectedTab.Name == "cls_BG_00_INVOICE"
                     && f.p_trv.SelectedNode != null && f.p_trv.SelectedNode.Name == "cls_BG_00_INVOICE")));
             Assert.NotNull(l_frm);
@@ -235,7 +189,7 @@ namespace pelronor.Tests
         /// </summary>
         private static void pr_v_menue(frm_rechnung_erstellen l_frm, string l_name)
         {
-            ToolStripItem l_tsmi = pr_f_ui(l_frm, () => CreateTests.p_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
+            ToolStripItem l_tsmi = CreateTests.p_f_ui(l_frm, () => CreateTests.p_f_menue_eintrag(l_frm.MainMenuStrip.Items, l_name));
             Assert.True(l_tsmi != null, "Menüeintrag fehlt: " + l_name);
             l_frm.BeginInvoke(new MethodInvoker(delegate { l_tsmi.PerformClick(); }));
         }
@@ -243,11 +197,11 @@ namespace pelronor.Tests
         private static void pr_v_schliessen(frm_rechnung_erstellen l_frm)
         {
             // a line dialog left open by a failed step would stay for the next test
-            foreach (frm_dgv_zeile l_dlg in pr_f_offene_fenster().OfType<frm_dgv_zeile>())
+            foreach (frm_dgv_zeile l_dlg in CreateTests.p_f_offene_fenster().OfType<frm_dgv_zeile>())
             {
                 try { if (!l_dlg.IsDisposed && l_dlg.IsHandleCreated) { l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); })); } }
                 catch (Exception) { }
-                pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
+                CreateTests.p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
             }
             if (l_frm == null || l_frm.IsDisposed) { return; }
             CreateTests.p_v_schliessen(l_frm);
@@ -259,7 +213,7 @@ namespace pelronor.Tests
         /// </summary>
         private static frm_dgv_zeile pr_f_dialog_hinzufuegen(frm_rechnung_erstellen l_frm, string l_tabpage, string l_feld)
         {
-            pr_v_ui(l_frm, () =>
+            CreateTests.p_v_ui(l_frm, () =>
             {
                 TreeNode l_tn = l_frm.p_trv.Nodes[l_tabpage];
                 if (l_tn != null)
@@ -269,17 +223,17 @@ namespace pelronor.Tests
                 }
             });
             // the form builds its pages after it is shown
-            Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_frm.p_tabs.TabPages[l_tabpage])));
-            pr_v_ui(l_frm, () => l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage]);
-            Assert.Equal(l_tabpage, pr_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab.Name));
+            Assert.NotNull(CreateTests.p_f_warten(() => CreateTests.p_f_ui(l_frm, () => l_frm.p_tabs.TabPages[l_tabpage])));
+            CreateTests.p_v_ui(l_frm, () => l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages[l_tabpage]);
+            Assert.Equal(l_tabpage, CreateTests.p_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab.Name));
             frm_dgv_zeile l_dlg = CreateTests.p_f_dialog_hinzufuegen(l_frm);
-            Assert.True(pr_f_ui(l_dlg, () => pr_f_suchen(l_dlg, c => c.Name == l_feld) != null), "Feld fehlt: " + l_feld);
+            Assert.True(CreateTests.p_f_ui(l_dlg, () => CreateTests.p_f_suchen(l_dlg, c => c.Name == l_feld) != null), "Feld fehlt: " + l_feld);
             return l_dlg;
         }
 
         private static Control pr_f_feld(frm_dgv_zeile l_dlg, string l_name)
         {
-            Control l_c = pr_f_ui(l_dlg, () => pr_f_suchen(l_dlg, c => c.Name == l_name));
+            Control l_c = CreateTests.p_f_ui(l_dlg, () => CreateTests.p_f_suchen(l_dlg, c => c.Name == l_name));
             Assert.True(l_c != null, "Feld fehlt: " + l_name);
             return l_c;
         }
@@ -290,7 +244,7 @@ namespace pelronor.Tests
         private static void pr_v_tippen(frm_dgv_zeile l_dlg, string l_name, string l_wert)
         {
             Control l_c = pr_f_feld(l_dlg, l_name);
-            pr_v_ui(l_dlg, () =>
+            CreateTests.p_v_ui(l_dlg, () =>
             {
                 pr_v_protected(l_c, "OnKeyDown", new KeyEventArgs(Keys.D0));
                 if (l_c is uc_cob_liste) { ((uc_cob_liste)l_c).p_textbox.Text = l_wert; } else { l_c.Text = l_wert; }
@@ -306,14 +260,14 @@ namespace pelronor.Tests
         private static void pr_v_uebernehmen(frm_rechnung_erstellen l_frm, frm_dgv_zeile l_dlg, Func<cls_BG_00_INVOICE, bool> l_fertig)
         {
             l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.btn_ok.PerformClick(); }));
-            Assert.NotNull(pr_f_warten(() => pr_f_ui(l_frm, () => l_fertig(l_frm.p_BG_00_INVOICE)) ? "ok" : null));
-            pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
+            Assert.NotNull(CreateTests.p_f_warten(() => CreateTests.p_f_ui(l_frm, () => l_fertig(l_frm.p_BG_00_INVOICE)) ? "ok" : null));
+            CreateTests.p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
             try
             {
                 if (!l_dlg.IsDisposed && l_dlg.IsHandleCreated) { l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); })); }
             }
             catch (Exception) { }
-            pr_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
+            CreateTests.p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
         }
 
         /// <summary>
@@ -345,16 +299,16 @@ namespace pelronor.Tests
 
                     // the dialog computed the line total while the quantity was typed
                     Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
-                    Assert.Equal(120.00m, pr_f_zahl(pr_f_ui(l_dlg, () => l_gesamt.Text)));
+                    Assert.Equal(120.00m, pr_f_zahl(CreateTests.p_f_ui(l_dlg, () => l_gesamt.Text)));
 
                     pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1
                         && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count == 1);
-                    cls_BG_25_INVOICE_LINE l_line = pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
+                    cls_BG_25_INVOICE_LINE l_line = CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
                     Assert.Equal(120.00m, l_line.bits_line_net_amount_dec);
                     Assert.Equal(3m, l_line.bits_quantity_dec);
                     Assert.Equal("Werkzeugkoffer", l_line.BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
-                    Assert.Equal(120.00m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec));
-                    Assert.Equal(22.80m, pr_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_vat_amount_dec));
+                    Assert.Equal(120.00m, CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec));
+                    Assert.Equal(22.80m, CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_vat_amount_dec));
                 }
                 finally
                 {
@@ -396,7 +350,7 @@ namespace pelronor.Tests
                     Assert.Contains(CreateTests.p_f_betrag(20.52m), l_mwst);
 
                     pr_v_menue(l_frm, "mnu_rechnung_speichern_xrechnung");
-                    Assert.NotNull(pr_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null));
+                    Assert.NotNull(CreateTests.p_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null));
                     Thread.Sleep(500);
                 }
                 finally
@@ -430,12 +384,12 @@ namespace pelronor.Tests
                 {
                     // the check of a new invoice without invoice number; "Weiter" keeps the list open
                     l_waechter.p_pruef_knopf = "btn_weiter";
-                    cls_rechnung l_rechnung = pr_f_ui(l_frm, () => l_frm.p_rechnung_02);
+                    cls_rechnung l_rechnung = CreateTests.p_f_ui(l_frm, () => l_frm.p_rechnung_02);
                     Thread l_pruefung = new Thread(() => cls_plausibilitaet.p_f_pruefung_ausfuehren(l_rechnung)) { IsBackground = true };
                     l_pruefung.SetApartmentState(ApartmentState.STA);
                     l_pruefung.Start();
 
-                    Assert.NotNull(pr_f_warten(() => { lock (l_waechter.p_pruef_listen) { return l_waechter.p_pruef_listen.Count >= 2 ? "ok" : null; } }));
+                    Assert.NotNull(CreateTests.p_f_warten(() => { lock (l_waechter.p_pruef_listen) { return l_waechter.p_pruef_listen.Count >= 2 ? "ok" : null; } }));
                     lock (l_waechter.p_pruef_listen)
                     {
                         string l_erste = string.Join(" / ", l_waechter.p_pruef_listen[0]);
