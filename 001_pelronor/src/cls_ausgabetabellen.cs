@@ -1141,7 +1141,7 @@ namespace pelronor
 				{
 					v_text = v_text + System.Environment.NewLine + l_BG_99_IDENTIFIER.identifier;
 				} //foreach (cls_BG_99_IDENTIFIER l_BG_99_IDENTIFIER in pr_BG_00_INVOICE.BG_04_SELLER.p_liste_identifier) {
-				v_text = v_text.Substring(2);
+				v_text = v_text.Substring(System.Environment.NewLine.Length);
 				cls_allgemeine.p_f_zeile_hinzufuegen(v_dt, new string[] { "\"Kennung\"", v_text }, 1);
 			} //if (pr_BG_00_INVOICE.BG_04_SELLER.p_liste_identifier.Count > 0) {
 			if (string.IsNullOrEmpty(pr_BG_00_INVOICE.BG_04_SELLER.name) == false)

@@ -78,7 +78,7 @@ namespace pelronor
 
       if (l_result.EndsWith(Environment.NewLine))
       {
-        l_result = l_result.Substring(0, l_result.Length - 2);
+        l_result = l_result.Substring(0, l_result.Length - Environment.NewLine.Length);
         l_result = l_result.TrimEnd(new Char[] { });
       }
 
@@ -459,7 +459,7 @@ namespace pelronor
       }
       if (!string.IsNullOrEmpty(l_result))
       {
-        l_result = l_result.Substring(0, l_result.Length - 2);
+        l_result = l_result.Substring(0, l_result.Length - Environment.NewLine.Length);
       }
 
       // ##########
@@ -687,7 +687,7 @@ namespace pelronor
       }
       if (!string.IsNullOrEmpty(l_erg_1))
       {
-        l_erg_1 = l_erg_1.Substring(2);
+        l_erg_1 = l_erg_1.Substring(Environment.NewLine.Length);
       }
 
       // ##########

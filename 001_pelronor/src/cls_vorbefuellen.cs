@@ -1847,7 +1847,7 @@ namespace pelronor
 							+ Environment.NewLine
 							+ _BG_99_IDENTIFIER.identifier;
 					}
-					_sb_identifier = _sb_identifier.Substring(2);
+					_sb_identifier = _sb_identifier.Substring(Environment.NewLine.Length);
 
 					y_Type = null;
 					y_Type = l_BG_99_COMPANY.GetType();

@@ -20,6 +20,7 @@ namespace s2industries.ZUGFeRD
             if (value is InvoiceType) { return (number % 10000).ToString(); }
             if (value is PaymentMeansTypeCodes)
             {
+                if (name.StartsWith("Reserved")) { return name.Substring(8); }
                 switch ((PaymentMeansTypeCodes)value)
                 {
                     case PaymentMeansTypeCodes.Giro:

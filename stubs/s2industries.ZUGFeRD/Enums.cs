@@ -47,8 +47,11 @@ namespace s2industries.ZUGFeRD
     }
 
     // Values 1..84 are positions: 1..81 stand for the UNTDID 4461 codes 1..81, 82 for 97, 84 for ZZZ. A code that has a
-    // named member (Cheque, CreditTransfer, SEPACreditTransfer ...) is carried by that member only; the Reserved member
-    // of the same position writes its position as code. Members without EnumStringValue above 84 are written with the
+    // named member (Cheque, CreditTransfer, SEPACreditTransfer ...) is carried by that member only. Cheque, DirectDebit,
+    // PaymentByPostgiro, PaymentByBankgiro, SEPACreditTransfer and SEPADirectDebit take their code as value, so that
+    // (PaymentMeansTypeCodes)58 is SEPACreditTransfer; their Reserved members moved above 84. CreditTransfer and
+    // DebitTransfer stay above 84: the program lists their names beside the names of positions 30 and 31. A Reserved
+    // member writes the number in its name as code. Members without EnumStringValue above 84 are written with the
     // code of the general means they belong to (see EnumCodes).
     /// <summary>Payment means (UNTDID 4461); the code is in EnumStringValue.</summary>
     public enum PaymentMeansTypeCodes
@@ -73,7 +76,7 @@ namespace s2industries.ZUGFeRD
         [EnumStringValue("17")] ACHDemandCCDCredit = 17,
         [EnumStringValue("18")] ACHDemandCCDDebit = 18,
         [EnumStringValue("19")] ACHDemandCTPCredit = 19,
-        Reserved20 = 20,
+        Reserved20 = 85,
         [EnumStringValue("21")] Reserved21 = 21,
         [EnumStringValue("22")] Reserved22 = 22,
         [EnumStringValue("23")] Reserved23 = 23,
@@ -102,17 +105,17 @@ namespace s2industries.ZUGFeRD
         [EnumStringValue("46")] Reserved46 = 46,
         [EnumStringValue("47")] Reserved47 = 47,
         [EnumStringValue("48")] Reserved48 = 48,
-        Reserved49 = 49,
-        Reserved50 = 50,
+        Reserved49 = 88,
+        Reserved50 = 89,
         [EnumStringValue("51")] Reserved51 = 51,
         [EnumStringValue("52")] Reserved52 = 52,
         [EnumStringValue("53")] Reserved53 = 53,
         [EnumStringValue("54")] Reserved54 = 54,
         [EnumStringValue("55")] Reserved55 = 55,
-        Reserved56 = 56,
+        Reserved56 = 90,
         [EnumStringValue("57")] Reserved57 = 57,
-        Reserved58 = 58,
-        Reserved59 = 59,
+        Reserved58 = 91,
+        Reserved59 = 92,
         [EnumStringValue("60")] Reserved60 = 60,
         [EnumStringValue("61")] Reserved61 = 61,
         [EnumStringValue("62")] Reserved62 = 62,
@@ -138,14 +141,14 @@ namespace s2industries.ZUGFeRD
         [EnumStringValue("97")] ClearingBetweenPartners = 82,
         Reserved83 = 83,
         [EnumStringValue("ZZZ")] Mutually_Defined = 84,
-        [EnumStringValue("20")] Cheque = 85,
+        [EnumStringValue("20")] Cheque = 20,
         [EnumStringValue("30")] CreditTransfer = 86,
         [EnumStringValue("31")] DebitTransfer = 87,
-        [EnumStringValue("49")] DirectDebit = 88,
-        [EnumStringValue("50")] PaymentByPostgiro = 89,
-        [EnumStringValue("56")] PaymentByBankgiro = 90,
-        [EnumStringValue("58")] SEPACreditTransfer = 91,
-        [EnumStringValue("59")] SEPADirectDebit = 92,
+        [EnumStringValue("49")] DirectDebit = 49,
+        [EnumStringValue("50")] PaymentByPostgiro = 50,
+        [EnumStringValue("56")] PaymentByBankgiro = 56,
+        [EnumStringValue("58")] SEPACreditTransfer = 58,
+        [EnumStringValue("59")] SEPADirectDebit = 59,
         Giro = 93,
         AccountCredit = 94,
         AccountDebit = 95,

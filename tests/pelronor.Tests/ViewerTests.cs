@@ -301,6 +301,9 @@ namespace pelronor.Tests
                 Assert.Contains("Bohrmaschine Viewer", l_angezeigt);
                 Assert.Contains("Fachbuch Viewer", l_angezeigt);
                 Assert.Contains("270,10", l_angezeigt);
+                Assert.Contains("Lindenallee 17", l_angezeigt);
+                Assert.Contains("LIEF-778899", l_angezeigt);
+                Assert.Contains("SEPACreditTransfer", l_angezeigt);
             }
             finally { pr_v_schliessen(l_viewer); }
         }
@@ -403,7 +406,7 @@ namespace pelronor.Tests
         public void Csv_erstellen_im_Ordner_der_Optionen_enthaelt_die_Rechnung()
         {
             pr_v_im_ordner_der_optionen_erstellen("viewer_ubl.xml", "csv", cls_menue_events_ml.p_v_ml_csv_erstellen, l => cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = l,
-                File.ReadAllText, "UBL Lieferant GmbH", "UBL Kunde AG", "Bohrmaschine Viewer", "270,10");
+                File.ReadAllText, "UBL Lieferant GmbH", "UBL Kunde AG", "Bohrmaschine Viewer", "270,10", "Lindenallee 17", "LIEF-778899", "SEPACreditTransfer");
         }
 
         [Fact]
@@ -544,6 +547,29 @@ namespace pelronor.Tests
             Assert.True(TestStart.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible));
             Assert.True(TestStart.p_f_warten(() => !pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>().Contains(l_datei)));
             Assert.DoesNotContain(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02, r => r.p_xml_datei == l_datei);
+        }
+
+        [Fact]
+        public void Pdf_erstellen_in_einem_absoluten_Ordner_der_Optionen()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "pdf_absolut");
+            string l_ordner = Path.Combine(pr_fixture.p_ordner, "pdf_absolut_ausgabe");
+            Directory.CreateDirectory(l_ordner);
+            cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = l_ordner;
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_pdf_erstellen);
+
+                string l_pdf = Path.Combine(l_ordner, "viewer_ubl.pdf");
+                Assert.True(File.Exists(l_pdf));
+                Assert.Contains("Lindenallee 17", pr_f_pdf_text(l_pdf));
+            }
+            finally
+            {
+                pr_v_schliessen(l_viewer);
+                cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = "default";
+            }
         }
     }
 }

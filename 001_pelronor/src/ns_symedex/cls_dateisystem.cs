@@ -685,6 +685,11 @@ namespace pelronor
                     {
                         l_ret = Path.GetFullPath(Path.Combine(Application.StartupPath, "." + l_ordner_name));
                     }
+                    else if (
+                    Path.IsPathRooted(l_ordner_name))
+                    {
+                        l_ret = l_ordner_name;
+                    }
                     else
                     {
                         //das ist ungewöhnlich wird aber auch angewendet
@@ -1127,6 +1132,11 @@ namespace pelronor
                     {
                         l_ret = true;
                     }
+                    else if (
+                    Path.IsPathRooted(l_datei))
+                    {
+                        l_ret = true;
+                    }
                     else
                     {
                         if (l_einzelnes_wort_akzeptieren)
@@ -1241,6 +1251,11 @@ namespace pelronor
                     }
                     else if (
                     l_ordner.StartsWith("\\"))
+                    {
+                        l_ret = true;
+                    }
+                    else if (
+                    Path.IsPathRooted(l_ordner))
                     {
                         l_ret = true;
                     }
