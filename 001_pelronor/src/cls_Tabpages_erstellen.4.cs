@@ -139,7 +139,7 @@ namespace pelronor
                 cls_statics.p_eigenschaften.p_dummy = String.Concat("sellers_identifier", "ArtikelNr");
                 cls_statics.p_eigenschaften.p_dummy = String.Concat("name", "Bezeichnung");
                 cls_statics.p_eigenschaften.p_dummy = String.Concat("quantity", "Menge");
-                cls_statics.p_eigenschaften.p_dummy = String.Concat("item_vat_category_code", "Einheit");
+                cls_statics.p_eigenschaften.p_dummy = String.Concat("quantity_unit_of_measure_code", "Einheit");
                 cls_statics.p_eigenschaften.p_dummy = String.Concat("net_price", "Einzelpreis netto");
                 cls_statics.p_eigenschaften.p_dummy = String.Concat("item_vat_rate", "MwSt");
                 cls_statics.p_eigenschaften.p_dummy = String.Concat("line_net_amount", "Gesamtpreis netto");

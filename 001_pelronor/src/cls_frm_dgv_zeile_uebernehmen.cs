@@ -1190,7 +1190,7 @@ namespace pelronor
                                     cls_texte.p_f_xml_text_aufbereiten(l_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.sellers_identifier.identifier),
                                     cls_texte.p_f_xml_text_aufbereiten(l_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.name),
                                     l_BG_25_INVOICE_LINE.bits_quantity_dec,
-                                    l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code,
+                                    l_BG_25_INVOICE_LINE.quantity_unit_of_measure_code,
                                     l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec,
                                     l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.bits_item_vat_rate_dec,
                                     l_BG_25_INVOICE_LINE.bits_line_net_amount_dec
@@ -1228,7 +1228,7 @@ namespace pelronor
                                             cls_texte.p_f_xml_text_aufbereiten(l_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.sellers_identifier.identifier),
                                             cls_texte.p_f_xml_text_aufbereiten(l_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.name),
                                             l_BG_25_INVOICE_LINE.bits_quantity_dec,
-                                            l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code,
+                                            l_BG_25_INVOICE_LINE.quantity_unit_of_measure_code,
                                             l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec,
                                             l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.bits_item_vat_rate_dec,
                                             l_BG_25_INVOICE_LINE.bits_line_net_amount_dec
@@ -1270,7 +1270,7 @@ namespace pelronor
                                     cls_texte.p_f_xml_text_aufbereiten(l_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.sellers_identifier.identifier),
                                             cls_texte.p_f_xml_text_aufbereiten(l_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.name),
                                     l_BG_25_INVOICE_LINE.bits_quantity_dec,
-                                    l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code,
+                                    l_BG_25_INVOICE_LINE.quantity_unit_of_measure_code,
                                     l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec,
                                     l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.bits_item_vat_rate_dec,
                                     l_BG_25_INVOICE_LINE.bits_line_net_amount_dec

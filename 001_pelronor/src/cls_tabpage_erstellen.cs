@@ -102,7 +102,6 @@ namespace pelronor
 
                         l_frm_rechnung_erstellen_03.p_tabs.Controls.Add(ltabpage_erstellt);
 
-                        ltabpage_erstellt.Show();
 
                         cls_statics.p_eigenschaften.p_binding_aktualisierung_unterbrechen = false;
                     }

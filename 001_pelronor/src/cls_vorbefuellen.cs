@@ -1514,7 +1514,7 @@ namespace pelronor
 			_bits_item_Anzahl_dgv_dec = 0;
 			_bits_item_Anzahl_dgv_dec = cls_konvertierung.p_f_convert_to_decimal_v1(l_item_BG_25_INVOICE_LINE.bits_quantity_dec,-1);
 
-			_BL_item_SteuerSchluessel_dgv = l_item_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code;
+			_BL_item_SteuerSchluessel_dgv = l_item_BG_25_INVOICE_LINE.quantity_unit_of_measure_code;
 
 			_BL_item_Preis_dgv = cls_konvertierung.p_f_string_als_zahl_formatierung_n_nachkommastellen(l_item_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.net_price);
 

@@ -850,6 +850,9 @@ namespace pelronor
             try
             {
                 l_uc_dgv.AutoResizeRows(DataGridViewAutoSizeRowsMode.AllCells);
+                // Mono gibt einer Zeile die Texthöhe (mind. 20), zeichnet den Text aber 4 Pixel kleiner
+                // und lässt eine Zeile weg, die nicht passt: die Zahlenschrift braucht ihre Zeilenhöhe + 4
+                foreach (DataGridViewRow l_row in l_uc_dgv.Rows) { l_row.Height = Math.Max(l_row.Height, cls_statics.p_schrift_zahlen.Height + 4); }
                 cls_frm_code.p_v_spaltenbreite_letzte_sichtbare_spalte_einstellen(l_uc_dgv);
 
                 l_uc_dgv.ClearSelection();
