@@ -101,7 +101,7 @@ namespace pelronor
                         ltabpage_erstellt.Controls[0].Hide();
 
                         l_frm_rechnung_erstellen_03.p_tabs.Controls.Add(ltabpage_erstellt);
-
+                        // sichtbar macht die Seite das TabControl, sobald sie gewählt ist (Mono blendet nur die abgewählte Seite aus)
 
                         cls_statics.p_eigenschaften.p_binding_aktualisierung_unterbrechen = false;
                     }

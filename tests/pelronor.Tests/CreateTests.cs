@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -257,6 +258,8 @@ namespace pelronor.Tests
             Thread.Sleep(200);
             TabPage l_tp = pr_f_tabpage(l_frm, l_name);
             Assert.True(l_tp != null && p_f_ui(l_frm, () => l_frm.p_tabs.SelectedTab == l_tp), "Seite nicht gewählt: " + l_name);
+            // the tab control shows this page alone
+            Assert.Equal(new[] { l_name }, p_f_ui(l_frm, () => l_frm.p_tabs.TabPages.Cast<TabPage>().Where(t => t.Visible).Select(t => t.Name).ToArray()));
             return l_tp;
         }
 
@@ -346,6 +349,9 @@ namespace pelronor.Tests
             return (uc_dgv)p_f_suchen(l_frm.p_tabs.TabPages[l_tabpage], c => c is uc_dgv);
         }
 
+        /// <summary>
+        /// The rows of the page's grid as shown: "header=formatted value" per cell.
+        /// </summary>
         internal static List<string> p_f_zeilen(frm_rechnung_erstellen l_frm, string l_tabpage)
         {
             return p_f_ui(l_frm, () =>
@@ -353,9 +359,31 @@ namespace pelronor.Tests
                 List<string> l_liste = new List<string>();
                 foreach (DataGridViewRow l_row in p_f_uc_dgv(l_frm, l_tabpage).Rows)
                 {
-                    l_liste.Add(string.Join(";", l_row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value))));
+                    l_liste.Add(string.Join(";", l_row.Cells.Cast<DataGridViewCell>().Select(c => c.OwningColumn.HeaderText + "=" + Convert.ToString(c.FormattedValue))));
                 }
                 return l_liste;
+            });
+        }
+
+        /// <summary>
+        /// Selects the page in the tree and tells whether its grid draws the first row's value in column
+        /// l_spalte: ink in the cell on a picture of the grid.
+        /// </summary>
+        internal static bool p_f_gezeichnet(frm_rechnung_erstellen l_frm, string l_tabpage, string l_spalte)
+        {
+            p_v_ui(l_frm, () => l_frm.p_trv.SelectedNode = l_frm.p_trv.Nodes[l_tabpage]);
+            Thread.Sleep(300);
+            return p_f_ui(l_frm, () =>
+            {
+                uc_dgv l_dgv = p_f_uc_dgv(l_frm, l_tabpage);
+                Rectangle l_r = l_dgv.GetCellDisplayRectangle(l_dgv.Columns[l_spalte].Index, 0, true);
+                List<int> l_punkte = new List<int>();
+                using (Bitmap l_bild = new Bitmap(l_dgv.Width, l_dgv.Height))
+                {
+                    l_dgv.DrawToBitmap(l_bild, new Rectangle(0, 0, l_dgv.Width, l_dgv.Height));
+                    for (int x = l_r.Left + 2; x < l_r.Right - 2; x++) { for (int y = l_r.Top + 2; y < l_r.Bottom - 2; y++) { l_punkte.Add(l_bild.GetPixel(x, y).ToArgb()); } }
+                }
+                return l_punkte.Count - l_punkte.GroupBy(p => p).Max(g => g.Count()) > 5;
             });
         }
 
@@ -594,6 +622,9 @@ namespace pelronor.Tests
                     Assert.Equal(2, l_pos.Count);
                     Assert.Contains("Schraubstock Vorlage", l_pos[0]);
                     Assert.Contains("Handbuch Vorlage", l_pos[1]);
+                    Assert.EndsWith("Menge=4;Einheit=H87;Einzelpreis netto=30;MwSt %=19,00;Gesamtpreis netto=120,00", l_pos[0]);
+                    Assert.EndsWith("Menge=2;Einheit=H87;Einzelpreis netto=37,85;MwSt %=7,00;Gesamtpreis netto=75,70", l_pos[1]);
+                    Assert.True(p_f_gezeichnet(l_frm, "cls_BG_25_INVOICE_LINE", "col_menge"), "Menge nicht gezeichnet");
                     string l_mwst_text = string.Join(" / ", p_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
                     Assert.Contains(p_f_betrag(22.80m), l_mwst_text);
                     Assert.Contains(p_f_betrag(5.30m), l_mwst_text);

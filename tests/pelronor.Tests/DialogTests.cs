@@ -273,12 +273,12 @@ namespace pelronor.Tests
         /// <summary>
         /// One line through the dialog: net price, then quantity typed; the dialog computes the total.
         /// </summary>
-        private static frm_dgv_zeile pr_f_position(frm_rechnung_erstellen l_frm, string l_menge, string l_preis)
+        private static frm_dgv_zeile pr_f_position(frm_rechnung_erstellen l_frm, string l_menge, string l_preis, string l_mwst)
         {
             frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_25_INVOICE_LINE", "tb_net_price");
             pr_v_tippen(l_dlg, "tb_line_identifier", "1");
             pr_v_tippen(l_dlg, "tb_name", "Werkzeugkoffer");
-            pr_v_tippen(l_dlg, "tb_item_vat_rate", "19");
+            pr_v_tippen(l_dlg, "tb_item_vat_rate", l_mwst);
             pr_v_tippen(l_dlg, "tb_net_price", l_preis);
             pr_v_tippen(l_dlg, "tb_quantity", l_menge);
             return l_dlg;
@@ -295,20 +295,38 @@ namespace pelronor.Tests
                 frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
                 try
                 {
-                    frm_dgv_zeile l_dlg = pr_f_position(l_frm, "3", "40");
+                    frm_dgv_zeile l_dlg = pr_f_position(l_frm, "3", "45", "19");
 
                     // the dialog computed the line total while the quantity was typed
                     Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
-                    Assert.Equal(120.00m, pr_f_zahl(CreateTests.p_f_ui(l_dlg, () => l_gesamt.Text)));
+                    Assert.Equal(135.00m, pr_f_zahl(CreateTests.p_f_ui(l_dlg, () => l_gesamt.Text)));
 
                     pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1
                         && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count == 1);
                     cls_BG_25_INVOICE_LINE l_line = CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
-                    Assert.Equal(120.00m, l_line.bits_line_net_amount_dec);
+                    Assert.Equal(135.00m, l_line.bits_line_net_amount_dec);
                     Assert.Equal(3m, l_line.bits_quantity_dec);
                     Assert.Equal("Werkzeugkoffer", l_line.BG_31_INVOICE_LINE_ITEM_INFORMATION.name);
-                    Assert.Equal(120.00m, CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec));
-                    Assert.Equal(22.80m, CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_vat_amount_dec));
+
+                    pr_v_uebernehmen(l_frm, pr_f_position(l_frm, "2", "24,90", "7"), i => i.p_liste_BG_25_INVOICE_LINES.Count == 2
+                        && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count == 2);
+                    Assert.Equal(184.80m, CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_invoice_line_net_amount_dec));
+                    Assert.Equal(29.14m, CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_total_vat_amount_dec));
+
+                    // the form shows each value under its header, in German, and draws it
+                    Assert.Equal(new List<string> {
+                        "Nr=1;Ebene=1;Pos=1;ArtikelNr=;Bezeichnung=Werkzeugkoffer;Menge=3;Einheit=C62;Einzelpreis netto=45;MwSt %=19,00;Gesamtpreis netto=135,00",
+                        "Nr=2;Ebene=1;Pos=1;ArtikelNr=;Bezeichnung=Werkzeugkoffer;Menge=2;Einheit=C62;Einzelpreis netto=24,9;MwSt %=7,00;Gesamtpreis netto=49,80" },
+                        CreateTests.p_f_zeilen(l_frm, "cls_BG_25_INVOICE_LINE"));
+                    Assert.Equal(new List<string> { "Name=Positionssumme;Wert=184,80", "Name=MwSt 19,00%;Wert=25,65", "Name=MwSt 7,00%;Wert=3,49",
+                        "Name=MwSt gesamt;Wert=29,14", "Name=Gesamtbetrag;Wert=213,94" }, CreateTests.p_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS"));
+                    Assert.Equal(new List<string> {
+                        "Kategorie=S;Steuerbefreiungsgrund_Code=;Steuerbefreiungsgrund=;Grundbetrag=135,00;MwSt=19,00;Steuerbetrag=25,65",
+                        "Kategorie=S;Steuerbefreiungsgrund_Code=;Steuerbefreiungsgrund=;Grundbetrag=49,80;MwSt=7,00;Steuerbetrag=3,49" },
+                        CreateTests.p_f_zeilen(l_frm, "cls_BG_23_VAT_BREAKDOWN"));
+                    Assert.True(CreateTests.p_f_gezeichnet(l_frm, "cls_BG_25_INVOICE_LINE", "col_menge"), "Menge nicht gezeichnet");
+                    Assert.True(CreateTests.p_f_gezeichnet(l_frm, "cls_BG_22_DOCUMENT_TOTALS", "col_wert"), "Summe nicht gezeichnet");
+                    Assert.True(CreateTests.p_f_gezeichnet(l_frm, "cls_BG_23_VAT_BREAKDOWN", "col_steuerbetrag"), "Steuerbetrag nicht gezeichnet");
                 }
                 finally
                 {
