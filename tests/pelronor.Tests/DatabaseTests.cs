@@ -450,6 +450,32 @@ namespace pelronor.Tests
             pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_04_SELLER, l_spalte_name, l_verkaeufer);
             Assert.Equal(l_verkaeufer, l_frm.p_BG_00_INVOICE.BG_04_SELLER.name);
             Assert.Equal(l_archiviert.BG_04_SELLER.BG_POSTAL_ADDRESS.city, l_frm.p_BG_00_INVOICE.BG_04_SELLER.BG_POSTAL_ADDRESS.city);
+            pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_07_BUYER, l_spalte_name, l_archiviert.BG_07_BUYER.name);
+
+            // saved as XRechnung (messages confirmed, the save dialog given the path) the file holds what the database filled in
+            string l_ziel = Path.Combine(pr_fixture.p_ordner, "aus_datenbank.xml");
+            using (System.Windows.Forms.Timer l_timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                l_timer.Tick += (l_s, l_e) =>
+                {
+                    Form l_dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(l_f => l_f.Modal && l_f.Visible && !l_f.InvokeRequired);
+                    if (l_dialog == null) return;
+                    if (l_dialog.GetType().Assembly != typeof(Form).Assembly) { l_dialog.DialogResult = DialogResult.OK; return; }
+                    l_timer.Stop();
+                    CreateTests.p_f_suchen(l_dialog, l_c => l_c.GetType() == typeof(ComboBox) && ((ComboBox)l_c).DropDownStyle != ComboBoxStyle.DropDownList).Text = l_ziel;
+                    ((Button)l_dialog.AcceptButton).PerformClick();
+                    l_timer.Start();
+                };
+                l_timer.Start();
+                Assert.True(cls_rechnung_erstellen.p_f_rechnung_erstellen_v1(l_frm, pc_enum.xml_speichern_format.XRechnung));
+            }
+            string l_xml = File.ReadAllText(l_ziel);
+            foreach (string l_wert in new[] { l_archiviert.BG_04_SELLER.electronic_address.identifier, l_archiviert.BG_04_SELLER.legal_registration_identifier.identifier,
+                l_archiviert.BG_04_SELLER.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_2 })
+            {
+                Assert.False(string.IsNullOrEmpty(l_wert));
+                Assert.Contains(l_wert, l_xml);
+            }
 
             // article: the line tab's database search opens the line dialog with the article
             pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_25_INVOICE_LINE, l_spalte_name, l_artikel);
