@@ -1078,6 +1078,7 @@ namespace pelronor
                         l_frm_rechnung_erstellen_03.p_v_aktuelle_tabpage_aktualisieren();
                         cls_felder_ausblenden.p_v_alle_tabpage_felder_pruefen_und_anzeigen(l_frm_rechnung_erstellen_03,
                             l_frm_rechnung_erstellen_03.p_trv.Nodes[l_BG_X.GetType().Name], null);
+                        cls_vorbefuellen.pr_v_vorbefuellen_BG_04_07_identifier(l_frm_rechnung_erstellen_03, l_BG_X);
                     }));
                 }
                 catch (System.Exception l_exep)

@@ -1826,7 +1826,7 @@ namespace pelronor
 				l_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_13_DELIVERY_INFORMATION"], null);
 		}
 
-		private static void pr_v_vorbefuellen_BG_04_07_identifier(frm_rechnung_erstellen l_frm_rechnung_erstellen_03, cls_BG_99_COMPANY l_BG_99_COMPANY)
+		internal static void pr_v_vorbefuellen_BG_04_07_identifier(frm_rechnung_erstellen l_frm_rechnung_erstellen_03, cls_BG_99_COMPANY l_BG_99_COMPANY)
 		{
 			cls_startwerte.p_v_default();
 			Type y_Type = null;
@@ -1847,7 +1847,7 @@ namespace pelronor
 							+ Environment.NewLine
 							+ _BG_99_IDENTIFIER.identifier;
 					}
-					_sb_identifier = _sb_identifier.Substring(2);
+					_sb_identifier = _sb_identifier.Substring(Environment.NewLine.Length);
 
 					y_Type = null;
 					y_Type = l_BG_99_COMPANY.GetType();

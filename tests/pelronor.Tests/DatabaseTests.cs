@@ -476,6 +476,11 @@ namespace pelronor.Tests
                 Assert.False(string.IsNullOrEmpty(l_wert));
                 Assert.Contains(l_wert, l_xml);
             }
+            // a seller with an identifier: shown and ticked as "neu von" does
+            cls_BG_99_COMPANY l_mit_kennung = p_f_invoice(pr_fixture.p_rechnungen[1]).BG_04_SELLER;
+            pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_04_SELLER, l_spalte_name, l_mit_kennung.name);
+            Assert.True(l_frm.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["identifier"].Checked);
+            Assert.Equal(l_mit_kennung.p_liste_identifier[0].identifier, CreateTests.p_f_suchen(l_frm.p_tabpage_BG_04_SELLER, l_c => l_c.Name == "tb_identifier").Text);
 
             // article: the line tab's database search opens the line dialog with the article
             pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_25_INVOICE_LINE, l_spalte_name, l_artikel);
