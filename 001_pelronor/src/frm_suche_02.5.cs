@@ -220,8 +220,10 @@ namespace pelronor
 			cb_gross_klein_beachten.CheckedChanged += pr_v_cb_gross_klein_beachten_checked_changed;
 			dtp_von.CloseUp += pr_v_dtp_von_close_up;
 			dtp_von.TextChanged += pr_v_dtp_von_close_up;
+			dtp_von.ValueChanged += pr_v_dtp_von_close_up;
 			dtp_bis.CloseUp += pr_v_dtp_bis_close_up;
 			dtp_bis.TextChanged += pr_v_dtp_bis_close_up;
+			dtp_bis.ValueChanged += pr_v_dtp_bis_close_up;
 
             dgv.KeyUp += pr_v_dgv_key_up;
             dgv.CellContentDoubleClick += pr_v_dgv_cell_double_click;

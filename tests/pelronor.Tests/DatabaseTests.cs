@@ -506,5 +506,20 @@ namespace pelronor.Tests
                 "SELECT \"city\" FROM \"SELLER_TAX_REPRESENTATIVE_POSTAL_ADDRESS\" WHERE \"invoice_id\" = -1;")));
             Assert.True(cls_fb_code.p_f_fb_datenbank_schreiben("DELETE FROM \"SELLER_TAX_REPRESENTATIVE_POSTAL_ADDRESS\" WHERE \"invoice_id\" = -1;", false));
         }
+
+        [Fact]
+        public void Suche_nach_Rechnungsdatum_findet_nur_die_Rechnungen_im_Zeitraum()
+        {
+            frm_suche_02 l_frm = pr_f_suchfenster_oeffnen();
+
+            // the range as a pick in the calendar sets it (Mono raises ValueChanged only): the fixture's invoices are of 30.11.2026 and 27.11.2026
+            pr_f_im_suchfenster(l_frm, () => pr_f_feld<DateTimePicker>(l_frm, "dtp_von").Value = new DateTime(2026, 11, 1));
+            pr_f_im_suchfenster(l_frm, () => pr_f_feld<DateTimePicker>(l_frm, "dtp_bis").Value = new DateTime(2026, 11, 28));
+            List<string> l_zeilen = pr_f_suchen(l_frm, "tb_rechnungsnr_bt_1", string.Empty);
+            Assert.Single(l_zeilen);
+            Assert.Contains(p_f_invoice(pr_fixture.p_rechnungen[1]).invoice_number.identifier, l_zeilen[0]);
+
+            pr_v_suchfenster_schliessen(l_frm);
+        }
     }
 }
