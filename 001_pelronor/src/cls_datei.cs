@@ -79,6 +79,8 @@ namespace pelronor
                 {
                     gr_liste_zugferd_bg_24_2020 = l_rechnung_02.p_xrechnung.p_BG_00_INVOICE.p_liste_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS;
                 }
+                // only the entries with a file name, as cls_rechnung lists them in p_dt_enthaltene_dateien (row i = entry i)
+                if (gr_liste_zugferd_bg_24_2020 != null) { gr_liste_zugferd_bg_24_2020 = gr_liste_zugferd_bg_24_2020.FindAll(l_bg_24 => !string.IsNullOrEmpty(l_bg_24.attached_document_filename) || !string.IsNullOrEmpty(l_bg_24.zgf_attached_document_dateiname)); }
 
                 gr_dialog_richtung = null;
                 gr_dialog_richtung = new FolderBrowserDialog();

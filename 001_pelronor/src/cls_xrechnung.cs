@@ -1020,17 +1020,17 @@ namespace pelronor
                     }
                     else if (xml_node_list.Count == 1)
                     {
-                        // nodes_parent(//cac:PartyName//cbc:Name")
+                        // BT-27 nodes_parent(//cac:PartyLegalEntity//cbc:RegistrationName")
+                        // datentype: text
+                        // regel: 1
+                        // default: CII = SellerTradeParty - Name
+                        p_BG_00_INVOICE.BG_04_SELLER.name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyLegalEntity//cbc:RegistrationName", 1, false);
+
+                        // BT-28 nodes_parent(//cac:PartyName//cbc:Name")
                         // datentype: text
                         // regel: 0..1
                         // default: CII = SellerTradeParty - SpecifiedLegalOrganization - TradingBusinessName
-                        p_BG_00_INVOICE.BG_04_SELLER.name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyName//cbc:Name", 1, false);
-
-                        // nodes_parent(//cac:PartyLegalEntity//cbc:RegistrationName")
-                        // datentype: text
-                        // regel: 0..1
-                        // default: CII = SellerTradeParty - Name
-                        p_BG_00_INVOICE.BG_04_SELLER.trading_name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyLegalEntity//cbc:RegistrationName", 1, false);
+                        p_BG_00_INVOICE.BG_04_SELLER.trading_name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyName//cbc:Name", 1, false);
 
                         
                         xml_node_list_identifier = null;
@@ -1279,17 +1279,17 @@ namespace pelronor
                     }
                     else if (xml_node_list.Count == 1)
                     {
-                        // nodes_parent(//cac:PartyName//cbc:Name")
+                        // BT-44 nodes_parent(//cac:PartyLegalEntity//cbc:RegistrationName")
                         // datentype: text
                         // regel: 1
                         // default: CII = ApplicableHeaderTradeAgreement - BuyerTradeParty - Name
-                        p_BG_00_INVOICE.BG_07_BUYER.name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyName//cbc:Name", 1, false);
+                        p_BG_00_INVOICE.BG_07_BUYER.name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyLegalEntity//cbc:RegistrationName", 1, false);
 
-                        // nodes_parent(//cac:PartyLegalEntity//cbc:RegistrationName")
+                        // BT-45 nodes_parent(//cac:PartyName//cbc:Name")
                         // datentype: text
                         // regel: 0..1
                         // default: CII = ApplicableHeaderTradeAgreement - BuyerTradeParty - SpecifiedLegalOrganization - TradingBusinessName
-                        p_BG_00_INVOICE.BG_07_BUYER.trading_name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyLegalEntity//cbc:RegistrationName", 1, false);
+                        p_BG_00_INVOICE.BG_07_BUYER.trading_name = xml_analyse.p_f_analyse(document_reference + "//cac:PartyName//cbc:Name", 1, false);
 
                         xml_node_list_identifier = null;
 

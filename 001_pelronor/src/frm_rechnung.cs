@@ -247,6 +247,8 @@ namespace pelronor
                 ppc_vorschau.Visible = false;
                 ts_vorschau.Visible = false;
                 pnl_rechnung.Visible = true;
+                // Mono dropped the scroll bars of the hidden panel: laid out again as on opening.
+                pnl_rechnung.PerformLayout();
                 if (l_tsmi != null) { l_tsmi.Checked = false; }
                 return;
             }
