@@ -298,6 +298,8 @@ namespace pelronor.Tests
                 string l_angezeigt = pr_f_csv_text(l_viewer.p_rechnung_02);
                 Assert.Contains("UBL Lieferant GmbH", l_angezeigt);
                 Assert.Contains("UBL Kunde AG", l_angezeigt);
+                // BT-44 only in cac:PartyLegalEntity/cbc:RegistrationName is the buyer name (no BR-7)
+                Assert.Equal("UBL Kunde AG", l_viewer.p_rechnung_02.p_xrechnung.p_BG_00_INVOICE.BG_07_BUYER.name);
                 Assert.Contains("Bohrmaschine Viewer", l_angezeigt);
                 Assert.Contains("Fachbuch Viewer", l_angezeigt);
                 Assert.Contains("270,10", l_angezeigt);
@@ -430,12 +432,28 @@ namespace pelronor.Tests
             frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
             try
             {
+                // scrolled to the end of the invoice (the totals) before and again after the preview
+                Panel l_pnl = (Panel)l_viewer.Controls.Find("pnl_rechnung", true)[0];
+                Func<bool> l_f_ende_erreicht = () =>
+                {
+                    bool l_ende = false;
+                    pr_v_hauptfenster_wartet(() => pr_fixture.p_v_im_ui_thread(l_viewer, () =>
+                    {
+                        l_pnl.AutoScrollPosition = new System.Drawing.Point(0, 100000);
+                        l_ende = l_pnl.VerticalScroll.Visible && l_pnl.Controls.Find("pb_rechnung", false)[0].Bottom <= l_pnl.ClientSize.Height;
+                    }));
+                    return l_ende;
+                };
+                Assert.True(l_f_ende_erreicht());
                 pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_druck_vorschau);
 
                 Assert.True(TestStart.p_f_warten(() => l_viewer.p_anz_seiten_letzter_druck > 0));
                 ToolStripMenuItem l_rechnung = (ToolStripMenuItem)l_viewer.MainMenuStrip.Items["mnu_rechnung"];
                 Assert.True(l_rechnung.DropDownItems["mnu_drucken"].Enabled);
                 Assert.NotNull(l_rechnung.DropDownItems["mnu_drucken_windows_standard_drucker"]);
+
+                pr_v_hauptfenster_wartet(() => pr_v_menue(l_viewer, cls_menue_events_ml.p_v_ml_druck_vorschau));
+                Assert.True(l_f_ende_erreicht(), "Nach der Druckvorschau laesst sich die Rechnung nicht bis zu den Summen rollen.");
             }
             finally { pr_v_schliessen(l_viewer); }
         }
@@ -522,6 +540,7 @@ namespace pelronor.Tests
                     pr_fixture.p_v_im_ui_thread(l_liste, () => { l_erste_datei = l_dgv.Rows.Count > 0 ? Convert.ToString(l_dgv.Rows[0].Cells[0].Value) : null; });
                     return l_erste_datei != null;
                 });
+                // viewer_ubl.xml has a reference without a file (LS-4711) before the attachment
                 Assert.Equal("anhang_viewer.txt", l_erste_datei);
 
                 // "Speichern ..." with the folder the dialog offers: the folder of the invoice.
@@ -544,6 +563,19 @@ namespace pelronor.Tests
             Assert.True(TestStart.p_f_warten(() => l_viewer.IsDisposed || !l_viewer.Visible));
             Assert.True(TestStart.p_f_warten(() => !pr_fixture.p_frm_bedienung.p_lbo_rechnungen.Items.Cast<string>().Contains(l_datei)));
             Assert.DoesNotContain(cls_statics.p_eigenschaften.p_liste_geladene_rechnung_02, r => r.p_xml_datei == l_datei);
+        }
+
+        /// <summary>
+        /// Runs l_aktion while the main window's thread waits: Mono's scrolling of the viewer waits
+        /// for an X event that the main window's thread may take first.
+        /// </summary>
+        private void pr_v_hauptfenster_wartet(Action l_aktion)
+        {
+            ManualResetEvent l_wartet = new ManualResetEvent(false);
+            ManualResetEvent l_weiter = new ManualResetEvent(false);
+            pr_fixture.p_frm_bedienung.BeginInvoke((MethodInvoker)delegate () { l_wartet.Set(); l_weiter.WaitOne(30000); });
+            l_wartet.WaitOne(10000);
+            try { l_aktion(); } finally { l_weiter.Set(); }
         }
     }
 }
