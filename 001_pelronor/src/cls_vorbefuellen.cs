@@ -1856,6 +1856,8 @@ namespace pelronor
 					_feldname = string.Empty;
 					_feldname = _klassenname.Substring(4) + "_tb_" + "identifier";
 
+					// die Bindung des Feldes setzt beim ersten Anzeigen den Wert der Firma ein (Mono)
+					l_BG_99_COMPANY.identifier = _sb_identifier;
 					if (l_frm_rechnung_erstellen_03.p_dic_aller_uc_textbox_text.ContainsKey(_feldname))
 					{
 						l_frm_rechnung_erstellen_03.p_dic_aller_uc_textbox_text[_feldname].Text = _sb_identifier;

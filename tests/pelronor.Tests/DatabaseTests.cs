@@ -450,6 +450,11 @@ namespace pelronor.Tests
             pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_04_SELLER, l_spalte_name, l_verkaeufer);
             Assert.Equal(l_verkaeufer, l_frm.p_BG_00_INVOICE.BG_04_SELLER.name);
             Assert.Equal(l_archiviert.BG_04_SELLER.BG_POSTAL_ADDRESS.city, l_frm.p_BG_00_INVOICE.BG_04_SELLER.BG_POSTAL_ADDRESS.city);
+            // a seller with an identifier: shown and ticked as "neu von" does
+            cls_BG_99_COMPANY l_mit_kennung = p_f_invoice(pr_fixture.p_rechnungen[1]).BG_04_SELLER;
+            pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_04_SELLER, l_spalte_name, l_mit_kennung.name);
+            Assert.True(l_frm.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["identifier"].Checked);
+            Assert.Equal(l_mit_kennung.p_liste_identifier[0].identifier, CreateTests.p_f_suchen(l_frm.p_tabpage_BG_04_SELLER, l_c => l_c.Name == "tb_identifier").Text);
             pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_07_BUYER, l_spalte_name, l_archiviert.BG_07_BUYER.name);
 
             // saved as XRechnung (messages confirmed, the save dialog given the path) the file holds what the database filled in
@@ -470,17 +475,12 @@ namespace pelronor.Tests
                 Assert.True(cls_rechnung_erstellen.p_f_rechnung_erstellen_v1(l_frm, pc_enum.xml_speichern_format.XRechnung));
             }
             string l_xml = File.ReadAllText(l_ziel);
-            foreach (string l_wert in new[] { l_archiviert.BG_04_SELLER.electronic_address.identifier, l_archiviert.BG_04_SELLER.legal_registration_identifier.identifier,
-                l_archiviert.BG_04_SELLER.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_2 })
+            foreach (string l_wert in new[] { l_mit_kennung.electronic_address.identifier, l_mit_kennung.legal_registration_identifier.identifier,
+                l_mit_kennung.p_liste_identifier[0].identifier, l_mit_kennung.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_2 })
             {
                 Assert.False(string.IsNullOrEmpty(l_wert));
                 Assert.Contains(l_wert, l_xml);
             }
-            // a seller with an identifier: shown and ticked as "neu von" does
-            cls_BG_99_COMPANY l_mit_kennung = p_f_invoice(pr_fixture.p_rechnungen[1]).BG_04_SELLER;
-            pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_04_SELLER, l_spalte_name, l_mit_kennung.name);
-            Assert.True(l_frm.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["identifier"].Checked);
-            Assert.Equal(l_mit_kennung.p_liste_identifier[0].identifier, CreateTests.p_f_suchen(l_frm.p_tabpage_BG_04_SELLER, l_c => l_c.Name == "tb_identifier").Text);
 
             // article: the line tab's database search opens the line dialog with the article
             pr_v_aus_datenbank_uebernehmen(l_frm, l_frm.p_tabpage_BG_25_INVOICE_LINE, l_spalte_name, l_artikel);
