@@ -610,6 +610,7 @@ namespace pelronor.Tests
                     TabPage l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_04_SELLER");
                     Assert.Equal("Vorlage Handel GmbH", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_name").Text));
                     Assert.Equal("Altstadt", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_city").Text));
+                    Assert.Equal("4000001999997", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_identifier").Text));
                     l_tp = pr_f_tabpage_zeigen(l_frm, "cls_BG_07_BUYER");
                     Assert.Equal("Kunde Neustadt KG", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_name").Text));
                     Assert.Equal("20095", p_f_ui(l_frm, () => p_f_suchen(l_tp, c => c.Name == "tb_post_code").Text));
