@@ -351,24 +351,7 @@ namespace pelronor.Tests
 
                 // save it as a file: in the save dialog (Mono's own form, modal in the search window's thread) the target is typed in and accepted
                 string l_ziel = Path.Combine(pr_fixture.p_ordner, "gespeichert_" + l_nummer + ".xml");
-                Assert.True(pr_f_im_suchfenster(l_frm, () =>
-                {
-                    using (System.Windows.Forms.Timer l_timer = new System.Windows.Forms.Timer { Interval = 100 })
-                    {
-                        l_timer.Tick += (l_s, l_e) =>
-                        {
-                            Form l_dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(l_f => l_f.Modal && l_f.GetType().Assembly == typeof(Form).Assembly);
-                            if (l_dialog == null) return;
-                            l_timer.Stop();
-                            Func<Control, IEnumerable<Control>> l_alle = null;
-                            l_alle = l_c => l_c.Controls.Cast<Control>().SelectMany(l_k => new[] { l_k }.Concat(l_alle(l_k)));
-                            l_alle(l_dialog).OfType<ComboBox>().First(l_cb => l_cb.Text.EndsWith(".xml")).Text = l_ziel;
-                            ((Button)l_dialog.AcceptButton).PerformClick();
-                        };
-                        l_timer.Start();
-                        return l_frm.p_f_rechnung_speichern_unter();
-                    }
-                }));
+                Assert.True(pr_f_im_suchfenster(l_frm, () => pr_f_mit_speicherdialog(l_ziel, l_frm.p_f_rechnung_speichern_unter)));
                 Assert.Contains(l_nummer, File.ReadAllText(l_ziel));
             }
 
@@ -405,6 +388,29 @@ namespace pelronor.Tests
         /// in the invoice form: the database search of the selected tab, then the row whose column has the value
         /// is taken over ("Übernehmen") in the search window's thread
         /// </summary>
+        /// <summary>
+        /// Runs l_aktion in this thread while a timer of this thread confirms the program's messages, types l_ziel
+        /// into the save dialog (Mono's own form, modal in this thread) and accepts it.
+        /// </summary>
+        private static bool pr_f_mit_speicherdialog(string l_ziel, Func<bool> l_aktion)
+        {
+            using (System.Windows.Forms.Timer l_timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                l_timer.Tick += (l_s, l_e) =>
+                {
+                    Form l_dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(l_f => l_f.Modal && l_f.Visible && !l_f.InvokeRequired);
+                    if (l_dialog == null) return;
+                    if (l_dialog.GetType().Assembly != typeof(Form).Assembly) { l_dialog.DialogResult = DialogResult.OK; return; }
+                    l_timer.Stop();
+                    CreateTests.p_f_suchen(l_dialog, l_c => l_c.GetType() == typeof(ComboBox) && ((ComboBox)l_c).DropDownStyle != ComboBoxStyle.DropDownList).Text = l_ziel;
+                    ((Button)l_dialog.AcceptButton).PerformClick();
+                    l_timer.Start();
+                };
+                l_timer.Start();
+                return l_aktion();
+            }
+        }
+
         private static void pr_v_aus_datenbank_uebernehmen(frm_rechnung_erstellen l_frm, TabPage l_tab, string l_spalte, string l_wert)
         {
             l_frm.p_tabs.SelectedTab = l_tab;
@@ -459,21 +465,7 @@ namespace pelronor.Tests
 
             // saved as XRechnung (messages confirmed, the save dialog given the path) the file holds what the database filled in
             string l_ziel = Path.Combine(pr_fixture.p_ordner, "aus_datenbank.xml");
-            using (System.Windows.Forms.Timer l_timer = new System.Windows.Forms.Timer { Interval = 100 })
-            {
-                l_timer.Tick += (l_s, l_e) =>
-                {
-                    Form l_dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(l_f => l_f.Modal && l_f.Visible && !l_f.InvokeRequired);
-                    if (l_dialog == null) return;
-                    if (l_dialog.GetType().Assembly != typeof(Form).Assembly) { l_dialog.DialogResult = DialogResult.OK; return; }
-                    l_timer.Stop();
-                    CreateTests.p_f_suchen(l_dialog, l_c => l_c.GetType() == typeof(ComboBox) && ((ComboBox)l_c).DropDownStyle != ComboBoxStyle.DropDownList).Text = l_ziel;
-                    ((Button)l_dialog.AcceptButton).PerformClick();
-                    l_timer.Start();
-                };
-                l_timer.Start();
-                Assert.True(cls_rechnung_erstellen.p_f_rechnung_erstellen_v1(l_frm, pc_enum.xml_speichern_format.XRechnung));
-            }
+            Assert.True(pr_f_mit_speicherdialog(l_ziel, () => cls_rechnung_erstellen.p_f_rechnung_erstellen_v1(l_frm, pc_enum.xml_speichern_format.XRechnung)));
             string l_xml = File.ReadAllText(l_ziel);
             foreach (string l_wert in new[] { l_mit_kennung.electronic_address.identifier, l_mit_kennung.legal_registration_identifier.identifier,
                 l_mit_kennung.p_liste_identifier[0].identifier, l_mit_kennung.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_1, l_archiviert.BG_07_BUYER.BG_POSTAL_ADDRESS.address_line_2 })
