@@ -243,7 +243,7 @@ namespace pelronor
                         if (h_analyse_bg == true)
                         {
                             p_liste_BG_17_CREDIT_TRANSFERS.Add(h_bg_credit_transfer);
-                            cls_xml_code.p_v_xml_node_aus_liste_loeschen(h_analyse_bg, h_liste_nodes, h_node);
+                            cls_xml_code.p_v_xml_node_aus_liste_loeschen(h_analyse_bg, h_liste_nodes, h_node_7);
                         }
                     }
                 }
@@ -267,7 +267,7 @@ namespace pelronor
                             if (h_analyse_bg == true)
                             {
                                 p_liste_BG_17_CREDIT_TRANSFERS.Add(h_bg_credit_transfer);
-                                cls_xml_code.p_v_xml_node_aus_liste_loeschen(h_analyse_bg, h_liste_nodes, h_node);
+                                cls_xml_code.p_v_xml_node_aus_liste_loeschen(h_analyse_bg, h_liste_nodes, h_node_7);
                             }
                         }
                     }
