@@ -114,6 +114,8 @@ namespace pelronor
                     zgf_iban_id = cls_xml_analyse.p_f_string_aus_nodes_identisch_v1(ref h_liste_nodes, "ibanid", true);
                     cls_code_spez.p_v_listen_eintrag(84, 1, nameof(zgf_iban_id), zgf_iban_id, "ibanid", false);
                 }
+
+                h_bt_found = string.IsNullOrEmpty(account_name) == false || string.IsNullOrEmpty(zgf_iban_id) == false;
             }
             h_byte = 0;
 
