@@ -57,8 +57,8 @@ namespace pelronor
         public const uint VK_RETURN = 0x0D;
         
         
-        public const uint TVM_GET_EXTENDED_STYLE = 0x112C;  // s.a. https://learn.microsoft.com/en-us/windows/win32/controls/tvm-getextendedstyle
-        public const uint TVM_SET_EXTENDED_STYLE = 0x112D;  // s.a. https://learn.microsoft.com/en-us/windows/win32/controls/tvm-setextendedstyle
+        public const uint TVM_GET_EXTENDED_STYLE = 0x112D;  // s.a. https://learn.microsoft.com/en-us/windows/win32/controls/tvm-getextendedstyle
+        public const uint TVM_SET_EXTENDED_STYLE = 0x112C;  // s.a. https://learn.microsoft.com/en-us/windows/win32/controls/tvm-setextendedstyle
 
         public const uint TVS_EX_DOUBLEBUFFER = 0x0004;  // s.a. https://learn.microsoft.com/en-us/windows/win32/controls/tree-view-extended-styles
 
@@ -67,7 +67,7 @@ namespace pelronor
 
 
         public const uint RDW_INVALIDATE = 0x0001;  // s.a. https://learn.microsoft.com/en-us/windows/win32/api/winuser/nf-winuser-redrawwindow?redirectedfrom=MSDN
-        public const uint RDW_ALLCHILDREN = 0x000B;  // s.a. https://learn.microsoft.com/en-us/windows/win32/api/winuser/nf-winuser-redrawwindow?redirectedfrom=MSDN
+        public const uint RDW_ALLCHILDREN = 0x0080;  // s.a. https://learn.microsoft.com/en-us/windows/win32/api/winuser/nf-winuser-redrawwindow?redirectedfrom=MSDN
         public const uint RDW_UPDATENOW = 0x0100;  // s.a. https://learn.microsoft.com/en-us/windows/win32/api/winuser/nf-winuser-redrawwindow?redirectedfrom=MSDN
         public const uint RDW_ERASE = 0x0004;  // kann noch kurz zu sehen sein - RDW_ERASE muss danach zwingend folgen (unmittelbar!!)
 
@@ -123,6 +123,7 @@ namespace pelronor
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         internal static extern int SHFileOperation(ref SHFILEOPSTRUCT fileoperation);
 
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         internal struct SHFILEOPSTRUCT
         {
             private IntPtr hwnd;
@@ -138,7 +139,7 @@ namespace pelronor
 
         private const int FO_DELETE = 3;
         private const int FOF_ALLOWUNDO = 0x40;
-        private const int FOF_NOERRORUI = 0x0040;
+        private const int FOF_NOERRORUI = 0x0400;
         private const int FOF_NOCONFIRMATION = 0x0010;
 
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true, ThrowOnUnmappableChar = true, BestFitMapping = false)]
