@@ -799,7 +799,7 @@ namespace pelronor
       lo_liste[3].p_xrechnung = "cbc:InvoiceTypeCode";
       lo_liste[4].p_xrechnung = "";
       lo_liste[5].p_xrechnung = "cbc:DocumentCurrencyCode";
-      lo_liste[6].p_xrechnung = "cbc:axCurrencyCode";
+      lo_liste[6].p_xrechnung = "cbc:TaxCurrencyCode";
       lo_liste[7].p_xrechnung = "cbc:TaxPointDate";
       // Index 8 uses a two-step path inside cac:InvoicePeriod. That is the same aggregate that
       // indexes 73 and 74 use for the period start and end.
@@ -811,8 +811,8 @@ namespace pelronor
       // cbc:SalesOrderID.
       lo_liste[11].p_xrechnung = "cac:ProjectReference//cbc:ID";
       lo_liste[12].p_xrechnung = "cac:ContractDocumentReference//cbc:ID";
-      lo_liste[13].p_xrechnung = "cac:InvoiceDocumentReference//cbc:ID";
-      lo_liste[14].p_xrechnung = "cac:InvoiceDocumentReference//cbc:SalesOrderID";
+      lo_liste[13].p_xrechnung = "cac:OrderReference//cbc:ID";
+      lo_liste[14].p_xrechnung = "cac:OrderReference//cbc:SalesOrderID";
       lo_liste[15].p_xrechnung = "cac:ReceiptDocumentReference//cbc:ID";
       lo_liste[16].p_xrechnung = "cac:DespatchDocumentReference//cbc:ID";
       lo_liste[17].p_xrechnung = "cac:OriginatorDocumentReference//cbc:ID";
@@ -941,13 +941,13 @@ namespace pelronor
       // line-level terms from the document-level ones above.
       lo_liste[126].p_xrechnung = "cac:InvoiceLine//cbc:ID";
       lo_liste[127].p_xrechnung = "cac:InvoiceLine//cbc:Note";
-      lo_liste[128].p_xrechnung = "cac:InvoiceLine//DocumentReference//cbc:ID";
+      lo_liste[128].p_xrechnung = "cac:InvoiceLine//cac:DocumentReference//cbc:ID";
       // Indexes 129 and 130 point at the same element. The table does not say which part of that
       // element the quantity fills and which part the unit code fills.
       lo_liste[129].p_xrechnung = "cac:InvoiceLine//cbc:InvoicedQuantity";
       lo_liste[130].p_xrechnung = "cac:InvoiceLine//cbc:InvoicedQuantity";
       lo_liste[131].p_xrechnung = "cac:InvoiceLine//cbc:LineExtensionAmount";
-      lo_liste[132].p_xrechnung = "cac:InvoiceLine//OrderLineReference//cbc:LineID";
+      lo_liste[132].p_xrechnung = "cac:InvoiceLine//cac:OrderLineReference//cbc:LineID";
       lo_liste[133].p_xrechnung = "cac:InvoiceLine//cbc:AccountingCost";
       lo_liste[134].p_xrechnung = "cac:InvoiceLine//cac:InvoicePeriod//cbc:StartDate";
       lo_liste[135].p_xrechnung = "cac:InvoiceLine//cac:InvoicePeriod//cbc:EndDate";
