@@ -130,6 +130,14 @@ namespace pelronor
                     if (xml_node != null)
                     {
                         cls_meldungen.p_v_hier_noch_mal_pruefen();
+                        sub_node_list = null;
+                        sub_node_list = cls_xml_analyse.p_f_liste_xml_nodes_aus_node(xml_node);
+                        this.tax_representative_vat_identifier =
+                          cls_xml_analyse.p_f_string_aus_nodes_contains_v1
+                          (ref sub_node_list, "id", true);
+                        wert = tax_representative_vat_identifier;
+                        cls_code_spez.p_v_listen_eintrag
+                          (63, 1, "tax_representative_vat_identifier", wert, "id", false);
                     }
                 }
                 if (string.IsNullOrEmpty(this.tax_representative_vat_identifier))
