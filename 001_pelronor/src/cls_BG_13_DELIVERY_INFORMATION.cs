@@ -293,13 +293,13 @@ namespace pelronor
                 {
                     cls_meldungen.p_v_erreicht();
                     BG_14_INVOICING_PERIOD.start_date = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_liste_nodes, "startdate");
-                    cls_code_spez.p_v_listen_eintrag(70, 1, "start_date", BG_14_INVOICING_PERIOD.start_date, "startdate", true);
+                    cls_code_spez.p_v_listen_eintrag(73, 1, "start_date", BG_14_INVOICING_PERIOD.start_date, "startdate", true);
                 }
                 if (string.IsNullOrEmpty(BG_14_INVOICING_PERIOD.end_date))
                 {
                     cls_meldungen.p_v_erreicht();
                     BG_14_INVOICING_PERIOD.end_date = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_liste_nodes, "enddate");
-                    cls_code_spez.p_v_listen_eintrag(70, 1, "end_date", BG_14_INVOICING_PERIOD.end_date, "enddate", true);
+                    cls_code_spez.p_v_listen_eintrag(74, 1, "end_date", BG_14_INVOICING_PERIOD.end_date, "enddate", true);
                 }
 
                 if (!string.IsNullOrEmpty(party_name) || !string.IsNullOrEmpty(actual_delivery_date)) { l_b_ret = true; }
