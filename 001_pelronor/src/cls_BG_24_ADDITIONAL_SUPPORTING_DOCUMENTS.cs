@@ -515,7 +515,7 @@ namespace pelronor
         if (string.IsNullOrEmpty(zgf_reference_type_code))
         {
           zgf_reference_type_code = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_xml_nodes, "referencetypecode", true);
-          cls_code_spez.p_v_listen_eintrag(18, l_index, "zgf_type_code", zgf_type_code, "referencetypecode");
+          cls_code_spez.p_v_listen_eintrag(18, l_index, "zgf_reference_type_code", zgf_reference_type_code, "referencetypecode");
         }
         #endregion zgf_reference_type_code 
 
