@@ -69,7 +69,7 @@ namespace pelronor
                 l_value_kons_decimal = cls_konvertierung.p_f_zahl_text_korrigieren_fuer_bg_variable(value);
                 pr_quantity = l_value_kons_decimal;
                 bits_quantity_dec = cls_konvertierung.p_f_convert_to_decimal_v1(value);
-                cls_typ_quantity bits_quantity_quantity = new cls_typ_quantity(value);
+                bits_quantity_quantity = new cls_typ_quantity(value);
             }
         }
         internal decimal bits_quantity_dec
