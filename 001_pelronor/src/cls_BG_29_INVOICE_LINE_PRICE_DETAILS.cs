@@ -557,7 +557,7 @@ namespace pelronor
                                         // 'quelle; ZUGFeRD_1p0_Extended.pdf, S. 134
                                         this.price_base_quant_unit_meas_code = cls_xml_code.p_f_quantity_unit_code_auslesen(xmlNode_02);
                                         this.price_base_quant_unit_meas_code = this.price_base_quant_unit_meas_code.Replace("\"", string.Empty);
-                                        cls_code_spez.p_v_listen_eintrag((int)BT.BT_150, 1, "price_base_quant_unit_meas_code", this.price_base_quant_unit_meas_code, "unitcode", false);
+                                        cls_code_spez.p_v_listen_eintrag((int)BT.BT_150, l_parent_index, "price_base_quant_unit_meas_code", this.price_base_quant_unit_meas_code, "unitcode", false);
                                     }
                                 }
                             }
@@ -600,8 +600,8 @@ namespace pelronor
                     {
                         // 30.09.2021:
                         // null bedeutet keine Abweichung von der Ursprungsmaßeinheit
-                        this.price_base_quant_unit_meas_code = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref listexmlNode_01, "chargeindicator", true);
-                        cls_code_spez.p_v_listen_eintrag((int)BT.BT_150, l_parent_index, "price_base_quant_unit_meas_code", this.price_base_quant_unit_meas_code, "chargeindicator", true);
+                        bits_indicator = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref listexmlNode_01, "chargeindicator", true);
+                        cls_code_spez.p_v_listen_eintrag(999, l_parent_index, "l_indicator", bits_indicator, "chargeindicator", true);
                     }
 
                     // daten auslesen
