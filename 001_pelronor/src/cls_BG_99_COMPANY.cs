@@ -296,6 +296,7 @@ namespace pelronor
                                     l_temp = l_temp.Substring(0, l_pos);
                                     }
                                 }
+                            bits_zgf_electronic_address_schemeid = cls_enum_code.p_f_text_in_enum<ElectronicAddressSchemeIdentifiers>(l_temp, bits_zgf_electronic_address_schemeid);
                             }//if (l_compare.Contains("uriid schemeid"))
 
                         if (!String.IsNullOrEmpty(zgf_uri_universal_communication))
@@ -404,7 +405,7 @@ namespace pelronor
                             name = l_liste_nodes[0].InnerText;
                             cls_code_spez.p_v_listen_eintrag(27, 1, "name", name, "nur eine xmlnode", false);
                             if (!String.IsNullOrEmpty(name))
-                                { l_liste_nodes.RemoveAt(0); }
+                                { l_liste_nodes.RemoveAt(0); l_erfolgreich = true; }
 
                             break;
                             }//if (l_liste_nodes[0].NodeType == XmlNodeType.Text)
