@@ -482,7 +482,7 @@ namespace pelronor
                 v_uebergabe_elemente.p_tlp = pr_frm_rechnung_erstellen_03.p_tlp_BG_16_PAYMENT_INSTRUCTION_BG_17;
                 // IBAN and BIC both bind a property named identifier, but on different sub-objects
                 // of the transfer. Each gets its own TreeNode named after its sub-object.
-                v_uebergabe_elemente.p_binding_objekt = pr_frm_rechnung_erstellen_03.p_BG_17_CREDIT_TRANSFER.account_identifier;
+                v_uebergabe_elemente.p_binding_objekt = pr_frm_rechnung_erstellen_03.p_BG_17_CREDIT_TRANSFER?.account_identifier;
                 v_uebergabe_elemente.p_binding_variablenname = "identifier";
                 v_treenode = null;
                 v_treenode = new TreeNode();
@@ -503,7 +503,7 @@ namespace pelronor
                 v_uebergabe_elemente = null;
                 v_uebergabe_elemente = new cls_uebergabe_elemente();
                 v_uebergabe_elemente.p_tlp = pr_frm_rechnung_erstellen_03.p_tlp_BG_16_PAYMENT_INSTRUCTION_BG_17;
-                v_uebergabe_elemente.p_binding_objekt = pr_frm_rechnung_erstellen_03.p_BG_17_CREDIT_TRANSFER.service_provider_identifier;
+                v_uebergabe_elemente.p_binding_objekt = pr_frm_rechnung_erstellen_03.p_BG_17_CREDIT_TRANSFER?.service_provider_identifier;
                 v_uebergabe_elemente.p_binding_variablenname = "identifier";
                 v_treenode = null;
                 v_treenode = new TreeNode();
