@@ -461,7 +461,9 @@ namespace pelronor {
                                 }
                             }
 
-                            p_BG_00_INVOICE.payment_due_date = String.Format("{0:yyyyMMdd}", pl_datetime_01);
+                            if (pl_datetime_01 != new DateTime()) {
+                                p_BG_00_INVOICE.payment_due_date = String.Format("{0:yyyyMMdd}", pl_datetime_01);
+                            }
                         }
 
                         if (String.IsNullOrEmpty(p_BG_00_INVOICE.payment_due_date)) {
