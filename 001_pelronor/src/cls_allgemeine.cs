@@ -96,7 +96,7 @@ namespace pelronor
                     v_texte = System.Text.RegularExpressions.Regex.Split(v_werte_string, "\r\n");
                     v_texte_anzahl = 0;
                     v_texte_anzahl = v_texte.Length;
-                    if (v_texte_anzahl > 1)
+                    if (v_texte_anzahl > 1 && v_max_laenge == 0)
                         v_max_suchtext = string.Empty;
                     for (i2 = 0; i2 < v_texte_anzahl; i2++)
                     {
@@ -342,6 +342,8 @@ namespace pelronor
                 }
                 cls_msgbox.p_f_std_msgbox_information_ok("Es wurde kein Verzeichnis ausgewählt.", true, null);
             }
+            if (v_folder_dlg != null)
+                v_folder_dlg.Dispose();
             #pragma warning disable CS0219
             v_ablauf = 0;
             #pragma warning restore CS0219
@@ -538,6 +540,7 @@ namespace pelronor
                 v_rückgabe = v_saveFileDialog.FileName;
                 cls_statics.p_eigenschaften.p_letzter_ordner = new System.IO.FileInfo(v_saveFileDialog.FileName).DirectoryName;
             }
+            v_saveFileDialog.Dispose();
             return v_rückgabe;
         }
 
