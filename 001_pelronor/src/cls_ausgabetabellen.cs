@@ -63,6 +63,7 @@ namespace pelronor
 			int v_count = 0;
 			string[] v_return = null;
 			v_return = null;
+			pr_zuschlaege_summe = decimal.Zero;
 			if (
 					(l_BG_00_INVOICE.p_liste_BG_21_DOCUMENT_LEVEL_CHARGES.Count > 0) ||
 					(l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_charges_on_document_level_dec != decimal.Zero)
@@ -124,6 +125,7 @@ namespace pelronor
 			int v_count = 0;
 			string[] v_return = null;
 			v_return = null;
+			pr_abschlaege_summe = decimal.Zero;
 			if (
 					(l_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES.Count > 0) ||
 					(l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_allowances_on_document_level_dec != decimal.Zero)
@@ -171,7 +173,7 @@ namespace pelronor
 							}
 							else
 							{
-								pr_abschlaege_summe = pr_abschlaege_summe + l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_allowances_on_document_level_dec;
+								pr_abschlaege_summe = pr_abschlaege_summe - l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_allowances_on_document_level_dec;
 							}
 						}
 						else
@@ -334,16 +336,15 @@ namespace pelronor
 					if (v_count > 0)
 					{
 						cls_statics.p_eigenschaften.p_dummy = "TODO";
+						decimal v_dec_mwst_summe = 0;
 						foreach (cls_BG_23_VAT_BREAKDOWN l_BG_23_VAT_BREAKDOWN in l_BG_00_INVOICE.p_liste_BG_23_VAT_BREAKDOWNS)
 						{
 							foreach (cls_BG_99_TAX_SUB_TOTAL l_BG_99_TAX_TOTAL in l_BG_23_VAT_BREAKDOWN.p_liste_TAX_SUB_TOTALS)
 							{
 								if (l_BG_99_TAX_TOTAL.bits_category_tax_amount_dec != decimal.Zero)
 								{
-									if (string.IsNullOrEmpty(v_return[1]))
-									{
-										v_return[1] = cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_TOTAL.category_tax_amount);
-									} //if (string.IsNullOrEmpty(v_return[1])) {
+									v_dec_mwst_summe = v_dec_mwst_summe + l_BG_99_TAX_TOTAL.bits_category_tax_amount_dec;
+									v_return[1] = cls_konvertierung.p_f_decimal_als_string_zahl_formatierung_waehrung(v_dec_mwst_summe);
 								} //if (l_BG_99_TAX_TOTAL.bits_category_tax_amount_dec != decimal.Zero) {
 							} //foreach (cls_BG_99_TAX_SUB_TOTAL l_BG_99_TAX_TOTAL in l_BG_23_VAT_BREAKDOWN.p_liste_TAX_SUB_TOTALS) {
 						} //foreach (cls_BG_23_VAT_BREAKDOWN l_BG_23_VAT_BREAKDOWN in l_BG_00_INVOICE.p_liste_BG_23_VAT_BREAKDOWNS) {
@@ -773,7 +774,7 @@ namespace pelronor
 					}
 					else
 					{
-						v_row[v_hz] = System.Convert.ToString(l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_charges_on_document_level_dec * -1.0m);
+						v_row[v_hz] = System.Convert.ToString(l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.bits_sum_of_charges_on_document_level_dec);
 					}
 					if (cls_statics.p_eigenschaften.p_lite)
 					{
@@ -1515,7 +1516,7 @@ namespace pelronor
 						v_text = cls_texte.p_f_xml_text_aufbereiten(v_text);
 						v_text = "\"" + v_text + "\"";
 						cls_allgemeine.p_f_zeile_hinzufuegen(v_dt, new string[] { string.Empty, v_text }, 0);
-						if (v_i < pr_BG_00_INVOICE.p_liste_BG_01_INVOICE_NOTES.Count)
+						if (v_i < pr_BG_00_INVOICE.p_liste_BG_01_INVOICE_NOTES.Count - 1)
 						{
 							try
 							{
@@ -1526,7 +1527,7 @@ namespace pelronor
 							{
 								cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", v_feh));
 							}
-						} //if (v_i < pr_BG_00_INVOICE.p_liste_BG_01_INVOICE_NOTES.Count) {
+						} //if (v_i < pr_BG_00_INVOICE.p_liste_BG_01_INVOICE_NOTES.Count - 1) {
 						v_i = v_i + 1;
 					} //foreach (cls_BG_01_INVOICE_NOTE l_BG_01_INVOICE_NOTE in pr_BG_00_INVOICE.p_liste_BG_01_INVOICE_NOTES) {
 				} //if (v_count > 0) {
@@ -2026,6 +2027,7 @@ namespace pelronor
 				{
 					if (v_BG_23_VAT_BREAKDOWN.p_liste_TAX_SUB_TOTALS.Count == 0)
 					{
+						v_array_header = cls_allgemeine.p_f_neues_string_array_basierend_auf_den_spalten_der_tabelle(v_dt);
 						cls_statics.p_eigenschaften.p_dummy = "TODO";
 						v_text = string.Empty;
 						cls_statics.p_eigenschaften.p_dummy = "TODO";
@@ -2173,7 +2175,7 @@ namespace pelronor
 					{
 						//.xml-Datei wird im UI eingelesen, hier muss also nichts ausgegeben werden.
 					} //if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.attached_document_filename)) {
-					else if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.attached_document_mime_code))
+					else if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.attached_document_mime_code) && string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_attached_doc_mime_format))
 					{
 						continue;
 					} //if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.attached_document_mime_code)) {
@@ -2203,7 +2205,7 @@ namespace pelronor
 								v_dokumentenport_file_dateiname_datei = l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_attached_document_dateiname;
 							} //if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_attached_document_dateiname) == false) {
 						} //if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.attached_document_filename)) {
-						if (v_dokumentenport_file_dateiname == v_dokumentenport_file_mime)
+						if (string.IsNullOrEmpty(v_dokumentenport_file_dateiname))
 						{
 							if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_type_code) == false)
 							{
@@ -2213,7 +2215,7 @@ namespace pelronor
 									v_dokumentenport_file_dateiname = l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_type_code;
 								} //if (string.IsNullOrEmpty(v_dokumentenport_file_dateiname)) {
 							} //if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_type_code) == false) {
-						} //if (v_dokumentenport_file_dateiname == v_dokumentenport_file_mime) {
+						} //if (string.IsNullOrEmpty(v_dokumentenport_file_dateiname)) {
 						if (string.IsNullOrEmpty(v_dokumentenport_file_beschreibung))
 						{
 							if (string.IsNullOrEmpty(l_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_name) == false)
