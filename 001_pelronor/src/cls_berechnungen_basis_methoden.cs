@@ -455,7 +455,7 @@ namespace pelronor
                                 l_str_meldung = string.Empty;
                                 l_str_meldung = cls_texte.p_f_format_4_parameter(l_format, l_line_identifier, l_rw_dec2, l_line_net_amount, Math.Abs(l_rw_dec1));
                                 l_liste_fehlermeldungen.Add(l_str_meldung);
-                                if (l_rw_dec1 - (l_line_net_amount - l_rw_dec2) == decimal.Zero)
+                                if (l_rw_dec1 == l_mwst_summe_1)
                                 {
                                     l_unterschied_gefunden = true;
                                     l_zaehler_line_net_amount_unterschied++;
@@ -574,11 +574,11 @@ namespace pelronor
                             l_zeile = l_zeilen[l_z];
                             l_zaehler_positionen++;
                             l_preis = decimal.Zero;
-                            if (l_zeile["net_price"] != null)
+                            if (cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["net_price"], -1) != decimal.Zero)
                             {
                                 l_preis = cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["net_price"], -1);
                             }
-                            else if (l_zeile["gross_price"] != null)
+                            else if (cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gross_price"], -1) != decimal.Zero)
                             {
                                 l_preis = cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gross_price"], -1);
                             }
@@ -1298,8 +1298,8 @@ namespace pelronor
                                 l_meldung = cls_texte.p_f_format_4_parameter(l_ausgabe,
                                                                                   l_p_steuer_satz,
                                                                                   l_mwst_betrag,
-                                                                                  l_steuersatz.p_category_tax_amount_ausgelesen,
-                                                                                  l_steuersatz.p_category_tax_amount_ausgelesen - l_mwst_betrag);
+                                                                                  l_steuersatz.p_category_tax_amount_aus_vat_breakdown_ausgelesen,
+                                                                                  l_steuersatz.p_category_tax_amount_aus_vat_breakdown_ausgelesen - l_mwst_betrag);
                                 cls_loggen.p_f_meldung_loggen(l_meldung);
                             }
                         }
@@ -1590,7 +1590,7 @@ namespace pelronor
                 {
                     l_steuersatz = null;
                     l_steuersatz = l_rechnung_02.p_liste_steuersaetze[i];
-                    p_rw_dec += p_f_netto_summe_alle_positionen_berechnen(l_dt_positionen, l_steuersatz.p_mwst_satz);
+                    p_rw_dec += p_f_netto_summe_positionen_der_kategorie_berechnen(l_dt_positionen, l_steuersatz.p_tax_category_code_string, l_steuersatz.p_mwst_satz);
                 }
                 p_länge = 0;
                 l_totals.p_BT_106_Summe_aller_Positionen = decimal.Zero;
@@ -1647,7 +1647,7 @@ namespace pelronor
                         l_steuersatz = null;
                         l_steuersatz = l_rechnung_02.p_liste_steuersaetze[i];
                         p_rw_dec2 = decimal.Zero;
-                        p_rw_dec2 = p_f_netto_summe_alle_positionen_berechnen(l_dt_positionen, l_steuersatz.p_mwst_satz);
+                        p_rw_dec2 = p_f_netto_summe_positionen_der_kategorie_berechnen(l_dt_positionen, l_steuersatz.p_tax_category_code_string, l_steuersatz.p_mwst_satz);
                         foreach (cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES l_abschlag in l_BG_00_INVOICE.p_liste_BG_20_DOCUMENT_LEVEL_ALLOWANCES)
                         {
                             if ((l_abschlag.vat_category_code == l_steuersatz.p_tax_category_code_string)
@@ -2562,6 +2562,7 @@ namespace pelronor
                                     {
                                         break;
                                     }
+                                    l_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
                                 }
                             }
                             else if (l_format == "\"MwSt gesamt\"")
@@ -2683,6 +2684,7 @@ namespace pelronor
                                                 {
                                                     break;
                                                 }
+                                                l_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
                                             }
                                         }
                                     }
@@ -2724,6 +2726,19 @@ namespace pelronor
             p_z = 0;
             l_zeilen = null;
             l_zeile = null;
+            return p_funk_rw;
+        }
+
+        private static decimal p_f_netto_summe_positionen_der_kategorie_berechnen(DataTable l_dt_positionen, string l_kategorie, decimal l_mwst_satz)
+        {
+            decimal p_funk_rw = decimal.Zero;
+            string l_aufruf = "Ebene" + " = 0  AND "
+                      + "item_vat_rate" + " = " + cls_zahlen.p_f_decimal_to_string_v1(l_mwst_satz)
+                      + " AND ISNULL(item_vat_category_code, '') = '" + (l_kategorie ?? string.Empty).Replace("'", "''") + "'";
+            foreach (DataRow l_zeile in l_dt_positionen.Select(l_aufruf))
+            {
+                p_funk_rw += cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gesamt_netto_der_position_berechnet"], 2);
+            }
             return p_funk_rw;
         }
 
