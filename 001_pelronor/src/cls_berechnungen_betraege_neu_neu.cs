@@ -243,7 +243,7 @@ namespace pelronor
 
       if (cls_statics.p_eigenschaften.p_en_aktueller_ausfuehrung_modus != pc_enum.ausfuehrung_modus.speichern)
       {
-        if (pr_liste_fehlermeldungen.Count > 0)
+        if (pr_liste_fehlermeldungen != null && pr_liste_fehlermeldungen.Count > 0)
         {
           if (pr_rechnung_02.p_berechnungsfehler_hinweis_nicht_mehr_anzeigen == false)
           {
