@@ -18,6 +18,9 @@ namespace pelronor
             }
             set
             {
+                pr_amount_negativ =
+                !string.IsNullOrEmpty(value) && value.Contains("-");
+
                 value =
                 cls_texte.p_f_value_ohne_minus_zeichen(value);
 
@@ -34,6 +37,7 @@ namespace pelronor
         #region declaration
         #region texte
         private string pr_amount = null;
+        private bool pr_amount_negativ = false;
         /// <summary>
         /// Bei allowances: Der Nachlassbetrag ohne Umsatzsteuer.
         /// </summary>
@@ -1087,10 +1091,10 @@ ToLower().Contains("allowance"))
                 if (this.zgf_charge_indicator == "true")
                 {
                     #region negativer Betrag
-                    if (this.bits_amount_dec < decimal.Zero)
+                    if (this.pr_amount_negativ)
                     {
                         string l_text = null;
-                        l_text = "Dieser Zuschlag wurde mit einem negativen Vorzeichen angegeben: " + this.bits_amount_dec;
+                        l_text = "Dieser Zuschlag wurde mit einem negativen Vorzeichen angegeben: " + (-this.bits_amount_dec);
 
                         cls_msgbox.p_f_frm_msgbox_warnung_ok(l_text,true);
                     }
