@@ -287,6 +287,8 @@ namespace pelronor
             {
                 l_csv_text = null;
 
+                try
+                {
                 using (l_sw = new System.IO.StreamWriter(l_dateipfad, false, System.Text.Encoding.UTF8))
                 {
                     foreach (System.Data.DataRow l_dr in l_tabelle.Rows)
@@ -311,6 +313,12 @@ namespace pelronor
                         l_sw.WriteLine(l_text);
 
                     }
+                }
+                }
+                catch (System.Exception ex)
+                {
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", l_dummy));
+                    break;
                 }
 
                 l_ok = false;
