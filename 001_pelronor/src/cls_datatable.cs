@@ -628,6 +628,10 @@ namespace pelronor
                             pos_ss = pos_ss + 1;
                             pos_es = 0;
                             pos_es = s_cache.IndexOf("\"", pos_ss);
+                            if (pos_es < 0)
+                            {
+                                continue;
+                            }
                             Source_cache = s_cache.Substring(pos_ss, pos_es - pos_ss);
                             row[spalte] = Source_cache;
                         }
