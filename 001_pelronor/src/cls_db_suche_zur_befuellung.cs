@@ -350,6 +350,11 @@ namespace pelronor
 
                 #region start thread frm_datenbank_suche
 
+                if (gv_verwendung == pc_enum.tabellen_typ.none)
+                {
+                    break;
+                }
+
                 gv_thread_frm_datanbank_suche = null;
                 gv_thread_frm_datanbank_suche = new cls_thread_frm_datenbank_suche(gv_DataTable, l_frm_rechnung_erstellen_03, gv_verwendung);
 
