@@ -55,7 +55,10 @@ namespace pelronor
                 }
             }
 
-            Add(l_name, l_textbox);
+            if (!ContainsKey(l_name))
+            {
+                Add(l_name, l_textbox);
+            }
 
             l_cls_tag = null;
         }

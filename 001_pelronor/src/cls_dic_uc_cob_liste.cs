@@ -35,7 +35,7 @@ namespace pelronor
                     if (l_tag.p_bg_name.StartsWith("col_BG_"))
                     {
                         cls_meldungen.p_v_erreicht();
-                        l_str_schluessel = l_str_schluessel + l_tag.p_bg_name.Substring(8) + "_";
+                        l_str_schluessel = l_str_schluessel + l_tag.p_bg_name.Substring(7) + "_";
                     }
                     else if (l_tag.p_bg_name.StartsWith("tlp_cls_"))
                     {
@@ -67,7 +67,10 @@ namespace pelronor
                 }
             }
 
-            this.Add(l_str_schluessel, l_uc_cob_liste);
+            if (!this.ContainsKey(l_str_schluessel))
+            {
+                this.Add(l_str_schluessel, l_uc_cob_liste);
+            }
 
             l_tag = null;
         }

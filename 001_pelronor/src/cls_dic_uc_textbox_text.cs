@@ -105,7 +105,10 @@ namespace pelronor
 
             #region item hinzufügen
 
-            Add(str_name, l_uc_textbox_text);
+            if (!ContainsKey(str_name))
+            {
+                Add(str_name, l_uc_textbox_text);
+            }
 
             #endregion item hinzufügen
 
