@@ -40,6 +40,10 @@ namespace pelronor
                 {
                     Remove(wert);
                 }
+                else
+                {
+                    return;
+                }
             }
             Add(wert, l_uc_dgv);
             tak = null;
