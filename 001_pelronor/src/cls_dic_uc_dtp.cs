@@ -38,7 +38,7 @@ namespace pelronor
                 {
                     if (l_cls_tag.p_bg_name.StartsWith("col_BG_"))
                     {
-                        l_name = l_name + l_cls_tag.p_bg_name.Substring(8) + "_";
+                        l_name = l_name + l_cls_tag.p_bg_name.Substring(7) + "_";
                     }
                     else if (l_cls_tag.p_bg_name.StartsWith("tlp_cls_"))
                     {
@@ -66,7 +66,10 @@ namespace pelronor
                 }
             }
 
-            base.Add(l_name, l_uc_dtp);
+            if (base.ContainsKey(l_name) == false)
+            {
+                base.Add(l_name, l_uc_dtp);
+            }
 
             l_cls_tag = null;
         }
