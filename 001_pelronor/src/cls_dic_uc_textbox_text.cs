@@ -62,7 +62,7 @@ namespace pelronor
                 {
                     if (cls_tag_text.p_bg_name.StartsWith("col_BG_"))
                     {
-                        str_name += cls_tag_text.p_bg_name.Substring(8) + "_";
+                        str_name += cls_tag_text.p_bg_name.Substring(7) + "_";
                     }
                     else if (cls_tag_text.p_bg_name.StartsWith("tlp_cls_"))
                     {
