@@ -38,7 +38,7 @@ namespace pelronor
                 {
                     if (l_cls_tag.p_bg_name.StartsWith("col_BG_"))
                     {
-                        l_name = l_name + l_cls_tag.p_bg_name.Substring(8) + "_";
+                        l_name = l_name + l_cls_tag.p_bg_name.Substring(7) + "_";
                     }
                     else if (l_cls_tag.p_bg_name.StartsWith("tlp_cls_"))
                     {
@@ -63,6 +63,10 @@ namespace pelronor
                 if (l_ueberschreiben == true)
                 {
                     base.Remove(l_name);
+                }
+                else
+                {
+                    return;
                 }
             }
 
