@@ -81,6 +81,7 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(l_exception, false, true, false, String.Format("{0}", l_int));
                 }
 
+                l_tabelle = null;
                 return l_tabelle;
             }
         }
@@ -201,6 +202,7 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(l_exception, false, true, false, String.Format("{0}", l_int));
                 }
 
+                l_stream = null;
                 return l_stream;
             }
         }
@@ -284,7 +286,7 @@ namespace pelronor
             }
             else
             {
-                if (l_fb_transaction.IsolationLevel == IsolationLevel.ReadCommitted)
+                if (l_fb_transaction.IsolationLevel == IsolationLevel.ReadCommitted || l_fb_transaction.Connection == null)
                 {
                 }
                 else
