@@ -2686,7 +2686,7 @@ namespace pelronor
                   lo_spaltenname.Append("bits_aktiv");
                   lo_spaltenname.Append("\"");
 
-                  lo_spaltenwert.Append(0);
+                  lo_spaltenwert.Append(this.pr_invoice_id);
                   #endregion
 
                   #region Werte der Datenzeile auslesen
@@ -2770,15 +2770,32 @@ namespace pelronor
                         }
                         else if (lt_datentype == typeof(Boolean))
                         {
-                           lb_stop_00 = false;
+                           lo_spaltenwert.Append(", ");
+                           lo_spaltenwert.Append(Convert.ToString(lo_wert_01).ToUpper());
                         }
                         else if (lt_datentype == typeof(Int64))
                         {
-                           lb_stop_00 = false;
+                           lo_spaltenwert.Append(", CAST('");
+                           lo_spaltenwert.Append(lo_wert_01);
+                           lo_spaltenwert.Append("' AS BIGINT)");
                         }
                         else if (lt_datentype == typeof(Int32))
                         {
-                           lb_stop_00 = false;
+                           lo_spaltenwert.Append(", CAST('");
+                           lo_spaltenwert.Append(lo_wert_01);
+                           lo_spaltenwert.Append("' AS INTEGER)");
+                        }
+                        else if (lt_datentype == typeof(Decimal))
+                        {
+                           lo_spaltenwert.Append(", CAST('");
+                           lo_spaltenwert.Append(Convert.ToString(lo_wert_01).Replace(",", "."));
+                           lo_spaltenwert.Append("' AS DECIMAL(18, 2))");
+                        }
+                        else if (lt_datentype == typeof(Double))
+                        {
+                           lo_spaltenwert.Append(", CAST('");
+                           lo_spaltenwert.Append(Convert.ToString(lo_wert_01).Replace(",", "."));
+                           lo_spaltenwert.Append("' AS DOUBLE PRECISION)");
                         }
                         #endregion
                      }
