@@ -272,7 +272,7 @@ namespace pelronor
                     l_anzeige += l_datei;
                     //
                     cls_msgbox.p_f_frm_msgbox_warnung_ok(l_anzeige, false, null, true);
-                    return l_return;
+                    break;
                 }
                 //
                 //------------------------------
@@ -346,10 +346,10 @@ namespace pelronor
                     //
                     z_try++;
                     //
-                    Form l_hilfe_form = new Form
+                    using (Form l_hilfe_form = new Form
                     {
                         TopMost = true
-                    };
+                    })
                     System.Windows.Forms.MessageBox.Show(
                         owner: l_hilfe_form,
                         caption: cls_statics.p_eigenschaften.p_programm_name,
