@@ -94,7 +94,7 @@ namespace pelronor
 
                     if (treenode_parent == null) break;
                     if (treenode_parent.Tag == null) break;
-                    if (treenode_parent.Tag.GetType() == typeof(cls_tn_tp_tag)) break;
+                    if (treenode_parent.Tag.GetType() != typeof(cls_tn_tp_tag)) break;
 
                     tn_tp_tag_2 = null;
                     tn_tp_tag_2 = treenode_parent.Tag as cls_tn_tp_tag;
@@ -102,7 +102,7 @@ namespace pelronor
                     if (tn_tp_tag_2 == null) break;
 
                     p_v_tabpage_elemente_zur_tn_show_hide(
-                        tn_tp_tag_2.p_tlp, tn_tp_tag_1.p_treenode_name, false);
+                        tn_tp_tag_2.p_tlp, l_treenode.Name, false);
                 }
             }
 
@@ -313,7 +313,7 @@ namespace pelronor
 
                     if (tn_search_ergebnis)
                     {
-                        treenode = l_treenode.Nodes[sub_tn_name];
+                        treenode = (l_tn_collection_fuer_nicht_standard_felder ?? l_treenode.Nodes)[sub_tn_name];
                     }
 
                     if (!wert_eingetragen)
