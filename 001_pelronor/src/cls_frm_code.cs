@@ -877,6 +877,7 @@ namespace pelronor
             }
             l_b_16 = 0;
 
+            if (l_frm_anfrage != null) l_frm_anfrage.Dispose();
             l_frm_anfrage = null;
 
             return l_uebergabe_wert_int;
@@ -1339,6 +1340,7 @@ namespace pelronor
             }
             l_b = 0;
 
+            if (l_s_ar_prozesse != null) foreach (System.Diagnostics.Process l_p in l_s_ar_prozesse) l_p.Dispose();
             l_s_ar_prozesse = null;
             l_prozess_ergebnis = null;
             l_prozess_auktuell = null;
