@@ -545,11 +545,27 @@ namespace pelronor
                     hf_suchtext_where += " WHERE ";
                     hf_suchtext_where += string.Format("\"{0}\".\"{1}\" = TRUE", pc_txt.db_dt_INVOICE_LINE_ITEM_INFORMATION, "bits_aktiv");
 
-                    hf_suchtext_where += " AND ";
-                    hf_suchtext_where += string.Format("\"{0}\".\"{1}\" = '{2}'", pc_txt.db_dt_INVOICE_LINE_ITEM_INFORMATION, "name", p_f_sql_text(hf_such_Bezeichnung));
+                    if (!string.IsNullOrEmpty(hf_such_Bezeichnung))
+                    {
+                        hf_suchtext_where += " AND ";
+                        hf_suchtext_where += string.Format("\"{0}\".\"{1}\" = '{2}'", pc_txt.db_dt_INVOICE_LINE_ITEM_INFORMATION, "name", p_f_sql_text(hf_such_Bezeichnung));
+                    }
+                    else
+                    {
+                        hf_suchtext_where += " AND ";
+                        hf_suchtext_where += string.Format("\"{0}\".\"{1}\" IS NULL", pc_txt.db_dt_INVOICE_LINE_ITEM_INFORMATION, "name");
+                    }
 
-                    hf_suchtext_where += " AND ";
-                    hf_suchtext_where += string.Format("\"{0}\".\"{1}\" = {2}", pc_txt.db_dt_INVOICE_LINE_PRICE_DETAILS, "net_price", p_f_sql_zahl(hf_such_NettoPreis));
+                    if (!string.IsNullOrEmpty(hf_such_NettoPreis))
+                    {
+                        hf_suchtext_where += " AND ";
+                        hf_suchtext_where += string.Format("\"{0}\".\"{1}\" = {2}", pc_txt.db_dt_INVOICE_LINE_PRICE_DETAILS, "net_price", p_f_sql_zahl(hf_such_NettoPreis));
+                    }
+                    else
+                    {
+                        hf_suchtext_where += " AND ";
+                        hf_suchtext_where += string.Format("\"{0}\".\"{1}\" IS NULL", pc_txt.db_dt_INVOICE_LINE_PRICE_DETAILS, "net_price");
+                    }
 
                     hf_abfrage_8 = string.Empty;
                     hf_abfrage_8 = hf_abfrage_8 + hf_suchtext + hf_suchtext_from + hf_suchtext_where + ";";
@@ -586,6 +602,13 @@ namespace pelronor
             }
 
             hz = 0;
+            //Temporäre Views bei Abbruch wieder löschen.
+            if (cls_statics.p_eigenschaften.p_stop)
+            {
+                if (!string.IsNullOrEmpty(hf_view_03)) { hf_return_02 = cls_fb_code.p_f_view_loeschen(hf_view_03, false); }
+                if (!string.IsNullOrEmpty(hf_view_02)) { hf_return_02 = cls_fb_code.p_f_view_loeschen(hf_view_02, false); }
+                if (!string.IsNullOrEmpty(hf_view_01)) { hf_return_02 = cls_fb_code.p_f_view_loeschen(hf_view_01, false); }
+            }
             if (cls_statics.p_eigenschaften.p_stop) { hh_case = 0; }
 
             hy = 1;
