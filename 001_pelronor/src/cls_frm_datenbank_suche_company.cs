@@ -750,6 +750,20 @@ namespace pelronor
 
             if (cls_statics.p_eigenschaften.p_stop)
             {
+                if (!string.IsNullOrEmpty(pr_sql_in_view_postal_address))
+                {
+                    l_dispose = cls_fb_code.p_f_view_loeschen(
+                        (pr_sql_in_view_postal_address),
+                        false);
+                }
+
+                if (!string.IsNullOrEmpty(pr_sql_in_view_company))
+                {
+                    l_dispose = cls_fb_code.p_f_view_loeschen(
+                        (pr_sql_in_view_company),
+                        false);
+                }
+
                 l_if_01 = 0;
             }
 
@@ -803,7 +817,7 @@ namespace pelronor
                 pr_sql_in_where += " WHERE ";
                 pr_sql_in_where += string.Format("\"{0}\" = TRUE", "bits_aktiv");
                 pr_sql_in_where += " AND ";
-                pr_sql_in_where += string.Format("\"{0}\" = {1}", "invoice_id", l_row_effektiv[0]);
+                pr_sql_in_where += string.Format("\"{0}\" = {1}", pr_sql_in_spalte_03, l_row_effektiv[0]);
 
                 pr_sql_in_befehl = string.Empty;
                 pr_sql_in_befehl = pr_sql_in_befehl + pr_sql_in_select + pr_sql_in_where + ";";
@@ -850,7 +864,7 @@ namespace pelronor
                 pr_sql_in_where += " WHERE ";
                 pr_sql_in_where += string.Format("\"{0}\" = TRUE", "bits_aktiv");
                 pr_sql_in_where += " AND ";
-                pr_sql_in_where += string.Format("\"{0}\" = {1}", "invoice_id", l_row_effektiv[0]);
+                pr_sql_in_where += string.Format("\"{0}\" = {1}", pr_sql_in_spalte_03, l_row_effektiv[0]);
 
                 pr_sql_in_befehl = string.Empty;
                 pr_sql_in_befehl = pr_sql_in_befehl + pr_sql_in_select + pr_sql_in_where + ";";
@@ -910,7 +924,7 @@ namespace pelronor
                 pr_sql_in_where += " AND ";
                 pr_sql_in_where += string.Format("\"{0}\" IS NOT NULL", "identifier");
                 pr_sql_in_where += " AND ";
-                pr_sql_in_where += string.Format("\"{0}\" = {1}", "invoice_id", l_row_effektiv[0]);
+                pr_sql_in_where += string.Format("\"{0}\" = {1}", "invoice_id", dt_abfrage_02.Rows[0]["invoice_id"]);
 
                 pr_sql_in_befehl = string.Empty;
                 pr_sql_in_befehl = pr_sql_in_befehl + pr_sql_in_select + pr_sql_in_where + ";";
