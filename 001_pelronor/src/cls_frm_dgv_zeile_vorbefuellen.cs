@@ -804,7 +804,6 @@ namespace pelronor
                     if (l_dec_ok)
                     {
                         cls_meldungen.p_v_erreicht();
-                        l_text = l_text.Replace(".", ",");
                     }
                 }
                 if (t != null)
