@@ -645,7 +645,7 @@ namespace pelronor
                     l_price_discount_dec = l_frm_dgv_zeile.p_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_discount_dec;
 
                     l_gross_price_r_dec = 0;
-                    l_gross_price_r_dec = ((l_price_base_quantity_dec * l_gross_price_dec) - l_price_discount_dec);
+                    l_gross_price_r_dec = ((l_gross_price_dec / (l_price_base_quantity_dec == 0 ? 1 : l_price_base_quantity_dec)) - l_price_discount_dec);
 
                     if (l_gross_price_r_dec != l_net_price_dec)
                     {
