@@ -199,6 +199,8 @@ namespace pelronor
             {
 
                 cls_meldungen.p_v_erreicht();
+                v_ordner_info_alt = null;
+                v_ordner_info_alt = cls_dateisystem.p_f_ordner_info(cls_statics.p_eigenschaften.p_ini_datenbank_ordner);
                 v_tmp = string.Empty;
                 v_tmp = v_tmp + "Das Verzeichnis wurde nicht gefunden;" + System.Environment.NewLine;
                 v_tmp += v_ordner_info_alt.FullName;
@@ -225,6 +227,9 @@ namespace pelronor
                 if (false == v_r_ordner_existenz)
                 { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_z)); }//Datenbank gibt es nicht
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
+
+                v_r = string.Empty;
+                v_r = v_ordner_info.FullName;
 
                 v_db_datei_new_db_datei_komplett = string.Empty;
                 v_db_datei_new_db_datei_komplett = cls_texte.p_f_datenbank_dateiname(v_r, string.Empty);
