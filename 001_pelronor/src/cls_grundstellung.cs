@@ -154,6 +154,7 @@ namespace pelronor
                         // _//
                         l_cls_tag.p_tabpage = l_tp;
                         l_cls_tag.p_tabpage_name = l_tp.Name;
+                        l_BG_name = l_BG_name_00;
 
                         // _//
                         //------------------------------------------------------------//
