@@ -174,9 +174,8 @@ namespace pelronor
                             }
                         }
 
-                        l_zgf.Type = (s2industries.ZUGFeRD.InvoiceType)
-                          Enum.Parse(typeof(s2industries.ZUGFeRD.InvoiceType),
-                                     l_BG_00_INVOICE.invoice_type_code);
+                        if (Enum.TryParse(l_BG_00_INVOICE.invoice_type_code, out s2industries.ZUGFeRD.InvoiceType p_typ))
+                        { l_zgf.Type = p_typ; }
                         l_zgf.Type = cls_enum_code.p_f_text_in_enum<s2industries.ZUGFeRD.InvoiceType>(
                             l_BG_00_INVOICE.invoice_type_code,
                             default);
@@ -712,7 +711,7 @@ namespace pelronor
                         s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.ElectronicAddress_EM;
                 }
                 p_string = string.Empty;
-                p_string = pr_f_wert_uebertragen_string(p_string,
+                p_string = pr_f_wert_uebertragen_string(l_BG_00_INVOICE.BG_07_BUYER.zgf_tax_registration.scheme_id,
                                                         l_dic_treenodes_aktivierte,
                                                         "cls_BG_07_BUYER", "zgf_tax_registration");
                 if (!string.IsNullOrEmpty(p_string))
@@ -932,6 +931,7 @@ namespace pelronor
                 {
                     p_taxregistration = null;
                     p_taxregistration = new s2industries.ZUGFeRD.TaxRegistration();
+                    p_taxregistration.SchemeID = s2industries.ZUGFeRD.TaxRegistrationSchemeID.VA;
                     p_taxregistration.No = p_string;
                     l_zgf.SellerTaxRepresentativeTaxRegistration.Add(p_taxregistration);
                 }
@@ -1271,9 +1271,8 @@ namespace pelronor
                                     (s2industries.ZUGFeRD.TaxCategoryCodes) Enum.Parse(typeof(s2industries.ZUGFeRD.TaxCategoryCodes),
                                                                                  l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_category_code),
                                     cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_rate, 2),
-                                    (s2industries.ZUGFeRD.AllowanceReasonCodes)
-                                     Enum.Parse(typeof(s2industries.ZUGFeRD.AllowanceReasonCodes),
-                                                                                l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code)
+                                    cls_enum_code.p_f_text_in_enum_v2<s2industries.ZUGFeRD.AllowanceReasonCodes>(
+                                                                                l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code, default)
                                                                               );
 
                             }
@@ -1288,9 +1287,8 @@ namespace pelronor
                                     (s2industries.ZUGFeRD.TaxCategoryCodes) Enum.Parse(typeof(s2industries.ZUGFeRD.TaxCategoryCodes),
                                                                                  l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_category_code),
                                     cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_rate, 2),
-                                    (s2industries.ZUGFeRD.AllowanceReasonCodes)
-                                     Enum.Parse(typeof(s2industries.ZUGFeRD.AllowanceReasonCodes),
-                                                                                l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code)
+                                    cls_enum_code.p_f_text_in_enum_v2<s2industries.ZUGFeRD.AllowanceReasonCodes>(
+                                                                                l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code, default)
                                                                               );
                         }
                         p_valid = true;
@@ -1597,6 +1595,9 @@ namespace pelronor
                                 cls_statics.p_eigenschaften.p_dummy = "TODO";
                                 cls_statics.p_eigenschaften.p_dummy = "TODO";
                                 cls_statics.p_eigenschaften.p_dummy = "TODO";
+                                p_strings[3] = string.Empty;
+                                p_strings[4] = string.Empty;
+                                p_strings[5] = string.Empty;
                                 // ZUGFeRD-Werte
                                 if (cls_statics.p_eigenschaften.p_lite)
                                 {
@@ -2019,7 +2020,6 @@ namespace pelronor
                                 l_zgf.AddTradePaymentTerms(l_BG_00_INVOICE.payment_terms,
                                 Convert.ToDateTime(l_BG_00_INVOICE.payment_due_date),
                                 null, null, null, null, null, null);
-                            continue;
                         }
                         else
                         {
@@ -2396,7 +2396,11 @@ namespace pelronor
 
                 l_tradelineitem.LineTotalAmount = 
                     cls_konvertierung.p_f_convert_to_decimal_v1(
-                    (object)(l_tradelineitem.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec), 2);
+                    (object)(l_tradelineitem.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
+                        / (l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec == 0
+                            ? 1 : l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec)
+                        + l_BG_25_INVOICE_LINE.p_liste_BG_28_INVOICE_LINE_CHARGE.Sum(l_ac => l_ac.bits_amount_dec)
+                        - l_BG_25_INVOICE_LINE.p_liste_BG_27_INVOICE_LINE_ALLOWANCE.Sum(l_ac => l_ac.bits_amount_dec)), 2);
                 if (cls_statics.p_eigenschaften.p_lite)
                 {
                     l_tradelineitem.NetQuantity = decimal.Zero;
