@@ -158,8 +158,19 @@ namespace pelronor
                                 ///--> Rundung
                                 l_dec_Rundung = Math.Round(l_dec_Rundung, l_anz_dezimalstellen);
 
+                                ///Übertrag in die Vorkommastellen
+                                if (l_dec_Rundung >= 1)
+                                {
+                                    l_dec += strings[0].Contains("-") ? -1 : 1;
+                                    ziffern_vorne = string.Format("{0:#,##0}", l_dec);
+                                    l_dec_Rundung -= 1;
+                                }
+
                                 ziffern_nach_komma = string.Empty;
-                                ziffern_nach_komma = System.Convert.ToString(l_dec_Rundung).Substring(2);
+                                if (l_anz_dezimalstellen > 0)
+                                {
+                                    ziffern_nach_komma = System.Convert.ToString(l_dec_Rundung).Substring(2);
+                                }
                             }
                         }
                     }
@@ -446,10 +457,10 @@ namespace pelronor
                             {
                                 if (ausfiltering_zeichen == '.')
                                 {
-                                    ///mindestens eine Ziffer vor dem Punkt: der Punkt wird entfernt
+                                    ///mindestens eine Ziffer vor dem Punkt: der Punkt wird in ein Komma umgewandelt
                                     CASE_format_nach_OBJ_DEC_2NK_j_bg = false;
                                     CASE_format_nach_OBJ_DEC_2NK_k_bg = false;
-                                    zahl_text = zahl_text.Replace(".", string.Empty);
+                                    zahl_text = zahl_text.Replace(".", ",");
                                 }
                                 else if (ausfiltering_zeichen == ',')
                                 {
@@ -1003,6 +1014,7 @@ namespace pelronor
                     if (l_text.Contains(".") == false)
                     {
                         CASE_format_nach_OBJ_DEC_2NK_i_bg = true;
+                        parse_ok = true;
                         break;
                     }
                 }
@@ -1182,10 +1194,10 @@ namespace pelronor
                 }
 
                 je_double = 0;
-                je_double = double.Parse(l_text, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands);
+                je_double = double.Parse(l_text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands);
 
                 l_dec = default(decimal);
-                l_dec = decimal.Parse(l_text, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands);
+                l_dec = decimal.Parse(l_text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands);
                 l_ergebnis_dec = l_dec;
             }
 
