@@ -252,13 +252,14 @@ namespace pelronor
                     continue;
                 }
 
+                decimal ldec_vergleichsbetrag = ldec_category_taxable_amount;
                 if (l_steuersatz.p_allowance)
                 {
                     //Bei CAT_O (Abschlag/Umlage auf Rechnungsebene)
-                    ldec_category_taxable_amount = Math.Abs(ldec_category_taxable_amount) * -1.0M;
+                    ldec_vergleichsbetrag = Math.Abs(ldec_category_taxable_amount) * -1.0M;
                 }
 
-                if (l_steuersatz.p_category_taxable_amount_berechnet != ldec_category_taxable_amount)
+                if (l_steuersatz.p_category_taxable_amount_berechnet != ldec_vergleichsbetrag)
                 {
                     continue;
                 }
@@ -277,18 +278,19 @@ namespace pelronor
 
                 foreach (cls_steuersatz l_steuersatz in this)
                 {
-                    if (cls_konvertierung.p_f_convert_to_decimal_v1(l_steuersatz.p_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.id, 2) != ldec_prozent)
+                    if (l_steuersatz.p_mwst_satz != ldec_prozent)
                     {
                         continue;
                     }
 
+                    decimal ldec_vergleichsbetrag = ldec_category_taxable_amount;
                     if (l_steuersatz.p_allowance)
                     {
                         //Bei CAT_O (Abschlag/Umlage auf Rechnungsebene)
-                        ldec_category_taxable_amount = Math.Abs(ldec_category_taxable_amount) * -1.0M;
+                        ldec_vergleichsbetrag = Math.Abs(ldec_category_taxable_amount) * -1.0M;
                     }
 
-                    if (l_steuersatz.p_category_taxable_amount_berechnet != ldec_category_taxable_amount)
+                    if (l_steuersatz.p_category_taxable_amount_berechnet != ldec_vergleichsbetrag)
                     {
                         continue;
                     }
