@@ -88,6 +88,7 @@ namespace pelronor
                         {
                             Remove(gv_obj_uc_cob_liste);
                             gv_ziel--;
+                            gv_z--;
                         }
                     }
                 }
