@@ -200,8 +200,8 @@ namespace pelronor
                 Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.CorrectedInvoice), "Korrekturrechnung");
                 Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PrepaymentInvoice), "Vorauszahlungsrechnung");
                 Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.SelfBilledInvoice), "SelbstausgestellteRechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.InvoiceInformationForAccountingPurposes), "Storno");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.Correction), "Buchungshilfe");
+                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.InvoiceInformationForAccountingPurposes), "Buchungshilfe");
+                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.Correction), "Storno");
                 Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PartialConstructionInvoice), "AbschlagsrechnungBau");
                 Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PartialFinalConstructionInvoice), "TeilschlussrechnungBau");
                 Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.FinalConstructionInvoice), "SchlussrechnungBau");
