@@ -76,6 +76,7 @@ namespace pelronor
             }
 
             l_index = 0;
+            if (l_frm_anfrage != null) { l_frm_anfrage.Dispose(); }
             l_frm_anfrage = null;
             l_tsmi = null;
             l_tb = null;

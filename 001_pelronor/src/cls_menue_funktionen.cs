@@ -2523,6 +2523,7 @@ namespace pelronor
             }
 
             l_frm_suche_02 = null;
+            if (l_frm_anfrage != null) { l_frm_anfrage.Dispose(); }
             l_frm_anfrage = null;
             l_form = null;
             l_li_spaltenbreiten = null;
@@ -2703,6 +2704,7 @@ namespace pelronor
                 l_dgv.ResumeLayout();
             }
 
+            if (l_frm_anfrage != null) { l_frm_anfrage.Dispose(); }
             l_frm_anfrage = null;
             l_li_zeilenhoehen = null;
 
