@@ -433,6 +433,7 @@ internal class cls_startwerte : object {
               TopMost = true
             };
             System.Windows.Forms.MessageBox.Show(o_form, s_modulname, cls_statics.p_eigenschaften.p_programm_name, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            o_form.Dispose();
           } catch (Exception ex) {
           }
 
@@ -587,6 +588,7 @@ internal class cls_stop: System.Object
               };
 
               System.Windows.Forms.MessageBox.Show(o_message_topmost_parent, s_message, cls_statics.p_eigenschaften.p_programm_name, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+              o_message_topmost_parent.Dispose();
             } catch (Exception ex) {
             }
           }
@@ -631,7 +633,11 @@ internal class cls_stop: System.Object
           };
 
           //.NET-MessageBox-Methode soll einem Hauptfenster (das doch noch gar keins hat) zugeordnet werden:
-          System.Windows.Forms.MessageBox.Show(o_message_topmost_parent, s_message, cls_statics.p_eigenschaften.p_programm_name, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+          try {
+            System.Windows.Forms.MessageBox.Show(o_message_topmost_parent, s_message, cls_statics.p_eigenschaften.p_programm_name, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+          } finally {
+            o_message_topmost_parent.Dispose();
+          }
         } catch (Exception ex) {
         }
 
