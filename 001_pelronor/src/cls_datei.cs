@@ -1337,7 +1337,7 @@ namespace pelronor
                     try
                     {
                         gr_err += 1;
-                        MessageBox.Show(new Form { TopMost = true }, gr_meldung, cls_statics.p_eigenschaften.p_programm_name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        using (Form gr_hilfe_form = new Form { TopMost = true }) MessageBox.Show(gr_hilfe_form, gr_meldung, cls_statics.p_eigenschaften.p_programm_name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                     catch (Exception gl)
                     {

@@ -59,6 +59,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -118,6 +119,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -167,6 +169,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -206,6 +209,7 @@ namespace pelronor
                 Form wndw_frm_msgbox = new Form() { TopMost = true };
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -237,6 +241,7 @@ namespace pelronor
 
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -267,6 +272,7 @@ namespace pelronor
                 Form wndw_frm_msgbox = new Form() { TopMost = true };
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -299,6 +305,7 @@ namespace pelronor
 
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OKCancel, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -330,6 +337,7 @@ namespace pelronor
 
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -361,6 +369,7 @@ namespace pelronor
 
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -392,6 +401,7 @@ namespace pelronor
 
 
                 la_dialog_result = MessageBox.Show(wndw_frm_msgbox, l_meldung, la_titel, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                wndw_frm_msgbox.Dispose();
             }
             catch (Exception fangfehler)
             {
@@ -436,6 +446,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -485,6 +496,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -535,6 +547,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -586,6 +599,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -636,6 +650,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -685,6 +700,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -734,6 +750,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
@@ -780,6 +797,7 @@ namespace pelronor
                 if (l_modal == true)
                 {
                     la_dialog_result = la_frm_msgbox.ShowDialog();
+                    la_frm_msgbox.Dispose();
                 }
                 else
                 {
