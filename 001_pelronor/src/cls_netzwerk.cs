@@ -20,7 +20,7 @@ internal class cls_netzwerk
     protected const int ERROR_NOT_CONNECTED = 2250;
     protected const int UNIVERSAL_NAME_INFO_LEVEL = 1;
 
-    [DllImport("mpr.dll")]
+    [DllImport("mpr.dll", CharSet = CharSet.Auto)]
     static extern int WNetGetUniversalName(string lpLocalPath,
         int dwInfoLevel, ref UNIVERSAL_NAME_INFO lpBuffer,
         ref int lpBufferSize);
@@ -157,6 +157,7 @@ internal class cls_netzwerk
                     if (l_zaehler == l_ip_adresse_bytes.Length) { break; }
                     l_zaehler = 0;
                 }
+                if (Array.Exists(l_ip_adressen, IPAddress.IsLoopback)) { l_zaehler = 1; }
                 l_protokoll_try = true;
             }
             catch (Exception ex)
