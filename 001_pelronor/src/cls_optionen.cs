@@ -180,7 +180,7 @@ namespace pelronor
                                     lfi_datei = null;
                                     lb_file_ok = false;
 
-                                    if (lstr_extension == ".xml")
+                                    if (string.Equals(lstr_extension, ".xml", StringComparison.OrdinalIgnoreCase))
                                     {
                                             try
                                             {
