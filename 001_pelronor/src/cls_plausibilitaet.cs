@@ -1015,8 +1015,6 @@ namespace pelronor
 
                 if (l_invoice.BG_22_DOCUMENT_TOTALS.amount_due_for_payment != cls_konvertierung.p_f_decimal_to_string_v1(pr_totals_berechnet.p_BT_115_Faelliger_Betrag))
                 {
-                    if (cls_konvertierung.p_f_decimal_to_string_v1(pr_totals_berechnet.p_BT_113_Gezahlter_Betrag) != "0")
-                    {
                         l_dec2 = 0;
                         l_dec2 = pr_totals_berechnet.p_BT_115_Faelliger_Betrag;
 
@@ -1034,7 +1032,6 @@ namespace pelronor
                             l_meldung = cls_texte.p_f_format_3_parameter(l_string, l_dec2, l_dec3, Math.Abs(l_dec4));
                             pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
                         }
-                    }
                 }
 
                 l_abschlaege = 0;
@@ -1245,6 +1242,8 @@ namespace pelronor
                                         break;
                                     }
 
+                                    pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
+
                                     if (cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec5 - l_wert), 2) == l_mwst_gesamt_ausgelesen)
                                     {
                                         cls_meldungen.p_v_erreicht();
@@ -1345,6 +1344,8 @@ namespace pelronor
                                     {
                                         break;
                                     }
+
+                                    pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
                                 }
                             }
                             else if (l_name == ("\"" + "MwSt gesamt" + "\""))
@@ -1400,7 +1401,7 @@ namespace pelronor
 
                                     l_dec5 = 0;
                                     l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_mwst_neu, 2);
-                                    l_dec5 = pr_totals_berechnet.p_BT_106_Summe_aller_Positionen;
+                                    l_dec5 = pr_totals_berechnet.p_BT_110_Summe_Umsatzsteuer;
 
                                     if (l_wert != l_dec5)
                                     {
@@ -1418,6 +1419,8 @@ namespace pelronor
                                         {
                                             break;
                                         }
+
+                                        pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
                                     }
                                 }
                             }
@@ -1515,6 +1518,8 @@ namespace pelronor
                                             {
                                                 break;
                                             }
+
+                                            pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
                                         }
                                     }
                                 }
@@ -2239,9 +2244,7 @@ namespace pelronor
                             }
 
                             if (l_invoice.BG_16_PAYMENT_INSTRUCTION.bits_means_type_code == PaymentMeansTypeCodes.CreditTransfer
-                                || l_invoice.BG_16_PAYMENT_INSTRUCTION.bits_means_type_code == PaymentMeansTypeCodes.DebitTransfer
                                 || l_invoice.BG_16_PAYMENT_INSTRUCTION.bits_means_type_code == PaymentMeansTypeCodes.SEPACreditTransfer
-                                || l_invoice.BG_16_PAYMENT_INSTRUCTION.bits_means_type_code == PaymentMeansTypeCodes.SEPADirectDebit
                                 || l_invoice.BG_16_PAYMENT_INSTRUCTION.bits_means_type_code == (PaymentMeansTypeCodes)45)
                             {
                                 if (l_invoice.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS != null)
