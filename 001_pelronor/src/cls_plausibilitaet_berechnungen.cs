@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 
 namespace pelronor
 {
@@ -180,15 +181,7 @@ namespace pelronor
                 l_bo_negativsteuerfall = false;
                 foreach (string l_str_schleife_meldung in this.pr_liste_fehlermeldungen)
                 {
-                    if ((l_str_schleife_meldung.Contains("0,01"))
-                        || (l_str_schleife_meldung.Contains("0.01"))
-                        || (l_str_schleife_meldung.Contains("0,02"))
-                        || (l_str_schleife_meldung.Contains("0.02"))
-                        || (l_str_schleife_meldung.Contains("0,03"))
-                        || (l_str_schleife_meldung.Contains("0.03"))
-                        || (l_str_schleife_meldung.Contains("0,04"))
-                        || (l_str_schleife_meldung.Contains("0.04"))
-                        )
+                    if (Regex.IsMatch(l_str_schleife_meldung, @"(?<![\d.,])0[.,]0[1-4](?!\d|[.,]\d)"))
                     {
                         l_bo_negativsteuerfall = true;
                     }
