@@ -1118,6 +1118,7 @@ namespace pelronor
 
             List<XmlNode> xml_nodes = null;
             List<XmlNode> xml_nodes_erl = null;
+            List<XmlNode> xml_nodes_haupt = l_liste_xml_nodes;
 
             XmlNode xml_node_l0 = null;
             XmlNode xml_node_l1 = null;
@@ -1440,7 +1441,7 @@ namespace pelronor
                    {
                     foreach (XmlNode xml_node_erl in xml_nodes_erl)
                        {
-                        cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, l_liste_xml_nodes, xml_node_erl);
+                        cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, xml_nodes_haupt, xml_node_erl);
                        }
                    }
                }
@@ -1551,7 +1552,7 @@ namespace pelronor
                    {
                     foreach (XmlNode xml_node_entfernen in xml_nodes_entfernen)
                        {
-                        cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, xml_nodes, xml_node_entfernen);
+                        cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, l_liste_xml_nodes, xml_node_entfernen);
                        }
                    }
                }
@@ -1779,7 +1780,7 @@ namespace pelronor
                {
                 foreach (XmlNode xml_node in xml_nodes_entfernen)
                    {
-                    cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, xml_nodes, xml_node);
+                    cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, l_liste_xml_nodes, xml_node);
                    }
                }
 
