@@ -448,6 +448,7 @@ namespace pelronor
                         #region Die Notiz im Typ fällt beim Parsen raus
 
                         int li_wert = 0;
+                        string ls_type_code = pr_BG_00_INVOICE.invoice_type_code;
                         if (pr_BG_00_INVOICE.invoice_type_code.StartsWith("("))
                         {
                             li_wert = 0;
@@ -458,6 +459,7 @@ namespace pelronor
                                 ls_nachkommatext = string.Empty;
                                 ls_nachkommatext = pr_BG_00_INVOICE.invoice_type_code.Substring(li_wert);
                                 ls_nachkommatext = ls_nachkommatext.Trim();
+                                ls_type_code = ls_nachkommatext;
                             }
                         }
                         #endregion
@@ -476,8 +478,8 @@ namespace pelronor
                             }
                         }
 
-                        pr_zgf.Type = (InvoiceType)Enum.Parse(typeof(InvoiceType), pr_BG_00_INVOICE.invoice_type_code);
-                        pr_zgf.Type = cls_enum_code.p_f_text_in_enum<InvoiceType>(pr_BG_00_INVOICE.invoice_type_code);
+                        pr_zgf.Type = (InvoiceType)Enum.Parse(typeof(InvoiceType), ls_type_code);
+                        pr_zgf.Type = cls_enum_code.p_f_text_in_enum<InvoiceType>(ls_type_code);
 
                         int li_wert_1 = 0;
                         li_wert_1 = (int)pr_zgf.Type;
@@ -696,7 +698,10 @@ namespace pelronor
                                 else if (pr_BG_00_INVOICE.p_rechnung_02.p_en_rechnungsstruktur == pc_enum.rechnungsstruktur.zugferd)
                                 {
                                     lo_additional_referenced_document_type = 0;
-                                    lo_additional_referenced_document_type = (AdditionalReferencedDocumentTypeCode)Enum.Parse(typeof(AdditionalReferencedDocumentTypeCode), lo_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_reference_type_code);
+                                    if (string.IsNullOrEmpty(lo_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_reference_type_code) == false)
+                                    {
+                                        lo_additional_referenced_document_type = (AdditionalReferencedDocumentTypeCode)Enum.Parse(typeof(AdditionalReferencedDocumentTypeCode), lo_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.zgf_reference_type_code);
+                                    }
 
                                     if (lo_additional_referenced_document_type == 0)
                                     {
@@ -1199,7 +1204,7 @@ namespace pelronor
 
                 #region zgf_tax_registration
                 ls_wert = string.Empty;
-                ls_wert = pr_f_wert_uebertragen_string(ls_wert, "cls_BG_07_BUYER", "zgf_tax_registration");
+                ls_wert = pr_f_wert_uebertragen_string(pr_BG_00_INVOICE.BG_07_BUYER.zgf_tax_registration.scheme_id, "cls_BG_07_BUYER", "zgf_tax_registration");
                 if (string.IsNullOrEmpty(ls_wert) == false)
                 {
                     lo_taxreg_buyer_geändert = null;
@@ -1876,6 +1881,10 @@ namespace pelronor
                 }
                 #endregion
 
+                li_zeitstempel += 1;
+                if (lo_bl_2 == false) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_zeitstempel)); }
+                if (cls_statics.p_eigenschaften.p_stop == true) { break; }
+
                 lr = true;
             }
 
@@ -2000,7 +2009,7 @@ namespace pelronor
 
                                 if (cls_statics.p_eigenschaften.p_lite == true)
                                 {
-                                    pr_zgf.AddTradeAllowance(null, pr_zgf.Currency, 0, null, lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason, l_TaxTypes_default, (TaxCategoryCodes)Enum.Parse(typeof(TaxCategoryCodes), lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_category_code), cls_konvertierung.p_f_convert_to_decimal_v1(lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_rate, 2), (AllowanceReasonCodes?)Enum.Parse(typeof(AllowanceReasonCodes), lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code));
+                                    pr_zgf.AddTradeAllowance(null, pr_zgf.Currency, 0, null, lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason, l_TaxTypes_default, (TaxCategoryCodes)Enum.Parse(typeof(TaxCategoryCodes), lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_category_code), cls_konvertierung.p_f_convert_to_decimal_v1(lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_rate, 2), (string.IsNullOrEmpty(lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code) == true) ? (AllowanceReasonCodes?)null : (AllowanceReasonCodes?)Enum.Parse(typeof(AllowanceReasonCodes), lo_cls_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code));
                                 }
 
                                 else
@@ -3065,6 +3074,10 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", li_try_zaehler));
                 }
 
+                li_zeitstempel += 1;
+                if (lo_bl_2 == false) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_zeitstempel)); }
+                if (cls_statics.p_eigenschaften.p_stop == true) { break; }
+
                 lr = true;
                 break;// wegen while true
             }
@@ -3130,6 +3143,7 @@ namespace pelronor
                                 pr_zgf.AddTradePaymentTerms(pr_BG_00_INVOICE.payment_terms, Convert.ToDateTime(pr_BG_00_INVOICE.payment_due_date));
                             }
 
+                            lr = true;
                             continue;
                         }
                         else if (string.IsNullOrEmpty(pr_BG_00_INVOICE.payment_due_date) == false)
