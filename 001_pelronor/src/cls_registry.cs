@@ -696,7 +696,7 @@ namespace pelronor
                     try
                     {
                         l_schritt++;
-                        l_wertnamen = Registry.CurrentUser.OpenSubKey(l_open_with_pfad, true).GetValueNames();
+                        l_wertnamen = l_key.GetValueNames();
                     }
                     catch (Exception ex)
                     {
@@ -734,6 +734,14 @@ namespace pelronor
 
                     if (!l_vorhanden)
                     {
+                        if (l_hoechster_buchstabe < 'a')
+                        {
+                            l_hoechster_buchstabe = 'a' - 1;
+                        }
+                        if (string.IsNullOrEmpty(l_mru_name))
+                        {
+                            l_mru_name = "MRUList";
+                        }
                         l_hoechster_buchstabe++;
                         try
                         {
@@ -950,6 +958,18 @@ namespace pelronor
                         cls_meldungen.p_v_programm_admin_rechte_noetig();
                     }
                     return;
+                }
+            }
+
+            if (l_abschlussmeldung_anzeigen)
+            {
+                if (l_key_menue == null)
+                {
+                    cls_msgbox.p_f_frm_msgbox_warnung_ok("Die Entfernung der Registrierung wurde erfolgreich ausgeführt.", false, null, true);
+                }
+                else
+                {
+                    cls_msgbox.p_f_frm_msgbox_warnung_ok("Bei der Entfernung der Registrierung ist ein Fehler aufgetreten.", false, null, true);
                 }
             }
         }
@@ -1219,7 +1239,7 @@ namespace pelronor
                         try
                         {
                             l_schritt++;
-                            l_wertnamen = Registry.CurrentUser.OpenSubKey(l_xml_command_pfad, true).GetValueNames();
+                            l_wertnamen = l_key.GetValueNames();
                         }
                         catch (Exception ex)
                         {
@@ -1284,7 +1304,7 @@ namespace pelronor
                     try
                     {
                         l_schritt++;
-                        l_wertnamen = Registry.CurrentUser.OpenSubKey(l_open_with_pfad, true).GetValueNames();
+                        l_wertnamen = l_key.GetValueNames();
                     }
                     catch (Exception ex)
                     {
@@ -1395,6 +1415,7 @@ namespace pelronor
             }
 
             object l_wert = l_key.GetValue("Content Type");
+            l_key.Close();
             l_mime_code = Convert.ToString(l_wert).ToLower();
             return l_mime_code;
         }
