@@ -78,7 +78,7 @@ namespace pelronor
                 // The comparison uses the exact type, so only a Tag whose type is exactly
                 // cls_tn_tp_tag provides a page name. Any other Tag leaves the name empty, and the
                 // check for step 3 then stops.
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     l_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     l_tabpage_name = l_tn_tp_tag.p_tabpage_name;
@@ -340,8 +340,8 @@ namespace pelronor
             if (cls_statics.p_eigenschaften.p_stop == true) i_case = 0;
             // ResumeLayout(false) turns layout back on without running it; PerformLayout then lays
             // out the panel once with all rows in place.
-            l_TableLayoutPanel.ResumeLayout(false);
-            l_TableLayoutPanel.PerformLayout();
+            l_TableLayoutPanel?.ResumeLayout(false);
+            l_TableLayoutPanel?.PerformLayout();
 
 
             // Clearing the locals only drops these references. The page built here still holds its
@@ -401,7 +401,7 @@ namespace pelronor
                 l_tn_tp_tag = null;
                 l_tabpage_name = string.Empty;
 
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     l_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     l_tabpage_name = l_tn_tp_tag.p_tabpage_name;
@@ -494,9 +494,9 @@ namespace pelronor
                 break;
             } // nur einmal
             if (cls_statics.p_eigenschaften.p_stop == true) i_case = 0;
-            l_TableLayoutPanel.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(l_uc_dgv)).EndInit();
-            l_TableLayoutPanel.PerformLayout();
+            l_TableLayoutPanel?.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(l_uc_dgv))?.EndInit();
+            l_TableLayoutPanel?.PerformLayout();
 
 
             l_ue = null;
@@ -550,7 +550,7 @@ namespace pelronor
                 l_tn_tp_tag = null;
                 l_tabpage_name = string.Empty;
 
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     l_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     l_tabpage_name = l_tn_tp_tag.p_tabpage_name;
@@ -637,9 +637,9 @@ namespace pelronor
                 break;
             } // nur einmal
             if (cls_statics.p_eigenschaften.p_stop == true) i_case = 0; // zur besseren Übersicht
-            l_TableLayoutPanel.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(l_uc_dgv)).EndInit();
-            l_TableLayoutPanel.PerformLayout();
+            l_TableLayoutPanel?.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(l_uc_dgv))?.EndInit();
+            l_TableLayoutPanel?.PerformLayout();
 
 
             l_ue = null;
