@@ -60,7 +60,7 @@ namespace pelronor
                 // The tag is taken only when its runtime type is exactly cls_tn_tp_tag; any other
                 // type, including a subclass, leaves the page name empty, which the third check
                 // then reports.
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     v_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     v_tabpage_name = v_tn_tp_tag.p_tabpage_name;
@@ -168,8 +168,8 @@ namespace pelronor
                 v_tn_tp_tag.p_treenode = l_treenode;
             }
             // Anhängen des Tablelayoutpanels
-            v_tlp.ResumeLayout(false);
-            v_tlp.PerformLayout();
+            v_tlp?.ResumeLayout(false);
+            v_tlp?.PerformLayout();
             // Aufräumen
             v_uebergabe_elemente = null;
             v_uc_textbox_text = null;
@@ -209,7 +209,7 @@ namespace pelronor
             {
                 v_tn_tp_tag = null;
                 v_tabpage_name = String.Empty;
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     v_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     v_tabpage_name = v_tn_tp_tag.p_tabpage_name;
@@ -300,8 +300,8 @@ namespace pelronor
                 v_tn_tp_tag.p_treenode = l_treenode;
             }
             // Anhängen des Tablelayoutpanels
-            v_tlp.ResumeLayout(false);
-            v_tlp.PerformLayout();
+            v_tlp?.ResumeLayout(false);
+            v_tlp?.PerformLayout();
             // Aufräumen
             v_uebergabe_elemente = null;
             v_party_uebergabe = null;
@@ -344,7 +344,7 @@ namespace pelronor
             {
                 v_tn_tp_tag = null;
                 v_tabpage_name = String.Empty;
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     v_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     v_tabpage_name = v_tn_tp_tag.p_tabpage_name;
@@ -446,8 +446,8 @@ namespace pelronor
                 v_tn_tp_tag.p_treenode = l_treenode;
             }
             // Anhängen des Tablelayoutpanels
-            v_tlp.ResumeLayout(false);
-            v_tlp.PerformLayout();
+            v_tlp?.ResumeLayout(false);
+            v_tlp?.PerformLayout();
             v_test++;
             // After the layout calls, a missing page is reported once more, with false as the
             // first argument instead of the true used by the guards.
@@ -494,7 +494,7 @@ namespace pelronor
             {
                 v_tn_tp_tag = null;
                 v_tabpage_name = String.Empty;
-                if (l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
+                if (l_treenode.Tag != null && l_treenode.Tag.GetType() == typeof(cls_tn_tp_tag))
                 {
                     v_tn_tp_tag = l_treenode.Tag as cls_tn_tp_tag;
                     v_tabpage_name = v_tn_tp_tag.p_tabpage_name;
@@ -623,8 +623,8 @@ namespace pelronor
                 v_tn_tp_tag.p_treenode = l_treenode;
             }
             // Anhängen des Tablelayoutpanels
-            v_tlp.ResumeLayout(false);
-            v_tlp.PerformLayout();
+            v_tlp?.ResumeLayout(false);
+            v_tlp?.PerformLayout();
             // Aufräumen
             v_uebergabe_elemente = null;
             v_uc_textbox_text = null;
