@@ -947,9 +947,11 @@ namespace pelronor
             pr_frm_dgv_zeile.p_liste_aller_uc_cob_liste.p_v_add(l_uc_cob_liste, "cls_BG_31_INVOICE_LINE_ITEM_INFORMATION", true);
 
             l_uc_cob_liste.p_max_anz_angezeite_items = 8;
-            // Always set to the name of CountryCodes.DE, in every work mode, instead of being read
-            // from the bound object as the other lists are.
-            l_uc_cob_liste.p_textbox.Text = Enum.GetName(typeof(CountryCodes), CountryCodes.DE);
+            // Read from the bound object as the other lists are; a new line without a stored
+            // country falls back to the name of CountryCodes.DE.
+            l_uc_cob_liste.p_textbox.Text = Convert.ToString(pr_frm_dgv_zeile.p_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.country_of_origin);
+            if (pr_frm_dgv_zeile.p_frm_arbeit_modus == pc_enum.frm_arbeit_modus.neu && string.IsNullOrEmpty(l_uc_cob_liste.p_textbox.Text))
+                l_uc_cob_liste.p_textbox.Text = Enum.GetName(typeof(CountryCodes), CountryCodes.DE);
 
 
             // Labels ending in " *" mark mandatory fields, and the status line explains the mark.
