@@ -230,9 +230,9 @@ namespace pelronor
                                                      "cls_BG_00_INVOICE", "sales_order_reference");
 
                     p_string = null;
-                    p_string = pr_f_wert_uebertragen_string(l_BG_00_INVOICE.vat_accounting_currency_code,
+                    p_string = pr_f_wert_uebertragen_string(l_BG_00_INVOICE.buyer_accounting_reference,
                                                             l_dic_treenodes_aktivierte,
-                                                            "cls_BG_00_INVOICE", "vat_accounting_currency_code");
+                                                            "cls_BG_00_INVOICE", "buyer_accounting_reference");
                     if (p_string != null)
                     {
                         l_zgf.AddReceivableSpecifiedTradeAccountingAccount(p_string, null);

@@ -549,7 +549,7 @@ namespace pelronor
                     #region ReceivableSpecifiedTradeAccountingAccount
 
                     ls_wert = null;
-                    ls_wert = pr_f_wert_uebertragen_string(pr_BG_00_INVOICE.vat_accounting_currency_code, "cls_BG_00_INVOICE", "vat_accounting_currency_code");
+                    ls_wert = pr_f_wert_uebertragen_string(pr_BG_00_INVOICE.buyer_accounting_reference, "cls_BG_00_INVOICE", "buyer_accounting_reference");
 
                     if (ls_wert != null) { pr_zgf.AddReceivableSpecifiedTradeAccountingAccount(ls_wert, null); }
                     #endregion

@@ -124,8 +124,6 @@ namespace pelronor
                             }
                         }
 
-                        l_zgf.Type = (InvoiceType)Enum.Parse(typeof(s2industries.ZUGFeRD.InvoiceType), l_BG_00_INVOICE.invoice_type_code);
-
                         //15.06.2024
                         l_zgf.Type = cls_enum_code.p_f_text_in_enum<InvoiceType>(l_BG_00_INVOICE.invoice_type_code, default(InvoiceType));
 
@@ -159,7 +157,7 @@ namespace pelronor
 
                     //Set AccountingReference
                     l_description = null;
-                    l_description = pr_f_wert_uebertragen_string(l_BG_00_INVOICE.vat_accounting_currency_code, nameof(cls_BG_00_INVOICE), nameof(cls_BG_00_INVOICE.vat_accounting_currency_code));
+                    l_description = pr_f_wert_uebertragen_string(l_BG_00_INVOICE.buyer_accounting_reference, nameof(cls_BG_00_INVOICE), nameof(cls_BG_00_INVOICE.buyer_accounting_reference));
                     if (l_description != null)
                         l_zgf.AddReceivableSpecifiedTradeAccountingAccount(l_description);
                     //Set AccountingReference
@@ -333,7 +331,6 @@ namespace pelronor
                                 //15.06.2024
                                 l_content_code = cls_enum_code.p_f_text_in_enum<ContentCodes>(l_note.zgf_contentcode, default(ContentCodes));
 
-                                l_zgf.AddNote(l_note.note, l_subject_code, (ContentCodes)Enum.Parse(typeof(ContentCodes), l_note.zgf_contentcode));
                                 l_zgf.AddNote(l_note.note, l_subject_code, l_content_code);
                             }
                             else
@@ -480,6 +477,7 @@ namespace pelronor
                     l_tax_registration = null;
                     l_tax_registration = new TaxRegistration();
                     l_tax_registration.SchemeID = l_BG_00_INVOICE.BG_04_SELLER.bits_zgf_tax_registration_scheme_id_en;
+                    l_tax_registration.No = l_BG_00_INVOICE.BG_04_SELLER.zgf_tax_registration.identifier;
                     l_zgf.GetSellerTaxRegistration().Add(l_tax_registration);
                 }
 
@@ -637,6 +635,7 @@ namespace pelronor
                     l_tax_registration = null;
                     l_tax_registration = new TaxRegistration();
                     l_tax_registration.SchemeID = l_BG_00_INVOICE.BG_07_BUYER.bits_zgf_tax_registration_scheme_id_en;
+                    l_tax_registration.No = l_BG_00_INVOICE.BG_07_BUYER.zgf_tax_registration.identifier;
                     l_zgf.GetBuyerTaxRegistration().Add(l_tax_registration);
                 }
 
@@ -1111,7 +1110,7 @@ namespace pelronor
                                     l_tax_type,
                                     (TaxCategoryCodes)Enum.Parse(typeof(TaxCategoryCodes), l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_category_code),
                                     cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_rate, 2),
-                                    (AllowanceReasonCodes)Enum.Parse(typeof(AllowanceReasonCodes), l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code));
+                                    cls_enum_code.p_f_text_in_enum_v2<AllowanceReasonCodes>(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code, default(AllowanceReasonCodes)));
 
                             else
                                 l_zgf.AddTradeAllowance(cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.base_amount, 2),
@@ -1122,7 +1121,7 @@ namespace pelronor
                                     l_tax_type,
                                     (TaxCategoryCodes)Enum.Parse(typeof(TaxCategoryCodes), l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_category_code),
                                     cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.vat_rate, 2),
-                                    (AllowanceReasonCodes)Enum.Parse(typeof(AllowanceReasonCodes), l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code));
+                                    cls_enum_code.p_f_text_in_enum_v2<AllowanceReasonCodes>(l_BG_20_DOCUMENT_LEVEL_ALLOWANCES.reason_code, default(AllowanceReasonCodes)));
                         }
 
                         l_ok_liste_01 = true;
@@ -1369,6 +1368,12 @@ namespace pelronor
                                     l_string_array_01[4] = l_maskierung;
                                     l_string_array_01[5] = l_maskierung;
                                 }
+                                else
+                                {
+                                    l_string_array_01[3] = string.Empty;
+                                    l_string_array_01[4] = string.Empty;
+                                    l_string_array_01[5] = string.Empty;
+                                }
 
                                 if (!string.IsNullOrEmpty(l_vat_breakdown.zgf_tax_type_code))
                                     l_tax_type = (s2industries.ZUGFeRD.TaxTypes)Enum.Parse(typeof(s2industries.ZUGFeRD.TaxTypes), l_vat_breakdown.zgf_tax_type_code);
@@ -1490,8 +1495,6 @@ namespace pelronor
                                         //10.05.2024
                                         if (!string.IsNullOrEmpty(l_wert_02))
                                         {
-                                            l_tax_category_code = (s2industries.ZUGFeRD.TaxCategoryCodes)Enum.Parse(typeof(s2industries.ZUGFeRD.TaxCategoryCodes), l_wert_02);
-
                                             //15.06.2024
                                             l_tax_category_code = cls_enum_code.p_f_text_in_enum<TaxCategoryCodes>(l_wert_02, default(TaxCategoryCodes));
                                         }
@@ -1748,15 +1751,13 @@ namespace pelronor
                                 l_zgf.AddTradePaymentTerms(l_BG_00_INVOICE.payment_terms);
                             else
                                 l_zgf.AddTradePaymentTerms(l_BG_00_INVOICE.payment_terms, Convert.ToDateTime(l_BG_00_INVOICE.payment_due_date));
-                            continue;
                         }
                         else if (!string.IsNullOrEmpty(l_BG_00_INVOICE.payment_due_date))
                         {
                             if (l_BG_00_INVOICE.payment_due_date != "01.01.0001")
                                 l_zgf.AddTradePaymentTerms(l_BG_00_INVOICE.payment_terms, Convert.ToDateTime(l_BG_00_INVOICE.payment_due_date));
                         }
-
-                        if (!string.IsNullOrEmpty(l_BG_00_INVOICE.payment_terms))
+                        else if (!string.IsNullOrEmpty(l_BG_00_INVOICE.payment_terms))
                         {
                             //21.08.2025
                             if (l_BG_00_INVOICE.payment_terms.Contains("#"))
@@ -2016,7 +2017,7 @@ namespace pelronor
                         //15.06.2024
                         l_country_codes = cls_enum_code.p_f_text_in_enum<CountryCodes>(l_postal_adress.country_code, default(CountryCodes));
 
-                        l_zgf_party.Country = (CountryCodes)Enum.Parse(typeof(CountryCodes), l_postal_adress.country_code);
+                        l_zgf_party.Country = l_country_codes;
                     }
 
                     l_ok_liste_01 = true;
