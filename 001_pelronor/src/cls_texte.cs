@@ -181,7 +181,7 @@ namespace pelronor
             l_erg_1 = l_text1;
             break;
           }
-          l_erg_1 = Convert.ToString(l_datetime).Substring(0, 10);
+          l_erg_1 = Convert.ToString(l_datetime, CultureInfo.CreateSpecificCulture("de-DE")).Substring(0, 10);
           break;
         }
 
@@ -197,6 +197,7 @@ namespace pelronor
           break;
         }
 
+        l_bool_try = false;
         if (l_int_1 == 101)
         {
           cls_meldungen.p_v_hier_noch_mal_pruefen();
@@ -220,7 +221,7 @@ namespace pelronor
           break;
         }
 
-        l_erg_1 = Convert.ToString(l_datetime).Substring(0, 10);
+        l_erg_1 = Convert.ToString(l_datetime, CultureInfo.CreateSpecificCulture("de-DE")).Substring(0, 10);
         break;
       }
 
@@ -1313,6 +1314,11 @@ namespace pelronor
       }
 
       l_result = l_result + l_text;
+
+      if (!string.IsNullOrEmpty(l_text_danach))
+      {
+        l_result = l_result + Environment.NewLine + l_text_danach;
+      }
 
       return l_result;
     }
