@@ -28,6 +28,7 @@ namespace pelronor
             {
                 ++l_i;
                 this.pr_thread = new System.Threading.Thread(new System.Threading.ThreadStart(this.pr_v_task_start_action));
+                this.pr_thread.SetApartmentState(System.Threading.ApartmentState.STA);
                 this.pr_thread.IsBackground = true;
                 this.pr_thread.Start();
             }
