@@ -45,7 +45,7 @@ namespace pelronor
                         int li_pos = 0;
                         if (pr_rechnung_02 != null)
                         {
-                            if (pr_rechnung_02.p_frm_rechnung_02 == null)
+                            if (pr_rechnung_02.p_frm_rechnung_02 == null || pr_rechnung_02.p_frm_rechnung_02.IsDisposed)
                             {
                                 pr_rechnung_02.p_frm_rechnung_02 = null;
                                 pr_rechnung_02.p_frm_rechnung_02 = new frm_rechnung ();
