@@ -112,7 +112,7 @@ namespace pelronor
                             l_meldungs_text += l_meldung;
                             try
                             {
-                                var owner = new System.Windows.Forms.Form() { TopMost = true };
+                                using (var owner = new System.Windows.Forms.Form() { TopMost = true })
                                 System.Windows.Forms.MessageBox.Show(owner, l_meldungs_text, cls_statics.p_eigenschaften.p_programm_name
                                 , System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                             }
@@ -144,7 +144,7 @@ namespace pelronor
                     }
                     try
                     {
-                        var owner = new System.Windows.Forms.Form() { TopMost = true };
+                        using (var owner = new System.Windows.Forms.Form() { TopMost = true })
                         System.Windows.Forms.MessageBox.Show(owner, l_meldungs_text, cls_statics.p_eigenschaften.p_programm_name
                         , System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
