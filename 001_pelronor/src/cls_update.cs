@@ -320,10 +320,12 @@ namespace pelronor
             l_streamreader = cls_dispose.p_f_dispose_streamreader(l_streamreader);
             #region Dispose
 
+            if (l_ping_pinger != null) l_ping_pinger.Dispose();
             l_ping_pinger = null;
             l_ping_options = null;
             l_ping_reply = null;
             l_ip_address = null;
+            if (l_webclient != null) l_webclient.Dispose();
             l_webclient = null;
             l_webrequest = null;
             l_httpwebresponse = null;
