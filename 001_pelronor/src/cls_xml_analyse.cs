@@ -675,6 +675,10 @@ namespace pelronor
                                     cls_xml_code.p_v_xml_node_aus_liste_loeschen(true, l_liste_xml_nodes, xml_node);
                                 }
                             }
+                            else
+                            {
+                                continue;
+                            }
                         }                        
                         break;
                     }//if (v_xml_name.Contains(l_suchbegriff))
