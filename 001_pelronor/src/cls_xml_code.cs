@@ -270,7 +270,7 @@ namespace pelronor
                         if (enu.ToLower().StartsWith(@"unitcode"))
                         {
                             s_text = string.Empty;
-                            s_text = enu.Split('=')[1];
+                            s_text = enu.Split('"')[1];
                             s_return = s_text;
                             break;
                         }
