@@ -354,6 +354,16 @@ namespace pelronor
                   cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e, false, true, false, $@"{l_try}");
                }
 
+               try
+               {
+                  l_try = l_try + 1;
+                  l_xml_document.Schemas.Add(null, l_pfad + "CrossIndustryInvoice_100pD22B.xsd");
+               }
+               catch (Exception e)
+               {
+                  cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(e, false, true, false, $@"{l_try}");
+               }
+
                l_pfad = string.Empty;
                l_pfad += cls_statics.p_eigenschaften.p_programm_ordner;
                l_pfad += $@"\common\";
@@ -470,6 +480,8 @@ namespace pelronor
          {
             l_fehler += e.Message.Substring(0, Math.Min(50, e.Message.Length));
          }
+         if (e.Severity == XmlSeverityType.Error)
+            throw new XmlSchemaException(string.IsNullOrEmpty(l_fehler) ? e.Message : l_fehler, e.Exception);
       }
    }
 }
