@@ -56,8 +56,13 @@ namespace pelronor
             }
             catch (Exception f_err)
             {
-                // The handler's result is stored in p_stop and execution continues past the catch.
+                // The handler's result is stored in p_stop and the method returns, since there is no document to read.
                 cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(f_err, false, true, false, string.Format("{0}", l_err_code));
+                return;
+            }
+            finally
+            {
+                l_Stream.Dispose();
             }
 
             XmlNamespaceManager l_nsmgr = null;
