@@ -31,11 +31,11 @@ namespace pelronor
         /// <summary>
         /// Assigning Text resets the caret, so the old SelectionStart is saved and restored. For
         /// example, if the caret sat at 3 before a filtered value is written back, it is set to 3
-        /// again afterward. An equal value skips the write entirely.
+        /// again afterward. An equal value that the box already shows skips the write entirely.
         /// </summary>
         internal string p_tb_eingabe { get { return pr_tb_eingabe; } set {
                 if (rtb_eingabe == null) { return; }
-                if (pr_tb_eingabe == value) { return; }
+                if (pr_tb_eingabe == value && rtb_eingabe.Text == value) { return; }
                 pr_tb_eingabe = value;
                 if (rtb_eingabe.Text != value) { int _ss = rtb_eingabe.SelectionStart; rtb_eingabe.Text = value; rtb_eingabe.Refresh(); rtb_eingabe.SelectionStart = _ss; }
             }}
@@ -107,6 +107,7 @@ namespace pelronor
             btn_nein.Click += pr_v_btn_nein_click;
             btn_beenden.Click += pr_v_btn_beenden_click;
             rtb_eingabe.KeyUp += pr_v_rtb_eingabe_key_up;
+            rtb_eingabe.KeyDown += pr_v_rtb_eingabe_key_down;
             rtb_eingabe.TextChanged += pr_v_rtb_eingabe_text_changed;
 
             // Defaults to the sans-serif font. A caller must set this to false after construction
@@ -161,6 +162,11 @@ namespace pelronor
             this.Close();
         }
 
+        private void pr_v_rtb_eingabe_key_down(object sender, KeyEventArgs e)
+        {
+            if (e.Control == false) { p_control_gedrueckt = false; }
+        }
+
         private void pr_v_rtb_eingabe_key_up(object sender, KeyEventArgs e)
         {
             // The designer disables ShortcutsEnabled on rtb_eingabe, so copy, paste and cut are
@@ -186,7 +192,7 @@ namespace pelronor
                 {
                     if (e.KeyValue == 67)
                     {
-                        Clipboard.SetText(rtb_eingabe.Text); p_control_gedrueckt = false;
+                        if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } p_control_gedrueckt = false;
                     }
                     else if (e.KeyValue == 86)
                     {
@@ -197,7 +203,7 @@ namespace pelronor
                     else if (e.KeyValue == 88)
                     {
                         // Cut copies the entire text, not the selection, and then empties the box.
-                        Clipboard.SetText(rtb_eingabe.Text); rtb_eingabe.Text = string.Empty; p_control_gedrueckt = false;
+                        if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } rtb_eingabe.Text = string.Empty; p_control_gedrueckt = false;
                     }
                 }
             }
@@ -209,7 +215,7 @@ namespace pelronor
 
                 if (e.KeyValue == 67)
                 {
-                    Clipboard.SetText(rtb_eingabe.Text); p_control_gedrueckt = false;
+                    if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } p_control_gedrueckt = false;
                 }
                 else if (e.KeyValue == 86)
                 {
@@ -217,7 +223,7 @@ namespace pelronor
                 }
                 else if (e.KeyValue == 88)
                 {
-                    Clipboard.SetText(rtb_eingabe.Text); rtb_eingabe.Text = string.Empty; p_control_gedrueckt = false;
+                    if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } rtb_eingabe.Text = string.Empty; p_control_gedrueckt = false;
                 }
             }
         }
@@ -339,12 +345,12 @@ namespace pelronor
 
             // ok and ja both focus btn_ja_ok, and beenden and abbrechen both focus btn_beenden.
             // eingabe selects all existing text, so typing replaces it.
-            if (p_aktives_element == pc_enum.button_modus.ok) { btn_ja_ok.Focus(); }
-            else if (p_aktives_element == pc_enum.button_modus.ja) { btn_ja_ok.Focus(); }
-            else if (p_aktives_element == pc_enum.button_modus.nein) { btn_nein.Focus(); }
-            else if (p_aktives_element == pc_enum.button_modus.beenden) { btn_beenden.Focus(); }
-            else if (p_aktives_element == pc_enum.button_modus.abbrechen) { btn_beenden.Focus(); }
-            else if (p_aktives_element == pc_enum.button_modus.eingabe) { rtb_eingabe.SelectionLength = 0; rtb_eingabe.SelectionStart = 0; rtb_eingabe.SelectionLength = rtb_eingabe.Text.Length; rtb_eingabe.Focus(); }
+            if (p_aktives_element == pc_enum.button_modus.ok) { this.ActiveControl = btn_ja_ok; }
+            else if (p_aktives_element == pc_enum.button_modus.ja) { this.ActiveControl = btn_ja_ok; }
+            else if (p_aktives_element == pc_enum.button_modus.nein) { this.ActiveControl = btn_nein; }
+            else if (p_aktives_element == pc_enum.button_modus.beenden) { this.ActiveControl = btn_beenden; }
+            else if (p_aktives_element == pc_enum.button_modus.abbrechen) { this.ActiveControl = btn_beenden; }
+            else if (p_aktives_element == pc_enum.button_modus.eingabe) { rtb_eingabe.SelectionLength = 0; rtb_eingabe.SelectionStart = 0; rtb_eingabe.SelectionLength = rtb_eingabe.Text.Length; this.ActiveControl = rtb_eingabe; }
 
             // Keeps the dialog above other windows while it is open.
             base.TopMost = true;
