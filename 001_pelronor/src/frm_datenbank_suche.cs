@@ -421,7 +421,8 @@ namespace pelronor
 
                     // Empty boxes add nothing to the filter; hidden boxes count like visible ones
                     // if they still hold text.
-                    if ( string.IsNullOrEmpty(texboxen.Value.Text) )
+                    if ( string.IsNullOrEmpty(texboxen.Value.Text)
+                         || (liste_spalten_decimal.Contains(texboxen.Value.Name) && string.IsNullOrWhiteSpace(texboxen.Value.Text)) )
                     {
                         continue;
                     }
@@ -501,7 +502,7 @@ namespace pelronor
                         else
                         {
                             // Filter bilden
-                            filter += "[" + texboxen.Key + "]" + " LIKE '%" + texboxen.Value.Text.Replace("'", "''") + "%'";
+                            filter += "[" + texboxen.Key + "]" + " LIKE '%" + pr_f_like_maskieren(texboxen.Value.Text).Replace("'", "''") + "%'";
 
                         }
 
@@ -598,6 +599,23 @@ namespace pelronor
             end = 0;
             liste_spalten_vergleich = null;
             liste_spalten_decimal   = null;
+        }
+
+        /// <summary>
+        /// Wraps wildcard and bracket characters in brackets so LIKE matches them literally.
+        /// </summary>
+        private static string pr_f_like_maskieren(string l_text)
+        {
+            string l_ergebnis = string.Empty;
+            foreach (char l_zeichen in l_text)
+            {
+                if (l_zeichen == '*' || l_zeichen == '%' || l_zeichen == '[' || l_zeichen == ']')
+                {
+                    l_ergebnis += "[" + l_zeichen + "]";
+                }
+                else { l_ergebnis += l_zeichen; }
+            }
+            return l_ergebnis;
         }
 
         /// <summary>
@@ -849,7 +867,7 @@ namespace pelronor
             }
 
             pr_gross_kleinschreibung_beachten = this.cb_gross_klein_beachten.Checked;
-            if (l_suche_neu_ausfuehren)
+            if (l_suche_neu_ausfuehren && pr_dt_daten != null)
             {
                 pr_v_suche_mit_kriterien_ausfuehren();
             }
@@ -1044,7 +1062,7 @@ namespace pelronor
             {
                 // Passes the clicked cell to the menu generator; with an empty grid, null is
                 // passed instead.
-                selected_obj = uc_dgv[e.ColumnIndex, e.RowIndex];
+                selected_obj = uc_dgv[Math.Max(e.ColumnIndex, 0), e.RowIndex];
             }
 
             context_menu_strip = null;
