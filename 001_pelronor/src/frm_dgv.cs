@@ -357,7 +357,7 @@ namespace pelronor
 
         /// <summary>
         /// Checks every cell against the current window width minus pr_fenster_breite_diff. It
-        /// removes CR LF pairs from a cell, writes the stripped text back to the table, and passes
+        /// removes line breaks that follow a backslash, writes the stripped text back to the table, and passes
         /// text that is still too wide to pr_v_text_analyse. Because that wrapping inserts CR LF,
         /// each resize first removes earlier breaks and then wraps again where needed.
         /// </summary>
@@ -414,13 +414,13 @@ namespace pelronor
                             continue;
                         }
 
-                        if (l_cell_value.Contains("\r\n"))
+                        if (l_cell_value.Contains(@"\" + Environment.NewLine))
                         {
-                            // Replace removes all pairs in one pass but can form new ones: CR CR
-                            // LF LF becomes CR LF, so the loop repeats until none are left.
-                            while (l_cell_value.Contains("\r\n"))
+                            // Only breaks after a backslash, as pr_v_text_analyse inserts them, are
+                            // removed; the loop repeats until none are left.
+                            while (l_cell_value.Contains(@"\" + Environment.NewLine))
                             {
-                                l_cell_value = l_cell_value.Replace("\r\n", string.Empty);
+                                l_cell_value = l_cell_value.Replace(@"\" + Environment.NewLine, @"\");
                             }
 
                             // Writes back only when something was removed; the grid shows the same
@@ -820,7 +820,7 @@ namespace pelronor
                             l_text_neu = l_text_neu + @"\" + l_teile[l_wo];
 
                             l_size = new SizeF();
-                            l_size = pr_graphics.MeasureString(l_text_neu, l_font);
+                            l_size = pr_graphics.MeasureString(l_text_neu.Substring(l_text_neu.LastIndexOf('\n') + 1), l_font);
 
                             // Parts are never split themselves, so a single part wider than 500
                             // stays on its own over-wide line.
