@@ -147,7 +147,7 @@ namespace pelronor {
                 // line again.
                 pr_tabelle.AcceptChanges();
             }
-            pr_tabelle.DefaultView.RowStateFilter = DataViewRowState.None;
+            pr_tabelle.DefaultView.RowStateFilter = DataViewRowState.CurrentRows;
             l_int_anzahl = 0;
             // Example: if the line held 2 attributes and 1 row was added, the button receives 3.
             l_int_anzahl = pr_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.p_liste_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES.Count;
