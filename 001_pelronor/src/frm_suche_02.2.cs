@@ -90,6 +90,7 @@ namespace pelronor
                     p_b = p_o_rechnung_generieren.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.speichern);
                     if (p_b)
                     {
+                        p_f_return = true;
                         break;
                     }
                     if (!p_b)
