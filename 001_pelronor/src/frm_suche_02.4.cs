@@ -448,6 +448,7 @@ namespace pelronor
                     this.p_binding_source_dgv.ResetBindings(true);
                     this.pr_v_letzte_dgv_spalte_auf_fill_setzen(dgv);
                     this.pr_v_auto_resize_rows_all_headers();
+                    this.p_binding_source_dgv.ResumeBinding();
                     dgv.ResumeLayout();
                     this.lbl_meldung.Text = l_tabelle.Rows.Count + " E-Rechnung(en) gefunden.";
 				}
@@ -993,7 +994,7 @@ erweiterte Suche
                             {
                                 continue;
                             }
-                            sql_anweisung_bestimmtes_suchkriterium = cls_texte.p_f_format_2_parameter("\"{0}\" > '{1}'", spaltenname_auswahl, suchwort_auswahl);
+                            sql_anweisung_bestimmtes_suchkriterium = cls_texte.p_f_format_2_parameter("\"{0}\" >= '{1}'", spaltenname_auswahl, suchwort_auswahl);
                         }
                         else if (textbox_mautomarke == tb_rechnung_vom_bt_2_bis)
                         {
@@ -1004,7 +1005,7 @@ erweiterte Suche
                             {
                                 continue;
                             }
-                            sql_anweisung_bestimmtes_suchkriterium = cls_texte.p_f_format_2_parameter("\"{0}\" < '{1}'", spaltenname_auswahl, suchwort_auswahl);
+                            sql_anweisung_bestimmtes_suchkriterium = cls_texte.p_f_format_2_parameter("\"{0}\" <= '{1}'", spaltenname_auswahl, suchwort_auswahl);
                         }
                     }
                     err_schritt_2++;
