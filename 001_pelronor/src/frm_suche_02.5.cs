@@ -422,7 +422,7 @@ namespace pelronor
                                                              pc_txt.db_dt_ARCHIV, "invoice_id", nummer);
                 zaehler_2++;
                 if (cls_statics.p_eigenschaften.p_stop) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{zaehler_2}");
-                if (cls_statics.p_eigenschaften.p_stop) return instanz_objekt;
+                if (cls_statics.p_eigenschaften.p_stop) break;
 
                 dt_auslesen_archiv = null;
                 dt_auslesen_archiv = cls_fb_code.p_f_fb_db_daten_auslesen(db_string, false);
@@ -693,6 +693,7 @@ namespace pelronor
             l_binding_source_dgv.DataSource = null; ;
             l_binding_source_dgv.DataSource = tabelle;
             l_dgv.ResumeLayout();
+            l_binding_source_dgv.ResumeBinding();
             l_binding_source_dgv.ResetBindings(true);
             lbl_meldung.Text = string.Empty;
 
