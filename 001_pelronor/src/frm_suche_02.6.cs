@@ -264,7 +264,11 @@ namespace pelronor
                 // One ToolTip instance serves every control below. Multi-line tips are built with
                 // Environment.NewLine.
                 t_tlt = null;
-                t_tlt = new ToolTip();
+                if( components == null )
+                {
+                    components = new System.ComponentModel.Container();
+                }
+                t_tlt = new ToolTip( components );
                 t_tlt.SetToolTip( cb_erweiterte_suche, "Blendet zusätzliche Elemente ein" + Environment.NewLine + "über die weitere Suchkriterien angegeben werden können." );
                 t_tlt.SetToolTip( cb_suche_manuell, "Blendet den \"Suchen\" Button ein." + Environment.NewLine + "Dadurch wird die Suche erst aktualisiert" + Environment.NewLine + "wenn der Button angeklickt wird." );
                 t_tlt.SetToolTip( cb_gross_klein_beachten, "Aktiviert die Beachtung der Groß-/Kleinschreibung" + Environment.NewLine + "bei der Auswertung der angegeben Suchkriterien." );
