@@ -451,6 +451,7 @@ namespace pelronor
             int n = 0;
 
             sText = string.Empty;
+            sText = sender is uc_cob_liste ? ((uc_cob_liste)sender).uc_textbox.Text : (sender as Control)?.Text;
             if (string.IsNullOrEmpty(sText) == true)
                 {
                 this.tb_waehrung_bt_5.Text = string.Empty;
@@ -642,7 +643,7 @@ namespace pelronor
             objWert = null;
             if (this.dgv.Rows.Count > 0)
                 {
-                objWert = this.dgv[e.ColumnIndex, e.RowIndex];
+                objWert = this.dgv[Math.Max(e.ColumnIndex, 0), e.RowIndex];
                 }
 
             cmsGenerate = null;
@@ -808,6 +809,7 @@ namespace pelronor
                     lResult = cls_rechnung.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.oeffnen);//13.10.2020
                     if (lResult)
                         {
+                        flag = true;
                         break;
                         }
                     if (lResult == false)
@@ -815,6 +817,7 @@ namespace pelronor
                         sQuelle = string.Empty;
                         sQuelle = sQuelle + "Die E-Rechnung konnte nicht rekonstruiert werden.";
                         cls_msgbox.p_f_frm_msgbox_information_ok(sQuelle, true, null, true);
+                        break;
                         }
                     }
 
@@ -838,6 +841,7 @@ namespace pelronor
                     lResult = cls_rechnung.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.oeffnen);//13.10.2020
                     if (lResult)
                         {
+                        flag = true;
                         break;
                         }
 
