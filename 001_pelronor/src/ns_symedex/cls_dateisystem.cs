@@ -659,7 +659,8 @@ namespace pelronor
                         l_ret = Environment.ExpandEnvironmentVariables(l_ordner_name);
                     }
                     else if (
-                    l_ordner_name.Substring(1, 2) == @":\")
+                    (l_ordner_name.Length == 2 && l_ordner_name[1] == ':') ||
+                    (l_ordner_name.Length > 2 && l_ordner_name.Substring(1, 2) == @":\"))
                     {
                         l_ret = l_ordner_name;
                     }
@@ -891,10 +892,13 @@ namespace pelronor
                     break;
                 }
                 l_files_neuer = null;
-                l_files_neuer = l_info_neuer.GetFiles(
-                    "*.*", SearchOption.AllDirectories);
                 l_anz = 0;
-                l_anz = l_files_neuer.Length;
+                if (p_f_ordner_existiert(l_info_neuer))
+                {
+                    l_files_neuer = l_info_neuer.GetFiles(
+                        "*.*", SearchOption.AllDirectories);
+                    l_anz = l_files_neuer.Length;
+                }
                 if (l_anz > 0)
                 {
                     l_meldung = string.Empty;
@@ -1225,7 +1229,7 @@ namespace pelronor
                         l_ret = true;
                     }
                     else if (
-                    l_ordner.Substring(1, 2) == @":\")
+                    l_ordner.Length > 2 && l_ordner.Substring(1, 2) == @":\")
                     {
                         l_ret = true;
                     }
@@ -2122,7 +2126,7 @@ namespace pelronor
             }
             if (l_rekursiv_wenn_keine_dateien)
             {
-                if (Directory.GetFiles(l_ordner).Length != 0)
+                if (Directory.GetFiles(l_ordner, "*", SearchOption.AllDirectories).Length != 0)
                 {
                     return false;
                 }
