@@ -75,7 +75,8 @@ namespace pelronor
                 // resolves each value against the type it is given.
                 enum_type = null;
                 enum_type = typeof(PaymentMeansTypeCodes);
-                dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Unknown), "KeineZahlungsartDefiniert");
+                if (!dictionary.ContainsKey(Enum.GetName(enum_type, PaymentMeansTypeCodes.Unknown)))
+                    dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Unknown), "KeineZahlungsartDefiniert");
                 // An identity entry maps the member name to itself. The lookup still succeeds and
                 // the English name serves as the label.
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.InstrumentNotDefined), Enum.GetName(enum_type, PaymentMeansTypeCodes.InstrumentNotDefined));
@@ -88,7 +89,8 @@ namespace pelronor
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.AccountDebit), Enum.GetName(enum_type, PaymentMeansTypeCodes.AccountDebit));
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.AccountCredit), Enum.GetName(enum_type, PaymentMeansTypeCodes.AccountCredit));
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Giro), Enum.GetName(enum_type, PaymentMeansTypeCodes.Giro));
-                dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.DirectDebit), Enum.GetName(enum_type, PaymentMeansTypeCodes.DirectDebit));
+                if (!dictionary.ContainsKey(Enum.GetName(enum_type, PaymentMeansTypeCodes.DirectDebit)))
+                    dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.DirectDebit), Enum.GetName(enum_type, PaymentMeansTypeCodes.DirectDebit));
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.DebitClearingAgreed), Enum.GetName(enum_type, PaymentMeansTypeCodes.DebitClearingAgreed));
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Cash), "Bar");
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.CreditTransfer), Enum.GetName(enum_type, PaymentMeansTypeCodes.CreditTransfer));
@@ -114,9 +116,9 @@ namespace pelronor
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved29), Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved29));
                 // These literal keys pair with the Reserved30 and Reserved31 entries that follow,
                 // which get the same German labels, so both spellings show the same text.
-                dictionary.Add("CreditTransfer", "Überweisung");
+                dictionary["CreditTransfer"] = "Überweisung";
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved30), "Überweisung");
-                dictionary.Add("DebitTransfer", "Lastschriftübermittlung");
+                dictionary["DebitTransfer"] = "Lastschriftübermittlung";
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved31), "Lastschriftübermittlung");
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved32), Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved32));
                 dictionary.Add(Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved33), Enum.GetName(enum_type, PaymentMeansTypeCodes.Reserved33));
