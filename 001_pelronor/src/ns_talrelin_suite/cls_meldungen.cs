@@ -544,6 +544,8 @@ namespace pelronor
                                 l_aufruf_z));
                 }
 
+                l_frm_dpgdv.Dispose();
+
                 //-------------------
 
                 cls_loggen.p_f_meldung_loggen(
@@ -645,6 +647,8 @@ namespace pelronor
                                     l_aufruf_z));
 
                 }
+
+                l_msgbox.Dispose();
             }
 
         }
@@ -726,6 +730,8 @@ namespace pelronor
                                     l_aufruf_z));
 
                 }
+
+                l_msgbox.Dispose();
             }
         }
 
@@ -886,6 +892,8 @@ namespace pelronor
 
             }
 
+            l_frm_msgbox.Dispose();
+
         }
 
         internal static void p_v_info()
@@ -956,6 +964,8 @@ namespace pelronor
                                 l_aufruf_z));
 
             }
+
+            l_frm_msgbox.Dispose();
 
             l_frm_msgbox = null;
 
