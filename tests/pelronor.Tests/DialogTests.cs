@@ -454,5 +454,46 @@ namespace pelronor.Tests
             Assert.Contains(l_zgf.InvoiceNo, l_xml);
             File.Delete(l_datei);
         }
+
+        [Fact]
+        public void Herkunftsland_der_position_bleibt_beim_bearbeiten()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    frm_dgv_zeile l_dlg = pr_f_position(l_frm, "3", "45", "19");
+                    pr_v_tippen(l_dlg, "col_country_of_origin", "FR");
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_25_INVOICE_LINES.Count == 1
+                        && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count == 1);
+                    cls_BG_25_INVOICE_LINE l_line = CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0]);
+                    Assert.Equal("FR", l_line.BG_31_INVOICE_LINE_ITEM_INFORMATION.country_of_origin);
+
+                    // the line opened again with "Bearbeiten" shows its country and keeps it
+                    cls_frm_events.p_v_uc_textbox_text_changed_gross_price_ausfuehren = false;
+                    CreateTests.p_v_ui(l_frm, () =>
+                    {
+                        uc_dgv l_dgv = CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE");
+                        l_dgv.ClearSelection();
+                        l_dgv.Rows[0].Selected = true;
+                        ((Button)CreateTests.p_f_suchen(l_frm, c => c.Name == "btn_bearbeiten")).PerformClick();
+                    });
+                    l_dlg = CreateTests.p_f_warten(() => cls_frm_events.p_v_uc_textbox_text_changed_gross_price_ausfuehren
+                        ? CreateTests.p_f_offene_fenster().OfType<frm_dgv_zeile>().FirstOrDefault(f => f.IsHandleCreated && !f.IsDisposed && f.InvokeRequired && CreateTests.p_f_ui(f, () => f.Visible)) : null);
+                    Assert.True(l_dlg != null, "Der Zeilendialog wurde nicht fertig geladen.");
+                    Control l_land = pr_f_feld(l_dlg, "col_country_of_origin");
+                    Assert.Equal("FR", CreateTests.p_f_ui(l_dlg, () => ((uc_cob_liste)l_land).p_textbox.Text));
+                    pr_v_uebernehmen(l_frm, l_dlg, i => CreateTests.p_f_uc_dgv(l_frm, "cls_BG_25_INVOICE_LINE").Rows.Count == 1);
+                    Assert.Equal("FR", CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES[0].BG_31_INVOICE_LINE_ITEM_INFORMATION.country_of_origin));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
+                }
+            }
+        }
     }
 }
