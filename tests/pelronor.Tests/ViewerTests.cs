@@ -603,5 +603,18 @@ namespace pelronor.Tests
             l_wartet.WaitOne(10000);
             try { l_aktion(); } finally { l_weiter.Set(); }
         }
+
+        [Fact]
+        public void Oeffnen_UBL_Buchungshilfe_zeigt_den_deutschen_Rechnungstyp()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "rechnungstyp_751");
+            File.WriteAllText(l_datei, File.ReadAllText(l_datei).Replace("<cbc:InvoiceTypeCode>380<", "<cbc:InvoiceTypeCode>751<"));
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                Assert.Contains("Buchungshilfe (751)", pr_f_csv_text(l_viewer.p_rechnung_02));
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
     }
 }
