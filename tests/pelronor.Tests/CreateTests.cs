@@ -562,6 +562,10 @@ namespace pelronor.Tests
                     Assert.DoesNotContain("cls_BG_10_PAYEE", l_seiten);
                     Assert.Equal(pc_enum.ausfuehrung_modus.neu, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
                     Assert.Equal("(380) Invoice", p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("invoice_type_code", "cls_BG_00_INVOICE").p_textbox.Text));
+                    // the payment means list shows the German names of the codes
+                    List<string> l_zahlungsarten = p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("means_type_code", "cls_BG_16_PAYMENT_INSTRUCTIONS").p_data_source);
+                    Assert.Contains("(10) Bar", l_zahlungsarten);
+                    Assert.Contains("(30) Überweisung", l_zahlungsarten);
                     Assert.Equal(DateTime.Now.ToShortDateString(), l_frm.p_BG_00_INVOICE.invoice_issue_date);
 
                     // an optional group: checked it gets its page, unchecked the page goes again
