@@ -495,5 +495,36 @@ namespace pelronor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Menge_nach_listenpreis_je_basismenge_behaelt_listenpreis_und_basismenge()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_25_INVOICE_LINE", "tb_gross_price");
+                    pr_v_tippen(l_dlg, "tb_price_base_quantity", "2");
+                    pr_v_tippen(l_dlg, "tb_gross_price", "10");
+                    pr_v_tippen(l_dlg, "tb_quantity", "3");
+
+                    // 10 per 2 pieces is a net price of 5: the list price and its base quantity stay
+                    cls_BG_29_INVOICE_LINE_PRICE_DETAILS l_preis = CreateTests.p_f_ui(l_dlg, () => l_dlg.p_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS);
+                    Control l_gesamt = pr_f_feld(l_dlg, "tb_line_net_amount");
+                    Assert.Equal(5m, l_preis.bits_net_price_dec);
+                    Assert.Equal(10m, l_preis.bits_gross_price_dec);
+                    Assert.Equal(2m, l_preis.bits_price_base_quantity_dec);
+                    Assert.Equal(15.00m, pr_f_zahl(CreateTests.p_f_ui(l_dlg, () => l_gesamt.Text)));
+                    l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); }));
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
+                }
+            }
+        }
     }
 }
