@@ -219,5 +219,26 @@ namespace pelronor.Tests
                 File.Delete(l_datei);
             }
         }
+
+        /// <summary>
+        /// A line priced per base quantity (BT-149: 240,00 per 2 hours, 10 hours billed) keeps its line net amount
+        /// (BT-131) when saved through cls_invoice_to_zugferd: 10 * 240 / 2 = 1200, not 10 * 240.
+        /// </summary>
+        [Fact]
+        public void Positionsbetrag_beachtet_die_Basismenge_des_Preises()
+        {
+            pr_v_start();
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            cls_rechnung l_rechnung;
+            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
+            cls_BG_25_INVOICE_LINE l_pos1 = l_invoice.p_liste_BG_25_INVOICE_LINES[0];
+            l_pos1.BG_29_INVOICE_LINE_PRICE_DETAILS.net_price = "240";
+            l_pos1.BG_29_INVOICE_LINE_PRICE_DETAILS.price_base_quantity = "2";
+            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
+            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
+
+            Assert.Equal(1200.00m, l_zgf.GetTradeLineItems()[0].LineTotalAmount);
+            Assert.Equal(1200.00m, pr_f_speichern_und_laden(l_zgf, Profile.Comfort, ZUGFeRDFormats.CII).GetTradeLineItems()[0].LineTotalAmount);
+        }
     }
 }
