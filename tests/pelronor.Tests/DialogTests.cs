@@ -526,5 +526,26 @@ namespace pelronor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Plausibilitaet_zaehlt_positionen_zweier_kategorien_mit_gleichem_satz_einmal()
+        {
+            pr_v_start();
+            // lines at 19 % (S), 0 % (Z) and 0 % (E): the totals 230,00 are right
+            cls_rechnung l_rechnung = CreateTests.p_f_oeffnen(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "viewer", "viewer_ubl_null_prozent.xml"));
+            using (Waechter l_waechter = new Waechter())
+            {
+                Thread l_pruefung = new Thread(() => cls_plausibilitaet.p_f_pruefung_ausfuehren(l_rechnung)) { IsBackground = true };
+                l_pruefung.SetApartmentState(ApartmentState.STA);
+                l_pruefung.Start();
+                Assert.NotNull(CreateTests.p_f_warten(() => { lock (l_waechter.p_pruef_listen) { return l_waechter.p_pruef_listen.Count >= 1 ? "ok" : null; } }));
+                string l_liste;
+                lock (l_waechter.p_pruef_listen) { l_liste = string.Join(" / ", l_waechter.p_pruef_listen[0]); }
+                pr_ausgabe.WriteLine(l_liste);
+                Assert.DoesNotContain("Gesamt netto", l_liste);
+                Assert.DoesNotContain("Positionssumme", l_liste);
+                pr_v_protokoll(l_waechter);
+            }
+        }
     }
 }
