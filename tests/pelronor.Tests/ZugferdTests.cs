@@ -240,5 +240,24 @@ namespace pelronor.Tests
             Assert.Equal(1200.00m, l_zgf.GetTradeLineItems()[0].LineTotalAmount);
             Assert.Equal(1200.00m, pr_f_speichern_und_laden(l_zgf, Profile.Comfort, ZUGFeRDFormats.CII).GetTradeLineItems()[0].LineTotalAmount);
         }
+
+        /// <summary>
+        /// The buyer accounting reference (BT-19) of an invoice saved through cls_invoice_to_zugferd is written as the
+        /// receivable accounting account, not the VAT accounting currency code (BT-6).
+        /// </summary>
+        [Fact]
+        public void Kontierung_des_Kaeufers_wird_als_Buchungskonto_gespeichert()
+        {
+            pr_v_start();
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            cls_rechnung l_rechnung;
+            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
+            l_invoice.buyer_accounting_reference = "4711-100";
+            l_invoice.vat_accounting_currency_code = "EUR";
+            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
+            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
+
+            Assert.Equal("4711-100", l_zgf.ReceivableSpecifiedTradeAccountingAccounts.Single().TradeAccountID);
+        }
     }
 }
