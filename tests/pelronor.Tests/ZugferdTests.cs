@@ -59,6 +59,22 @@ namespace pelronor.Tests
             }
         }
 
+        /// <summary>
+        /// Opens the CII example invoice in the German culture the program expects, lets the test change it and
+        /// converts it through cls_invoice_to_zugferd.
+        /// </summary>
+        private static InvoiceDescriptor pr_f_konvertieren(Action<cls_BG_00_INVOICE> l_aendern)
+        {
+            pr_v_start();
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            cls_rechnung l_rechnung;
+            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
+            l_aendern(l_invoice);
+            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
+            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
+            return l_zgf;
+        }
+
         [Fact]
         public void CII_Rechnung_wird_mit_allen_Teilen_gelesen()
         {
@@ -177,12 +193,8 @@ namespace pelronor.Tests
         [Fact]
         public void Positionszeitraum_und_Bankverbindung_bleiben_nach_Speichern_und_Oeffnen_gleich()
         {
-            pr_v_start();
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            InvoiceDescriptor l_zgf = pr_f_konvertieren(l_invoice => { });
             cls_rechnung l_rechnung;
-            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
-            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
-            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
             foreach (ZUGFeRDFormats l_format in new[] { ZUGFeRDFormats.UBL, ZUGFeRDFormats.CII })
             {
                 string l_datei = Path.Combine(Path.GetTempPath(), "zugferd_" + l_format + "_" + Guid.NewGuid().ToString("N") + ".xml");
@@ -227,15 +239,11 @@ namespace pelronor.Tests
         [Fact]
         public void Positionsbetrag_beachtet_die_Basismenge_des_Preises()
         {
-            pr_v_start();
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            cls_rechnung l_rechnung;
-            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
-            cls_BG_25_INVOICE_LINE l_pos1 = l_invoice.p_liste_BG_25_INVOICE_LINES[0];
-            l_pos1.BG_29_INVOICE_LINE_PRICE_DETAILS.net_price = "240";
-            l_pos1.BG_29_INVOICE_LINE_PRICE_DETAILS.price_base_quantity = "2";
-            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
-            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
+            InvoiceDescriptor l_zgf = pr_f_konvertieren(l_invoice =>
+            {
+                l_invoice.p_liste_BG_25_INVOICE_LINES[0].BG_29_INVOICE_LINE_PRICE_DETAILS.net_price = "240";
+                l_invoice.p_liste_BG_25_INVOICE_LINES[0].BG_29_INVOICE_LINE_PRICE_DETAILS.price_base_quantity = "2";
+            });
 
             Assert.Equal(1200.00m, l_zgf.GetTradeLineItems()[0].LineTotalAmount);
             Assert.Equal(1200.00m, pr_f_speichern_und_laden(l_zgf, Profile.Comfort, ZUGFeRDFormats.CII).GetTradeLineItems()[0].LineTotalAmount);
@@ -248,14 +256,11 @@ namespace pelronor.Tests
         [Fact]
         public void Kontierung_des_Kaeufers_wird_als_Buchungskonto_gespeichert()
         {
-            pr_v_start();
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            cls_rechnung l_rechnung;
-            cls_BG_00_INVOICE l_invoice = pr_f_oeffnen(Path.Combine(pr_daten, "cii_xrechnung_2_steuersaetze.xml"), out l_rechnung);
-            l_invoice.buyer_accounting_reference = "4711-100";
-            l_invoice.vat_accounting_currency_code = "EUR";
-            InvoiceDescriptor l_zgf = new InvoiceDescriptor();
-            Assert.True(cls_invoice_to_zugferd.p_f_invoice_to_zugferd(l_invoice, l_zgf, l_rechnung));
+            InvoiceDescriptor l_zgf = pr_f_konvertieren(l_invoice =>
+            {
+                l_invoice.buyer_accounting_reference = "4711-100";
+                l_invoice.vat_accounting_currency_code = "EUR";
+            });
 
             Assert.Equal("4711-100", l_zgf.ReceivableSpecifiedTradeAccountingAccounts.Single().TradeAccountID);
         }
