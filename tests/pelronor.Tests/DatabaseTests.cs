@@ -542,18 +542,10 @@ namespace pelronor.Tests
             Assert.Single(l_zeilen);
             Assert.Contains(p_f_invoice(pr_fixture.p_rechnungen[1]).invoice_number.identifier, l_zeilen[0]);
 
-            pr_v_suchfenster_schliessen(l_frm);
-        }
-
-        [Fact]
-        public void Suche_nach_Rechnungsdatum_schliesst_die_Grenztage_ein()
-        {
-            frm_suche_02 l_frm = pr_f_suchfenster_oeffnen();
-
-            // von and bis on the invoice date of the fixture's second invoice (27.11.2026): it lies in the range
+            // von and bis on the invoice date of the fixture's second invoice (27.11.2026): the range includes its boundary days
             pr_f_im_suchfenster(l_frm, () => pr_f_feld<DateTimePicker>(l_frm, "dtp_von").Value = new DateTime(2026, 11, 27));
             pr_f_im_suchfenster(l_frm, () => pr_f_feld<DateTimePicker>(l_frm, "dtp_bis").Value = new DateTime(2026, 11, 27));
-            List<string> l_zeilen = pr_f_suchen(l_frm, "tb_rechnungsnr_bt_1", string.Empty);
+            l_zeilen = pr_f_suchen(l_frm, "tb_rechnungsnr_bt_1", string.Empty);
             Assert.Single(l_zeilen);
             Assert.Contains(p_f_invoice(pr_fixture.p_rechnungen[1]).invoice_number.identifier, l_zeilen[0]);
 
