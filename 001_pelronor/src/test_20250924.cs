@@ -7,7 +7,7 @@ namespace pelronor
     {
         private void pr_v_test_20250924()
         {
-            DataTable l_dt = null;
+            DataTable l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -17,6 +17,7 @@ namespace pelronor
                 l_dt.Columns.Add("program_version");
                 l_dt.Columns.Add("database_version");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
 
@@ -53,6 +54,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_pay_trms_bas_period_meas");
                 l_dt.Columns.Add("zgf_pay_trms_calc_percent");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -61,6 +63,7 @@ namespace pelronor
                 l_dt.Columns.Add("note");
                 l_dt.Columns.Add("zgf_contentcode");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -68,6 +71,7 @@ namespace pelronor
                 l_dt.Columns.Add("business_process_type");
                 l_dt.Columns.Add("specification_identifier");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -75,6 +79,7 @@ namespace pelronor
                 l_dt.Columns.Add("reference");
                 l_dt.Columns.Add("issue_date");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -98,6 +103,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_fax_no");
                 l_dt.Columns.Add("bits_verkaeufer_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -111,6 +117,7 @@ namespace pelronor
                 l_dt.Columns.Add("country_code");
                 l_dt.Columns.Add("bits_verkaeufer_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -121,6 +128,7 @@ namespace pelronor
 
                 l_dt.Columns.Add("bits_verkaeufer_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -141,6 +149,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_fax_no");
                 l_dt.Columns.Add("bits_kaeufer_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -154,6 +163,7 @@ namespace pelronor
                 l_dt.Columns.Add("country_code");
                 l_dt.Columns.Add("bits_kaeufer_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -163,6 +173,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_department_name");
                 l_dt.Columns.Add("bits_kaeufer_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -172,6 +183,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_description");
 
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -180,6 +192,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_description");
                 l_dt.Columns.Add("zgf_spec_tax_reg");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -192,6 +205,7 @@ namespace pelronor
                 l_dt.Columns.Add("country_code");
 
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -201,6 +215,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_spec_tax_reg");
                 l_dt.Columns.Add("bits_steuervertreter_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -213,6 +228,7 @@ namespace pelronor
                 l_dt.Columns.Add("country_code");
                 l_dt.Columns.Add("bits_steuervertreter_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -226,6 +242,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_description");
                 l_dt.Columns.Add("bits_lieferinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -234,6 +251,7 @@ namespace pelronor
 
                 l_dt.Columns.Add("bits_lieferinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -246,6 +264,7 @@ namespace pelronor
                 l_dt.Columns.Add("country_code");
                 l_dt.Columns.Add("bits_lieferinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -255,6 +274,7 @@ namespace pelronor
                 l_dt.Columns.Add("remittance_information");
                 l_dt.Columns.Add("bits_zahlungsinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -266,6 +286,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_iban_id");
                 l_dt.Columns.Add("bits_zahlungsinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -274,6 +295,7 @@ namespace pelronor
                 l_dt.Columns.Add("holder_name");
                 l_dt.Columns.Add("bits_zahlungsinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -283,6 +305,7 @@ namespace pelronor
                 l_dt.Columns.Add("debited_account_identifier");
                 l_dt.Columns.Add("bits_zahlungsinformationen_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -300,6 +323,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_tax_type_code");
                 l_dt.Columns.Add("zgf_charge_indicator");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -317,6 +341,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_charge_indicator");
                 l_dt.Columns.Add("bits_notiz");
 
+                l_dt = new DataTable();
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
                 l_dt.Columns.Add("sum_of_invoice_line_net_amount");
@@ -330,6 +355,7 @@ namespace pelronor
                 l_dt.Columns.Add("rounding_amount");
                 l_dt.Columns.Add("amount_due_for_payment");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -338,6 +364,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_line_total_basis_amount");
                 l_dt.Columns.Add("zgf_allow_charge_basis_amount");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -346,6 +373,7 @@ namespace pelronor
                 l_dt.Columns.Add("category_taxable_amount");
                 l_dt.Columns.Add("category_tax_amount");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -355,12 +383,14 @@ namespace pelronor
                 l_dt.Columns.Add("tax_exemption_reason");
                 l_dt.Columns.Add("tax_exemption_reason_code");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
                 l_dt.Columns.Add("parent_index");
                 l_dt.Columns.Add("scheme_id");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -381,6 +411,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_uri");
                 l_dt.Columns.Add("zgf_formatted_issue_date_time");
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
 
@@ -400,6 +431,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_parent_line_id");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -409,6 +441,27 @@ namespace pelronor
                 l_dt.Columns.Add("end_date");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
+
+                l_dt.Columns.Add("ID", typeof(Int64));
+                l_dt.Columns.Add("invoice_id", typeof(Int64));
+                l_dt.Columns.Add("index");
+                l_dt.Columns.Add("parent_index");
+                l_dt.Columns.Add("amount");
+                l_dt.Columns.Add("base_amount");
+                l_dt.Columns.Add("percentage");
+                l_dt.Columns.Add("vat_category_code");
+                l_dt.Columns.Add("vat_rate");
+                l_dt.Columns.Add("reason");
+                l_dt.Columns.Add("reason_code");
+                l_dt.Columns.Add("zgf_description");
+                l_dt.Columns.Add("zgf_tax_type_code");
+                l_dt.Columns.Add("zgf_charge_indicator");
+                l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
+                l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
+
+
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -427,25 +480,7 @@ namespace pelronor
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
 
-
-
-                l_dt.Columns.Add("ID", typeof(Int64));
-                l_dt.Columns.Add("invoice_id", typeof(Int64));
-                l_dt.Columns.Add("index");
-                l_dt.Columns.Add("parent_index");
-                l_dt.Columns.Add("amount");
-                l_dt.Columns.Add("base_amount");
-                l_dt.Columns.Add("percentage");
-                l_dt.Columns.Add("vat_category_code");
-                l_dt.Columns.Add("vat_rate");
-                l_dt.Columns.Add("reason");
-                l_dt.Columns.Add("reason_code");
-                l_dt.Columns.Add("zgf_description");
-                l_dt.Columns.Add("zgf_tax_type_code");
-                l_dt.Columns.Add("zgf_charge_indicator");
-                l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
-                l_dt.Columns.Add("bits_notiz");
-
+                l_dt = new DataTable();
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
                 l_dt.Columns.Add("parent_index");
@@ -457,6 +492,7 @@ namespace pelronor
                 l_dt.Columns.Add("bits_price_discount_percent");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
                 l_dt.Columns.Add("ID", typeof(Int64));
@@ -475,6 +511,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_charge_indicator");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -495,6 +532,7 @@ namespace pelronor
 
 
 
+                l_dt = new DataTable();
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
                 l_dt.Columns.Add("parent_index");
@@ -504,6 +542,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_exemption_reason");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
 
 
@@ -527,6 +566,7 @@ namespace pelronor
                 l_dt.Columns.Add("zgf_classcode");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
@@ -536,6 +576,7 @@ namespace pelronor
                 l_dt.Columns.Add("attribute_value");
                 l_dt.Columns.Add("bits_artikel_id", typeof(Int64));
                 l_dt.Columns.Add("bits_notiz");
+                l_dt = new DataTable();
 
                 l_dt.Columns.Add("ID", typeof(Int64));
                 l_dt.Columns.Add("invoice_id", typeof(Int64));
