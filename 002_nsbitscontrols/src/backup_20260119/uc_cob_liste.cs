@@ -163,6 +163,12 @@ namespace backup_20260119
             this.DoubleBuffered = true;
             this.Load += new EventHandler(this.pr_v_uc_load);
             this.Resize += new EventHandler(this.pr_v_uc_resize);
+            this.uc_textbox = new TextBox();
+            this.uc_textbox.Dock = DockStyle.Fill;
+            this.Controls.Add(this.uc_textbox);
+            this.uc_btn_liste_oeffnen = new Button();
+            this.uc_btn_liste_oeffnen.Dock = DockStyle.Right;
+            this.Controls.Add(this.uc_btn_liste_oeffnen);
             this.uc_btn_liste_oeffnen.Click += new EventHandler(this.pr_v_btn_liste_oeffnen_click);
             this.uc_textbox.TextChanged += new EventHandler(this.pr_v_textbox_text_changed);
             this.pr_event_uc_textbox_text_changed_ausfuehren = true;
@@ -260,6 +266,7 @@ namespace backup_20260119
                 {
                     this.pr_listbox.SelectedItem = l_einziger_treffer;
                     this.uc_textbox.Text = l_einziger_treffer;
+                    this.uc_textbox.SelectionStart = this.uc_textbox.Text.Length;
                     break;
                 }
                 // The data source is searched only when the enum values gave no unique hit. The
@@ -287,6 +294,7 @@ namespace backup_20260119
                 {
                     this.pr_listbox.SelectedItem = l_einziger_treffer;
                     this.uc_textbox.Text = l_einziger_treffer;
+                    this.uc_textbox.SelectionStart = this.uc_textbox.Text.Length;
                     break;
                 }
                 foreach (string l_wert in this.pr_data_source)
@@ -308,6 +316,7 @@ namespace backup_20260119
                 {
                     this.pr_listbox.SelectedItem = l_einziger_treffer;
                     this.uc_textbox.Text = l_einziger_treffer;
+                    this.uc_textbox.SelectionStart = this.uc_textbox.Text.Length;
                     break;
                 }
             }
@@ -547,6 +556,10 @@ namespace backup_20260119
                     // its own entry.
                     l_index = this.pr_data_source.IndexOf(this.uc_textbox.Text);
                     l_index--;
+                    if (l_index < 0)
+                    {
+                        l_index = this.pr_data_source.Count - 1;
+                    }
                     this.uc_textbox.Text = this.pr_data_source[l_index];
                     this.pr_letzter_index = l_index;
                 }
@@ -588,6 +601,10 @@ namespace backup_20260119
                     l_index = 0;
                     l_index = this.pr_data_source.IndexOf(this.uc_textbox.Text);
                     l_index++;
+                    if (l_index >= this.pr_data_source.Count)
+                    {
+                        l_index = 0;
+                    }
                     this.uc_textbox.Text = this.pr_data_source[l_index];
                     this.pr_letzter_index = l_index;
                 }
@@ -642,8 +659,8 @@ namespace backup_20260119
             }
             else if(e.KeyCode == Keys.Back)
             {
-                // Backspace is re-sent because the KeyUp handler does not act on it itself.
-                SendKeys.Send("{BACKSPACE}");
+                // The text box has already removed the character itself, so nothing more is done
+                // here.
             }
         }
 
@@ -666,7 +683,7 @@ namespace backup_20260119
         {
             // The check is an exact, case-sensitive membership test against the data source. Enum
             // values that are not in the list are rejected.
-            if (!this.pr_data_source.Contains(this.uc_textbox.Text))
+            if (this.pr_data_source == null || !this.pr_data_source.Contains(this.uc_textbox.Text))
             {
                 // After the message, KeyUp handling stays off until the next text edit re-enables
                 // it. This stops the Return or Tab that triggered the check from being handled
@@ -789,7 +806,7 @@ namespace backup_20260119
             {
                 return l_zurueck;
             }
-            if (p_data_source.GetType() != typeof(List<string>))
+            if (p_data_source == null || p_data_source.GetType() != typeof(List<string>))
             {
                 return l_zurueck;
             }
