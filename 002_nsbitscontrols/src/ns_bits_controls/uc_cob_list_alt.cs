@@ -217,7 +217,7 @@ namespace ns_bits_controls
                                 // When the text is no member name, the first list entry containing
                                 // it is accepted, and the enum value then holds the text string
                                 // rather than an enum member.
-                                if (p_enum_wert == null)
+                                if (p_enum_wert == null && pr_datasource != null)
                                 {
                                     // die Liste durchsuchen nach einem String, der den Text enthält.
 
@@ -312,8 +312,6 @@ namespace ns_bits_controls
 
             this.Load += new System.EventHandler(pr_v_uc_load);
 
-            this.uc_btn_liste_oeffnen.Click += new System.EventHandler(pr_v_btn_liste_oeffnen_click);
-
             this.Padding = new Padding(0);
             this.Margin = new Padding(0);
 
@@ -343,6 +341,8 @@ namespace ns_bits_controls
                 this.uc_textbox.KeyUp += new System.Windows.Forms.KeyEventHandler(pr_v_textbox_key_up);
                 this.uc_textbox.TextChanged += new System.EventHandler(pr_v_textbox_text_changed);
                 this.uc_textbox.LostFocus += new System.EventHandler(pr_v_textbox_lost_focus);
+
+                this.uc_btn_liste_oeffnen.Click += new System.EventHandler(pr_v_btn_liste_oeffnen_click);
 
                 // Text-changed handling is enabled only from here on; the preset text is then
                 // pushed through p_text once so its enum value is resolved.
@@ -794,9 +794,9 @@ namespace ns_bits_controls
 
             for (byte i = 1; i == 1; i++)
             {
-                // Needs at least two entries: the sample row is entry 2, or entry 1 when fewer
-                // than three rows are shown.
-                if (pr_listbox.DataSource == null) { return; }
+                // Needs at least one entry: the sample row is entry 2, or entry 1 (entry 0 when
+                // only one exists) when fewer than three rows are shown.
+                if (pr_datasource == null || pr_datasource.Count == 0) { return; }
 
                 l_width = 0;
                 l_width = this.Width;
@@ -818,7 +818,7 @@ namespace ns_bits_controls
                 }
                 else
                 {
-                    l_size = TextRenderer.MeasureText(pr_datasource[1], pr_listbox.Font);
+                    l_size = TextRenderer.MeasureText(pr_datasource[pr_datasource.Count > 1 ? 1 : 0], pr_listbox.Font);
                     
                 }
 
