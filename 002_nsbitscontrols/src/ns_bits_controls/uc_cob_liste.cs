@@ -404,6 +404,9 @@ namespace ns_bits_controls
             // The handlers exist only while the list is open; pr_v_listbox_schliessen removes
             // them. Removal with a new delegate works because delegates compare equal by target
             // and method.
+            pr_listbox.KeyUp -= new KeyEventHandler(pr_v_listbox_key_up);
+            pr_listbox.MouseDoubleClick -= new MouseEventHandler(pr_v_listbox_mouse_double_click);
+            pr_listbox.LostFocus -= new EventHandler(pr_v_listbox_lost_focus);
             pr_listbox.KeyUp += new KeyEventHandler(pr_v_listbox_key_up);
             pr_listbox.MouseDoubleClick += new MouseEventHandler(pr_v_listbox_mouse_double_click);
             pr_listbox.LostFocus += new EventHandler(pr_v_listbox_lost_focus);
@@ -559,6 +562,7 @@ namespace ns_bits_controls
                     l_index = 0;
                     l_index = pr_data_source.IndexOf(uc_textbox.Text);
                     l_index = l_index - 1;
+                    if (l_index < 0) { l_index = pr_data_source.Count - 1; }
 
                     uc_textbox.Text = pr_data_source[l_index];
                     pr_letzter_index = l_index;
@@ -606,6 +610,7 @@ namespace ns_bits_controls
                     l_index = 0;
                     l_index = pr_data_source.IndexOf(uc_textbox.Text);
                     l_index = l_index + 1;
+                    if (l_index >= pr_data_source.Count) { l_index = 0; }
 
                     uc_textbox.Text = pr_data_source[l_index];
                     pr_letzter_index = l_index;
@@ -703,7 +708,7 @@ namespace ns_bits_controls
             else
             {
                 l_item = string.Empty;
-                l_item = p_data_source[(p_data_source.Count / 2)];
+                l_item = p_data_source.Count > 0 ? p_data_source[(p_data_source.Count / 2)] : string.Empty;
                 if (l_item.StartsWith("("))
                 {
                     if (l_item.Contains(") "))
@@ -866,7 +871,7 @@ namespace ns_bits_controls
             }
 
             if (p_data_source == null) { p_data_source = l_datasource_erstellen(); }
-            if (p_data_source.GetType() != typeof(System.Collections.Generic.List<string>))
+            if (p_data_source == null || p_data_source.GetType() != typeof(System.Collections.Generic.List<string>))
             {
                 return l_erledigt;
             }
