@@ -72,6 +72,12 @@ namespace ns_bits_controls {
                 return;
             }
 
+            // Without a font set through p_schrift_textbox, the standard height comes from the current font.
+            if (pr_standardhoehe == 0) {
+                pr_standardhoehe = PreferredHeight;
+                pr_differenz = pr_standardhoehe - Font.Height;
+            }
+
             // Empty text goes back to the single-line standard height.
             if (string.IsNullOrEmpty(Text)) {
                 MinimumSize = new Size(0, pr_standardhoehe);
