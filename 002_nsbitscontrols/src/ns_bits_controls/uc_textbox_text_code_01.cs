@@ -31,7 +31,7 @@ namespace ns_bits_controls
 
             p_uc_textbox_zahl.pr_benutzereingabe = false;
             l_text = string.Empty;
-            l_text = p_uc_textbox_zahl.Text;
+            l_text = pr_f_nur_zahlen(p_uc_textbox_zahl.Text);
             pr_v_wert_uebernahme(l_text);
         }
         public void pr_v_this_text_changed(System.Object sender, System.EventArgs e)
@@ -283,6 +283,9 @@ namespace ns_bits_controls
             if (string.IsNullOrEmpty(l_text))
             {
                 p_uc_textbox_zahl.Text = string.Empty;
+                p_uc_textbox_zahl.pr_wert_uebergabe_an_binding = false;
+                p_uc_textbox_zahl.p_textbox_uebergabe.Text = string.Empty;
+                p_uc_textbox_zahl.pr_wert_uebergabe_an_binding = true;
             }
             else
             {
