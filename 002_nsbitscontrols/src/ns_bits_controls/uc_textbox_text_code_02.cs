@@ -149,7 +149,7 @@ namespace ns_bits_controls
 
                 if (l_cursor_position_diff != 0)
                 {
-                    l_cursor_position += l_cursor_position_diff;
+                    l_cursor_position = Math.Max(0, l_cursor_position + l_cursor_position_diff);
                 }
 
 
@@ -202,7 +202,7 @@ namespace ns_bits_controls
                 l_betrag = 0;
                 // Rounding here uses the maximum decimal places, so the bound value may have fewer
                 // places than typed.
-                l_betrag = pr_f_convert_to_decimal_v1(p_uc_textbox_zahl.Text, p_uc_textbox_zahl.p_anz_dezimalstellen_max);
+                l_betrag = pr_f_convert_to_decimal_v1(pr_f_nur_zahlen(p_uc_textbox_zahl.Text), p_uc_textbox_zahl.p_anz_dezimalstellen_max);
 
 
                 // The bound field gets a point as decimal separator, whatever the culture of the
@@ -220,6 +220,10 @@ namespace ns_bits_controls
                 p_uc_textbox_zahl.pr_textbox_text_changed_nicht_ausfuehren = false;
 
 
+            }
+            else
+            {
+                p_uc_textbox_zahl.p_textbox_uebergabe.Text = string.Empty;
             }
 
             p_uc_textbox_zahl.pr_wert_uebergabe_an_binding = false;
@@ -320,6 +324,7 @@ namespace ns_bits_controls
                 p_uc_textbox_zahl.Text = string.Empty;
                 return l_result;
             }
+            if (l_text == "-") return l_text;
 
 
             //---------------------------+
@@ -432,6 +437,23 @@ namespace ns_bits_controls
                     }
                 }
 
+                //---------------------------+
+                // Andere Anzahl: die eingegebenen Stellen, höchstens das Maximum
+                //---------------------------+
+                else
+                {
+                    l_format = string.Empty;
+                    l_format = "{0:#,##0.";
+
+                    for (int l_i = 0; l_i < l_anz_dezimalstellen && l_i < p_uc_textbox_zahl.p_anz_dezimalstellen_max; l_i++)
+                    {
+                        l_format += "0";
+
+                    }
+
+                    l_format += "}";
+                }
+
             }
 
 
@@ -488,9 +510,9 @@ namespace ns_bits_controls
                     //---------------------------+
                     if (p_uc_textbox_zahl.p_anz_dezimalstellen_min == 0)
                     {
-                        // With min 0 the lost-focus display rounds away all decimals, though the
-                        // bound field got the value before this rounding.
-                        l_format = "{0:#,##0}";
+                        // With min 0 the lost-focus display shows decimals only when the value
+                        // has them, up to two places.
+                        l_format = "{0:#,##0.##}";
                     }
                     //---------------------------+
                     // Es sind zwei Stellen Cent angegeben
@@ -716,7 +738,7 @@ namespace ns_bits_controls
                 //---------------------------+
                 // Keine Runden
                 //---------------------------+
-                if (l_anz_dezimalstellen < 1)
+                if (l_anz_dezimalstellen < 0)
                 {
                     l_result = l_decimal;
                 }
