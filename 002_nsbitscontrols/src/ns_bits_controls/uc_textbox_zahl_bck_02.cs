@@ -24,7 +24,7 @@ namespace ns_bits_controls
         private int pr_anz_dezimalstellen_max = 0;
         private int pr_anz_dezimalstellen_min = 0;
 
-        private string pr_format { get; set; } = null;
+        private string pr_format { get; set; } = "{0:#,##0}";
 
         private int pr_standardhoehe { get; set; } = 0;
         private int pr_differenz { get; set; } = 0;
@@ -194,7 +194,7 @@ namespace ns_bits_controls
             if (!string.IsNullOrEmpty(this.Text))
             {
                 l_decimal = 0;
-                l_decimal = pr_f_convert_to_decimal_v1(this.Text, p_anz_dezimalstellen_max);
+                l_decimal = pr_f_convert_to_decimal_v1(pr_f_nur_zahlen(this.Text), p_anz_dezimalstellen_max);
                 // Decimal.ToString follows the current culture; replacing the comma yields
                 // "1234.5" for binding under a German culture.
                 pr_textbox_uebergabe_var.Text = pr_f_decimal_zu_string_mit_dezimalpunkt(l_decimal);
@@ -205,6 +205,10 @@ namespace ns_bits_controls
                 pr_textbox_text_changed_nicht_ausfuehren = true;
                 this.Text = l_text;
                 pr_textbox_text_changed_nicht_ausfuehren = false;
+            }
+            else
+            {
+                pr_textbox_uebergabe_var.Text = string.Empty;
             }
 
             pr_wert_uebergabe_an_binding = false;
@@ -269,6 +273,7 @@ namespace ns_bits_controls
                 this.Text = string.Empty;
                 return returnValue;
             }
+            if (l_text_inner == "-") return l_text_inner;
 
             l_start_position = 0;
             l_start_position = this.SelectionStart;
@@ -288,8 +293,8 @@ namespace ns_bits_controls
             l_text_inner = Convert.ToString(l_ergebnis);
 
             l_format = string.Empty;
-            // pr_format is only read here and starts out as null; with a null format string,
-            // string.Format throws, so one of the branches below must set it.
+            // pr_format is only read here and holds the whole-number format used when none of
+            // the branches below sets another one.
             l_format = pr_format;
 
             l_anz_dezimal_stellen = 0;
@@ -331,10 +336,21 @@ namespace ns_bits_controls
                         l_format = "{0:#,##0.00}";
                     }
                 }
+                else  // andere Anzahl: die eingegebenen Stellen, höchstens pr_anz_dezimalstellen_max
+                {
+                    l_format = string.Empty;
+                    l_format = "{0:#,##0.";
+                    for (l_loop1 = 0; l_loop1 < l_anz_dezimal_stellen && l_loop1 < pr_anz_dezimalstellen_max; l_loop1++)
+                    {
+                        l_format += "0";
+                    }
+                    l_loop1 = 0;
+                    l_format += "}";
+                }
             }
 
-            // The final format overrides the typing format; with max 2 and min 0 the fraction is
-            // dropped from the display, while the child box already holds the rounded value.
+            // The final format overrides the typing format; with max 2 and min 0 up to two
+            // decimals are shown, matching the rounded value the child box already holds.
             if (!l_eingabe)
             {
                 if (pr_anz_dezimalstellen_max == -1)  // jede Anzahl von Dezimalstellen ist zulässig: alle getätigten Eingaben müssen sichtbar bleiben.
@@ -363,7 +379,7 @@ namespace ns_bits_controls
                 {
                     if (pr_anz_dezimalstellen_min == 0)
                     {
-                        l_format = "{0:#,##0}";
+                        l_format = "{0:#,##0.##}";
                     }
                     else
                     {
@@ -432,7 +448,7 @@ namespace ns_bits_controls
         }
         /// <summary>
         /// Parses German text (with a comma) or en-US text (without one); null, empty, a lone "-",
-        /// text containing a quote or unparsable text return 0. l_anz_dezimalstellen below 1 skips
+        /// text containing a quote or unparsable text return 0. l_anz_dezimalstellen below 0 skips
         /// rounding.
         /// </summary>
         private decimal pr_f_convert_to_decimal_v1(object l_objekt, int l_anz_dezimalstellen)
@@ -469,7 +485,7 @@ namespace ns_bits_controls
                 }
                 if (!l_bool_1) break;
 
-                if (l_anz_dezimalstellen < 1)
+                if (l_anz_dezimalstellen < 0)
                 {
                     l_rueckgabe = l_ergebnis;
                 }
