@@ -172,7 +172,7 @@ namespace ns_bits_controls
                 pr_benutzereingabe = false;
 
                 var v_str_text = string.Empty;
-                v_str_text = this.Text;
+                v_str_text = this.pr_f_nur_zahlen(this.Text);
 
                 // jetzt wird der Wert formatiert und der interne Wert übergeben
                 this.pr_v_wert_uebernahme(v_str_text, true);
@@ -280,7 +280,7 @@ namespace ns_bits_controls
                 v_int_differenz = v_str_text.Length - v_int_len;
 
                 if (v_int_differenz != 0) {
-                    v_int_cusor += v_int_differenz;
+                    v_int_cusor = Math.Max(0, v_int_cusor + v_int_differenz);
                 }
 
                 this.Text = v_str_text;
@@ -546,6 +546,7 @@ namespace ns_bits_controls
             if (string.IsNullOrEmpty(l_text) == true) {
 
                 this.Text = string.Empty;
+                p_textbox_uebergabe.Text = string.Empty;
 
             } else {
 
@@ -656,9 +657,8 @@ namespace ns_bits_controls
 
                 this.ForeColor = this.p_schrift_farbe_textbox;
 
-                // Pumps pending window messages, which can re-enter other event handlers of this
-                // control.
-                Application.DoEvents();
+                // Repaints the control at once so the colour change is shown immediately.
+                this.Refresh();
 
             }
 
