@@ -312,6 +312,9 @@ namespace ns_tormelin
                     // Takes the first entry that contains the typed text, case-sensitive; with
                     // entries "alpha" and "beta", typing "ta" then Enter gives "beta", and with no
                     // match the text is left as typed.
+                    if (pr_datasource == null) {
+                        return;
+                    }
                     foreach (string item in pr_datasource) {
                         if (item.Contains(uc_textbox.Text)) {
                             p_text = item; uc_textbox.Text = p_text;
@@ -350,6 +353,7 @@ namespace ns_tormelin
             this.pr_v_seleted_value_uebergabe(null);
             uc_textbox.Select(0, 0);
             pr_v_listbox_clear_selected();
+            pr_v_schliessen();
         }
 
         /// <summary>
