@@ -566,6 +566,21 @@ namespace pelronor.Tests
                     List<string> l_zahlungsarten = p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("means_type_code", "cls_BG_16_PAYMENT_INSTRUCTIONS").p_data_source);
                     Assert.Contains("(10) Bar", l_zahlungsarten);
                     Assert.Contains("(30) Überweisung", l_zahlungsarten);
+                    // closed list: after Down, the first entry typed and Up gives the last entry; the last typed and Down the first
+                    uc_cob_liste l_cob = p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("means_type_code", "cls_BG_16_PAYMENT_INSTRUCTIONS"));
+                    MethodInfo l_key_up = typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
+                    foreach (Keys l_taste in new[] { Keys.Up, Keys.Down })
+                    {
+                        string l_getippt = l_taste == Keys.Up ? l_zahlungsarten[0] : l_zahlungsarten[l_zahlungsarten.Count - 1];
+                        p_v_ui(l_frm, () =>
+                        {
+                            l_cob.p_textbox.Text = l_zahlungsarten[0];
+                            l_key_up.Invoke(l_cob.p_textbox, new object[] { new KeyEventArgs(Keys.Down) });
+                            l_cob.p_textbox.Text = l_getippt;
+                            l_key_up.Invoke(l_cob.p_textbox, new object[] { new KeyEventArgs(l_taste) });
+                        });
+                        Assert.Equal(l_taste == Keys.Up ? l_zahlungsarten[l_zahlungsarten.Count - 1] : l_zahlungsarten[0], p_f_ui(l_frm, () => l_cob.p_textbox.Text));
+                    }
                     Assert.Equal(DateTime.Now.ToShortDateString(), l_frm.p_BG_00_INVOICE.invoice_issue_date);
 
                     // an optional group: checked it gets its page, unchecked the page goes again
