@@ -563,11 +563,11 @@ namespace pelronor.Tests
                     Assert.Equal(pc_enum.ausfuehrung_modus.neu, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
                     Assert.Equal("(380) Invoice", p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("invoice_type_code", "cls_BG_00_INVOICE").p_textbox.Text));
                     // the payment means list shows the German names of the codes
-                    List<string> l_zahlungsarten = p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("means_type_code", "cls_BG_16_PAYMENT_INSTRUCTIONS").p_data_source);
+                    uc_cob_liste l_cob = p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("means_type_code", "cls_BG_16_PAYMENT_INSTRUCTIONS"));
+                    List<string> l_zahlungsarten = p_f_ui(l_frm, () => l_cob.p_data_source);
                     Assert.Contains("(10) Bar", l_zahlungsarten);
                     Assert.Contains("(30) Überweisung", l_zahlungsarten);
                     // closed list: after Down, the first entry typed and Up gives the last entry; the last typed and Down the first
-                    uc_cob_liste l_cob = p_f_ui(l_frm, () => l_frm.p_liste_aller_uc_cob_liste.p_f_uc_cob_liste_nach_name_endswith("means_type_code", "cls_BG_16_PAYMENT_INSTRUCTIONS"));
                     MethodInfo l_key_up = typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
                     foreach (Keys l_taste in new[] { Keys.Up, Keys.Down })
                     {
