@@ -701,58 +701,5 @@ namespace pelronor.Tests
             }
             Assert.False(File.Exists(l_datei));
         }
-
-        [Fact]
-        public void Betrag_1234_bleibt_nach_dem_verlassen_1234_und_leeren_leert_den_gebundenen_wert()
-        {
-            pr_v_start();
-            using (DialogWaechter l_waechter = new DialogWaechter())
-            {
-                cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu();
-                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
-                try
-                {
-                    p_v_ui(l_frm, () => { l_frm.p_trv.SelectedNode = l_frm.p_trv.Nodes["cls_BG_25_INVOICE_LINE"]; l_frm.p_tabs.SelectedTab = l_frm.p_tabs.TabPages["cls_BG_25_INVOICE_LINE"]; });
-                    frm_dgv_zeile l_dlg = p_f_dialog_hinzufuegen(l_frm);
-                    try
-                    {
-                        uc_textbox_zahl l_preis = p_f_ui(l_dlg, () => (uc_textbox_zahl)p_f_suchen(l_dlg, c => c.Name == "tb_net_price"));
-                        Control l_menge = p_f_ui(l_dlg, () => p_f_suchen(l_dlg, c => c.Name == "tb_quantity"));
-                        Func<string> l_gebunden = () => p_f_ui(l_dlg, () => l_dlg.p_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.net_price);
-
-                        // 1234 is shown as 1.234 while typing; the first digit deleted again leaves 234
-                        p_v_ui(l_dlg, () => l_preis.Focus());
-                        p_v_eingabe(l_dlg, l_dlg, "tb_net_price", "1234");
-                        Assert.Equal("1.234", p_f_ui(l_dlg, () => l_preis.Text));
-                        Assert.Null(p_f_ui(l_dlg, () => Record.Exception(() => { l_preis.SelectionStart = 0; l_preis.SelectionLength = 1; l_preis.SelectedText = string.Empty; })));
-                        Assert.Equal("234", p_f_ui(l_dlg, () => l_preis.Text));
-
-                        // typed again and left: still 1234, shown and bound
-                        p_v_eingabe(l_dlg, l_dlg, "tb_net_price", "1234");
-                        p_v_ui(l_dlg, () => l_menge.Focus());
-                        Assert.Equal("1.234", p_f_ui(l_dlg, () => l_preis.Text));
-                        Assert.Equal("1234", p_f_ui(l_dlg, () => l_preis.p_textbox_uebergabe.Text));
-                        Assert.Equal("1234", l_gebunden());
-
-                        // cleared and left: the bound value is gone too
-                        p_v_ui(l_dlg, () => l_preis.Focus());
-                        p_v_eingabe(l_dlg, l_dlg, "tb_net_price", string.Empty);
-                        p_v_ui(l_dlg, () => l_menge.Focus());
-                        Assert.Equal(string.Empty, p_f_ui(l_dlg, () => l_preis.p_textbox_uebergabe.Text));
-                        Assert.True(string.IsNullOrEmpty(l_gebunden()), "gebunden: " + l_gebunden());
-                    }
-                    finally
-                    {
-                        try { if (!l_dlg.IsDisposed && l_dlg.IsHandleCreated) { l_dlg.BeginInvoke(new MethodInvoker(delegate { l_dlg.Close(); })); } }
-                        catch (Exception) { }
-                        p_f_warten(() => l_dlg.IsDisposed || !l_dlg.Visible ? "zu" : null, 5000);
-                    }
-                }
-                finally
-                {
-                    p_v_schliessen(l_frm);
-                }
-            }
-        }
     }
 }

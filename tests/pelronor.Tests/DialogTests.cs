@@ -547,5 +547,48 @@ namespace pelronor.Tests
                 pr_v_protokoll(l_waechter);
             }
         }
+
+        [Fact]
+        public void Betrag_1234_bleibt_nach_dem_verlassen_1234_und_leeren_leert_den_gebundenen_wert()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_25_INVOICE_LINE", "tb_net_price");
+                    uc_textbox_zahl l_preis = (uc_textbox_zahl)pr_f_feld(l_dlg, "tb_net_price");
+                    Control l_menge = pr_f_feld(l_dlg, "tb_quantity");
+                    Func<string> l_gebunden = () => CreateTests.p_f_ui(l_dlg, () => l_dlg.p_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.net_price);
+
+                    // 1234 is shown as 1.234 while typing; the first digit deleted again leaves 234
+                    CreateTests.p_v_ui(l_dlg, () => l_preis.Focus());
+                    CreateTests.p_v_eingabe(l_dlg, l_dlg, "tb_net_price", "1234");
+                    Assert.Equal("1.234", CreateTests.p_f_ui(l_dlg, () => l_preis.Text));
+                    Assert.Null(CreateTests.p_f_ui(l_dlg, () => Record.Exception(() => { l_preis.SelectionStart = 0; l_preis.SelectionLength = 1; l_preis.SelectedText = string.Empty; })));
+                    Assert.Equal("234", CreateTests.p_f_ui(l_dlg, () => l_preis.Text));
+
+                    // typed again and left: still 1234, shown and bound
+                    CreateTests.p_v_eingabe(l_dlg, l_dlg, "tb_net_price", "1234");
+                    CreateTests.p_v_ui(l_dlg, () => l_menge.Focus());
+                    Assert.Equal("1.234", CreateTests.p_f_ui(l_dlg, () => l_preis.Text));
+                    Assert.Equal("1234", CreateTests.p_f_ui(l_dlg, () => l_preis.p_textbox_uebergabe.Text));
+                    Assert.Equal("1234", l_gebunden());
+
+                    // cleared and left: the bound value is gone too
+                    CreateTests.p_v_ui(l_dlg, () => l_preis.Focus());
+                    CreateTests.p_v_eingabe(l_dlg, l_dlg, "tb_net_price", string.Empty);
+                    CreateTests.p_v_ui(l_dlg, () => l_menge.Focus());
+                    Assert.Equal(string.Empty, CreateTests.p_f_ui(l_dlg, () => l_preis.p_textbox_uebergabe.Text));
+                    Assert.True(string.IsNullOrEmpty(l_gebunden()), "gebunden: " + l_gebunden());
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
+                }
+            }
+        }
     }
 }
