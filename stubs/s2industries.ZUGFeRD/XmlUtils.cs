@@ -52,11 +52,10 @@ namespace s2industries.ZUGFeRD
 
         internal static string FormatDecimal(decimal value, int minDecimals)
         {
-            decimal l_value = value;
-            string l_text = l_value.ToString("0.############################", CultureInfo.InvariantCulture);
+            string l_text = value.ToString("0.############################", CultureInfo.InvariantCulture);
             int l_pos = l_text.IndexOf('.');
             int l_decimals = l_pos < 0 ? 0 : l_text.Length - l_pos - 1;
-            if (l_decimals < minDecimals) { l_text = l_value.ToString("F" + minDecimals, CultureInfo.InvariantCulture); }
+            if (l_decimals < minDecimals) { l_text = value.ToString("F" + minDecimals, CultureInfo.InvariantCulture); }
             return l_text;
         }
     }
