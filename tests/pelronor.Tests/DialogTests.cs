@@ -168,8 +168,8 @@ namespace pelronor.Tests
         /// <summary>
         /// Datei > E-Rechnung erstellen (neu) and waits for the invoice form's Load to end (it selects the
         /// invoice node last; the first page is selected before). cls_tabpage_erstellen calls
-        /// Application.DoEvents, so steps sent before then run inside Load, and a line's row went into a
-        /// table that Load then set up anew (it read 0 rows).
+        /// Application.DoEvents, so steps sent before then run inside Load, where a line's row would go into
+        /// a table that Load then sets up anew.
         /// </summary>
         private static frm_rechnung_erstellen pr_f_rechnung_neu()
         {

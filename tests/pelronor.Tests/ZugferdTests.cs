@@ -187,7 +187,7 @@ namespace pelronor.Tests
 
         /// <summary>
         /// An opened invoice saved through cls_invoice_to_zugferd as XRechnung UBL and as ZUGFeRD CII and opened again
-        /// keeps its line period (BG-26) and credit transfer account (BT-84, BT-86: IBAN and BIC were not carried over).
+        /// keeps its line period (BG-26) and credit transfer account (BT-84 IBAN, BT-86 BIC).
         /// Runs in the German culture the program expects.
         /// </summary>
         [Fact]
