@@ -264,7 +264,7 @@ namespace pelronor.Tests
         }
 
         /// <summary>
-        /// Types a value into the input of page l_tabpage whose name is l_name (uc_textbox_text,
+        /// Types a value into the input below l_wurzel whose name is l_name (uc_textbox_text,
         /// uc_textbox_zahl, uc_dtp or the text box of a uc_cob_liste).
         /// </summary>
         internal static void p_v_eingabe(Form l_frm, Control l_wurzel, string l_name, string l_wert)

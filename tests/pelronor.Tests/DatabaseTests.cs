@@ -385,10 +385,6 @@ namespace pelronor.Tests
         }
 
         /// <summary>
-        /// in the invoice form: the database search of the selected tab, then the row whose column has the value
-        /// is taken over ("Übernehmen") in the search window's thread
-        /// </summary>
-        /// <summary>
         /// Runs l_aktion in this thread while a timer of this thread confirms the program's messages, types l_ziel
         /// into the save dialog (Mono's own form, modal in this thread) and accepts it.
         /// </summary>
@@ -411,6 +407,10 @@ namespace pelronor.Tests
             }
         }
 
+        /// <summary>
+        /// in the invoice form: the database search of the selected tab, then the row whose column has the value
+        /// is taken over ("Übernehmen") in the search window's thread
+        /// </summary>
         private static void pr_v_aus_datenbank_uebernehmen(frm_rechnung_erstellen l_frm, TabPage l_tab, string l_spalte, string l_wert)
         {
             l_frm.p_tabs.SelectedTab = l_tab;
