@@ -498,8 +498,7 @@ namespace pelronor.Tests
                     p_v_rechnung_ausfuellen(l_frm, "RE-2026-100");
 
                     // the totals and the tax breakdown shown on the form
-                    List<string> l_summen = p_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS");
-                    string l_summen_text = string.Join(" / ", l_summen);
+                    string l_summen_text = string.Join(" / ", p_f_zeilen(l_frm, "cls_BG_22_DOCUMENT_TOTALS"));
                     Assert.Contains(p_f_betrag(171.00m), l_summen_text);
                     Assert.Contains(p_f_betrag(26.37m), l_summen_text);
                     Assert.Contains(p_f_betrag(197.37m), l_summen_text);
