@@ -49,7 +49,7 @@ namespace s2industries.ZUGFeRD
     // Values 1..84 are positions: 1..81 stand for the UNTDID 4461 codes 1..81, 82 for 97, 84 for ZZZ. A code that has a
     // named member (Cheque, CreditTransfer, SEPACreditTransfer ...) is carried by that member only. Cheque, DirectDebit,
     // PaymentByPostgiro, PaymentByBankgiro, SEPACreditTransfer and SEPADirectDebit take their code as value, so that
-    // (PaymentMeansTypeCodes)58 is SEPACreditTransfer; their Reserved members moved above 84. CreditTransfer and
+    // (PaymentMeansTypeCodes)58 is SEPACreditTransfer; their Reserved members have values above 84. CreditTransfer and
     // DebitTransfer stay above 84: the program lists their names beside the names of positions 30 and 31. A Reserved
     // member writes the number in its name as code. Members without EnumStringValue above 84 are written with the
     // code of the general means they belong to (see EnumCodes).
