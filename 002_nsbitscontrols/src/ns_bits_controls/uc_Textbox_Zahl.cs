@@ -789,4 +789,4 @@ namespace ns_bits_controls
 
     } // public class uc_textbox_zahl
 
-} // namespace ns_tormelin
+} // namespace ns_bits_controls
