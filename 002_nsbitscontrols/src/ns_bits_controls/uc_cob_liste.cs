@@ -383,7 +383,7 @@ namespace ns_bits_controls
             pr_v_listbox_hohe_u_breite_einstellen();
             if (!string.IsNullOrEmpty(uc_textbox.Text))
             {
-                pr_listbox.SelectedItem = (string)uc_textbox.Text;
+                pr_listbox.SelectedItem = uc_textbox.Text;
                 pr_letzter_index = pr_listbox.SelectedIndex;
             }
             else
