@@ -712,7 +712,7 @@ namespace ns_bits_controls
                             if (pr_datasource != null)
                             {
                                 l_anzahl = 0;
-                                l_ein_datenwert = Convert.ToString(string.Empty);
+                                l_ein_datenwert = string.Empty;
                                 foreach (string l_wert in pr_datasource)
                                 {
                                     if (!l_wert.Contains(uc_textbox.Text))
@@ -990,7 +990,7 @@ namespace ns_bits_controls
             {
                 if (pr_datasource == null) { return; }
 
-                l_ein_datenwert = Convert.ToString(string.Empty);
+                l_ein_datenwert = string.Empty;
                 foreach (string l_wert in pr_datasource)
                 {
                     if (!l_wert.Contains(l_text) )
