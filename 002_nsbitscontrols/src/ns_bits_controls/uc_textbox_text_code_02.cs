@@ -843,7 +843,7 @@ namespace ns_bits_controls
 
 
             //---------------------------+
-            // 11.1.2 Ausgabeinformationen hinzufügen
+            // Ausgabeinformationen hinzufügen
             //---------------------------+
             if (p_uc_textbox_zahl.p_anz_dezimalstellen_max > 0)
             {
@@ -961,7 +961,7 @@ namespace ns_bits_controls
         }
 
         // -----------------------------------------------------------------
-        // 14. Entferne die Zahlen nach der angegebenen Dezmialstellenanzahl
+        // Entferne die Zahlen nach der angegebenen Dezmialstellenanzahl
         // -----------------------------------------------------------------
         private string pr_f_korrektur_anz_dezimalstellen(string l_text)
         {
