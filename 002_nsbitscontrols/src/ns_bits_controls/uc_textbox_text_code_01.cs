@@ -126,7 +126,7 @@ namespace ns_bits_controls
         /// </summary>
         public void pr_v_textbox_uebergabe_text_changed(System.Object sender, System.EventArgs e)
         {
-            System.Windows.Forms.TextBox l_ttb_rs_4_tb_text_1 = null;
+            System.Windows.Forms.TextBox l_textbox = null;
             string l_text = null;
 
             if (!p_uc_textbox_zahl.pr_wert_uebergabe_an_binding)
@@ -135,12 +135,12 @@ namespace ns_bits_controls
             else
             {
                 p_uc_textbox_zahl.pr_benutzereingabe = false;
-                l_ttb_rs_4_tb_text_1 = null;
-                l_ttb_rs_4_tb_text_1 = (System.Windows.Forms.TextBox)sender;
+                l_textbox = null;
+                l_textbox = (System.Windows.Forms.TextBox)sender;
                 l_text = string.Empty;
-                l_text = l_ttb_rs_4_tb_text_1.Text;
+                l_text = l_textbox.Text;
                 pr_v_wert_uebernahme(l_text);
-                l_ttb_rs_4_tb_text_1 = null;
+                l_textbox = null;
             }
         }
         private string pr_f_nur_zahlen(object l_objekt)

@@ -220,7 +220,7 @@ namespace ns_bits_controls
         /// </summary>
         private void pr_v_textbox_uebergabe_text_changed(System.Object sender, System.EventArgs e)
         {
-            TextBox l_ttb_rs_4_tb_text_1 = null;
+            TextBox l_textbox = null;
             decimal l_oow_old = 0;
 
             if (pr_wert_uebergabe_an_binding)
@@ -228,18 +228,18 @@ namespace ns_bits_controls
             }
             else
             {
-                l_ttb_rs_4_tb_text_1 = null;
-                l_ttb_rs_4_tb_text_1 = (TextBox)sender;
+                l_textbox = null;
+                l_textbox = (TextBox)sender;
                 l_oow_old = 0;
                 // The child text carries a decimal point, so the en-US branch of the parser reads
                 // it.
-                l_oow_old = pr_f_convert_to_decimal_v1(l_ttb_rs_4_tb_text_1.Text, p_anz_dezimalstellen_max);
+                l_oow_old = pr_f_convert_to_decimal_v1(l_textbox.Text, p_anz_dezimalstellen_max);
                 this.TextChanged -= new System.EventHandler(pr_v_this_text_changed);
                 this.LostFocus -= new System.EventHandler(pr_v_this_lost_focus);
                 this.Text = pr_decimal_in_deutsches_format(l_oow_old, true);
                 this.TextChanged += new System.EventHandler(pr_v_this_text_changed);
                 this.LostFocus += new System.EventHandler(pr_v_this_lost_focus);
-                l_ttb_rs_4_tb_text_1 = null;
+                l_textbox = null;
             }
         }
         /// <summary>
