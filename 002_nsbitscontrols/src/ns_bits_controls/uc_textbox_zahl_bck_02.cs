@@ -221,7 +221,7 @@ namespace ns_bits_controls
         private void pr_v_textbox_uebergabe_text_changed(System.Object sender, System.EventArgs e)
         {
             TextBox l_textbox = null;
-            decimal l_oow_old = 0;
+            decimal l_betrag = 0;
 
             if (pr_wert_uebergabe_an_binding)
             {
@@ -230,13 +230,13 @@ namespace ns_bits_controls
             {
                 l_textbox = null;
                 l_textbox = (TextBox)sender;
-                l_oow_old = 0;
+                l_betrag = 0;
                 // The child text carries a decimal point, so the en-US branch of the parser reads
                 // it.
-                l_oow_old = pr_f_convert_to_decimal_v1(l_textbox.Text, p_anz_dezimalstellen_max);
+                l_betrag = pr_f_convert_to_decimal_v1(l_textbox.Text, p_anz_dezimalstellen_max);
                 this.TextChanged -= new System.EventHandler(pr_v_this_text_changed);
                 this.LostFocus -= new System.EventHandler(pr_v_this_lost_focus);
-                this.Text = pr_decimal_in_deutsches_format(l_oow_old, true);
+                this.Text = pr_decimal_in_deutsches_format(l_betrag, true);
                 this.TextChanged += new System.EventHandler(pr_v_this_text_changed);
                 this.LostFocus += new System.EventHandler(pr_v_this_lost_focus);
                 l_textbox = null;
