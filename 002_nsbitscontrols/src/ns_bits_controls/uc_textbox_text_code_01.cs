@@ -228,11 +228,11 @@ namespace ns_bits_controls
             string l_text = null;
             decimal l_ergebnis = 0;
             bool l_bool_1 = false;
-            decimal oow_ergebnis;
+            decimal l_rueckgabe;
 
             byte l_byte = 0;
             byte l_loop1 = 0;
-            oow_ergebnis = 0;
+            l_rueckgabe = 0;
             l_byte = 1;
             for (l_loop1 = 1; l_loop1 == l_byte; l_loop1++)
             {
@@ -266,11 +266,11 @@ namespace ns_bits_controls
                 {
                     break;
                 }
-                oow_ergebnis = l_ergebnis;
+                l_rueckgabe = l_ergebnis;
             }  // Ende Loop
             l_byte = 0;
 
-            return oow_ergebnis;
+            return l_rueckgabe;
         }
         private void pr_v_wert_uebernahme(string l_text)
         {
