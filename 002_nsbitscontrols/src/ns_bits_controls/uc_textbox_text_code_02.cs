@@ -582,7 +582,7 @@ namespace ns_bits_controls
                                             new Size(p_uc_textbox_zahl.Width, 0), 
                                             TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
 
-            int p_int_hoehe = 0;
+            int l_zielhoehe = 0;
             int l_size_height = 0;
 
 
@@ -592,23 +592,23 @@ namespace ns_bits_controls
             if (l_size_height > p_uc_textbox_zahl.pr_standardhoehe)
             {
                 // pr_differenz adds the extra room beyond the text height.
-                p_int_hoehe = l_size_height + p_uc_textbox_zahl.pr_differenz;
+                l_zielhoehe = l_size_height + p_uc_textbox_zahl.pr_differenz;
             }
             else
             {
-                p_int_hoehe = p_uc_textbox_zahl.pr_standardhoehe;
+                l_zielhoehe = p_uc_textbox_zahl.pr_standardhoehe;
             }
 
 
             // Returns early when the height is unchanged, so no Size change, and no Resize, is
             // raised again.
-            if (p_uc_textbox_zahl.Height == p_int_hoehe)
+            if (p_uc_textbox_zahl.Height == l_zielhoehe)
             {
                 return;
             }
 
             p_uc_textbox_zahl.MinimumSize = new Size(0, p_uc_textbox_zahl.pr_standardhoehe);
-            p_uc_textbox_zahl.Size = new Size(p_uc_textbox_zahl.Width, p_int_hoehe);
+            p_uc_textbox_zahl.Size = new Size(p_uc_textbox_zahl.Width, l_zielhoehe);
 
         }
 
@@ -951,11 +951,11 @@ namespace ns_bits_controls
 
             if (string.IsNullOrEmpty(l_result)) return string.Empty;
 
-            string p_str_1 = string.Empty;
+            string l_ergebnis = string.Empty;
             // Minus is kept anywhere, so "1-2" remains and then fails to parse later.
-            p_str_1 = Regex.Replace(l_result, "[^0-9,-]+", string.Empty);
+            l_ergebnis = Regex.Replace(l_result, "[^0-9,-]+", string.Empty);
 
-            l_result = p_str_1;
+            l_result = l_ergebnis;
 
             return l_result;
         }
