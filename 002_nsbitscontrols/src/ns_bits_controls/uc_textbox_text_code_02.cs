@@ -78,15 +78,15 @@ namespace ns_bits_controls
             int l_cursor_position_diff = 0;
             int l_cursor_position = 0;
 
-            byte l_True = 0;
-            byte l_False = 0;
+            byte l_byte = 0;
+            byte l_loop1 = 0;
 
-            l_True = 1;
-            l_False = 1;
+            l_byte = 1;
+            l_loop1 = 1;
 
             // Runs at most once; each break leaves the block early but still reaches the height
             // adjustment and the flag reset below.
-            for (; l_False == l_True; l_False++)
+            for (; l_loop1 == l_byte; l_loop1++)
             {
 
                 //---------------------------+
@@ -167,7 +167,7 @@ namespace ns_bits_controls
             }//Ende_While
 
 
-            l_False = 0;
+            l_loop1 = 0;
 
             // Runs on every path, including early breaks, so the box height always follows the
             // current text.
@@ -636,24 +636,24 @@ namespace ns_bits_controls
 
             decimal l_betrag = 0;
 
-            byte l_True = 0;
-            byte l_False = 0;
+            byte l_byte = 0;
+            byte l_loop1 = 0;
             byte l_while = 0;
 
             l_betrag = 0;
 
-            l_True = 1;
-            l_False = 1;
+            l_byte = 1;
+            l_loop1 = 1;
             // The condition is true only once; the loop body runs once and has no other effect.
-            while (l_False == l_True)
+            while (l_loop1 == l_byte)
             {
-                l_False++;
+                l_loop1++;
 
             }
 
-            l_False = 0;
+            l_loop1 = 0;
             l_while = 1;
-            for (; l_while == l_True; l_while++)
+            for (; l_while == l_byte; l_while++)
             {
                 //---------------------------+
                 //	Leere Variablen abfangen
