@@ -794,7 +794,7 @@ namespace ns_bits_controls
             FieldInfo l_typ_stamm = null;
             T l_geholter_enum_wert = default(T);
 
-            System.Collections.Generic.List<string> lc_pl = null;
+            System.Collections.Generic.List<string> l_datasource = null;
             string l_enum_typ_text_wert = null;
             string l_data_source_text_wert = null;
 
@@ -876,13 +876,13 @@ namespace ns_bits_controls
                 return l_erledigt;
             }
 
-            lc_pl = null;
-            lc_pl = pr_data_source;
+            l_datasource = null;
+            l_datasource = pr_data_source;
 
             l_enum_typ_text_wert = "(" + l_enum_typ_text_wert + ")";
             l_data_source_text_wert = string.Empty;
 
-            foreach (string item in lc_pl)
+            foreach (string item in l_datasource)
             {
                 // Contains rather than StartsWith, so "(K2)" anywhere in an entry matches, and the
                 // first such entry wins.
@@ -905,7 +905,7 @@ namespace ns_bits_controls
 
             l_typ_werte = null;
             l_typ_stamm = null;
-            lc_pl = null;
+            l_datasource = null;
 
             return l_erledigt;
         }
