@@ -210,10 +210,10 @@ namespace backup_20260119
             string l_text = null;
             string l_einziger_treffer = null;
             int l_anzahl_treffer = 0;
-            byte xaa = 0;
+            byte l_loop1 = 0;
             // This loop body runs at most once. Each "break" leaves the search early once a single
             // match is found, and the guard flag is then re-armed after the loop.
-            for(xaa=1; xaa==1; xaa++)
+            for(l_loop1=1; l_loop1==1; l_loop1++)
             {
                 if (!this.pr_event_uc_textbox_text_changed_ausfuehren)
                 {
@@ -320,7 +320,7 @@ namespace backup_20260119
                     break;
                 }
             }
-            xaa = 0;
+            l_loop1 = 0;
             this.pr_event_uc_textbox_text_changed_ausfuehren = true;
         }
 
@@ -474,8 +474,8 @@ namespace backup_20260119
             Point l_ctrl_koo_basis_frame = new Point();
             int l_pos_x = 0;
             int l_pos_y = 0;
-            byte xaa = 0;
-            for(xaa=1; xaa==1; xaa++)
+            byte l_loop1 = 0;
+            for(l_loop1=1; l_loop1==1; l_loop1++)
             {
                 if(this.p_form == null)
                 {
@@ -498,7 +498,7 @@ namespace backup_20260119
                 l_ctrl_koo_neu = new Point(l_pos_x, l_pos_y);
                 this.pr_listbox.Location = l_ctrl_koo_neu;
             }
-            xaa = 0;
+            l_loop1 = 0;
         }
 
         private void pr_v_listbox_hohe_u_breite_einstellen()
