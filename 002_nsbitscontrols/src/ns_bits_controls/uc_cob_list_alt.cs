@@ -484,8 +484,8 @@ namespace ns_bits_controls
                     {
                         if (!pr_listbox.Visible)
                         {
-                            string l_vorschriftmngnr = null;
-                            l_vorschriftmngnr = p_wert_ungekuerzt;
+                            string l_wert_ungekuerzt = null;
+                            l_wert_ungekuerzt = p_wert_ungekuerzt;
 
                             // Making the list visible can change its selection; the handler is
                             // detached so that change does not overwrite the text, and the
@@ -494,7 +494,7 @@ namespace ns_bits_controls
                             pr_listbox.Visible = true;
                             pr_listbox.SelectedValueChanged += new System.EventHandler(pr_v_listbox_selected_value_changed);
 
-                            p_wert_ungekuerzt = l_vorschriftmngnr;
+                            p_wert_ungekuerzt = l_wert_ungekuerzt;
                         }
 
                         
@@ -656,7 +656,7 @@ namespace ns_bits_controls
 
         private void pr_v_textbox_text_changed(object sender, EventArgs e)
         {
-            string l_sql_text = null;
+            string l_text = null;
             string l_kuerzel = null;
             string l_ein_datenwert = null;
             int l_pos = 0;
@@ -669,11 +669,11 @@ namespace ns_bits_controls
                     break;
                 }
 
-                l_sql_text = "";
-                l_sql_text = uc_textbox.Text;
+                l_text = "";
+                l_text = uc_textbox.Text;
 
                 // wenn das Textfeld leer ist, dann den Wert löschen
-                if (string.IsNullOrEmpty(l_sql_text))
+                if (string.IsNullOrEmpty(l_text))
                 {
                     p_text = string.Empty;
                     pr_v_p_text_in_uc_textbox_uebertragen();
@@ -685,21 +685,21 @@ namespace ns_bits_controls
                 {
                     // Text in the code-in-parentheses form is only trimmed to the code here; no
                     // lookup follows.
-                    if (l_sql_text.StartsWith("("))
+                    if (l_text.StartsWith("("))
                     {
                         l_pos = 0;
-                        l_pos = l_sql_text.IndexOf(")");
+                        l_pos = l_text.IndexOf(")");
 
                         if (l_pos > -1)
                         {
                             l_pos = l_pos - 1;
-                            l_sql_text = l_sql_text.Substring(1, l_pos);
+                            l_text = l_text.Substring(1, l_pos);
                         }
                     }
                     else
                     {
                         l_kuerzel = "";
-                        l_kuerzel = p_f_text_in_enum_v2(l_sql_text);
+                        l_kuerzel = p_f_text_in_enum_v2(l_text);
 
                         if (!string.IsNullOrEmpty(l_kuerzel))
                         {
