@@ -1059,13 +1059,13 @@ namespace ns_bits_controls
 
                     l_okay = false;
 
-                    foreach (object kvp in enumValues)
+                    foreach (object l_enum_wert in enumValues)
                     {
 
                         // First pass matches the text against the member name and returns that
                         // member's short code, e.g. text "Abc" finds member Abc and returns its
                         // attached code.
-                        if (Convert.ToString(kvp) != l_text)
+                        if (Convert.ToString(l_enum_wert) != l_text)
                         {
                             continue;
                         }
@@ -1075,7 +1075,7 @@ namespace ns_bits_controls
                         // type name is EnumStringValueAttribute; the attribute type is matched by
                         // simple name only, so any attribute with that name in any namespace
                         // counts.
-                        l_field = kvp.GetType().GetField(kvp.ToString());
+                        l_field = l_enum_wert.GetType().GetField(l_enum_wert.ToString());
                         foreach (CustomAttributeData customAttributeData in l_field.CustomAttributes)
                         {
                             if (customAttributeData.AttributeType.Name != "EnumStringValueAttribute")
@@ -1110,12 +1110,12 @@ namespace ns_bits_controls
                         // Second pass matches the text against the short codes themselves and
                         // returns the code unchanged, so a text that already is a code still
                         // counts as found.
-                        foreach (object kvp in enumValues)
+                        foreach (object l_enum_wert in enumValues)
                         {
 
                           
                             l_field = null;
-                            l_field = kvp.GetType().GetField(kvp.ToString());
+                            l_field = l_enum_wert.GetType().GetField(l_enum_wert.ToString());
                             foreach (CustomAttributeData customAttributeData in l_field.CustomAttributes)
                             {
                                 if (customAttributeData.AttributeType.Name != "EnumStringValueAttribute")
