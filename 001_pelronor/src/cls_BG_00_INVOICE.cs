@@ -190,7 +190,7 @@ namespace pelronor
         {
           bits_invoice_type_int = 0;
           bits_invoice_type_int = l_test;
-          bits_invoice_type = cls_enum_code.p_f_int_in_invoice_typ((int)l_test);
+          bits_invoice_type = cls_enum_code.p_f_int_in_invoice_typ(l_test);
         }
         else
         {
@@ -261,8 +261,8 @@ namespace pelronor
         l_ok = Int32.TryParse(value, out l_test);
         if (l_ok)
         {
-          bits_vat_accounting_currency_code_int = (Int32)l_test;
-          bits_vat_accounting_currency_code = cls_enum_code.p_f_int_in_enum<CurrencyCodes>((int)bits_vat_accounting_currency_code_int, CurrencyCodes.Unknown);
+          bits_vat_accounting_currency_code_int = l_test;
+          bits_vat_accounting_currency_code = cls_enum_code.p_f_int_in_enum<CurrencyCodes>(bits_vat_accounting_currency_code_int, CurrencyCodes.Unknown);
         }
         else
         {

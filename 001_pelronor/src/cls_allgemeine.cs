@@ -182,7 +182,7 @@ namespace pelronor
             {
                 v_prg_pos++;
                 if (l_tabelle == null)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
             }
@@ -220,7 +220,7 @@ namespace pelronor
             {
                 v_prg_pos++;
                 if (l_tabelle == null)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
             }
@@ -260,7 +260,7 @@ namespace pelronor
             {
                 v_prg_pos++;
                 if (l_liste == null)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
             }
@@ -372,7 +372,7 @@ namespace pelronor
             {
                 v_prg_pos++;
                 if (string.IsNullOrEmpty(l_variable_name))
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
             }
@@ -406,7 +406,7 @@ namespace pelronor
                         v_ordnername = cls_dateisystem.p_f_ordner_namen_korrektur(l_variable_wert, pc_enum.dateisystem_modus.ordner);
                         v_prg_pos++;
                         if (string.IsNullOrEmpty(v_ordnername))
-                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                         if (cls_statics.p_eigenschaften.p_stop)
                             break;
                         v_dir_exists = false;
@@ -440,7 +440,7 @@ namespace pelronor
                 cls_statics.p_eigenschaften.p_dummy = "hier nicht";
                 v_prg_pos++;
                 if (!v_frm_rückgabe)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, false, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, false, false, string.Format("{0}", v_prg_pos));
                 if (l_variable_name == "p_ini_pdf_ausgabe_pfad")
                     l_variable_wert = cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad;
                 else
@@ -462,7 +462,7 @@ namespace pelronor
                 v_ordnername = cls_dateisystem.p_f_ordner_namen_korrektur(l_variable_wert, pc_enum.dateisystem_modus.ordner);
                 v_prg_pos++;
                 if (string.IsNullOrEmpty(v_ordnername))
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
                 v_dir_exists = false;
@@ -595,12 +595,12 @@ namespace pelronor
             {
                 v_prg_pos++;
                 if (string.IsNullOrEmpty(l_programm_ordner))
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
                 v_prg_pos++;
                 if (l_liste_texte == null)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
             }

@@ -1423,7 +1423,7 @@ namespace pelronor
                             {
                                 p_of = null;
                                 p_of = l_zeile1["mwst_betrag_der_position_berechnet"];
-                                if (p_of != (object)DBNull.Value)
+                                if (p_of != DBNull.Value)
                                 {
                                     l_rw_dec2 = decimal.Zero;
                                     l_rw_dec2 = cls_zahlen.p_f_convert_to_decimal_v1(p_of, 2);
@@ -1471,7 +1471,7 @@ namespace pelronor
                         {
                             p_of = null;
                             p_of = l_zeile1["percent"];
-                            if (p_of == (object)DBNull.Value)
+                            if (p_of == DBNull.Value)
                             {
                                 cls_meldungen.p_v_erreicht();
                                 continue;

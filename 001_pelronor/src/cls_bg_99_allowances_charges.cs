@@ -292,7 +292,7 @@ namespace pelronor
                     bits_vat_category_code_int = li_test;
 
                     bits_vat_category_code_en =
-    cls_enum_code.p_f_int_in_enum<TaxCategoryCodes>(((int)bits_vat_category_code_int),
+    cls_enum_code.p_f_int_in_enum<TaxCategoryCodes>(bits_vat_category_code_int,
         TaxCategoryCodes.Undefined);
                 }
                 else
@@ -508,14 +508,14 @@ namespace pelronor
                     bits_reason_code_allowance_int = li_test;
 
                     bits_reason_code_allowance =
-                    cls_enum_code.p_f_int_in_enum<AllowanceReasonCodes>(((int)bits_reason_code_allowance_int),
+                    cls_enum_code.p_f_int_in_enum<AllowanceReasonCodes>(bits_reason_code_allowance_int,
         AllowanceReasonCodes.Unknown);
 
                     bits_reason_code_charge_int = 0;
                     bits_reason_code_charge_int = li_test;
 
                     bits_reason_code_charge =
-                    cls_enum_code.p_f_int_in_enum<ChargeReasonCodes>(((int)bits_reason_code_charge_int),
+                    cls_enum_code.p_f_int_in_enum<ChargeReasonCodes>(bits_reason_code_charge_int,
         ChargeReasonCodes.Unknown);
                     
                 }

@@ -25,7 +25,7 @@ namespace pelronor
             {
                 v_prg_pos++;
                 if (string.IsNullOrEmpty(l_dateiname))
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
             }
@@ -45,7 +45,7 @@ namespace pelronor
                 v_prg_pos++;
                 #pragma warning disable CS8600
                 if (v_ini == null)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 #pragma warning restore CS8600
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
@@ -69,7 +69,7 @@ namespace pelronor
                 }
                 v_prg_pos++;
                 if (!v_blatt_formatiert)
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (object)v_prg_pos));
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", v_prg_pos));
                 if (cls_statics.p_eigenschaften.p_stop)
                     break;
                 v_ini_gelesen = true;

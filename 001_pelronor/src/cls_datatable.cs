@@ -613,7 +613,7 @@ namespace pelronor
                         {
                             Source_cache = null;
                             Source_cache = row[spalte];
-                            if (Source_cache == (object)DBNull.Value)
+                            if (Source_cache == DBNull.Value)
                             {
                                 continue;
                             }
