@@ -438,12 +438,12 @@ namespace pelronor
                 if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                 {
                     referenced_purch_order_line_ref = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_liste_xml_nodes, "buyerorderreferencedocument");
-                    cls_code_spez.p_v_listen_eintrag(132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "buyerorderreferencedocument", true);
+                    cls_code_spez.p_v_listen_eintrag((int)BT.BT_132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "buyerorderreferencedocument", true);
                 }//if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                 if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                 {
                     referenced_purch_order_line_ref = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_liste_xml_nodes, "orderlinereference");
-                    cls_code_spez.p_v_listen_eintrag(132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "orderlinereference");
+                    cls_code_spez.p_v_listen_eintrag((int)BT.BT_132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "orderlinereference");
                 }//if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                 if (String.IsNullOrEmpty(buyer_accounting_reference))
                 {
@@ -538,7 +538,7 @@ namespace pelronor
                     if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                     {
                         referenced_purch_order_line_ref = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_liste_xml_nodes_item_temp, "orderlinereference");
-                        cls_code_spez.p_v_listen_eintrag(132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "orderlinereference");
+                        cls_code_spez.p_v_listen_eintrag((int)BT.BT_132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "orderlinereference");
                     }//if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                     if (String.IsNullOrEmpty(buyer_accounting_reference))
                     {
@@ -751,7 +751,7 @@ namespace pelronor
                 if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                 {
                     referenced_purch_order_line_ref = cls_xml_analyse.p_f_string_aus_nodes_contains_v1(ref l_liste_xml_nodes, "orderlinereference");
-                    cls_code_spez.p_v_listen_eintrag(132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "orderlinereference", true);
+                    cls_code_spez.p_v_listen_eintrag((int)BT.BT_132, l_index, "referenced_purch_order_line_ref", referenced_purch_order_line_ref, "orderlinereference", true);
                 }//if (String.IsNullOrEmpty(referenced_purch_order_line_ref))
                 if (String.IsNullOrEmpty(buyer_accounting_reference))
                 {
