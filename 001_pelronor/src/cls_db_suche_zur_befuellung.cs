@@ -32,15 +32,15 @@ namespace pelronor
             string gv_str = null;
             string gv_abfrage = null;
 
-            string tbl_car_Text = null;
-            string tbl_car_Text_01 = null;
-            string gv_asking_data_DBNAME = null;
-            string gv_adres_data_DBNAME = null;
-            string clm_car_Text_02 = null;
-            string clm_car_Text_03 = null;
-            string clm_car_Text_01 = null;
-            string gv_clm_str_0101 = null;
-            string gv_clm_str_0102 = null;
+            string gv_tabelle_firma = null;
+            string gv_tabelle_firma_adresse = null;
+            string gv_tabelle_position = null;
+            string gv_tabelle_preis_details = null;
+            string gv_tabelle_mwst_informationen = null;
+            string gv_tabelle_artikel_informationen = null;
+            string gv_select = null;
+            string gv_from = null;
+            string gv_where = null;
             int gv_z = 0;
 
             bool gv_erfolg = false;
@@ -118,61 +118,61 @@ namespace pelronor
                 {
                     #region DatenName holen
 
-                    tbl_car_Text = String.Empty;
-                    tbl_car_Text_01 = String.Empty;
+                    gv_tabelle_firma = String.Empty;
+                    gv_tabelle_firma_adresse = String.Empty;
                     if (gv_TabPage.Name == "cls_BG_04_SELLER")
                     {
-                        tbl_car_Text = pc_txt.db_dt_SELLER;
-                        tbl_car_Text_01 = pc_txt.db_dt_SELLER_POSTAL_ADDRESS;
+                        gv_tabelle_firma = pc_txt.db_dt_SELLER;
+                        gv_tabelle_firma_adresse = pc_txt.db_dt_SELLER_POSTAL_ADDRESS;
                     }
                     else if (gv_TabPage.Name == "cls_BG_07_BUYER")
                     {
-                        tbl_car_Text = pc_txt.db_dt_BUYER;
-                        tbl_car_Text_01 = pc_txt.db_dt_BUYER_POSTAL_ADDRESS;
+                        gv_tabelle_firma = pc_txt.db_dt_BUYER;
+                        gv_tabelle_firma_adresse = pc_txt.db_dt_BUYER_POSTAL_ADDRESS;
                     }
 
                     #endregion DatenName holen
 
                     #region colum namen holen
 
-                    clm_car_Text_01 = String.Empty;
-                    clm_car_Text_01 += @"SELECT DISTINCT ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "identifier" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "name" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text_01 + "\".\"" + "address_line_1" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text_01 + "\".\"" + "address_line_2" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text_01 + "\".\"" + "post_code" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text_01 + "\".\"" + "city" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "trading_name" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "electronic_address" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "legal_registration_identifier" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "vat_identifier" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text + "\".\"" + "tax_registration_identifier" + "\", ";
-                    clm_car_Text_01 += "\"" + tbl_car_Text_01 + "\".\"" + "country_code" + "\"";
+                    gv_select = String.Empty;
+                    gv_select += @"SELECT DISTINCT ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "identifier" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "name" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma_adresse + "\".\"" + "address_line_1" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma_adresse + "\".\"" + "address_line_2" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma_adresse + "\".\"" + "post_code" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma_adresse + "\".\"" + "city" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "trading_name" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "electronic_address" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "legal_registration_identifier" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "vat_identifier" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma + "\".\"" + "tax_registration_identifier" + "\", ";
+                    gv_select += "\"" + gv_tabelle_firma_adresse + "\".\"" + "country_code" + "\"";
 
                     #endregion colum namen holen
 
                     #region from
 
-                    gv_clm_str_0101 = String.Empty;
-                    gv_clm_str_0101 += " FROM ";
-                    gv_clm_str_0101 += "\"" + tbl_car_Text + "\"" + ", ";
-                    gv_clm_str_0101 += "\"" + tbl_car_Text_01 + "\"";
+                    gv_from = String.Empty;
+                    gv_from += " FROM ";
+                    gv_from += "\"" + gv_tabelle_firma + "\"" + ", ";
+                    gv_from += "\"" + gv_tabelle_firma_adresse + "\"";
 
                     #endregion from
 
                     #region where
 
-                    gv_clm_str_0102 = String.Empty;
-                    gv_clm_str_0102 += " WHERE ";
-                    gv_clm_str_0102 += "\"" + tbl_car_Text + "\".\"" + "invoice_id" + "\" = \"" + tbl_car_Text_01 + "\".\"" + "invoice_id" + "\"";
+                    gv_where = String.Empty;
+                    gv_where += " WHERE ";
+                    gv_where += "\"" + gv_tabelle_firma + "\".\"" + "invoice_id" + "\" = \"" + gv_tabelle_firma_adresse + "\".\"" + "invoice_id" + "\"";
 
                     #endregion where
 
                     #region gesamt
 
                     gv_abfrage = String.Empty;
-                    gv_abfrage += clm_car_Text_01 + gv_clm_str_0101 + gv_clm_str_0102 + ";";
+                    gv_abfrage += gv_select + gv_from + gv_where + ";";
 
                     gv_DataTable = null;
                     gv_DataTable = cls_fb_code.p_f_fb_db_daten_auslesen(gv_abfrage, false);
@@ -239,62 +239,62 @@ namespace pelronor
                 {
                     #region DatenName holen
 
-                    gv_asking_data_DBNAME = String.Empty;
-                    gv_asking_data_DBNAME = pc_txt.db_dt_INVOICE_LINE;
+                    gv_tabelle_position = String.Empty;
+                    gv_tabelle_position = pc_txt.db_dt_INVOICE_LINE;
 
-                    gv_adres_data_DBNAME = String.Empty;
-                    gv_adres_data_DBNAME = pc_txt.db_dt_INVOICE_LINE_PRICE_DETAILS;
+                    gv_tabelle_preis_details = String.Empty;
+                    gv_tabelle_preis_details = pc_txt.db_dt_INVOICE_LINE_PRICE_DETAILS;
 
-                    clm_car_Text_02 = String.Empty;
-                    clm_car_Text_02 = pc_txt.db_dt_INVOICE_LINE_VAT_INFORMATION;
+                    gv_tabelle_mwst_informationen = String.Empty;
+                    gv_tabelle_mwst_informationen = pc_txt.db_dt_INVOICE_LINE_VAT_INFORMATION;
 
-                    clm_car_Text_03 = String.Empty;
-                    clm_car_Text_03 = pc_txt.db_dt_INVOICE_LINE_ITEM_INFORMATION;
+                    gv_tabelle_artikel_informationen = String.Empty;
+                    gv_tabelle_artikel_informationen = pc_txt.db_dt_INVOICE_LINE_ITEM_INFORMATION;
 
                     #endregion DatenName holen
 
                     #region colum namen holen
 
-                    clm_car_Text_01 = String.Empty;
-                    clm_car_Text_01 += @"SELECT DISTINCT";
-                    clm_car_Text_01 += "\"" + clm_car_Text_03 + "\".\"" + "sellers_identifier" + "\", ";
-                    clm_car_Text_01 += "\"" + clm_car_Text_03 + "\".\"" + "name" + "\", ";
-                    clm_car_Text_01 += "\"" + clm_car_Text_03 + "\".\"" + "description" + "\", ";
-                    clm_car_Text_01 += "\"" + clm_car_Text_03 + "\".\"" + "buyers_identifier" + "\", ";
-                    clm_car_Text_01 += "\"" + gv_asking_data_DBNAME + "\".\"" + "line_note" + "\", ";
-                    clm_car_Text_01 += "\"" + gv_adres_data_DBNAME + "\".\"" + "net_price" + "\"";
+                    gv_select = String.Empty;
+                    gv_select += @"SELECT DISTINCT";
+                    gv_select += "\"" + gv_tabelle_artikel_informationen + "\".\"" + "sellers_identifier" + "\", ";
+                    gv_select += "\"" + gv_tabelle_artikel_informationen + "\".\"" + "name" + "\", ";
+                    gv_select += "\"" + gv_tabelle_artikel_informationen + "\".\"" + "description" + "\", ";
+                    gv_select += "\"" + gv_tabelle_artikel_informationen + "\".\"" + "buyers_identifier" + "\", ";
+                    gv_select += "\"" + gv_tabelle_position + "\".\"" + "line_note" + "\", ";
+                    gv_select += "\"" + gv_tabelle_preis_details + "\".\"" + "net_price" + "\"";
 
                     #endregion colum namen holen
 
                     #region from
 
-                    gv_clm_str_0101 = String.Empty;
-                    gv_clm_str_0101 += " FROM ";
-                    gv_clm_str_0101 += "\"" + gv_asking_data_DBNAME + "\", ";
-                    gv_clm_str_0101 += "\"" + clm_car_Text_03 + "\", ";
-                    gv_clm_str_0101 += "\"" + gv_adres_data_DBNAME + "\"";
+                    gv_from = String.Empty;
+                    gv_from += " FROM ";
+                    gv_from += "\"" + gv_tabelle_position + "\", ";
+                    gv_from += "\"" + gv_tabelle_artikel_informationen + "\", ";
+                    gv_from += "\"" + gv_tabelle_preis_details + "\"";
 
                     #endregion from
 
                     #region where
 
-                    gv_clm_str_0102 = String.Empty;
-                    gv_clm_str_0102 += " WHERE ";
+                    gv_where = String.Empty;
+                    gv_where += " WHERE ";
 
-                    gv_clm_str_0102 += "\"" + gv_asking_data_DBNAME + "\".\"" + "invoice_id" + "\" = \"" + clm_car_Text_03 + "\".\"" + "invoice_id" + "\"";
-                    gv_clm_str_0102 += " AND ";
-                    gv_clm_str_0102 += "\"" + gv_asking_data_DBNAME + "\".\"" + "index" + "\" = \"" + clm_car_Text_03 + "\".\"" + "parent_index" + "\"";
-                    gv_clm_str_0102 += " AND ";
-                    gv_clm_str_0102 += "\"" + gv_asking_data_DBNAME + "\".\"" + "invoice_id" + "\" = \"" + gv_adres_data_DBNAME + "\".\"" + "invoice_id" + "\"";
-                    gv_clm_str_0102 += " AND ";
-                    gv_clm_str_0102 += "\"" + gv_asking_data_DBNAME + "\".\"" + "index" + "\" = \"" + gv_adres_data_DBNAME + "\".\"" + "parent_index" + "\"";
+                    gv_where += "\"" + gv_tabelle_position + "\".\"" + "invoice_id" + "\" = \"" + gv_tabelle_artikel_informationen + "\".\"" + "invoice_id" + "\"";
+                    gv_where += " AND ";
+                    gv_where += "\"" + gv_tabelle_position + "\".\"" + "index" + "\" = \"" + gv_tabelle_artikel_informationen + "\".\"" + "parent_index" + "\"";
+                    gv_where += " AND ";
+                    gv_where += "\"" + gv_tabelle_position + "\".\"" + "invoice_id" + "\" = \"" + gv_tabelle_preis_details + "\".\"" + "invoice_id" + "\"";
+                    gv_where += " AND ";
+                    gv_where += "\"" + gv_tabelle_position + "\".\"" + "index" + "\" = \"" + gv_tabelle_preis_details + "\".\"" + "parent_index" + "\"";
 
                     #endregion where
 
                     #region gesamt
 
                     gv_abfrage = String.Empty;
-                    gv_abfrage += clm_car_Text_01 + gv_clm_str_0101 + gv_clm_str_0102 + ";";
+                    gv_abfrage += gv_select + gv_from + gv_where + ";";
 
                     gv_DataTable = null;
                     gv_DataTable = cls_fb_code.p_f_fb_db_daten_auslesen(gv_abfrage, false);
