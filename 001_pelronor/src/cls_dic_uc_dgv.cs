@@ -20,19 +20,19 @@ namespace pelronor
             cls_startwerte.p_v_default();
             // -------------
             // Job
-            cls_tag tak = null;
+            cls_tag l_cls_tag = null;
             string wert = null;
             // -------------
-            tak = null;
-            tak = l_uc_dgv.Tag as cls_tag;
+            l_cls_tag = null;
+            l_cls_tag = l_uc_dgv.Tag as cls_tag;
             wert = string.Empty;
-            if (!tak.p_bg_name.StartsWith("tlp_cls_BG_"))
+            if (!l_cls_tag.p_bg_name.StartsWith("tlp_cls_BG_"))
             {
-                wert = tak.p_bg_name;
+                wert = l_cls_tag.p_bg_name;
             }
             else
             {
-                wert += tak.p_bg_name.Substring(8);
+                wert += l_cls_tag.p_bg_name.Substring(8);
             }
             if (ContainsKey(wert))
             {
@@ -46,7 +46,7 @@ namespace pelronor
                 }
             }
             Add(wert, l_uc_dgv);
-            tak = null;
+            l_cls_tag = null;
         }
 
 
