@@ -148,8 +148,8 @@ namespace pelronor
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    DateTime dummy_invoice_issue_date_date = DateTime.MinValue;
-    internal System.DateTime bits_invoice_issue_date_date { get => dummy_invoice_issue_date_date; set=>dummy_invoice_issue_date_date=value; }
+    DateTime pr_bits_invoice_issue_date_date = DateTime.MinValue;
+    internal System.DateTime bits_invoice_issue_date_date { get => pr_bits_invoice_issue_date_date; set=>pr_bits_invoice_issue_date_date=value; }
     #endregion
 
     #region BT-03 invoice_type_code REQ Code aus UNTDID 1001
@@ -335,8 +335,8 @@ namespace pelronor
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    DateTime dummy_payment_due_date_date = DateTime.MinValue;
-    internal System.DateTime bits_payment_due_date_date { get => dummy_payment_due_date_date; set=>dummy_payment_due_date_date=value; }
+    DateTime pr_bits_payment_due_date_date = DateTime.MinValue;
+    internal System.DateTime bits_payment_due_date_date { get => pr_bits_payment_due_date_date; set=>pr_bits_payment_due_date_date=value; }
     #endregion
 
     #region BT-10 buyer_reference OPT SEPA COUNT(SEPA)
