@@ -129,7 +129,7 @@ namespace pelronor
             int lw_durchlauf = 0;
 
             bool l_erfolgreich = false;
-            bool genc_erfolgt = false;
+            bool l_analyse_erfolgt = false;
             bool l_supplier = false;
             bool l_customer = false;
 
@@ -311,22 +311,22 @@ namespace pelronor
                 l_xml_node_child = cls_xml_analyse.p_f_xml_node_aus_nodes_contains_v1(ref l_liste_nodes, "postaladdress", false);
                 if (l_xml_node_child != null)
                     {
-                    genc_erfolgt = false;
+                    l_analyse_erfolgt = false;
                     if (l_supplier)
                         {
                         cls_meldungen.p_v_erreicht();
-                        genc_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
+                        l_analyse_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
                         }//if (l_supplier)
                     else if (l_customer)
                         {
                         cls_meldungen.p_v_erreicht();
-                        genc_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
+                        l_analyse_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
                         }//else if
 
-                    if (genc_erfolgt)
+                    if (l_analyse_erfolgt)
                         {
                         cls_meldungen.p_v_erreicht();
-                        cls_xml_code.p_v_xml_node_aus_liste_loeschen(genc_erfolgt, l_liste_nodes, l_xml_node_child);
+                        cls_xml_code.p_v_xml_node_aus_liste_loeschen(l_analyse_erfolgt, l_liste_nodes, l_xml_node_child);
                         }
                     }//if (l_xml_node_child != null)
                 else
@@ -335,22 +335,22 @@ namespace pelronor
                     l_xml_node_child = cls_xml_analyse.p_f_xml_node_aus_nodes_contains_ends_with_v1(ref l_liste_nodes, "address", false, "");
                     if (l_xml_node_child != null)
                         {
-                        genc_erfolgt = false;
+                        l_analyse_erfolgt = false;
                         if (l_supplier)
                             {
                             cls_meldungen.p_v_erreicht();
-                            genc_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
+                            l_analyse_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
                             }//if (l_supplier)
                         else if (l_customer)
                             {
                             cls_meldungen.p_v_erreicht();
-                            genc_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
+                            l_analyse_erfolgt = BG_POSTAL_ADDRESS.p_f_analysieren(l_xml_node_child);
                             }//else if
 
-                        if (genc_erfolgt)
+                        if (l_analyse_erfolgt)
                             {
                             cls_meldungen.p_v_erreicht();
-                            cls_xml_code.p_v_xml_node_aus_liste_loeschen(genc_erfolgt, l_liste_nodes, l_xml_node_child);
+                            cls_xml_code.p_v_xml_node_aus_liste_loeschen(l_analyse_erfolgt, l_liste_nodes, l_xml_node_child);
                             }
                         }//if (l_xml_node_child != null)
                     }
@@ -361,19 +361,19 @@ namespace pelronor
                 l_xml_node_child = cls_xml_analyse.p_f_xml_node_aus_nodes_contains_v1(ref l_liste_nodes, "contact", false);
                 if (l_xml_node_child != null)
                     {
-                    genc_erfolgt = false;
+                    l_analyse_erfolgt = false;
                     if (l_supplier)
                         {
                         cls_meldungen.p_v_erreicht();
-                        genc_erfolgt = BG_CONTACT.p_f_analysieren(l_xml_node_child);
+                        l_analyse_erfolgt = BG_CONTACT.p_f_analysieren(l_xml_node_child);
                         }
                     else if (l_customer)
                         {
-                        genc_erfolgt = BG_CONTACT.p_f_analysieren(l_xml_node_child);
+                        l_analyse_erfolgt = BG_CONTACT.p_f_analysieren(l_xml_node_child);
                         }//else if (l_customer)
 
-                    if (genc_erfolgt)
-                        { cls_xml_code.p_v_xml_node_aus_liste_loeschen(genc_erfolgt, l_liste_nodes, l_xml_node_child); }
+                    if (l_analyse_erfolgt)
+                        { cls_xml_code.p_v_xml_node_aus_liste_loeschen(l_analyse_erfolgt, l_liste_nodes, l_xml_node_child); }
                     }//if (l_xml_node_child != null)
                 #endregion contact
 
