@@ -146,9 +146,9 @@ namespace pelronor
         {
             cls_startwerte.p_v_default();
             string v_text = null;
-            bool v_lehr = false;
+            bool v_leer = false;
             bool v_wert_gefunden = false;
-            v_lehr = false;
+            v_leer = false;
             v_wert_gefunden = false;
             foreach (object i in l_row.ItemArray)
             {
@@ -161,8 +161,8 @@ namespace pelronor
                     break;
                 }
             }
-            v_lehr = !v_wert_gefunden;
-            return v_lehr;
+            v_leer = !v_wert_gefunden;
+            return v_leer;
         }
 
         internal static string[] p_f_neues_string_array_basierend_auf_den_spalten_der_tabelle(DataTable l_tabelle)
