@@ -243,7 +243,7 @@ namespace pelronor
             return (l_int_result == 0);
         }
 
-        private void pr_v_loch_windows(IntPtr hwnd, bool wlock)
+        private void pr_v_lock_windows(IntPtr hwnd, bool wlock)
         {
             NativeMethods.struct_frm_rechteck l_rect_frmwork = new NativeMethods.struct_frm_rechteck();
             IntPtr l_ptr_int = new IntPtr(FOF_NOCONFIRMATION);
