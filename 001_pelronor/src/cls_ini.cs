@@ -23,7 +23,7 @@ namespace pelronor {
         internal static string p_f_ini_check(string l_ini_datei, Dictionary<string, object> l_dic_ini_parameter, bool l_meldung_anzeigen) {
             cls_startwerte.p_v_default();
             //
-            string zzgMeldung = null;
+            string l_meldung = null;
             bool l_erg = false;
             bool l_file_exists = false;
             string l_stop_info = null;
@@ -80,34 +80,34 @@ namespace pelronor {
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgMeldung = string.Empty;
-                    zzgMeldung += "Die ini Datei wurde nicht gefunden." + Environment.NewLine;
-                    zzgMeldung += "Es wurde eine ini Datei mit Standard Werten angelegt." + Environment.NewLine;
-                    zzgMeldung += Environment.NewLine;
-                    zzgMeldung += l_ini_datei;
+                    l_meldung = string.Empty;
+                    l_meldung += "Die ini Datei wurde nicht gefunden." + Environment.NewLine;
+                    l_meldung += "Es wurde eine ini Datei mit Standard Werten angelegt." + Environment.NewLine;
+                    l_meldung += Environment.NewLine;
+                    l_meldung += l_ini_datei;
                     //
                     if (l_meldung_anzeigen) {
                         //
                     }
                     //
-                    zzgMeldung = string.Empty;
-                    zzgMeldung += Process.GetCurrentProcess().ProcessName;
-                    zzgMeldung += ".ini";
-                    if (l_ini_datei.EndsWith(zzgMeldung)) {
+                    l_meldung = string.Empty;
+                    l_meldung += Process.GetCurrentProcess().ProcessName;
+                    l_meldung += ".ini";
+                    if (l_ini_datei.EndsWith(l_meldung)) {
                         //
                         if (cls_statics.p_eigenschaften.p_modul_ist_aktiv_archivieren) {
                             //
-                            zzgMeldung = string.Empty;
-                            zzgMeldung += "Für die Datenbank und die Archivierung wurden" + Environment.NewLine;
-                            zzgMeldung += "Standardpfade angegeben." + Environment.NewLine;
-                            zzgMeldung += Environment.NewLine;
-                            zzgMeldung += "Es wird dringend empfohlen" + Environment.NewLine;
-                            zzgMeldung += "die für Ihr System passenden Pfade" + Environment.NewLine;
-                            zzgMeldung += "vor der ersten Archivierung anzupassen.";
+                            l_meldung = string.Empty;
+                            l_meldung += "Für die Datenbank und die Archivierung wurden" + Environment.NewLine;
+                            l_meldung += "Standardpfade angegeben." + Environment.NewLine;
+                            l_meldung += Environment.NewLine;
+                            l_meldung += "Es wird dringend empfohlen" + Environment.NewLine;
+                            l_meldung += "die für Ihr System passenden Pfade" + Environment.NewLine;
+                            l_meldung += "vor der ersten Archivierung anzupassen.";
                             //
                             if (l_meldung_anzeigen) {
                                 //
-                                cls_msgbox.p_f_frm_msgbox_information_ok(zzgMeldung, false, null, true);
+                                cls_msgbox.p_f_frm_msgbox_information_ok(l_meldung, false, null, true);
                                 return l_stop_info;
                             }
                             //
@@ -126,17 +126,17 @@ namespace pelronor {
         internal static bool p_f_default_ini_schreiben_v3(string l_datei, Dictionary<string, object> l_dic_ini_parameter) {
             cls_startwerte.p_v_default();
             //
-            FileInfo zzgFI = null;
-            string zzgV0 = null;
+            FileInfo l_datei_info = null;
+            string l_ini_text = null;
             bool l_erg = false;
-            bool zzgBoolean = false;
-            bool zzgExists_Datei = false;
-            int zzgInt0 = 0;
+            bool l_erfolg = false;
+            bool l_datei_existiert = false;
+            int l_try = 0;
             int l_err_ident = 0;
             //
             l_erg = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (string.IsNullOrEmpty(l_datei)) {
@@ -151,80 +151,80 @@ namespace pelronor {
                 //
                 try {
                     //
-                    zzgInt0 += 1;
-                    zzgFI = null;
-                    zzgFI = new FileInfo(l_datei);
+                    l_try += 1;
+                    l_datei_info = null;
+                    l_datei_info = new FileInfo(l_datei);
                     //
                 }
                 catch (Exception ex) {
                     //
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{zzgInt0}");
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{l_try}");
                     //
                 }
                 //
                 l_err_ident += 1;
-                if (zzgFI == null) {
+                if (l_datei_info == null) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgExists_Datei = false;
-                zzgExists_Datei = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
+                l_datei_existiert = false;
+                l_datei_existiert = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
                 //
-                if (!zzgExists_Datei) {
+                if (!l_datei_existiert) {
                     //
-                    zzgBoolean = false;
-                    zzgBoolean = cls_datei.p_f_datei_anlegen(l_datei, Encoding.Default);
+                    l_erfolg = false;
+                    l_erfolg = cls_datei.p_f_datei_anlegen(l_datei, Encoding.Default);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean) {
+                    if (!l_erfolg) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgExists_Datei = false;
-                    zzgExists_Datei = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
+                    l_datei_existiert = false;
+                    l_datei_existiert = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
                     //
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgExists_Datei) {
+                if (!l_datei_existiert) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgBoolean = false;
+                l_erfolg = false;
                 //
                 if (l_dic_ini_parameter == cls_statics.p_eigenschaften.p_dic_ini_parameter) {
                     //
-                    zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header_v2, Encoding.Default); //
+                    l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header_v2, Encoding.Default); //
                     //
                 }
                 else if (l_dic_ini_parameter == cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter) {
                     //
-                    zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header, Encoding.Default); //
+                    l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header, Encoding.Default); //
                     //
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "[Parameter]";
+                l_ini_text = string.Empty;
+                l_ini_text += "[Parameter]";
                 //
                 foreach (KeyValuePair<string, object> kv in l_dic_ini_parameter) {
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += $"{kv.Key}={kv.Value}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += $"{kv.Key}={kv.Value}";
                 }
                 //
-                zzgBoolean = false;
-                zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, zzgV0, Encoding.Default);
+                l_erfolg = false;
+                l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, l_ini_text, Encoding.Default);
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -235,7 +235,7 @@ namespace pelronor {
                 //
             }
             //
-            zzgFI = null;
+            l_datei_info = null;
             //
             return l_erg;
             //
@@ -251,21 +251,21 @@ namespace pelronor {
         internal static cls_ini_thrid_party p_f_ini_auswerten_v4(string l_datei) {
             cls_startwerte.p_v_default();
             //
-            cls_ini_thrid_party zzgC = null;
-            string zzgV0 = null;
-            string zzgV1 = null;
-            double zzgDouble = 0;
-            int zzgInt0 = 0;
-            int zzgInt1 = 0;
-            int zzgInt2 = 0;
-            bool zzgBoolean = false;
+            cls_ini_thrid_party l_ini_leser = null;
+            string l_wert = null;
+            string l_schrift_name = null;
+            double l_schrift_groesse = 0;
+            int l_try = 0;
+            int l_schrift_farbe_argb = 0;
+            int l_int_wert = 0;
+            bool l_erfolg = false;
             cls_ini_thrid_party l_ini = null;
             int l_for_z01 = 0;
             int l_err_ident = 0;
             //
             l_ini = null;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (string.IsNullOrEmpty(l_datei)) {
@@ -276,49 +276,49 @@ namespace pelronor {
             }
             if (cls_statics.p_eigenschaften.p_stop) { return l_ini; }
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgC = null;
-                zzgC = new cls_ini_thrid_party(l_datei);
+                l_ini_leser = null;
+                l_ini_leser = new cls_ini_thrid_party(l_datei);
                 //
                 l_err_ident += 1;
-                if (zzgC == null) {
+                if (l_ini_leser == null) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
+                l_wert = string.Empty;
                 //
-                zzgInt2 = 0;
+                l_int_wert = 0;
                 //
                 try {
                     //
                     l_for_z01 += 1;
                     //
-                    zzgBoolean = false;
+                    l_erfolg = false;
                     //
-                    cls_statics.p_eigenschaften.p_ini_admin_mode = zzgC.GetBoolean("Parameter", "AdminMode", cls_statics.p_eigenschaften.p_ini_admin_mode);
-                    cls_statics.p_eigenschaften.p_ini_debug_mode = zzgC.GetBoolean("Parameter", "DebugMode", cls_statics.p_eigenschaften.p_ini_debug_mode);
+                    cls_statics.p_eigenschaften.p_ini_admin_mode = l_ini_leser.GetBoolean("Parameter", "AdminMode", cls_statics.p_eigenschaften.p_ini_admin_mode);
+                    cls_statics.p_eigenschaften.p_ini_debug_mode = l_ini_leser.GetBoolean("Parameter", "DebugMode", cls_statics.p_eigenschaften.p_ini_debug_mode);
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen);
-                    cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "StopMeldungAnzeigen", (int)cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen);
+                    cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "StopMeldungAnzeigen", (int)cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen, int.MinValue, int.MaxValue));
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben);
-                    cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "StopMeldungSchreiben", (int)cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben);
+                    cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "StopMeldungSchreiben", (int)cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben, int.MinValue, int.MaxValue));
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen);
-                    cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "TryMeldungAnzeigen", (int)cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen);
+                    cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "TryMeldungAnzeigen", (int)cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen, int.MinValue, int.MaxValue));
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben);
-                    cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "TryMeldungSchreiben", (int)cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben);
+                    cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "TryMeldungSchreiben", (int)cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben, int.MinValue, int.MaxValue));
                     //
-                    cls_statics.p_eigenschaften.p_ini_standard_drucker = zzgC.GetValue("Parameter", "StandardDrucker", cls_statics.p_eigenschaften.p_ini_standard_drucker);
+                    cls_statics.p_eigenschaften.p_ini_standard_drucker = l_ini_leser.GetValue("Parameter", "StandardDrucker", cls_statics.p_eigenschaften.p_ini_standard_drucker);
                     //
-                    cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_server_typ = (FbServerType)Enum.Parse(typeof(FbServerType), zzgC.GetValue("Parameter", "ServerTyp", Enum.GetName(typeof(FbServerType
+                    cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_server_typ = (FbServerType)Enum.Parse(typeof(FbServerType), l_ini_leser.GetValue("Parameter", "ServerTyp", Enum.GetName(typeof(FbServerType
                         ), cls_statics.p_fb_connection_server_type_default)));
                     if (cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_server_typ == FbServerType.Default) {
                         cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_client_library = string.Empty;
@@ -327,10 +327,10 @@ namespace pelronor {
                         cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_client_library = cls_statics.p_fb_client_library_default;
                     }
                     //
-                    cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_data_source = zzgC.GetValue("Parameter", "DataSource", cls_statics.p_fb_connection_data_source_default);
+                    cls_statics.p_eigenschaften.p_fb_db_verbindung.p_fb_data_source = l_ini_leser.GetValue("Parameter", "DataSource", cls_statics.p_fb_connection_data_source_default);
                     //
-                    cls_statics.p_eigenschaften.p_ini_datenbank_ordner = zzgC.GetValue("Parameter", "Datenbank", cls_statics.p_eigenschaften.p_ini_datenbank_ordner);
-                    cls_statics.p_eigenschaften.p_ini_datenbank_ordner = zzgC.GetValue("Parameter", "DatenbankOrdner", cls_statics.p_eigenschaften.p_ini_datenbank_ordner);
+                    cls_statics.p_eigenschaften.p_ini_datenbank_ordner = l_ini_leser.GetValue("Parameter", "Datenbank", cls_statics.p_eigenschaften.p_ini_datenbank_ordner);
+                    cls_statics.p_eigenschaften.p_ini_datenbank_ordner = l_ini_leser.GetValue("Parameter", "DatenbankOrdner", cls_statics.p_eigenschaften.p_ini_datenbank_ordner);
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
                     if (cls_statics.p_eigenschaften.p_ini_datenbank_ordner.StartsWith("{")) {
@@ -384,55 +384,55 @@ namespace pelronor {
                     //
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    cls_statics.p_eigenschaften.p_ini_datenbank_backup_ordner = zzgC.GetValue("Parameter", "DatenbankBackupOrdner", cls_statics.p_eigenschaften.p_ini_datenbank_backup_ordner);
+                    cls_statics.p_eigenschaften.p_ini_datenbank_backup_ordner = l_ini_leser.GetValue("Parameter", "DatenbankBackupOrdner", cls_statics.p_eigenschaften.p_ini_datenbank_backup_ordner);
                     //
-                    cls_statics.p_eigenschaften.p_ini_archiv_ordner = zzgC.GetValue("Parameter", "ArchivOrdner", cls_statics.p_eigenschaften.p_ini_archiv_ordner);
-                    cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner = zzgC.GetValue("Parameter", "ArchivBackupOrdner", cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner);
+                    cls_statics.p_eigenschaften.p_ini_archiv_ordner = l_ini_leser.GetValue("Parameter", "ArchivOrdner", cls_statics.p_eigenschaften.p_ini_archiv_ordner);
+                    cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner = l_ini_leser.GetValue("Parameter", "ArchivBackupOrdner", cls_statics.p_eigenschaften.p_ini_archiv_backup_ordner);
                     //
-                    cls_statics.p_eigenschaften.p_ini_frm_rechnung_breite = zzgC.GetInteger("Parameter", "FormRechnungBreite", cls_statics.p_eigenschaften.p_ini_frm_rechnung_breite, int.MinValue, int.MaxValue);
-                    cls_statics.p_eigenschaften.p_ini_frm_rechnung_hoehe = zzgC.GetInteger("Parameter", "FormRechnungHoehe", cls_statics.p_eigenschaften.p_ini_frm_rechnung_hoehe, int.MinValue, int.MaxValue);
+                    cls_statics.p_eigenschaften.p_ini_frm_rechnung_breite = l_ini_leser.GetInteger("Parameter", "FormRechnungBreite", cls_statics.p_eigenschaften.p_ini_frm_rechnung_breite, int.MinValue, int.MaxValue);
+                    cls_statics.p_eigenschaften.p_ini_frm_rechnung_hoehe = l_ini_leser.GetInteger("Parameter", "FormRechnungHoehe", cls_statics.p_eigenschaften.p_ini_frm_rechnung_hoehe, int.MinValue, int.MaxValue);
                     cls_statics.p_eigenschaften.p_frm_rechnung_aktuelle_groesse = new System.Drawing.Size(cls_statics.p_eigenschaften.p_ini_frm_rechnung_breite, cls_statics.p_eigenschaften.p_ini_frm_rechnung_hoehe);
-                    cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = zzgC.GetValue("Parameter", "PDFAusgabePfad", cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad);
-                    cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = zzgC.GetValue("Parameter", "CSVAusgabePfad", cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad);
-                    cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format = (pc_enum.xml_speichern_format)zzgC.GetInteger("Parameter", "ERechnungSpeichernFormat", (int)cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format, int.MinValue, int.MaxValue);
+                    cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad = l_ini_leser.GetValue("Parameter", "PDFAusgabePfad", cls_statics.p_eigenschaften.p_ini_pdf_ausgabe_pfad);
+                    cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad = l_ini_leser.GetValue("Parameter", "CSVAusgabePfad", cls_statics.p_eigenschaften.p_ini_csv_ausgabe_pfad);
+                    cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format = (pc_enum.xml_speichern_format)l_ini_leser.GetInteger("Parameter", "ERechnungSpeichernFormat", (int)cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format, int.MinValue, int.MaxValue);
                     //
-                    zzgInt1 = 0;
-                    zzgInt1 = zzgC.GetInteger("Parameter", "Schriftfarbe", cls_statics.p_schrift_farbe.ToArgb(), int.MinValue, int.MaxValue);
-                    cls_statics.p_schrift_farbe = System.Drawing.Color.FromArgb(zzgInt1);
+                    l_schrift_farbe_argb = 0;
+                    l_schrift_farbe_argb = l_ini_leser.GetInteger("Parameter", "Schriftfarbe", cls_statics.p_schrift_farbe.ToArgb(), int.MinValue, int.MaxValue);
+                    cls_statics.p_schrift_farbe = System.Drawing.Color.FromArgb(l_schrift_farbe_argb);
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = zzgC.GetValue("Parameter", "SchriftTextName", cls_statics.p_schrift_text.Name);
+                    l_schrift_name = string.Empty;
+                    l_schrift_name = l_ini_leser.GetValue("Parameter", "SchriftTextName", cls_statics.p_schrift_text.Name);
                     //
-                    zzgDouble = 0;
-                    zzgDouble = zzgC.GetDouble("Parameter", "SchriftTextGroesse", cls_statics.p_schrift_text.Size, double.MinValue, double.MaxValue);
-                    zzgDouble = 0;
-                    zzgDouble = cls_statics.p_schrift_text_groesse;
+                    l_schrift_groesse = 0;
+                    l_schrift_groesse = l_ini_leser.GetDouble("Parameter", "SchriftTextGroesse", cls_statics.p_schrift_text.Size, double.MinValue, double.MaxValue);
+                    l_schrift_groesse = 0;
+                    l_schrift_groesse = cls_statics.p_schrift_text_groesse;
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = zzgC.GetInteger("Parameter", "SchriftTextStil", (int)cls_statics.p_schrift_text.Style, int.MinValue, int.MaxValue);
-                    zzgInt2 = 0;
-                    zzgInt2 = cls_statics.p_schrift_text_stil;
+                    l_int_wert = 0;
+                    l_int_wert = l_ini_leser.GetInteger("Parameter", "SchriftTextStil", (int)cls_statics.p_schrift_text.Style, int.MinValue, int.MaxValue);
+                    l_int_wert = 0;
+                    l_int_wert = cls_statics.p_schrift_text_stil;
                     //
-                    cls_statics.p_schrift_text = new System.Drawing.Font(zzgV1, (float)zzgDouble, (System.Drawing.FontStyle)zzgInt2, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    cls_statics.p_schrift_text = new System.Drawing.Font(l_schrift_name, (float)l_schrift_groesse, (System.Drawing.FontStyle)l_int_wert, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = zzgC.GetValue("Parameter", "SchriftZahlenName", cls_statics.p_schrift_zahlen.Name);
+                    l_schrift_name = string.Empty;
+                    l_schrift_name = l_ini_leser.GetValue("Parameter", "SchriftZahlenName", cls_statics.p_schrift_zahlen.Name);
                     //
-                    zzgDouble = 0;
-                    zzgDouble = zzgC.GetDouble("Parameter", "SchriftZahlenGroesse", cls_statics.p_schrift_zahlen.Size, double.MinValue, double.MaxValue);
-                    zzgDouble = 0;
-                    zzgDouble = cls_statics.p_schrift_zahlen_groesse;
+                    l_schrift_groesse = 0;
+                    l_schrift_groesse = l_ini_leser.GetDouble("Parameter", "SchriftZahlenGroesse", cls_statics.p_schrift_zahlen.Size, double.MinValue, double.MaxValue);
+                    l_schrift_groesse = 0;
+                    l_schrift_groesse = cls_statics.p_schrift_zahlen_groesse;
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = zzgC.GetInteger("Parameter", "SchriftZahlenStil", (int)cls_statics.p_schrift_zahlen.Style, int.MinValue, int.MaxValue);
-                    zzgInt2 = 0;
-                    zzgInt2 = cls_statics.p_schrift_zahlen_stil;
+                    l_int_wert = 0;
+                    l_int_wert = l_ini_leser.GetInteger("Parameter", "SchriftZahlenStil", (int)cls_statics.p_schrift_zahlen.Style, int.MinValue, int.MaxValue);
+                    l_int_wert = 0;
+                    l_int_wert = cls_statics.p_schrift_zahlen_stil;
                     //
-                    cls_statics.p_schrift_zahlen = new System.Drawing.Font(zzgV1, (float)zzgDouble, (System.Drawing.FontStyle)zzgInt2, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                    cls_statics.p_schrift_zahlen = new System.Drawing.Font(l_schrift_name, (float)l_schrift_groesse, (System.Drawing.FontStyle)l_int_wert, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                     //
-                    cls_statics.p_eigenschaften.p_ini_programm_ende_ini_speichern = zzgC.GetBoolean("Parameter", "ProgrammEndeIniSpeichern", cls_statics.p_eigenschaften.p_ini_programm_ende_ini_speichern);
+                    cls_statics.p_eigenschaften.p_ini_programm_ende_ini_speichern = l_ini_leser.GetBoolean("Parameter", "ProgrammEndeIniSpeichern", cls_statics.p_eigenschaften.p_ini_programm_ende_ini_speichern);
                     //
-                    zzgBoolean = true;
+                    l_erfolg = true;
                     //
                 }
                 catch (Exception ex) {
@@ -442,16 +442,16 @@ namespace pelronor {
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                l_ini = zzgC;
+                l_ini = l_ini_leser;
                 //
             }
             //
-            zzgC = null;
+            l_ini_leser = null;
             //
             return l_ini;
             //
@@ -460,7 +460,7 @@ namespace pelronor {
         internal static string p_f_ini_dateien_speichern(string l_text_fehler, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_ini_backup = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -470,14 +470,14 @@ namespace pelronor {
             //
             if (cls_statics.p_eigenschaften.p_stop) { return l_stop_info; }
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 = cls_statics.p_eigenschaften.p_ini_datei.Substring(0, cls_statics.p_eigenschaften.p_ini_datei.Length - ".ini".Length);
-                zzgV0 += "_" + cls_texte.p_f_datum_string() + ".ini";
+                l_ini_backup = string.Empty;
+                l_ini_backup = cls_statics.p_eigenschaften.p_ini_datei.Substring(0, cls_statics.p_eigenschaften.p_ini_datei.Length - ".ini".Length);
+                l_ini_backup += "_" + cls_texte.p_f_datum_string() + ".ini";
                 //
                 l_erg = false;
-                l_text_fehler = pr_f_ini_backup(l_text_fehler, zzgV0, out l_erg);
+                l_text_fehler = pr_f_ini_backup(l_text_fehler, l_ini_backup, out l_erg);
                 //
                 l_err_ident += 1;
                 if (!l_erg) {
@@ -504,7 +504,7 @@ namespace pelronor {
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
                 l_erg = false;
-                l_text_fehler = pr_f_ini_backup_loeschen(l_text_fehler, zzgV0, out l_erg);
+                l_text_fehler = pr_f_ini_backup_loeschen(l_text_fehler, l_ini_backup, out l_erg);
                 //
                 l_err_ident += 1;
                 if (!l_erg) {
@@ -512,12 +512,12 @@ namespace pelronor {
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 = cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei.Substring(0, cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei.Length - ".ini".Length);
-                zzgV0 += "_" + cls_texte.p_f_datum_string() + ".ini";
+                l_ini_backup = string.Empty;
+                l_ini_backup = cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei.Substring(0, cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei.Length - ".ini".Length);
+                l_ini_backup += "_" + cls_texte.p_f_datum_string() + ".ini";
                 //
                 l_erg = false;
-                l_text_fehler = pr_f_ini_blatt_einstellungen_backup(l_text_fehler, zzgV0, out l_erg);
+                l_text_fehler = pr_f_ini_blatt_einstellungen_backup(l_text_fehler, l_ini_backup, out l_erg);
                 //
                 l_err_ident += 1;
                 if (!l_erg) {
@@ -544,7 +544,7 @@ namespace pelronor {
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
                 l_erg = false;
-                l_text_fehler = pr_f_ini_blatt_einstellungen_backup_loeschen(l_text_fehler, zzgV0, out l_erg);
+                l_text_fehler = pr_f_ini_blatt_einstellungen_backup_loeschen(l_text_fehler, l_ini_backup, out l_erg);
                 //
                 l_err_ident += 1;
                 if (!l_erg) {
@@ -572,7 +572,7 @@ namespace pelronor {
             //
             if (cls_statics.p_eigenschaften.p_stop) { return l_erg; }
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_erg = true;
                 //
@@ -585,7 +585,7 @@ namespace pelronor {
         private static string pr_f_ini_backup(string l_text_fehler, string l_ini_backup, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_meldung = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -593,11 +593,11 @@ namespace pelronor {
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "Beim Kopieren dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
-                zzgV0 += cls_statics.p_eigenschaften.p_ini_datei;
+                l_meldung = string.Empty;
+                l_meldung += "Beim Kopieren dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
+                l_meldung += cls_statics.p_eigenschaften.p_ini_datei;
                 //
                 l_erg = false;
                 l_erg = cls_dateisystem.p_f_datei_kopieren(cls_statics.p_eigenschaften.p_ini_datei, l_ini_backup, true, string.Empty);
@@ -630,7 +630,7 @@ namespace pelronor {
         private static string pr_f_ini_loeschen(string l_text_fehler, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_meldung = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -638,11 +638,11 @@ namespace pelronor {
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
-                zzgV0 += cls_statics.p_eigenschaften.p_ini_datei;
+                l_meldung = string.Empty;
+                l_meldung += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
+                l_meldung += cls_statics.p_eigenschaften.p_ini_datei;
                 //
                 l_erg = false;
                 l_erg = cls_dateisystem.p_f_datei_loeschen(cls_statics.p_eigenschaften.p_ini_datei, string.Empty);
@@ -675,14 +675,14 @@ namespace pelronor {
         private static string pr_f_ini_neu_anlegen(string l_text_fehler, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_ini_check_info = null;
             string l_stop_info = null;
             int l_err_ident = 0;
             //
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 cls_statics.p_eigenschaften.p_dic_ini_parameter = null;
                 cls_statics.p_eigenschaften.p_dic_ini_parameter = cls_listen.p_f_dic_erstellen_ini_parameter_v2();
@@ -693,14 +693,14 @@ namespace pelronor {
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 = p_f_ini_check(cls_statics.p_eigenschaften.p_ini_datei, cls_statics.p_eigenschaften.p_dic_ini_parameter, false);
+                l_ini_check_info = string.Empty;
+                l_ini_check_info = p_f_ini_check(cls_statics.p_eigenschaften.p_ini_datei, cls_statics.p_eigenschaften.p_dic_ini_parameter, false);
                 //
-                if (!string.IsNullOrEmpty(zzgV0)) { l_text_fehler = l_text_fehler + "Beim Initialisieren des Programms ist ein Fehler aufgetreten: " + "\r\n" + "- Neue Programm ini Datei anlegen" + "\r\n"; }
-                if (!string.IsNullOrEmpty(zzgV0)) { l_text_fehler = l_text_fehler + zzgV0; }
+                if (!string.IsNullOrEmpty(l_ini_check_info)) { l_text_fehler = l_text_fehler + "Beim Initialisieren des Programms ist ein Fehler aufgetreten: " + "\r\n" + "- Neue Programm ini Datei anlegen" + "\r\n"; }
+                if (!string.IsNullOrEmpty(l_ini_check_info)) { l_text_fehler = l_text_fehler + l_ini_check_info; }
                 //
                 l_err_ident += 1;
-                if (!string.IsNullOrEmpty(zzgV0)) {
+                if (!string.IsNullOrEmpty(l_ini_check_info)) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -716,7 +716,7 @@ namespace pelronor {
         private static string pr_f_ini_backup_loeschen(string l_text_fehler, string l_ini_backup, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_meldung = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -724,11 +724,11 @@ namespace pelronor {
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
-                zzgV0 += l_ini_backup;
+                l_meldung = string.Empty;
+                l_meldung += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
+                l_meldung += l_ini_backup;
                 //
                 l_erg = false;
                 l_erg = cls_dateisystem.p_f_datei_loeschen(l_ini_backup, string.Empty);
@@ -762,7 +762,7 @@ namespace pelronor {
         private static string pr_f_ini_blatt_einstellungen_backup(string l_text_fehler, string l_ini_backup, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_meldung = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -770,11 +770,11 @@ namespace pelronor {
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "Beim Kopieren dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
-                zzgV0 += cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei;
+                l_meldung = string.Empty;
+                l_meldung += "Beim Kopieren dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
+                l_meldung += cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei;
                 //
                 l_erg = false;
                 l_erg = cls_dateisystem.p_f_datei_kopieren(cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei, l_ini_backup, true, string.Empty);
@@ -807,7 +807,7 @@ namespace pelronor {
         private static string pr_f_ini_blatt_einstellungen_loeschen(string l_text_fehler, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_meldung = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -815,11 +815,11 @@ namespace pelronor {
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
-                zzgV0 += cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei;
+                l_meldung = string.Empty;
+                l_meldung += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
+                l_meldung += cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei;
                 //
                 l_erg = false;
                 l_erg = cls_dateisystem.p_f_datei_loeschen(cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei, string.Empty);
@@ -852,14 +852,14 @@ namespace pelronor {
         private static string pr_f_ini_blatt_einstellungen_neu_anlegen(string l_text_fehler, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_ini_check_info = null;
             string l_stop_info = null;
             int l_err_ident = 0;
             //
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter = null;
                 cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter = cls_listen.p_f_dic_erstellen_ini_blatt_einstellungen_parameter_v2();
@@ -870,14 +870,14 @@ namespace pelronor {
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 = p_f_ini_check(cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei, cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter, false);
+                l_ini_check_info = string.Empty;
+                l_ini_check_info = p_f_ini_check(cls_statics.p_eigenschaften.p_ini_blatt_einstellungen_datei, cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter, false);
                 //
-                if (!string.IsNullOrEmpty(zzgV0)) { l_text_fehler = l_text_fehler + "Beim Initialisieren des Programms ist ein Fehler aufgetreten: " + "\r\n" + "- Neue Blatteinstellungen ini Datei anlegen" + "\r\n"; }
-                if (!string.IsNullOrEmpty(zzgV0)) { l_text_fehler = l_text_fehler + zzgV0; }
+                if (!string.IsNullOrEmpty(l_ini_check_info)) { l_text_fehler = l_text_fehler + "Beim Initialisieren des Programms ist ein Fehler aufgetreten: " + "\r\n" + "- Neue Blatteinstellungen ini Datei anlegen" + "\r\n"; }
+                if (!string.IsNullOrEmpty(l_ini_check_info)) { l_text_fehler = l_text_fehler + l_ini_check_info; }
                 //
                 l_err_ident += 1;
-                if (!string.IsNullOrEmpty(zzgV0)) {
+                if (!string.IsNullOrEmpty(l_ini_check_info)) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -893,7 +893,7 @@ namespace pelronor {
         private static string pr_f_ini_blatt_einstellungen_backup_loeschen(string l_text_fehler, string l_ini_backup, out bool l_ausfuehrung_uebergabe) {
             cls_startwerte.p_v_default();
             //
-            string zzgV0 = null;
+            string l_meldung = null;
             bool l_erg = false;
             string l_stop_info = null;
             int l_err_ident = 0;
@@ -901,11 +901,11 @@ namespace pelronor {
             l_stop_info = string.Empty;
             l_ausfuehrung_uebergabe = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
-                zzgV0 += l_ini_backup;
+                l_meldung = string.Empty;
+                l_meldung += "Beim Löschen dieser Datei ist ein Fehler aufgetreten:" + Environment.NewLine;
+                l_meldung += l_ini_backup;
                 //
                 l_erg = false;
                 l_erg = cls_dateisystem.p_f_datei_loeschen(l_ini_backup, string.Empty);
@@ -942,20 +942,20 @@ namespace pelronor {
         internal static bool p_f_default_ini_schreiben(string l_datei) {
             cls_startwerte.p_v_default();
             //
-            DataRow zzgDR = null;
-            FileInfo zzgFI = null;
-            string zzgV0 = null;
+            DataRow l_dr = null;
+            FileInfo l_datei_info = null;
+            string l_ini_text = null;
             bool l_erg = false;
-            bool zzgBoolean = false;
-            bool zzgExists_Datei = false;
-            int zzgInt0 = 0;
+            bool l_erfolg = false;
+            bool l_datei_existiert = false;
+            int l_index = 0;
             int l_count = 0;
             int l_for_z01 = 0;
             int l_err_ident = 0;
             // 
             l_erg = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (string.IsNullOrEmpty(l_datei)) {
@@ -971,8 +971,8 @@ namespace pelronor {
                 try {
                     //
                     l_for_z01 += 1;
-                    zzgFI = null;
-                    zzgFI = new FileInfo(l_datei);
+                    l_datei_info = null;
+                    l_datei_info = new FileInfo(l_datei);
                     //
                 }
                 catch (Exception ex) {
@@ -982,41 +982,41 @@ namespace pelronor {
                 }
                 //
                 l_err_ident += 1;
-                if (zzgFI == null) {
+                if (l_datei_info == null) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgExists_Datei = false;
-                zzgExists_Datei = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
+                l_datei_existiert = false;
+                l_datei_existiert = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
                 //
-                if (!zzgExists_Datei) {
+                if (!l_datei_existiert) {
                     //
-                    zzgBoolean = false;
-                    zzgBoolean = cls_datei.p_f_datei_anlegen(l_datei, Encoding.Default);
+                    l_erfolg = false;
+                    l_erfolg = cls_datei.p_f_datei_anlegen(l_datei, Encoding.Default);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean) {
+                    if (!l_erfolg) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgExists_Datei = false;
-                    zzgExists_Datei = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
+                    l_datei_existiert = false;
+                    l_datei_existiert = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
                     //
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgExists_Datei) {
+                if (!l_datei_existiert) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgBoolean = false;
-                zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header, Encoding.Default);
+                l_erfolg = false;
+                l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header, Encoding.Default);
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1034,27 +1034,27 @@ namespace pelronor {
                     //
                 }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += "[Parameter]";
+                l_ini_text = string.Empty;
+                l_ini_text += "[Parameter]";
                 //
                 l_count = 0;
                 l_count = cls_statics.p_eigenschaften.p_dt_ini_parameter.Rows.Count;
                 //
-                for (zzgInt0 = 0; zzgInt0 < l_count; zzgInt0++) {
+                for (l_index = 0; l_index < l_count; l_index++) {
                     //
-                    zzgDR = null;
-                    zzgDR = cls_statics.p_eigenschaften.p_dt_ini_parameter.Rows[zzgInt0];
+                    l_dr = null;
+                    l_dr = cls_statics.p_eigenschaften.p_dt_ini_parameter.Rows[l_index];
                     //
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += $"{zzgDR["name"]}={zzgDR["wert"]}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += $"{l_dr["name"]}={l_dr["wert"]}";
                     //
                 }
                 //
-                zzgBoolean = false;
-                zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, zzgV0, Encoding.Default);
+                l_erfolg = false;
+                l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, l_ini_text, Encoding.Default);
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1065,8 +1065,8 @@ namespace pelronor {
                 //
             }
             //
-            zzgDR = null;
-            zzgFI = null;
+            l_dr = null;
+            l_datei_info = null;
             //
             return l_erg;
             //
@@ -1075,17 +1075,17 @@ namespace pelronor {
         internal static bool p_f_default_ini_schreiben_v2(string l_datei) {
             cls_startwerte.p_v_default();
             //
-            FileInfo zzgFI = null;
-            string zzgV0 = null;
+            FileInfo l_datei_info = null;
+            string l_ini_text = null;
             bool l_erg = false;
-            bool zzgBoolean = false;
-            bool zzgExists_Datei = false;
+            bool l_erfolg = false;
+            bool l_datei_existiert = false;
             int l_for_z01 = 0;
             int l_err_ident = 0;
             //
             l_erg = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (string.IsNullOrEmpty(l_datei)) {
@@ -1101,8 +1101,8 @@ namespace pelronor {
                 try {
                     //
                     l_for_z01 += 1;
-                    zzgFI = null;
-                    zzgFI = new FileInfo(l_datei);
+                    l_datei_info = null;
+                    l_datei_info = new FileInfo(l_datei);
                     //
                 }
                 catch (Exception ex) {
@@ -1112,41 +1112,41 @@ namespace pelronor {
                 }
                 //
                 l_err_ident += 1;
-                if (zzgFI == null) {
+                if (l_datei_info == null) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgExists_Datei = false;
-                zzgExists_Datei = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
+                l_datei_existiert = false;
+                l_datei_existiert = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
                 //
-                if (!zzgExists_Datei) {
+                if (!l_datei_existiert) {
                     //
-                    zzgBoolean = false;
-                    zzgBoolean = cls_datei.p_f_datei_anlegen(l_datei, Encoding.Default);
+                    l_erfolg = false;
+                    l_erfolg = cls_datei.p_f_datei_anlegen(l_datei, Encoding.Default);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean) {
+                    if (!l_erfolg) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgExists_Datei = false;
-                    zzgExists_Datei = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
+                    l_datei_existiert = false;
+                    l_datei_existiert = cls_dateisystem.p_f_datei_ordner_existiert(l_datei, pc_enum.dateisystem_modus.datei, false);
                     //
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgExists_Datei) {
+                if (!l_datei_existiert) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgBoolean = false;
-                zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header, Encoding.Default);
+                l_erfolg = false;
+                l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, pc_txt.ini_header, Encoding.Default);
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1164,28 +1164,28 @@ namespace pelronor {
                     //
                 }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 += Environment.NewLine;
-                zzgV0 += $"[Parameter]";
+                l_ini_text = string.Empty;
+                l_ini_text += Environment.NewLine;
+                l_ini_text += $"[Parameter]";
                 //
                 try {
                     //
                     l_for_z01 += 1;
                     //
-                    zzgBoolean = false;
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += "AdminMode" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_admin_mode)}";
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += "DebugMode" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_debug_mode)}";
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += "StopMeldungAnzeigen" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen)}";
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += "StopMeldungSchreiben" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben)}";
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += "TryMeldungAnzeigen" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen)}";
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += "TryMeldungSchreiben" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben)}";
-                    zzgBoolean = true;
+                    l_erfolg = false;
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += "AdminMode" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_admin_mode)}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += "DebugMode" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_debug_mode)}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += "StopMeldungAnzeigen" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen)}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += "StopMeldungSchreiben" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben)}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += "TryMeldungAnzeigen" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen)}";
+                    l_ini_text += Environment.NewLine;
+                    l_ini_text += "TryMeldungSchreiben" + "=" + $"{Convert.ToString(cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben)}";
+                    l_erfolg = true;
                     //
                 }
                 catch (Exception ex) {
@@ -1195,16 +1195,16 @@ namespace pelronor {
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgBoolean = false;
-                zzgBoolean = cls_datei.p_f_datei_schreiben(l_datei, zzgV0, Encoding.Default);
+                l_erfolg = false;
+                l_erfolg = cls_datei.p_f_datei_schreiben(l_datei, l_ini_text, Encoding.Default);
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean) {
+                if (!l_erfolg) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1215,7 +1215,7 @@ namespace pelronor {
                 //
             }
             //
-            zzgFI = null;
+            l_datei_info = null;
             //
             return l_erg;
             //
@@ -1227,27 +1227,27 @@ namespace pelronor {
             cls_startwerte.p_v_default();
             //
             string[] l_string_array = null;
-            string zzgV0 = null;
-            string zzgV1 = null;
-            string zzgV3 = null;
+            string l_text = null;
+            string l_zeile_klein = null;
+            string l_wert = null;
             string l_text_meldung = null;
-            string zzgLine = null;
-            int zzgInt0 = 0;
+            string l_zeile = null;
+            int l_anzahl_zeilen = 0;
             int l_length = 0;
             int l_int0 = 0;
             int l_anzahl_teile = 0;
-            int zzgInt2 = 0;
-            bool zzgBoolean0 = false;
-            bool zzgBoolean1 = false;
-            bool zzgBoolean2 = false;
+            int l_int_wert = 0;
+            bool l_erg = false;
+            bool l_bool_wert = false;
+            bool l_ungueltig_gemeldet = false;
             bool l_for_exit = false;
             int l_for_count_lines = 0;
             int l_for_ini_read = 0;
             int l_err_ident = 0;
             //
-            zzgBoolean0 = false;
+            l_erg = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (l_text_liste == null) {
@@ -1256,15 +1256,15 @@ namespace pelronor {
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
             }
-            if (cls_statics.p_eigenschaften.p_stop) { return zzgBoolean0; }
+            if (cls_statics.p_eigenschaften.p_stop) { return l_erg; }
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgInt0 = 0;
-                zzgInt0 = l_text_liste.Count;
+                l_anzahl_zeilen = 0;
+                l_anzahl_zeilen = l_text_liste.Count;
                 //
                 l_err_ident += 1;
-                if (zzgInt0 == 0) {
+                if (l_anzahl_zeilen == 0) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1273,41 +1273,41 @@ namespace pelronor {
                 l_length = cls_statics.p_eigenschaften.p_dt_ini_parameter.Columns.Count;
                 //
                 l_text_meldung = string.Empty;
-                zzgBoolean2 = false;
+                l_ungueltig_gemeldet = false;
                 l_for_count_lines = 0;
                 l_for_count_lines = l_text_liste.Count;
                 //
-                for (int zzgInt1 = 0; zzgInt1 < l_for_count_lines; zzgInt1++) {
+                for (int l_zeilen_index = 0; l_zeilen_index < l_for_count_lines; l_zeilen_index++) {
                     //
-                    zzgLine = string.Empty;
-                    zzgLine = l_text_liste[zzgInt1];
-                    zzgLine = zzgLine.Trim();
+                    l_zeile = string.Empty;
+                    l_zeile = l_text_liste[l_zeilen_index];
+                    l_zeile = l_zeile.Trim();
                     //
-                    if (string.IsNullOrEmpty(zzgLine)) { continue; }
+                    if (string.IsNullOrEmpty(l_zeile)) { continue; }
                     //
-                    zzgV0 = string.Empty;
-                    zzgV0 = zzgLine.Substring(0, 1);
-                    if (zzgV0 == "'") { continue; }
+                    l_text = string.Empty;
+                    l_text = l_zeile.Substring(0, 1);
+                    if (l_text == "'") { continue; }
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = zzgLine.ToLower();
-                    if (zzgV1 != $"[Parameter]".ToLower()) { continue; }
+                    l_zeile_klein = string.Empty;
+                    l_zeile_klein = l_zeile.ToLower();
+                    if (l_zeile_klein != $"[Parameter]".ToLower()) { continue; }
                     //
-                    zzgInt1 += 1;
+                    l_zeilen_index += 1;
                     //
                     l_for_exit = false;
                     l_int0 = l_for_count_lines;
-                    for (l_for_ini_read = zzgInt1; l_for_ini_read < l_int0; l_for_ini_read++) {
+                    for (l_for_ini_read = l_zeilen_index; l_for_ini_read < l_int0; l_for_ini_read++) {
                         //
-                        zzgInt1 = l_for_ini_read;
+                        l_zeilen_index = l_for_ini_read;
                         //
                         if (cls_statics.p_eigenschaften.p_stop) { break; }
                         //
-                        zzgLine = string.Empty;
-                        zzgLine = l_text_liste[l_for_ini_read];
-                        zzgLine = zzgLine.Trim();
+                        l_zeile = string.Empty;
+                        l_zeile = l_text_liste[l_for_ini_read];
+                        l_zeile = l_zeile.Trim();
                         //
-                        if (string.IsNullOrEmpty(zzgLine)) {
+                        if (string.IsNullOrEmpty(l_zeile)) {
                             //
                             l_for_exit = true;
                             //
@@ -1315,37 +1315,37 @@ namespace pelronor {
                             //
                         }
                         //
-                        zzgV0 = string.Empty;
-                        zzgV0 = zzgLine.Substring(0, 1);
-                        if (zzgV0 == "'") { continue; }
+                        l_text = string.Empty;
+                        l_text = l_zeile.Substring(0, 1);
+                        if (l_text == "'") { continue; }
                         //
                         l_string_array = null;
-                        l_string_array = Regex.Split(zzgLine, "=");
+                        l_string_array = Regex.Split(l_zeile, "=");
                         //
                         l_anzahl_teile = 0;
                         l_anzahl_teile = l_string_array.Length;
                         //
                         if (l_anzahl_teile != l_length) { continue; }
                         //
-                        zzgV0 = string.Empty;
-                        zzgV0 = l_string_array[0];
+                        l_text = string.Empty;
+                        l_text = l_string_array[0];
                         //
                         if (string.IsNullOrEmpty(l_string_array[1])) { continue; }
                         //
-                        zzgBoolean1 = false;
-                        zzgBoolean0 = false;
-                        zzgBoolean0 = Boolean.TryParse(l_string_array[1], out zzgBoolean1);
+                        l_bool_wert = false;
+                        l_erg = false;
+                        l_erg = Boolean.TryParse(l_string_array[1], out l_bool_wert);
                         //
-                        if (zzgBoolean0) {
+                        if (l_erg) {
                             //
-                            if (zzgV0 == "AdminMode") {
+                            if (l_text == "AdminMode") {
                                 //
-                                cls_statics.p_eigenschaften.p_ini_admin_mode = zzgBoolean1;
+                                cls_statics.p_eigenschaften.p_ini_admin_mode = l_bool_wert;
                                 //
                             }
-                            else if (zzgV0 == "DebugMode") {
+                            else if (l_text == "DebugMode") {
                                 //
-                                cls_statics.p_eigenschaften.p_ini_debug_mode = zzgBoolean1;
+                                cls_statics.p_eigenschaften.p_ini_debug_mode = l_bool_wert;
                                 //
                             }
                             else {
@@ -1359,38 +1359,38 @@ namespace pelronor {
                             //
                         }
                         //
-                        zzgInt2 = 0;
-                        zzgBoolean0 = false;
-                        zzgBoolean0 = Int32.TryParse(l_string_array[1], out zzgInt2);
+                        l_int_wert = 0;
+                        l_erg = false;
+                        l_erg = Int32.TryParse(l_string_array[1], out l_int_wert);
                         //
-                        if (zzgBoolean0) {
+                        if (l_erg) {
                             //
-                            if (zzgV0 == "Dezimal") { continue; }
+                            if (l_text == "Dezimal") { continue; }
                             //
-                            if (zzgV0 == "StopMeldungAnzeigen") {
+                            if (l_text == "StopMeldungAnzeigen") {
                                 //
-                                cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt2);
-                                //
-                                continue;
-                                //
-                            }
-                            else if (zzgV0 == "StopMeldungSchreiben") {
-                                //
-                                cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt2);
+                                cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
                                 //
                                 continue;
                                 //
                             }
-                            else if (zzgV0 == "TryMeldungAnzeigen") {
+                            else if (l_text == "StopMeldungSchreiben") {
                                 //
-                                cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt2);
+                                cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
                                 //
                                 continue;
                                 //
                             }
-                            else if (zzgV0 == "TryMeldungSchreiben") {
+                            else if (l_text == "TryMeldungAnzeigen") {
                                 //
-                                cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt2);
+                                cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
+                                //
+                                continue;
+                                //
+                            }
+                            else if (l_text == "TryMeldungSchreiben") {
+                                //
+                                cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
                                 //
                                 continue;
                                 //
@@ -1406,31 +1406,31 @@ namespace pelronor {
                             //
                         }
                         //
-                        zzgV3 = string.Empty;
-                        zzgV3 = Convert.ToString(l_string_array[1]);
+                        l_wert = string.Empty;
+                        l_wert = Convert.ToString(l_string_array[1]);
                         //
-                        if (zzgV0 == "Text") { continue; }
+                        if (l_text == "Text") { continue; }
                         //
-                        if (!zzgBoolean2) {
+                        if (!l_ungueltig_gemeldet) {
                             l_text_meldung += "Die ini Datei enthält ungültige Werte.";
                             l_text_meldung += Environment.NewLine;
-                            zzgBoolean2 = true;
+                            l_ungueltig_gemeldet = true;
                         }
                     }
                     l_for_ini_read = 0;
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     if (l_for_exit) { break; }
                 }
-                zzgInt0 = 0;
+                l_anzahl_zeilen = 0;
                 //
                 if (!string.IsNullOrEmpty(l_text_meldung) || cls_statics.p_eigenschaften.p_stop) {
-                    zzgV0 = string.Empty;
-                    zzgV0 += "Beim Einlesen der ini Datei ist ein Fehler aufgetreten.";
-                    zzgV0 += Environment.NewLine;
-                    zzgV0 += l_text_meldung;
-                    if (!l_text_meldung.EndsWith(Environment.NewLine)) { zzgV0 += Environment.NewLine; }
-                    zzgV0 += "Das Programm wird beendet.";
-                    cls_msgbox.p_f_frm_msgbox_stop_ok(zzgV0, true, null, true);
+                    l_text = string.Empty;
+                    l_text += "Beim Einlesen der ini Datei ist ein Fehler aufgetreten.";
+                    l_text += Environment.NewLine;
+                    l_text += l_text_meldung;
+                    if (!l_text_meldung.EndsWith(Environment.NewLine)) { l_text += Environment.NewLine; }
+                    l_text += "Das Programm wird beendet.";
+                    cls_msgbox.p_f_frm_msgbox_stop_ok(l_text, true, null, true);
                 }
                 //
                 l_err_ident += 1;
@@ -1439,39 +1439,39 @@ namespace pelronor {
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgBoolean0 = true;
+                l_erg = true;
                 //
             }
             //
             l_string_array = null;
             //
-            return zzgBoolean0;
+            return l_erg;
             //
         }
         //
         internal static bool p_f_ini_auswerten_v2(string l_datei) {
             cls_startwerte.p_v_default();
             //
-            cls_ini_thrid_party zzgC = null;
-            FileInfo zzgFI = null;
-            string zzgV0 = null;
-            string zzgV1 = null;
-            string zzgV2 = null;
-            string zzgV3 = null;
+            cls_ini_thrid_party l_ini_leser = null;
+            FileInfo l_datei_info = null;
+            string l_wert = null;
+            string l_text = null;
+            string l_ini_backup_name = null;
+            string l_ini_backup = null;
             string l_text_meldung = null;
-            int zzgInt0 = 0;
-            int zzgInt1 = 0;
-            int zzgInt2 = 0;
-            bool zzgBoolean0 = false;
-            bool zzgBoolean1 = false;
-            bool zzgBoolean2 = false;
-            bool zzgBoolean3 = false;
+            int l_anzahl = 0;
+            int l_int_wert = 0;
+            int l_try = 0;
+            bool l_erg = false;
+            bool l_erfolg = false;
+            bool l_ausgefuehrt = false;
+            bool l_bool_wert = false;
             int l_for_z01 = 0;
             int l_err_ident = 0;
             //
-            zzgBoolean0 = false;
+            l_erg = false;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (string.IsNullOrEmpty(l_datei)) {
@@ -1480,90 +1480,90 @@ namespace pelronor {
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
             }
-            if (cls_statics.p_eigenschaften.p_stop) { return zzgBoolean0; }
+            if (cls_statics.p_eigenschaften.p_stop) { return l_erg; }
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgC = null;
-                zzgC = new cls_ini_thrid_party(l_datei, string.Empty);
+                l_ini_leser = null;
+                l_ini_leser = new cls_ini_thrid_party(l_datei, string.Empty);
                 //
                 l_err_ident += 1;
-                if (zzgC == null) {
+                if (l_ini_leser == null) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 = zzgC.GetValue("Parameter", "im_ziel_ueberschreiben", string.Empty);
+                l_wert = string.Empty;
+                l_wert = l_ini_leser.GetValue("Parameter", "im_ziel_ueberschreiben", string.Empty);
                 cls_statics.p_eigenschaften.p_dummy = "hier nicht";
                 //
                 l_err_ident += 1;
-                if (string.IsNullOrEmpty(zzgV0)) {
+                if (string.IsNullOrEmpty(l_wert)) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, false, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { }
                 //
-                if (!string.IsNullOrEmpty(zzgV0)) {
-                    zzgFI = null;
-                    zzgFI = new FileInfo(l_datei);
+                if (!string.IsNullOrEmpty(l_wert)) {
+                    l_datei_info = null;
+                    l_datei_info = new FileInfo(l_datei);
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = Process.GetCurrentProcess().ProcessName + ".ini";
+                    l_text = string.Empty;
+                    l_text = Process.GetCurrentProcess().ProcessName + ".ini";
                     //
-                    zzgV2 = string.Empty;
-                    zzgV2 = Process.GetCurrentProcess().ProcessName + "_" + cls_texte.p_f_datum_string() + ".ini";
+                    l_ini_backup_name = string.Empty;
+                    l_ini_backup_name = Process.GetCurrentProcess().ProcessName + "_" + cls_texte.p_f_datum_string() + ".ini";
                     //
-                    zzgV3 = string.Empty;
-                    zzgV3 = zzgFI.FullName.Replace(zzgV1, zzgV2);
+                    l_ini_backup = string.Empty;
+                    l_ini_backup = l_datei_info.FullName.Replace(l_text, l_ini_backup_name);
                     //
                     try {
                         //
-                        zzgInt2 += 1;
+                        l_try += 1;
                         //
-                        zzgBoolean2 = false;
-                        File.Move(l_datei, zzgV3);
-                        zzgBoolean2 = true;
+                        l_ausgefuehrt = false;
+                        File.Move(l_datei, l_ini_backup);
+                        l_ausgefuehrt = true;
                         //
                     }
                     catch (Exception ex) {
                         //
-                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{zzgInt2}");
+                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{l_try}");
                         //
                     }
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean2) {
+                    if (!l_ausgefuehrt) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgBoolean1 = false;
-                    zzgBoolean1 = p_f_default_ini_schreiben_v2(cls_statics.p_eigenschaften.p_ini_datei);
+                    l_erfolg = false;
+                    l_erfolg = p_f_default_ini_schreiben_v2(cls_statics.p_eigenschaften.p_ini_datei);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean1) {
+                    if (!l_erfolg) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgBoolean2 = false;
-                    zzgBoolean2 = cls_dateisystem.p_f_datei_ordner_existiert(cls_statics.p_eigenschaften.p_ini_datei, pc_enum.dateisystem_modus.datei, true);
+                    l_ausgefuehrt = false;
+                    l_ausgefuehrt = cls_dateisystem.p_f_datei_ordner_existiert(cls_statics.p_eigenschaften.p_ini_datei, pc_enum.dateisystem_modus.datei, true);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean2) {
+                    if (!l_ausgefuehrt) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = pc_txt.alte_ini_gefunden;
-                    cls_msgbox.p_f_frm_msgbox_warnung_ok(zzgV1, true, null, true);
+                    l_text = string.Empty;
+                    l_text = pc_txt.alte_ini_gefunden;
+                    cls_msgbox.p_f_frm_msgbox_warnung_ok(l_text, true, null, true);
                     //
-                    zzgC = null;
-                    zzgC = new cls_ini_thrid_party(l_datei, string.Empty);
+                    l_ini_leser = null;
+                    l_ini_leser = new cls_ini_thrid_party(l_datei, string.Empty);
                     //
                     l_err_ident += 1;
-                    if (zzgC == null) {
+                    if (l_ini_leser == null) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1574,88 +1574,88 @@ namespace pelronor {
                 //
                 try {
                     //
-                    zzgInt2 += 1;
+                    l_try += 1;
                     //
-                    zzgBoolean2 = false;
+                    l_ausgefuehrt = false;
                     //
-                    zzgInt0 = 0;
-                    zzgInt0 = cls_statics.p_eigenschaften.p_liste_ini_parameter.Count;
+                    l_anzahl = 0;
+                    l_anzahl = cls_statics.p_eigenschaften.p_liste_ini_parameter.Count;
                     //
-                    for (l_for_z01 = 0; l_for_z01 < zzgInt0; l_for_z01++) {
+                    for (l_for_z01 = 0; l_for_z01 < l_anzahl; l_for_z01++) {
                         //
-                        zzgV1 = string.Empty;
-                        zzgV1 = cls_statics.p_eigenschaften.p_liste_ini_parameter[l_for_z01];
+                        l_text = string.Empty;
+                        l_text = cls_statics.p_eigenschaften.p_liste_ini_parameter[l_for_z01];
                         //
-                        zzgV0 = string.Empty;
-                        zzgV0 = zzgC.GetValue("Parameter", zzgV1, "ini_default");
+                        l_wert = string.Empty;
+                        l_wert = l_ini_leser.GetValue("Parameter", l_text, "ini_default");
                         //
-                        if (zzgV0 == "ini_default") {
+                        if (l_wert == "ini_default") {
                             //
-                            l_text_meldung = l_text_meldung + zzgV1 + Environment.NewLine;
+                            l_text_meldung = l_text_meldung + l_text + Environment.NewLine;
                             //
                             continue;
                             //
                         }
                         //
-                        zzgBoolean3 = false;
-                        zzgBoolean1 = false;
-                        zzgBoolean1 = Boolean.TryParse(zzgV0, out zzgBoolean3);
+                        l_bool_wert = false;
+                        l_erfolg = false;
+                        l_erfolg = Boolean.TryParse(l_wert, out l_bool_wert);
                         //
-                        if (zzgBoolean1) {
+                        if (l_erfolg) {
                             //
-                            if (zzgV1 == "AdminMode") {
-                                cls_statics.p_eigenschaften.p_ini_admin_mode = zzgBoolean3;
+                            if (l_text == "AdminMode") {
+                                cls_statics.p_eigenschaften.p_ini_admin_mode = l_bool_wert;
                                 continue;
                             }
-                            if (zzgV1 == "DebugMode") {
-                                cls_statics.p_eigenschaften.p_ini_debug_mode = zzgBoolean3;
-                                continue;
-                            }
-                            //
-                        }
-                        //
-                        zzgInt1 = 0;
-                        zzgBoolean1 = false;
-                        zzgBoolean1 = Int32.TryParse(zzgV0, out zzgInt1);
-                        //
-                        if (zzgBoolean1) {
-                            //
-                            if (zzgV1 == "StopMeldungAnzeigen") {
-                                cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt1);
-                                continue;
-                            }
-                            if (zzgV1 == "StopMeldungSchreiben") {
-                                cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt1);
-                                continue;
-                            }
-                            if (zzgV1 == "TryMeldungAnzeigen") {
-                                cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt1);
-                                continue;
-                            }
-                            if (zzgV1 == "TryMeldungSchreiben") {
-                                cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgInt1);
+                            if (l_text == "DebugMode") {
+                                cls_statics.p_eigenschaften.p_ini_debug_mode = l_bool_wert;
                                 continue;
                             }
                             //
                         }
                         //
-                        l_text_meldung = l_text_meldung + zzgV1 + Environment.NewLine;
+                        l_int_wert = 0;
+                        l_erfolg = false;
+                        l_erfolg = Int32.TryParse(l_wert, out l_int_wert);
+                        //
+                        if (l_erfolg) {
+                            //
+                            if (l_text == "StopMeldungAnzeigen") {
+                                cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
+                                continue;
+                            }
+                            if (l_text == "StopMeldungSchreiben") {
+                                cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
+                                continue;
+                            }
+                            if (l_text == "TryMeldungAnzeigen") {
+                                cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
+                                continue;
+                            }
+                            if (l_text == "TryMeldungSchreiben") {
+                                cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_int_wert);
+                                continue;
+                            }
+                            //
+                        }
+                        //
+                        l_text_meldung = l_text_meldung + l_text + Environment.NewLine;
                         //
                     }
                     //
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgBoolean2 = true;
+                    l_ausgefuehrt = true;
                     //
                 }
                 catch (Exception ex) {
                     //
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{zzgInt2}");
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{l_try}");
                     //
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean2) {
+                if (!l_ausgefuehrt) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
@@ -1665,36 +1665,36 @@ namespace pelronor {
                     cls_msgbox.p_f_frm_msgbox_warnung_ok(l_text_meldung, true, null, true);
                 }
                 //
-                zzgBoolean0 = true;
+                l_erg = true;
                 //
             }
             //
-            zzgC = null;
-            zzgFI = null;
+            l_ini_leser = null;
+            l_datei_info = null;
             //
-            return zzgBoolean0;
+            return l_erg;
             //
         }
         //
         internal static cls_ini_thrid_party p_f_ini_auswerten_v3(string l_datei) {
             cls_startwerte.p_v_default();
             //
-            cls_ini_thrid_party zzgC = null;
-            FileInfo zzgFI = null;
-            string zzgV0 = null;
-            string zzgV1 = null;
-            string zzgV2 = null;
-            string zzgV3 = null;
-            int zzgInt2 = 0;
-            bool zzgBoolean1 = false;
-            bool zzgBoolean2 = false;
+            cls_ini_thrid_party l_ini_leser = null;
+            FileInfo l_datei_info = null;
+            string l_wert = null;
+            string l_text = null;
+            string l_ini_backup_name = null;
+            string l_ini_backup = null;
+            int l_int_wert = 0;
+            bool l_erfolg = false;
+            bool l_ausgefuehrt = false;
             cls_ini_thrid_party l_ini = null;
             int l_for_z01 = 0;
             int l_err_ident = 0;
             //
             l_ini = null;
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
                 l_err_ident += 1;
                 if (string.IsNullOrEmpty(l_datei)) {
@@ -1705,41 +1705,41 @@ namespace pelronor {
             }
             if (cls_statics.p_eigenschaften.p_stop) { return l_ini; }
             //
-            for (byte zzgByte0 = 1; zzgByte0 <= 1; zzgByte0++) {
+            for (byte ib = 1; ib <= 1; ib++) {
                 //
-                zzgC = null;
-                zzgC = new cls_ini_thrid_party(l_datei);
+                l_ini_leser = null;
+                l_ini_leser = new cls_ini_thrid_party(l_datei);
                 //
                 l_err_ident += 1;
-                if (zzgC == null) {
+                if (l_ini_leser == null) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                zzgV0 = string.Empty;
-                zzgV0 = zzgC.GetValue("Parameter", "im_ziel_ueberschreiben", "im_ziel_ueberschreiben");
+                l_wert = string.Empty;
+                l_wert = l_ini_leser.GetValue("Parameter", "im_ziel_ueberschreiben", "im_ziel_ueberschreiben");
                 //
-                if (zzgV0 != "im_ziel_ueberschreiben") {
+                if (l_wert != "im_ziel_ueberschreiben") {
                     //
-                    zzgFI = null;
-                    zzgFI = new FileInfo(l_datei);
+                    l_datei_info = null;
+                    l_datei_info = new FileInfo(l_datei);
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = Process.GetCurrentProcess().ProcessName + ".ini";
+                    l_text = string.Empty;
+                    l_text = Process.GetCurrentProcess().ProcessName + ".ini";
                     //
-                    zzgV2 = string.Empty;
-                    zzgV2 = Process.GetCurrentProcess().ProcessName + "_" + cls_texte.p_f_datum_string() + ".ini";
+                    l_ini_backup_name = string.Empty;
+                    l_ini_backup_name = Process.GetCurrentProcess().ProcessName + "_" + cls_texte.p_f_datum_string() + ".ini";
                     //
-                    zzgV3 = string.Empty;
-                    zzgV3 = zzgFI.FullName.Replace(zzgV1, zzgV2);
+                    l_ini_backup = string.Empty;
+                    l_ini_backup = l_datei_info.FullName.Replace(l_text, l_ini_backup_name);
                     //
                     try {
                         //
                         l_for_z01 += 1;
                         //
-                        zzgBoolean2 = false;
-                        File.Move(l_datei, zzgV3);
-                        zzgBoolean2 = true;
+                        l_ausgefuehrt = false;
+                        File.Move(l_datei, l_ini_backup);
+                        l_ausgefuehrt = true;
                         //
                     }
                     catch (Exception ex) {
@@ -1749,74 +1749,74 @@ namespace pelronor {
                     }
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean2) {
+                    if (!l_ausgefuehrt) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgBoolean1 = false;
-                    zzgBoolean1 = p_f_default_ini_schreiben_v2(cls_statics.p_eigenschaften.p_ini_datei);
+                    l_erfolg = false;
+                    l_erfolg = p_f_default_ini_schreiben_v2(cls_statics.p_eigenschaften.p_ini_datei);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean1) {
+                    if (!l_erfolg) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgBoolean2 = false;
-                    zzgBoolean2 = cls_dateisystem.p_f_datei_ordner_existiert(cls_statics.p_eigenschaften.p_ini_datei, pc_enum.dateisystem_modus.datei, false);
+                    l_ausgefuehrt = false;
+                    l_ausgefuehrt = cls_dateisystem.p_f_datei_ordner_existiert(cls_statics.p_eigenschaften.p_ini_datei, pc_enum.dateisystem_modus.datei, false);
                     //
                     l_err_ident += 1;
-                    if (!zzgBoolean2) {
+                    if (!l_ausgefuehrt) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
-                    zzgV1 = string.Empty;
-                    zzgV1 = pc_txt.alte_ini_gefunden;
-                    cls_msgbox.p_f_std_msgbox_warnung_ok(zzgV1, true, null);
+                    l_text = string.Empty;
+                    l_text = pc_txt.alte_ini_gefunden;
+                    cls_msgbox.p_f_std_msgbox_warnung_ok(l_text, true, null);
                     //
-                    zzgC = null;
-                    zzgC = new cls_ini_thrid_party(l_datei);
+                    l_ini_leser = null;
+                    l_ini_leser = new cls_ini_thrid_party(l_datei);
                     //
                     l_err_ident += 1;
-                    if (zzgC == null) {
+                    if (l_ini_leser == null) {
                         cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                     }
                     if (cls_statics.p_eigenschaften.p_stop) { break; }
                     //
                 }
                 //
-                zzgV0 = string.Empty;
+                l_wert = string.Empty;
                 //
-                zzgInt2 = 0;
+                l_int_wert = 0;
                 //
                 try {
                     //
                     l_for_z01 += 1;
                     //
-                    zzgBoolean2 = false;
+                    l_ausgefuehrt = false;
                     //
-                    cls_statics.p_eigenschaften.p_ini_admin_mode = zzgC.GetBoolean("Parameter", "AdminMode", cls_statics.p_eigenschaften.p_ini_admin_mode);
-                    cls_statics.p_eigenschaften.p_ini_debug_mode = zzgC.GetBoolean("Parameter", "DebugMode", cls_statics.p_eigenschaften.p_ini_debug_mode);
+                    cls_statics.p_eigenschaften.p_ini_admin_mode = l_ini_leser.GetBoolean("Parameter", "AdminMode", cls_statics.p_eigenschaften.p_ini_admin_mode);
+                    cls_statics.p_eigenschaften.p_ini_debug_mode = l_ini_leser.GetBoolean("Parameter", "DebugMode", cls_statics.p_eigenschaften.p_ini_debug_mode);
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen);
-                    cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "StopMeldungAnzeigen", zzgInt2, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen);
+                    cls_statics.p_eigenschaften.p_ini_stop_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "StopMeldungAnzeigen", l_int_wert, int.MinValue, int.MaxValue));
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben);
-                    cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "StopMeldungSchreiben", zzgInt2, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben);
+                    cls_statics.p_eigenschaften.p_ini_stop_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "StopMeldungSchreiben", l_int_wert, int.MinValue, int.MaxValue));
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen);
-                    cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "TryMeldungAnzeigen", zzgInt2, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen);
+                    cls_statics.p_eigenschaften.p_ini_try_meldung_anzeigen = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "TryMeldungAnzeigen", l_int_wert, int.MinValue, int.MaxValue));
                     //
-                    zzgInt2 = 0;
-                    zzgInt2 = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben);
-                    cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(zzgC.GetInteger("Parameter", "TryMeldungSchreiben", zzgInt2, int.MinValue, int.MaxValue));
+                    l_int_wert = 0;
+                    l_int_wert = pr_f_try_stop_modus_konvertieren_nach_int(cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben);
+                    cls_statics.p_eigenschaften.p_ini_try_meldung_schreiben = pr_f_int_konvertieren_nach_try_stop_modus(l_ini_leser.GetInteger("Parameter", "TryMeldungSchreiben", l_int_wert, int.MinValue, int.MaxValue));
                     //
-                    zzgBoolean2 = true;
+                    l_ausgefuehrt = true;
                     //
                 }
                 catch (Exception ex) {
@@ -1826,17 +1826,17 @@ namespace pelronor {
                 }
                 //
                 l_err_ident += 1;
-                if (!zzgBoolean2) {
+                if (!l_ausgefuehrt) {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, $"{l_err_ident}");
                 }
                 if (cls_statics.p_eigenschaften.p_stop) { break; }
                 //
-                l_ini = zzgC;
+                l_ini = l_ini_leser;
                 //
             }
             //
-            zzgC = null;
-            zzgFI = null;
+            l_ini_leser = null;
+            l_datei_info = null;
             //
             return l_ini;
             //
@@ -1850,19 +1850,19 @@ namespace pelronor {
         private static pc_enum.try_stop_modus pr_f_int_konvertieren_nach_try_stop_modus(int l_int_wert) {
             cls_startwerte.p_v_default();
             //
-            var zzgL_TC = pc_enum.try_stop_modus.none; //
+            var l_try_stop_modus = pc_enum.try_stop_modus.none; //
             int l_err_ident = 0;
             //
             try {
                 //
                 l_err_ident += 1;
                 //
-                int zzgII_0 = 0;
-                zzgL_TC = (pc_enum.try_stop_modus)zzgII_0;
+                int l_int = 0;
+                l_try_stop_modus = (pc_enum.try_stop_modus)l_int;
                 //
-                zzgL_TC = (pc_enum.try_stop_modus)zzgII_0;
+                l_try_stop_modus = (pc_enum.try_stop_modus)l_int;
                 //
-                zzgL_TC = cls_enum_code.p_f_int_in_enum<pc_enum.try_stop_modus>(l_int_wert, pc_enum.try_stop_modus.none);
+                l_try_stop_modus = cls_enum_code.p_f_int_in_enum<pc_enum.try_stop_modus>(l_int_wert, pc_enum.try_stop_modus.none);
                 //
             }
             catch (Exception ex) {
@@ -1871,7 +1871,7 @@ namespace pelronor {
                 //
             }
             //
-            return zzgL_TC;
+            return l_try_stop_modus;
             //
         }
         //
