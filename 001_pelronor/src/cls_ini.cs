@@ -255,7 +255,6 @@ namespace pelronor {
             string l_wert = null;
             string l_schrift_name = null;
             double l_schrift_groesse = 0;
-            int l_try = 0;
             int l_schrift_farbe_argb = 0;
             int l_int_wert = 0;
             bool l_erfolg = false;
