@@ -329,7 +329,7 @@ namespace pelronor
             System.IO.FileInfo v_db_datei_info = null;
             System.IO.FileInfo v_new_db_datei_info = null;
             string v_alte_db_datei_komplett = null;
-            string v_db_verzeichnis_afrika = null;
+            string v_db_verzeichnis = null;
             string v_neuer_ordner = null;
             string v_new_db_datei_komplett = null;
             string v_r_backup_db = null;
@@ -374,11 +374,11 @@ namespace pelronor
 
             for (v_geh = 1; v_geh == v_x; v_geh++)
             {
-                v_db_verzeichnis_afrika = string.Empty;
-                v_db_verzeichnis_afrika = cls_statics.p_eigenschaften.p_ini_datenbank_ordner;
+                v_db_verzeichnis = string.Empty;
+                v_db_verzeichnis = cls_statics.p_eigenschaften.p_ini_datenbank_ordner;
 
                 v_ordner_info = null;
-                v_ordner_info = cls_dateisystem.p_f_ordner_info(v_db_verzeichnis_afrika);
+                v_ordner_info = cls_dateisystem.p_f_ordner_info(v_db_verzeichnis);
 
                 v_z++;
                 if (v_ordner_info == null)
