@@ -200,7 +200,7 @@ namespace pelronor
             string l_string = null;
             int l_i = 0;
             int l_k = 0;
-            bool l_buc = false;
+            bool l_pruefung_ok = false;
             int l_vz_try = 0;
             int l_vz_stop = 0;
 
@@ -314,15 +314,15 @@ namespace pelronor
 
                 #region "zahlen prüfen"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_zahlen_werte(l_rechnung_02);
+                l_pruefung_ok = pr_f_pruefung_zahlen_werte(l_rechnung_02);
 
                 cls_statics.p_eigenschaften.p_dummy = "hier nicht";
 
                 l_vz_stop++;
 
-                if (l_buc == false)
+                if (l_pruefung_ok == false)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_vz_stop));
                 }
@@ -331,15 +331,15 @@ namespace pelronor
 
                 #region "Integritätsbedingungen BR"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_integritaetsbedingungen_BR(l_rechnung_02);
+                l_pruefung_ok = pr_f_pruefung_integritaetsbedingungen_BR(l_rechnung_02);
 
                 cls_statics.p_eigenschaften.p_dummy = "hier nicht";
 
                 l_vz_stop++;
 
-                if (l_buc == false)
+                if (l_pruefung_ok == false)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(false, true, false, string.Format("{0}", l_vz_stop));
                 }
@@ -348,97 +348,97 @@ namespace pelronor
 
                 #region "Bedingungen BR-CO"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_bedingungen_BR_CO();
+                l_pruefung_ok = pr_f_pruefung_bedingungen_BR_CO();
 
                 #endregion
 
                 #region "Umsatzsteuerregeln BR-S"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_umsatzsteuerregeln_BR_S();
+                l_pruefung_ok = pr_f_pruefung_umsatzsteuerregeln_BR_S();
 
                 #endregion
 
                 #region "Umsatzsteuer 0% BR-Z"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_umsatzsteuersatz_0_BR_Z();
+                l_pruefung_ok = pr_f_pruefung_umsatzsteuersatz_0_BR_Z();
 
                 #endregion
 
                 #region "Keine Umsatzsteuer BR-E"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_umsatzsteuersatz_keine_BR_E();
+                l_pruefung_ok = pr_f_pruefung_umsatzsteuersatz_keine_BR_E();
 
                 #endregion
 
                 #region "Reverse Charge BR-AE"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_reverse_charge_BR_AE();
+                l_pruefung_ok = pr_f_pruefung_reverse_charge_BR_AE();
 
                 #endregion
 
                 #region "innergemeinschaftliche Lieferung BR-IC"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_innergemeinschaftliche_lieferung_BR_IC();
+                l_pruefung_ok = pr_f_pruefung_innergemeinschaftliche_lieferung_BR_IC();
 
                 #endregion
 
                 #region "Export BR-G"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_export_BR_G();
+                l_pruefung_ok = pr_f_pruefung_export_BR_G();
 
                 #endregion
 
                 #region "kein Anwendung des Steuerrechts BR-O"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_kein_anwendung_des_steuerrechts_BR_O();
+                l_pruefung_ok = pr_f_pruefung_kein_anwendung_des_steuerrechts_BR_O();
 
                 #endregion
 
                 #region "Kanarischen Inseln BR-IG"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_kanarische_inseln_BR_IG();
+                l_pruefung_ok = pr_f_pruefung_kanarische_inseln_BR_IG();
 
                 #endregion
 
                 #region "Ceuta und Melilla BR-IP"
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_ceuta_und_melilla_BR_IP();
+                l_pruefung_ok = pr_f_pruefung_ceuta_und_melilla_BR_IP();
 
                 #endregion
 
                 #region "peppol PEPPOL-..."
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_peppol_PEPPOL();
+                l_pruefung_ok = pr_f_pruefung_peppol_PEPPOL();
 
                 #endregion
 
                 #region "national BR-DE-..."
 
-                l_buc = false;
+                l_pruefung_ok = false;
 
-                l_buc = pr_f_pruefung_national_BR_DE();
+                l_pruefung_ok = pr_f_pruefung_national_BR_DE();
 
                 #endregion
 
