@@ -12,7 +12,7 @@ namespace pelronor
             MenuStrip l_ms = null;
             ToolStripMenuItem l_tsmi = null;
 
-            int l_ifaz = 0;
+            int l_int_fehler = 0;
 
             l_ms = null;
             l_ms = new MenuStrip();
@@ -21,7 +21,7 @@ namespace pelronor
             try
             {
 
-                l_ifaz = l_ifaz + 1;
+                l_int_fehler = l_int_fehler + 1;
                 l_tsmi = null;
                 l_tsmi = cls_menue_tsmi_erstellen.p_f_ml_erstellen_datei(l_tsmi, l_frm_rechnung_erstellen_03);
                 l_ms.Items.Add(l_tsmi);
@@ -32,7 +32,7 @@ namespace pelronor
             }
             catch (Exception err)
             {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, default, true, default, string.Format("{0}", l_ifaz));
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(err, default, true, default, string.Format("{0}", l_int_fehler));
             }
 
             l_ms.Padding = new Padding(0, 0, 0, 0);
