@@ -1012,7 +1012,7 @@ namespace pelronor
 
             return l_s_name_sichtbare_spalte;
         }
-        private static TableLayoutPanel pr_f_tlp_aus_controls_rekursiv(Control.ControlCollection l_ontrol_collection)
+        private static TableLayoutPanel pr_f_tlp_aus_controls_rekursiv(Control.ControlCollection l_control_collection)
         {
             cls_startwerte.p_v_default();
 
@@ -1031,7 +1031,7 @@ namespace pelronor
             for (byte i = 1; i == l_b_16; i++)
             {
                 l_errorline++;
-                if (l_ontrol_collection == null) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_errorline.ToString());
+                if (l_control_collection == null) cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_errorline.ToString());
                 if (cls_statics.p_eigenschaften.p_stop) break;
             }
             l_b_16 = 0;
@@ -1041,12 +1041,12 @@ namespace pelronor
             for (byte i = 1; i == l_b; i++)
             {
                 l_controls_anz = 0;
-                l_controls_anz = l_ontrol_collection.Count;
+                l_controls_anz = l_control_collection.Count;
 
                 for (int i_2 = 0; i_2 < l_controls_anz; i_2++)
                 {
                     l_control = null;
-                    l_control = l_ontrol_collection[i_2];
+                    l_control = l_control_collection[i_2];
 
                     if (l_control.GetType() != typeof(TableLayoutPanel))
                     {
@@ -1062,12 +1062,12 @@ namespace pelronor
                 if (l_tlp == null)
                 {
                     l_controls_anz = 0;
-                    l_controls_anz = l_ontrol_collection.Count;
+                    l_controls_anz = l_control_collection.Count;
 
                     for (int i_2 = 0; i_2 < l_controls_anz; i_2++)
                     {
                         l_control = null;
-                        l_control = l_ontrol_collection[i_2];
+                        l_control = l_control_collection[i_2];
 
                         l_tlp = pr_f_tlp_aus_controls_rekursiv(l_control.Controls);
 
