@@ -2385,18 +2385,18 @@ namespace pelronor
                 // Quantities
                 l_tradelineitem.NetQuantity = 
                     cls_konvertierung.p_f_convert_to_decimal_v1(
-                    (object)l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec, -1);
+                    l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec, -1);
 
                 l_tradelineitem.BilledQuantity = 
                     cls_konvertierung.p_f_convert_to_decimal_v1(
-                    (object)l_BG_25_INVOICE_LINE.bits_quantity_dec, -1);
+                    l_BG_25_INVOICE_LINE.bits_quantity_dec, -1);
 
                 l_tradelineitem.ChargeFreeQuantity = null;
                 l_tradelineitem.PackageQuantity = null;
 
                 l_tradelineitem.LineTotalAmount = 
                     cls_konvertierung.p_f_convert_to_decimal_v1(
-                    (object)(l_tradelineitem.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
+                    (l_tradelineitem.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
                         / (l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec == 0
                             ? 1 : l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec)
                         + l_BG_25_INVOICE_LINE.p_liste_BG_28_INVOICE_LINE_CHARGE.Sum(l_ac => l_ac.bits_amount_dec)
@@ -2428,7 +2428,7 @@ namespace pelronor
 
                 l_tradelineitem.TaxPercent =
                     cls_konvertierung.p_f_convert_to_decimal_v1(
-                    (object)l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.bits_item_vat_rate_dec, 2);
+                    l_BG_25_INVOICE_LINE.BG_30_INVOICE_LINE_VAT_INFORMATION.bits_item_vat_rate_dec, 2);
 
                 l_tradelineitem.TaxType =
                     cls_enum_code.p_f_text_in_enum<s2industries.ZUGFeRD.TaxTypes>(
@@ -2453,7 +2453,7 @@ namespace pelronor
 
                 l_tradelineitem.GrossUnitPrice = 
                     cls_konvertierung.p_f_convert_to_decimal_v1(
-                    (object)l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_gross_price_dec, -1);
+                    l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_gross_price_dec, -1);
                 l_tradelineitem.GrossQuantity =
                     l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec;
                 if (cls_statics.p_eigenschaften.p_lite)

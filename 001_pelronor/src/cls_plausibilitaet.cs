@@ -754,7 +754,7 @@ namespace pelronor
                     l_dec2 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.sum_of_invoice_line_net_amount, 2);
 
                     l_dec3 = 0;
-                    l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec2 - l_positionssumme), 2);
+                    l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec2 - l_positionssumme, 2);
                     if (l_dec3 != Decimal.Zero)
                     {
                         if (((pr_totals_berechnet.p_BT_107_Summe_Nachlaesse + pr_totals_berechnet.p_BT_108_Summe_Zuschlaege) == Decimal.Zero))
@@ -790,7 +790,7 @@ namespace pelronor
                         l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.sum_of_allowances_on_doc_level, 2);
 
                         l_dec4 = 0;
-                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                         if (l_dec4 != Decimal.Zero)
                         {
                             l_string = string.Empty;
@@ -822,7 +822,7 @@ namespace pelronor
                         l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.sum_of_charges_on_document_level, 2);
 
                         l_dec4 = 0;
-                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                         if (l_dec4 != Decimal.Zero)
                         {
                             l_string = string.Empty;
@@ -844,7 +844,7 @@ namespace pelronor
                     l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.total_amount_without_vat, 2);
 
                     l_dec4 = 0;
-                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                     if (l_dec4 != Decimal.Zero)
                     {
                         l_string = string.Empty;
@@ -861,7 +861,7 @@ namespace pelronor
                     foreach (cls_steuersatz l_steuersatz in l_rechnung_02.p_liste_steuersaetze)
                     {
                         l_rows_mwst = null;
-                        l_rows_mwst = cls_datatable.p_f_select(dt_vat_breakdown, "id", "percent", (object)l_steuersatz.p_tax_category_code_string, (object)l_steuersatz.p_mwst_satz);
+                        l_rows_mwst = cls_datatable.p_f_select(dt_vat_breakdown, "id", "percent", l_steuersatz.p_tax_category_code_string, l_steuersatz.p_mwst_satz);
 
                         if (l_rows_mwst.Length != 1)
                         {
@@ -873,10 +873,10 @@ namespace pelronor
                             l_dec2 = cls_zahlen.p_f_convert_to_decimal_v1(l_rows_mwst[0]["category_tax_amount"], 2);
 
                             l_dec3 = 0;
-                            l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_steuersatz.p_category_tax_amount_berechnet, 2);
+                            l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_steuersatz.p_category_tax_amount_berechnet, 2);
 
                             l_dec4 = 0;
-                            l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec2 - l_dec3), 2);
+                            l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec2 - l_dec3, 2);
                             if (l_dec4 != Decimal.Zero)
                             {
                                 l_string = string.Empty;
@@ -924,7 +924,7 @@ namespace pelronor
                         l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.total_vat_amount_in_account_curr, 2);
 
                         l_dec4 = 0;
-                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                         if (l_dec4 != Decimal.Zero)
                         {
                             l_string = string.Empty;
@@ -945,7 +945,7 @@ namespace pelronor
                     l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.total_amount_with_vat, 2);
 
                     l_dec4 = 0;
-                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                     if (l_dec4 != Decimal.Zero)
                     {
                         l_string = string.Empty;
@@ -973,7 +973,7 @@ namespace pelronor
                     l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.paid_amount, 2);
 
                     l_dec4 = 0;
-                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                     if (l_dec4 != Decimal.Zero)
                     {
                         l_string = string.Empty;
@@ -1001,7 +1001,7 @@ namespace pelronor
                     l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.rounding_amount, 2);
 
                     l_dec4 = 0;
-                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                    l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                     if (l_dec4 != Decimal.Zero)
                     {
                         l_string = string.Empty;
@@ -1022,7 +1022,7 @@ namespace pelronor
                         l_dec3 = cls_konvertierung.p_f_convert_to_decimal_v1(l_invoice.BG_22_DOCUMENT_TOTALS.amount_due_for_payment, 2);
 
                         l_dec4 = 0;
-                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec3 - l_dec2), 2);
+                        l_dec4 = cls_konvertierung.p_f_convert_to_decimal_v1(l_dec3 - l_dec2, 2);
                         if (l_dec4 != Decimal.Zero)
                         {
                             l_string = string.Empty;
@@ -1222,13 +1222,13 @@ namespace pelronor
                             if (l_name == ("\"" + "Positionssumme" + "\""))
                             {
                                 l_dec5 = 0;
-                                l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_netto_gesamt, 2);
+                                l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1(l_netto_gesamt, 2);
                                 l_dec5 = pr_totals_berechnet.p_BT_106_Summe_aller_Positionen;
 
                                 if (l_wert != l_dec5)
                                 {
                                     l_meldung = string.Empty;
-                                    l_meldung = cls_texte.p_f_format_3_parameter("\"Positionssumme\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec5 - l_wert), 2));
+                                    l_meldung = cls_texte.p_f_format_3_parameter("\"Positionssumme\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1(l_dec5 - l_wert, 2));
 
                                     l_vz_stop++;
 
@@ -1244,7 +1244,7 @@ namespace pelronor
 
                                     pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
 
-                                    if (cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec5 - l_wert), 2) == l_mwst_gesamt_ausgelesen)
+                                    if (cls_konvertierung.p_f_convert_to_decimal_v1(l_dec5 - l_wert, 2) == l_mwst_gesamt_ausgelesen)
                                     {
                                         cls_meldungen.p_v_erreicht();
 
@@ -1264,12 +1264,12 @@ namespace pelronor
                             {
                                 if (pr_pruefung_ausfuehren_BG_20_DOCUMENT_LEVEL_ALLOWANCE == true)
                                 {
-                                    if (l_wert != cls_konvertierung.p_f_convert_to_decimal_v1((object)l_zuschlaege, 2))
+                                    if (l_wert != cls_konvertierung.p_f_convert_to_decimal_v1(l_zuschlaege, 2))
                                     {
                                         cls_meldungen.p_v_erreicht();
 
                                         l_meldung = string.Empty;
-                                        l_meldung = cls_texte.p_f_format_3_parameter("\"Zuschläge\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_zuschlaege, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_zuschlaege - l_wert), 2));
+                                        l_meldung = cls_texte.p_f_format_3_parameter("\"Zuschläge\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_zuschlaege, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1(l_zuschlaege - l_wert, 2));
 
                                         l_vz_stop++;
 
@@ -1291,10 +1291,10 @@ namespace pelronor
                             {
                                 if (pr_pruefung_ausfuehren_BG_20_DOCUMENT_LEVEL_ALLOWANCE == true)
                                 {
-                                    if (l_wert != cls_konvertierung.p_f_convert_to_decimal_v1((object)l_abschlaege, 2))
+                                    if (l_wert != cls_konvertierung.p_f_convert_to_decimal_v1(l_abschlaege, 2))
                                     {
                                         l_meldung = string.Empty;
-                                        l_meldung = cls_texte.p_f_format_3_parameter("\"Abschläge\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_abschlaege, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_abschlaege - l_wert), 2));
+                                        l_meldung = cls_texte.p_f_format_3_parameter("\"Abschläge\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_abschlaege, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1(l_abschlaege - l_wert, 2));
 
                                         l_vz_stop++;
 
@@ -1325,13 +1325,13 @@ namespace pelronor
                                 }
 
                                 l_dec5 = 0;
-                                l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_netto_gesamt, 2);
+                                l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1(l_netto_gesamt, 2);
                                 l_dec5 = pr_totals_berechnet.p_BT_109_Gesamtsumme;
 
                                 if (l_wert != l_dec5)
                                 {
                                     l_meldung = string.Empty;
-                                    l_meldung = cls_texte.p_f_format_3_parameter("\"Gesamt netto\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec5 - l_wert), 2));
+                                    l_meldung = cls_texte.p_f_format_3_parameter("\"Gesamt netto\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1(l_dec5 - l_wert, 2));
 
                                     l_vz_stop++;
 
@@ -1356,7 +1356,7 @@ namespace pelronor
                                 }
 
                                 l_dec5 = 0;
-                                l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_mwst_gesamt_berechnet, 2);
+                                l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1(l_mwst_gesamt_berechnet, 2);
 
                                 l_dec5 = pr_totals_berechnet.p_BT_110_Summe_Umsatzsteuer;
 
@@ -1400,13 +1400,13 @@ namespace pelronor
                                     }
 
                                     l_dec5 = 0;
-                                    l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_mwst_neu, 2);
+                                    l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1(l_mwst_neu, 2);
                                     l_dec5 = pr_totals_berechnet.p_BT_110_Summe_Umsatzsteuer;
 
                                     if (l_wert != l_dec5)
                                     {
                                         l_meldung = string.Empty;
-                                        l_meldung = cls_texte.p_f_format_3_parameter("\"MwSt gesamt\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec5 - l_wert), 2));
+                                        l_meldung = cls_texte.p_f_format_3_parameter("\"MwSt gesamt\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1(l_dec5 - l_wert, 2));
 
                                         l_vz_stop++;
 
@@ -1428,7 +1428,7 @@ namespace pelronor
                             {
                                 // Wird der Gesamtbetrag mit der speziellen Art berechnet?
                                 l_dec5 = 0;
-                                l_dec5 = l_netto_gesamt + cls_konvertierung.p_f_convert_to_decimal_v1((object)l_mwst_gesamt_berechnet, 2);
+                                l_dec5 = l_netto_gesamt + cls_konvertierung.p_f_convert_to_decimal_v1(l_mwst_gesamt_berechnet, 2);
 
                                 if (l_wert != l_dec5)
                                 {
@@ -1441,13 +1441,13 @@ namespace pelronor
                                         pr_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_meldung);
 
                                         l_dec5 = 0;
-                                        l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_netto_gesamt + l_mwst_neu), 2);
+                                        l_dec5 = cls_konvertierung.p_f_convert_to_decimal_v1(l_netto_gesamt + l_mwst_neu, 2);
                                         if (l_wert != l_dec5)
                                         {
                                             cls_meldungen.p_v_erreicht();
 
                                             l_meldung = string.Empty;
-                                            l_meldung = cls_texte.p_f_format_3_parameter("\"Gesamtbetrag\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_dec5 - l_wert), 2));
+                                            l_meldung = cls_texte.p_f_format_3_parameter("\"Gesamtbetrag\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_dec5, l_wert, cls_konvertierung.p_f_convert_to_decimal_v1(l_dec5 - l_wert, 2));
 
                                             l_vz_stop++;
 
@@ -1505,7 +1505,7 @@ namespace pelronor
                                         if (l_differenz != Decimal.Zero)
                                         {
                                             l_meldung = string.Empty;
-                                            l_meldung = cls_texte.p_f_format_3_parameter("\"Zu zahlender Betrag\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_zu_zahlen_neu, l_zu_zahlen_ausgelesen, cls_konvertierung.p_f_convert_to_decimal_v1((object)l_differenz, 2));
+                                            l_meldung = cls_texte.p_f_format_3_parameter("\"Zu zahlender Betrag\" berechnet ({0:N2}) und ausgelesen ({1:N2}) differieren um {2:N2}.", l_zu_zahlen_neu, l_zu_zahlen_ausgelesen, cls_konvertierung.p_f_convert_to_decimal_v1(l_differenz, 2));
 
                                             l_vz_stop++;
 
@@ -1578,9 +1578,9 @@ namespace pelronor
                                     if (Convert.ToString(dr_datensatz["Name"]).Contains(Convert.ToString(l_dr_mwste["mwst_satz"])) == true)
                                     {
                                         l_wert_gerundet = 0;
-                                        l_wert_gerundet = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_wert, 2);
+                                        l_wert_gerundet = cls_konvertierung.p_f_convert_to_decimal_v1(l_wert, 2);
                                         l_mwst_summe += cls_konvertierung.p_f_convert_to_decimal_v1(l_dr_mwste["mwst_korrektur"], 2);
-                                        l_mwst_summe = cls_konvertierung.p_f_convert_to_decimal_v1((object)l_mwst_summe, 2);
+                                        l_mwst_summe = cls_konvertierung.p_f_convert_to_decimal_v1(l_mwst_summe, 2);
 
                                         if (l_mwst_summe != l_wert_gerundet)
                                         {
@@ -1618,7 +1618,7 @@ namespace pelronor
                                                 }
                                             }
 
-                                            if (cls_konvertierung.p_f_convert_to_decimal_v1((object)l_mwst_summe_steuerdetails, 2) != l_wert_gerundet)
+                                            if (cls_konvertierung.p_f_convert_to_decimal_v1(l_mwst_summe_steuerdetails, 2) != l_wert_gerundet)
                                             {
                                                 cls_meldungen.p_v_erreicht();
 
@@ -1626,7 +1626,7 @@ namespace pelronor
                                                 l_string = "\"MwSt {0}%\" berechnet ({1:N2}) und ausgelesen ({2:N2}) differieren um {3:N2}.";
 
                                                 l_meldung = string.Empty;
-                                                l_meldung = cls_texte.p_f_format_4_parameter(l_string, l_dr_mwste["mwst_satz"], l_mwst_summe, l_wert_gerundet, cls_konvertierung.p_f_convert_to_decimal_v1((object)(l_mwst_summe - l_wert_gerundet), 2));
+                                                l_meldung = cls_texte.p_f_format_4_parameter(l_string, l_dr_mwste["mwst_satz"], l_mwst_summe, l_wert_gerundet, cls_konvertierung.p_f_convert_to_decimal_v1(l_mwst_summe - l_wert_gerundet, 2));
 
                                                 l_vz_stop++;
 
