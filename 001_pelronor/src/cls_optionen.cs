@@ -60,7 +60,7 @@ namespace pelronor
                             li_pos++; if (l_args == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", li_pos)); }
                             if (cls_statics.p_eigenschaften.p_stop)break;
                         }
-                        lby_counter_01 = unchecked((byte)(0));
+                        lby_counter_01 = 0;
                         if (cls_statics.p_eigenschaften.p_stop)lby_case = 0;
 
                         lby_counter_02 = 1;
@@ -114,7 +114,7 @@ namespace pelronor
 
                             lb_back = true;
                         }
-                        lby_counter_02 = unchecked((byte)(0));
+                        lby_counter_02 = 0;
                         lsva_args_array_01 = null; lsva_args_array_item = null;
                         return lb_back;
                     }
@@ -144,7 +144,7 @@ namespace pelronor
                         {
                             lby_counter_01++;
                         }
-                        lby_counter_01 = unchecked((byte)(0));
+                        lby_counter_01 = 0;
                         if (cls_statics.p_eigenschaften.p_stop)lby_case = 0;
 
                         lby_counter_02 = 1;
@@ -208,7 +208,7 @@ namespace pelronor
 
                             lb_back = true;
                         }
-                        lby_counter_02 = unchecked((byte)(0));
+                        lby_counter_02 = 0;
                         return lb_back;
                     }
 
@@ -238,7 +238,7 @@ namespace pelronor
                             li_pos ++; if (l_args == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err (true, true, false, string.Format ("{0}", li_pos));}
                             if (cls_statics.p_eigenschaften.p_stop) break;
                         }
-                        lby_counter_01 = unchecked((byte)(0));
+                        lby_counter_01 = 0;
                         if (cls_statics.p_eigenschaften.p_stop) lby_case = 0;
 
                         lby_counter_02 = 1;
@@ -289,7 +289,7 @@ namespace pelronor
 
                             lb_back = true;
                         }
-                        lby_counter_02 = unchecked((byte)(0));
+                        lby_counter_02 = 0;
                         lsva_args_array_01 = null; lsva_args_array_item = null;
                         return lb_back;
                     }
@@ -312,7 +312,7 @@ namespace pelronor
                         {
                             lby_counter_01 ++;
                         }
-                        lby_counter_01 = unchecked((byte)(0));
+                        lby_counter_01 = 0;
                         if (cls_statics.p_eigenschaften.p_stop) lby_case = 0;
 
                         lby_counter_02 = 1;
@@ -343,7 +343,7 @@ namespace pelronor
 
                             lb_back = true;
                         }
-                        lby_counter_02 = unchecked((byte)(0));
+                        lby_counter_02 = 0;
                         return lb_back;
                     }
 
