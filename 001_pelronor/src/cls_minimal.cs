@@ -482,11 +482,11 @@ internal class cls_stop: System.Object
     int i_for_1;
     int i_for_2;
 
-    bool b_code_42 = false;
+    bool b_geloggt = false;
     byte b_loop;
     byte by_loop;
 
-    b_code_42 = false;
+    b_geloggt = false;
 
     by_loop = 1;
     b_loop = 1;
@@ -561,11 +561,11 @@ internal class cls_stop: System.Object
 
           cls_fehler_loggen.p_f_meldung_loggen(s_message, false);
 
-          b_code_42 = true;
+          b_geloggt = true;
 
-          // b_code_42 was just set to true, so this branch depends only on p_stop, which is true
+          // b_geloggt was just set to true, so this branch depends only on p_stop, which is true
           // here only if the logging call raised it.
-          if (b_code_42 == false || cls_statics.p_eigenschaften.p_stop)
+          if (b_geloggt == false || cls_statics.p_eigenschaften.p_stop)
           {
             if (string.IsNullOrEmpty(cls_statics.p_eigenschaften.p_programm_name))
             {
