@@ -37,35 +37,35 @@ namespace s2industries.ZUGFeRD
         private void Indicator(bool value)
         {
             S("ChargeIndicator");
-            w.WriteElementString("udt", "Indicator", UDT, value ? "true" : "false");
+            writer.WriteElementString("udt", "Indicator", UDT, value ? "true" : "false");
             End();
         }
 
         protected override void WriteDocument()
         {
             Start("rsm", "CrossIndustryInvoice", RSM);
-            w.WriteAttributeString("xmlns", "qdt", null, QDT);
-            w.WriteAttributeString("xmlns", "ram", null, RAM);
-            w.WriteAttributeString("xmlns", "udt", null, UDT);
+            writer.WriteAttributeString("xmlns", "qdt", null, QDT);
+            writer.WriteAttributeString("xmlns", "ram", null, RAM);
+            writer.WriteAttributeString("xmlns", "udt", null, UDT);
 
             Start("rsm", "ExchangedDocumentContext", RSM);
-            if (Has(d.BusinessProcess))
+            if (Has(descriptor.BusinessProcess))
             {
-                S("BusinessProcessSpecifiedDocumentContextParameter"); R("ID", d.BusinessProcess); End();
+                S("BusinessProcessSpecifiedDocumentContextParameter"); R("ID", descriptor.BusinessProcess); End();
             }
             S("GuidelineSpecifiedDocumentContextParameter"); R("ID", Profiles.Identifier(pr_profile)); End();
             End();
 
             Start("rsm", "ExchangedDocument", RSM);
-            R("ID", d.InvoiceNo);
-            R("Name", d.Name);
-            R("TypeCode", Code(d.Type) ?? "380");
-            DateTimeString("IssueDateTime", d.InvoiceDate ?? DateTime.Today);
-            foreach (Note l_note in d.Notes) { pr_v_note(l_note); }
+            R("ID", descriptor.InvoiceNo);
+            R("Name", descriptor.Name);
+            R("TypeCode", Code(descriptor.Type) ?? "380");
+            DateTimeString("IssueDateTime", descriptor.InvoiceDate ?? DateTime.Today);
+            foreach (Note l_note in descriptor.Notes) { pr_v_note(l_note); }
             End();
 
             Start("rsm", "SupplyChainTradeTransaction", RSM);
-            foreach (TradeLineItem l_line in d.TradeLineItems) { pr_v_line(l_line); }
+            foreach (TradeLineItem l_line in descriptor.TradeLineItems) { pr_v_line(l_line); }
             pr_v_agreement();
             pr_v_delivery();
             pr_v_settlement();
@@ -89,8 +89,8 @@ namespace s2industries.ZUGFeRD
             if (id == null || id.IsEmpty) { return; }
             string l_scheme = SchemeCode(id);
             Start("ram", name, RAM);
-            if (l_scheme != null) { w.WriteAttributeString("schemeID", l_scheme); }
-            w.WriteString(id.ID);
+            if (l_scheme != null) { writer.WriteAttributeString("schemeID", l_scheme); }
+            writer.WriteString(id.ID);
             End();
         }
 
@@ -103,7 +103,7 @@ namespace s2industries.ZUGFeRD
             {
                 // an identifier with scheme is a global identifier (BT-29 with scheme)
                 if (SchemeCode(p.ID) != null && (p.GlobalID == null || p.GlobalID.IsEmpty)) { pr_v_global_id("GlobalID", p.ID); }
-                else { Start("ram", "ID", RAM); w.WriteString(p.ID.ID); End(); }
+                else { Start("ram", "ID", RAM); writer.WriteString(p.ID.ID); End(); }
             }
             pr_v_global_id("GlobalID", p.GlobalID);
             R("Name", p.Name);
@@ -161,30 +161,30 @@ namespace s2industries.ZUGFeRD
         private void pr_v_agreement()
         {
             S("ApplicableHeaderTradeAgreement");
-            R("BuyerReference", d.ReferenceOrderNo);
-            pr_v_party("SellerTradeParty", d.Seller ?? new Party(), d.SellerContact, d.SellerElectronicAddress, d.SellerTaxRegistration);
-            if (IsEmpty(d.Seller) && d.SellerTaxRegistration.Count == 0) { S("SellerTradeParty"); End(); }
-            pr_v_party("BuyerTradeParty", d.Buyer ?? new Party(), d.BuyerContact, d.BuyerElectronicAddress, d.BuyerTaxRegistration);
-            if (IsEmpty(d.Buyer) && d.BuyerTaxRegistration.Count == 0) { S("BuyerTradeParty"); End(); }
-            pr_v_party("SellerTaxRepresentativeTradeParty", d.SellerTaxRepresentative, null, null, d.SellerTaxRepresentativeTaxRegistration);
-            if (d.SellerOrderReferencedDocument != null && Has(d.SellerOrderReferencedDocument.ID))
+            R("BuyerReference", descriptor.ReferenceOrderNo);
+            pr_v_party("SellerTradeParty", descriptor.Seller ?? new Party(), descriptor.SellerContact, descriptor.SellerElectronicAddress, descriptor.SellerTaxRegistration);
+            if (IsEmpty(descriptor.Seller) && descriptor.SellerTaxRegistration.Count == 0) { S("SellerTradeParty"); End(); }
+            pr_v_party("BuyerTradeParty", descriptor.Buyer ?? new Party(), descriptor.BuyerContact, descriptor.BuyerElectronicAddress, descriptor.BuyerTaxRegistration);
+            if (IsEmpty(descriptor.Buyer) && descriptor.BuyerTaxRegistration.Count == 0) { S("BuyerTradeParty"); End(); }
+            pr_v_party("SellerTaxRepresentativeTradeParty", descriptor.SellerTaxRepresentative, null, null, descriptor.SellerTaxRepresentativeTaxRegistration);
+            if (descriptor.SellerOrderReferencedDocument != null && Has(descriptor.SellerOrderReferencedDocument.ID))
             {
-                S("SellerOrderReferencedDocument"); R("IssuerAssignedID", d.SellerOrderReferencedDocument.ID); End();
+                S("SellerOrderReferencedDocument"); R("IssuerAssignedID", descriptor.SellerOrderReferencedDocument.ID); End();
             }
-            if (Has(d.OrderNo))
+            if (Has(descriptor.OrderNo))
             {
-                S("BuyerOrderReferencedDocument"); R("IssuerAssignedID", d.OrderNo); FormattedDate(d.OrderDate); End();
+                S("BuyerOrderReferencedDocument"); R("IssuerAssignedID", descriptor.OrderNo); FormattedDate(descriptor.OrderDate); End();
             }
-            if (d.ContractReferencedDocument != null && Has(d.ContractReferencedDocument.ID))
+            if (descriptor.ContractReferencedDocument != null && Has(descriptor.ContractReferencedDocument.ID))
             {
-                S("ContractReferencedDocument"); R("IssuerAssignedID", d.ContractReferencedDocument.ID); End();
+                S("ContractReferencedDocument"); R("IssuerAssignedID", descriptor.ContractReferencedDocument.ID); End();
             }
-            foreach (AdditionalReferencedDocument l_doc in d.AdditionalReferencedDocuments) { pr_v_additional_document(l_doc, false); }
-            if (d.SpecifiedProcuringProject != null && Has(d.SpecifiedProcuringProject.ID))
+            foreach (AdditionalReferencedDocument l_doc in descriptor.AdditionalReferencedDocuments) { pr_v_additional_document(l_doc, false); }
+            if (descriptor.SpecifiedProcuringProject != null && Has(descriptor.SpecifiedProcuringProject.ID))
             {
                 S("SpecifiedProcuringProject");
-                R("ID", d.SpecifiedProcuringProject.ID);
-                R("Name", Has(d.SpecifiedProcuringProject.Name) ? d.SpecifiedProcuringProject.Name : "Projektreferenz");
+                R("ID", descriptor.SpecifiedProcuringProject.ID);
+                R("Name", Has(descriptor.SpecifiedProcuringProject.Name) ? descriptor.SpecifiedProcuringProject.Name : "Projektreferenz");
                 End();
             }
             End();
@@ -217,16 +217,16 @@ namespace s2industries.ZUGFeRD
         private void pr_v_delivery()
         {
             S("ApplicableHeaderTradeDelivery");
-            pr_v_party("ShipToTradeParty", d.ShipTo, null, null, null);
-            if (d.ActualDeliveryDate.HasValue)
+            pr_v_party("ShipToTradeParty", descriptor.ShipTo, null, null, null);
+            if (descriptor.ActualDeliveryDate.HasValue)
             {
                 S("ActualDeliverySupplyChainEvent");
-                DateTimeString("OccurrenceDateTime", d.ActualDeliveryDate);
+                DateTimeString("OccurrenceDateTime", descriptor.ActualDeliveryDate);
                 End();
             }
-            if (d.DeliveryNoteReferencedDocument != null && Has(d.DeliveryNoteReferencedDocument.ID))
+            if (descriptor.DeliveryNoteReferencedDocument != null && Has(descriptor.DeliveryNoteReferencedDocument.ID))
             {
-                S("DespatchAdviceReferencedDocument"); R("IssuerAssignedID", d.DeliveryNoteReferencedDocument.ID); End();
+                S("DespatchAdviceReferencedDocument"); R("IssuerAssignedID", descriptor.DeliveryNoteReferencedDocument.ID); End();
             }
             End();
         }
@@ -234,16 +234,16 @@ namespace s2industries.ZUGFeRD
         private void pr_v_settlement()
         {
             S("ApplicableHeaderTradeSettlement");
-            PaymentMeans pm = d.PaymentMeans;
+            PaymentMeans pm = descriptor.PaymentMeans;
             R("CreditorReferenceID", pm == null ? null : pm.SEPACreditorIdentifier);
-            R("PaymentReference", d.PaymentReference);
-            if (d.TaxCurrency.HasValue && d.TaxCurrency.Value != CurrencyCodes.Unknown) { R("TaxCurrencyCode", Code(d.TaxCurrency.Value)); }
+            R("PaymentReference", descriptor.PaymentReference);
+            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown) { R("TaxCurrencyCode", Code(descriptor.TaxCurrency.Value)); }
             R("InvoiceCurrencyCode", CurrencyCode);
-            pr_v_party("PayeeTradeParty", d.Payee, null, null, null);
+            pr_v_party("PayeeTradeParty", descriptor.Payee, null, null, null);
             pr_v_payment_means();
-            foreach (Tax l_tax in d.Taxes) { pr_v_tax(l_tax, true); }
-            pr_v_period(d.BillingPeriodStart, d.BillingPeriodEnd);
-            foreach (TradeAllowanceCharge l_ac in d.TradeAllowanceCharges) { pr_v_allowance_charge(l_ac, true); }
+            foreach (Tax l_tax in descriptor.Taxes) { pr_v_tax(l_tax, true); }
+            pr_v_period(descriptor.BillingPeriodStart, descriptor.BillingPeriodEnd);
+            foreach (TradeAllowanceCharge l_ac in descriptor.TradeAllowanceCharges) { pr_v_allowance_charge(l_ac, true); }
             string l_terms = PaymentTermsText;
             DateTime? l_due = DueDate;
             string l_mandate = pm == null ? null : pm.SEPAMandateReference;
@@ -257,20 +257,20 @@ namespace s2industries.ZUGFeRD
             }
             S("SpecifiedTradeSettlementHeaderMonetarySummation");
             R("LineTotalAmount", Amount(LineTotal));
-            if (d.ChargeAmountWritten()) { R("ChargeTotalAmount", Amount(ChargeTotal)); }
-            if (d.AllowanceAmountWritten()) { R("AllowanceTotalAmount", Amount(AllowanceTotal)); }
+            if (descriptor.ChargeAmountWritten()) { R("ChargeTotalAmount", Amount(ChargeTotal)); }
+            if (descriptor.AllowanceAmountWritten()) { R("AllowanceTotalAmount", Amount(AllowanceTotal)); }
             R("TaxBasisTotalAmount", Amount(TaxBasis));
             EA("ram", "TaxTotalAmount", RAM, Amount(TaxTotal), "currencyID", CurrencyCode);
-            R("RoundingAmount", Amount(d.RoundingAmount));
+            R("RoundingAmount", Amount(descriptor.RoundingAmount));
             R("GrandTotalAmount", Amount(GrandTotal));
-            R("TotalPrepaidAmount", Amount(d.TotalPrepaidAmount));
+            R("TotalPrepaidAmount", Amount(descriptor.TotalPrepaidAmount));
             R("DuePayableAmount", Amount(DuePayable));
             End();
-            if (Has(d.InvoiceReferencedDocumentID))
+            if (Has(descriptor.InvoiceReferencedDocumentID))
             {
-                S("InvoiceReferencedDocument"); R("IssuerAssignedID", d.InvoiceReferencedDocumentID); FormattedDate(d.InvoiceReferencedDocumentDate); End();
+                S("InvoiceReferencedDocument"); R("IssuerAssignedID", descriptor.InvoiceReferencedDocumentID); FormattedDate(descriptor.InvoiceReferencedDocumentDate); End();
             }
-            foreach (ReceivableSpecifiedTradeAccountingAccount l_acc in d.ReceivableSpecifiedTradeAccountingAccounts)
+            foreach (ReceivableSpecifiedTradeAccountingAccount l_acc in descriptor.ReceivableSpecifiedTradeAccountingAccounts)
             {
                 if (l_acc == null || !Has(l_acc.TradeAccountID)) { continue; }
                 S("ReceivableSpecifiedTradeAccountingAccount"); R("ID", l_acc.TradeAccountID); End();
@@ -280,11 +280,11 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_payment_means()
         {
-            PaymentMeans pm = d.PaymentMeans;
+            PaymentMeans pm = descriptor.PaymentMeans;
             string l_code = pm != null && pm.TypeCode.HasValue ? Code(pm.TypeCode.Value) : null;
             bool l_card = pm != null && pm.FinancialCard != null && Has(pm.FinancialCard.Id);
-            List<BankAccount> l_creditor = d.CreditorBankAccounts.Where(x => x != null && (Has(x.IBAN) || Has(x.ID))).ToList();
-            BankAccount l_debitor = d.DebitorBankAccounts.FirstOrDefault(x => x != null && Has(x.IBAN));
+            List<BankAccount> l_creditor = descriptor.CreditorBankAccounts.Where(x => x != null && (Has(x.IBAN) || Has(x.ID))).ToList();
+            BankAccount l_debitor = descriptor.DebitorBankAccounts.FirstOrDefault(x => x != null && Has(x.IBAN));
             if (l_code == null && !l_card && l_creditor.Count == 0 && l_debitor == null) { return; }
             int l_count = Math.Max(1, l_creditor.Count);
             for (int i = 0; i < l_count; i++)
@@ -325,7 +325,7 @@ namespace s2industries.ZUGFeRD
             if (header && t.ExemptionReasonCode.HasValue) { R("ExemptionReasonCode", Code(t.ExemptionReasonCode.Value)); }
             if (header && t.TaxPointDate.HasValue)
             {
-                S("TaxPointDate"); w.WriteElementString("udt", "DateString", UDT, t.TaxPointDate.Value.ToString("yyyyMMdd")); End();
+                S("TaxPointDate"); writer.WriteElementString("udt", "DateString", UDT, t.TaxPointDate.Value.ToString("yyyyMMdd")); End();
             }
             R("RateApplicablePercent", Percent(t.Percent));
             End();

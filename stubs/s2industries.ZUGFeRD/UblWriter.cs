@@ -36,72 +36,72 @@ namespace s2industries.ZUGFeRD
 
         protected override void WriteDocument()
         {
-            pr_credit_note = IsCreditNote(d.Type);
+            pr_credit_note = IsCreditNote(descriptor.Type);
             string l_root_ns = pr_credit_note ? InvoiceReader.NsUblCreditNote : InvoiceReader.NsUblInvoice;
-            w.WriteStartElement(pr_credit_note ? "CreditNote" : "Invoice", l_root_ns);
-            w.WriteAttributeString("xmlns", "cac", null, CAC);
-            w.WriteAttributeString("xmlns", "cbc", null, CBC);
+            writer.WriteStartElement(pr_credit_note ? "CreditNote" : "Invoice", l_root_ns);
+            writer.WriteAttributeString("xmlns", "cac", null, CAC);
+            writer.WriteAttributeString("xmlns", "cbc", null, CBC);
 
             B("CustomizationID", Profiles.Identifier(pr_profile));
-            B("ProfileID", Has(d.BusinessProcess) ? d.BusinessProcess : Profiles.BusinessProcessPeppol);
-            B("ID", d.InvoiceNo);
-            B("IssueDate", Date(d.InvoiceDate ?? DateTime.Today));
+            B("ProfileID", Has(descriptor.BusinessProcess) ? descriptor.BusinessProcess : Profiles.BusinessProcessPeppol);
+            B("ID", descriptor.InvoiceNo);
+            B("IssueDate", Date(descriptor.InvoiceDate ?? DateTime.Today));
             if (!pr_credit_note) { B("DueDate", Date(DueDate)); }
-            B(pr_credit_note ? "CreditNoteTypeCode" : "InvoiceTypeCode", Code(d.Type) ?? "380");
-            foreach (Note l_note in d.Notes)
+            B(pr_credit_note ? "CreditNoteTypeCode" : "InvoiceTypeCode", Code(descriptor.Type) ?? "380");
+            foreach (Note l_note in descriptor.Notes)
             {
                 if (l_note == null || !Has(l_note.Content)) { continue; }
                 string l_subject = l_note.SubjectCode.HasValue ? Code(l_note.SubjectCode.Value) : null;
                 B("Note", l_subject == null ? l_note.Content : "#" + l_subject + "#" + l_note.Content);
             }
             B("DocumentCurrencyCode", CurrencyCode);
-            if (d.TaxCurrency.HasValue && d.TaxCurrency.Value != CurrencyCodes.Unknown) { B("TaxCurrencyCode", Code(d.TaxCurrency.Value)); }
-            ReceivableSpecifiedTradeAccountingAccount l_acc = d.ReceivableSpecifiedTradeAccountingAccounts.FirstOrDefault(x => x != null && Has(x.TradeAccountID));
+            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown) { B("TaxCurrencyCode", Code(descriptor.TaxCurrency.Value)); }
+            ReceivableSpecifiedTradeAccountingAccount l_acc = descriptor.ReceivableSpecifiedTradeAccountingAccounts.FirstOrDefault(x => x != null && Has(x.TradeAccountID));
             if (l_acc != null) { B("AccountingCost", l_acc.TradeAccountID); }
-            B("BuyerReference", d.ReferenceOrderNo);
-            pr_v_period(d.BillingPeriodStart, d.BillingPeriodEnd);
-            string l_sales_order = d.SellerOrderReferencedDocument == null ? null : d.SellerOrderReferencedDocument.ID;
-            if (Has(d.OrderNo) || Has(l_sales_order))
+            B("BuyerReference", descriptor.ReferenceOrderNo);
+            pr_v_period(descriptor.BillingPeriodStart, descriptor.BillingPeriodEnd);
+            string l_sales_order = descriptor.SellerOrderReferencedDocument == null ? null : descriptor.SellerOrderReferencedDocument.ID;
+            if (Has(descriptor.OrderNo) || Has(l_sales_order))
             {
-                S("OrderReference"); B("ID", Has(d.OrderNo) ? d.OrderNo : "NA"); B("SalesOrderID", l_sales_order); End();
+                S("OrderReference"); B("ID", Has(descriptor.OrderNo) ? descriptor.OrderNo : "NA"); B("SalesOrderID", l_sales_order); End();
             }
-            if (Has(d.InvoiceReferencedDocumentID))
+            if (Has(descriptor.InvoiceReferencedDocumentID))
             {
                 S("BillingReference"); S("InvoiceDocumentReference");
-                B("ID", d.InvoiceReferencedDocumentID); B("IssueDate", Date(d.InvoiceReferencedDocumentDate));
+                B("ID", descriptor.InvoiceReferencedDocumentID); B("IssueDate", Date(descriptor.InvoiceReferencedDocumentDate));
                 End(); End();
             }
-            if (d.DeliveryNoteReferencedDocument != null && Has(d.DeliveryNoteReferencedDocument.ID))
+            if (descriptor.DeliveryNoteReferencedDocument != null && Has(descriptor.DeliveryNoteReferencedDocument.ID))
             {
-                S("DespatchDocumentReference"); B("ID", d.DeliveryNoteReferencedDocument.ID); End();
+                S("DespatchDocumentReference"); B("ID", descriptor.DeliveryNoteReferencedDocument.ID); End();
             }
-            List<AdditionalReferencedDocument> l_docs = d.AdditionalReferencedDocuments.Where(x => x != null && Has(x.ID)).ToList();
+            List<AdditionalReferencedDocument> l_docs = descriptor.AdditionalReferencedDocuments.Where(x => x != null && Has(x.ID)).ToList();
             AdditionalReferencedDocument l_tender = l_docs.FirstOrDefault(x => x.TypeCode == AdditionalReferencedDocumentTypeCode.ValidatedPricedTender);
             if (pr_credit_note) { pr_v_contract(); pr_v_documents(l_docs, l_tender); pr_v_originator(l_tender); }
             else { pr_v_originator(l_tender); pr_v_contract(); pr_v_documents(l_docs, l_tender); }
-            if (d.SpecifiedProcuringProject != null && Has(d.SpecifiedProcuringProject.ID))
+            if (descriptor.SpecifiedProcuringProject != null && Has(descriptor.SpecifiedProcuringProject.ID))
             {
-                S("ProjectReference"); B("ID", d.SpecifiedProcuringProject.ID); End();
+                S("ProjectReference"); B("ID", descriptor.SpecifiedProcuringProject.ID); End();
             }
 
             S("AccountingSupplierParty");
-            pr_v_party(d.Seller ?? new Party(), d.SellerContact, d.SellerElectronicAddress, d.SellerTaxRegistration, true,
-                       d.Payee == null || IsEmpty(d.Payee) ? pr_f_creditor_id() : null);
+            pr_v_party(descriptor.Seller ?? new Party(), descriptor.SellerContact, descriptor.SellerElectronicAddress, descriptor.SellerTaxRegistration, true,
+                       descriptor.Payee == null || IsEmpty(descriptor.Payee) ? pr_f_creditor_id() : null);
             End();
             S("AccountingCustomerParty");
-            pr_v_party(d.Buyer ?? new Party(), d.BuyerContact, d.BuyerElectronicAddress, d.BuyerTaxRegistration, true, null);
+            pr_v_party(descriptor.Buyer ?? new Party(), descriptor.BuyerContact, descriptor.BuyerElectronicAddress, descriptor.BuyerTaxRegistration, true, null);
             End();
-            if (!IsEmpty(d.Payee)) { pr_v_payee(); }
-            if (!IsEmpty(d.SellerTaxRepresentative)) { pr_v_tax_representative(); }
+            if (!IsEmpty(descriptor.Payee)) { pr_v_payee(); }
+            if (!IsEmpty(descriptor.SellerTaxRepresentative)) { pr_v_tax_representative(); }
             pr_v_delivery();
             pr_v_payment_means();
             string l_terms = PaymentTermsText;
             if (Has(l_terms)) { S("PaymentTerms"); B("Note", l_terms); End(); }
-            foreach (TradeAllowanceCharge l_ac in d.TradeAllowanceCharges) { pr_v_allowance_charge(l_ac, true); }
+            foreach (TradeAllowanceCharge l_ac in descriptor.TradeAllowanceCharges) { pr_v_allowance_charge(l_ac, true); }
 
             S("TaxTotal");
             Am("TaxAmount", TaxTotal);
-            foreach (Tax l_tax in d.Taxes)
+            foreach (Tax l_tax in descriptor.Taxes)
             {
                 S("TaxSubtotal");
                 Am("TaxableAmount", l_tax.BasisAmount);
@@ -110,7 +110,7 @@ namespace s2industries.ZUGFeRD
                 End();
             }
             End();
-            if (d.TaxCurrency.HasValue && d.TaxCurrency.Value != CurrencyCodes.Unknown && d.TaxCurrency.Value != d.Currency)
+            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown && descriptor.TaxCurrency.Value != descriptor.Currency)
             {
                 // VAT total in accounting currency (BT-111) is not kept by the descriptor
             }
@@ -119,23 +119,23 @@ namespace s2industries.ZUGFeRD
             Am("LineExtensionAmount", LineTotal);
             Am("TaxExclusiveAmount", TaxBasis);
             Am("TaxInclusiveAmount", GrandTotal);
-            if (d.AllowanceAmountWritten()) { Am("AllowanceTotalAmount", AllowanceTotal); }
-            if (d.ChargeAmountWritten()) { Am("ChargeTotalAmount", ChargeTotal); }
-            Am("PrepaidAmount", d.TotalPrepaidAmount);
-            Am("PayableRoundingAmount", d.RoundingAmount);
+            if (descriptor.AllowanceAmountWritten()) { Am("AllowanceTotalAmount", AllowanceTotal); }
+            if (descriptor.ChargeAmountWritten()) { Am("ChargeTotalAmount", ChargeTotal); }
+            Am("PrepaidAmount", descriptor.TotalPrepaidAmount);
+            Am("PayableRoundingAmount", descriptor.RoundingAmount);
             Am("PayableAmount", DuePayable);
             End();
 
-            foreach (TradeLineItem l_line in d.TradeLineItems.Where(x => !Has(x.AssociatedDocument.ParentLineID)))
+            foreach (TradeLineItem l_line in descriptor.TradeLineItems.Where(x => !Has(x.AssociatedDocument.ParentLineID)))
             {
                 pr_v_line(l_line, pr_credit_note ? "CreditNoteLine" : "InvoiceLine");
             }
-            w.WriteEndElement();
+            writer.WriteEndElement();
         }
 
         private string pr_f_creditor_id()
         {
-            return d.PaymentMeans == null ? null : d.PaymentMeans.SEPACreditorIdentifier;
+            return descriptor.PaymentMeans == null ? null : descriptor.PaymentMeans.SEPACreditorIdentifier;
         }
 
         private void pr_v_originator(AdditionalReferencedDocument tender)
@@ -145,9 +145,9 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_contract()
         {
-            if (d.ContractReferencedDocument != null && Has(d.ContractReferencedDocument.ID))
+            if (descriptor.ContractReferencedDocument != null && Has(descriptor.ContractReferencedDocument.ID))
             {
-                S("ContractDocumentReference"); B("ID", d.ContractReferencedDocument.ID); End();
+                S("ContractDocumentReference"); B("ID", descriptor.ContractReferencedDocument.ID); End();
             }
         }
 
@@ -254,7 +254,7 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_payee()
         {
-            Party p = d.Payee;
+            Party p = descriptor.Payee;
             S("PayeeParty");
             pr_v_identifier(p.ID);
             pr_v_identifier(p.GlobalID);
@@ -272,21 +272,21 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_tax_representative()
         {
-            Party p = d.SellerTaxRepresentative;
+            Party p = descriptor.SellerTaxRepresentative;
             S("TaxRepresentativeParty");
             S("PartyName"); B("Name", p.Name); End();
             pr_v_address(p);
-            pr_v_tax_schemes(d.SellerTaxRepresentativeTaxRegistration);
+            pr_v_tax_schemes(descriptor.SellerTaxRepresentativeTaxRegistration);
             End();
         }
 
         private void pr_v_delivery()
         {
-            Party p = d.ShipTo;
+            Party p = descriptor.ShipTo;
             bool l_party = !IsEmpty(p);
-            if (!l_party && !d.ActualDeliveryDate.HasValue) { return; }
+            if (!l_party && !descriptor.ActualDeliveryDate.HasValue) { return; }
             S("Delivery");
-            B("ActualDeliveryDate", Date(d.ActualDeliveryDate));
+            B("ActualDeliveryDate", Date(descriptor.ActualDeliveryDate));
             if (l_party)
             {
                 GlobalID l_id = p.GlobalID != null && !p.GlobalID.IsEmpty ? p.GlobalID : p.ID;
@@ -315,11 +315,11 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_payment_means()
         {
-            PaymentMeans pm = d.PaymentMeans;
+            PaymentMeans pm = descriptor.PaymentMeans;
             string l_code = pm != null && pm.TypeCode.HasValue ? Code(pm.TypeCode.Value) : null;
             bool l_card = pm != null && pm.FinancialCard != null && Has(pm.FinancialCard.Id);
-            List<BankAccount> l_creditor = d.CreditorBankAccounts.Where(x => x != null && (Has(x.IBAN) || Has(x.ID))).ToList();
-            BankAccount l_debitor = d.DebitorBankAccounts.FirstOrDefault(x => x != null && Has(x.IBAN));
+            List<BankAccount> l_creditor = descriptor.CreditorBankAccounts.Where(x => x != null && (Has(x.IBAN) || Has(x.ID))).ToList();
+            BankAccount l_debitor = descriptor.DebitorBankAccounts.FirstOrDefault(x => x != null && Has(x.IBAN));
             bool l_mandate = pm != null && Has(pm.SEPAMandateReference);
             if (l_code == null && !l_card && l_creditor.Count == 0 && l_debitor == null && !l_mandate) { return; }
             int l_count = Math.Max(1, l_creditor.Count);
@@ -328,7 +328,7 @@ namespace s2industries.ZUGFeRD
                 S("PaymentMeans");
                 BA("PaymentMeansCode", l_code ?? "1", "name", pm == null ? null : pm.Information);
                 if (pr_credit_note && i == 0) { B("PaymentDueDate", Date(DueDate)); }
-                B("PaymentID", d.PaymentReference);
+                B("PaymentID", descriptor.PaymentReference);
                 if (i == 0 && l_card)
                 {
                     S("CardAccount");
@@ -456,7 +456,7 @@ namespace s2industries.ZUGFeRD
             }
             End();
 
-            foreach (TradeLineItem l_sub in d.TradeLineItems.Where(x => Has(li.AssociatedDocument.LineID) && x.AssociatedDocument.ParentLineID == li.AssociatedDocument.LineID))
+            foreach (TradeLineItem l_sub in descriptor.TradeLineItems.Where(x => Has(li.AssociatedDocument.LineID) && x.AssociatedDocument.ParentLineID == li.AssociatedDocument.LineID))
             {
                 pr_v_line(l_sub, pr_credit_note ? "SubCreditNoteLine" : "SubInvoiceLine");
             }

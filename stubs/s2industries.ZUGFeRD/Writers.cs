@@ -11,13 +11,13 @@ namespace s2industries.ZUGFeRD
 {
     internal abstract class InvoiceWriterBase
     {
-        protected readonly InvoiceDescriptor d;
+        protected readonly InvoiceDescriptor descriptor;
         protected readonly Profile pr_profile;
-        protected XmlWriter w;
+        protected XmlWriter writer;
 
         protected InvoiceWriterBase(InvoiceDescriptor descriptor, Profile profile)
         {
-            d = descriptor;
+            this.descriptor = descriptor;
             pr_profile = profile;
         }
 
@@ -29,12 +29,12 @@ namespace s2industries.ZUGFeRD
                 Indent = true,
                 CloseOutput = false
             };
-            using (w = XmlWriter.Create(stream, l_settings))
+            using (writer = XmlWriter.Create(stream, l_settings))
             {
-                w.WriteStartDocument();
+                writer.WriteStartDocument();
                 WriteDocument();
-                w.WriteEndDocument();
-                w.Flush();
+                writer.WriteEndDocument();
+                writer.Flush();
             }
             stream.Flush();
         }
@@ -46,23 +46,23 @@ namespace s2industries.ZUGFeRD
         protected void E(string prefix, string name, string ns, string value)
         {
             if (string.IsNullOrEmpty(value)) { return; }
-            w.WriteElementString(prefix, name, ns, value);
+            writer.WriteElementString(prefix, name, ns, value);
         }
 
         protected void EA(string prefix, string name, string ns, string value, params string[] attributes)
         {
             if (string.IsNullOrEmpty(value)) { return; }
-            w.WriteStartElement(prefix, name, ns);
+            writer.WriteStartElement(prefix, name, ns);
             for (int i = 0; i + 1 < attributes.Length; i += 2)
             {
-                if (!string.IsNullOrEmpty(attributes[i + 1])) { w.WriteAttributeString(attributes[i], attributes[i + 1]); }
+                if (!string.IsNullOrEmpty(attributes[i + 1])) { writer.WriteAttributeString(attributes[i], attributes[i + 1]); }
             }
-            w.WriteString(value);
-            w.WriteEndElement();
+            writer.WriteString(value);
+            writer.WriteEndElement();
         }
 
-        protected void Start(string prefix, string name, string ns) { w.WriteStartElement(prefix, name, ns); }
-        protected void End() { w.WriteEndElement(); }
+        protected void Start(string prefix, string name, string ns) { writer.WriteStartElement(prefix, name, ns); }
+        protected void End() { writer.WriteEndElement(); }
 
         protected static string Amount(decimal value) { return XmlUtils.FormatDecimal(Math.Round(value, 2, MidpointRounding.AwayFromZero), 2); }
         protected static string Amount(decimal? value) { return value.HasValue ? Amount(value.Value) : null; }
@@ -73,7 +73,7 @@ namespace s2industries.ZUGFeRD
 
         protected string CurrencyCode
         {
-            get { return Code(d.Currency) ?? "EUR"; }
+            get { return Code(descriptor.Currency) ?? "EUR"; }
         }
 
         protected static string UnitCode(QuantityCodes code)
@@ -92,37 +92,37 @@ namespace s2industries.ZUGFeRD
 
         protected decimal LineTotal
         {
-            get { return d.LineTotalAmount ?? d.TradeLineItems.Where(x => x.AssociatedDocument.ParentLineID == null || x.AssociatedDocument.ParentLineID == string.Empty).Sum(x => x.LineTotalAmount ?? 0m); }
+            get { return descriptor.LineTotalAmount ?? descriptor.TradeLineItems.Where(x => x.AssociatedDocument.ParentLineID == null || x.AssociatedDocument.ParentLineID == string.Empty).Sum(x => x.LineTotalAmount ?? 0m); }
         }
 
         protected decimal AllowanceTotal
         {
-            get { return d.AllowanceTotalAmount ?? d.TradeAllowanceCharges.Where(x => !x.ChargeIndicator).Sum(x => x.ActualAmount); }
+            get { return descriptor.AllowanceTotalAmount ?? descriptor.TradeAllowanceCharges.Where(x => !x.ChargeIndicator).Sum(x => x.ActualAmount); }
         }
 
         protected decimal ChargeTotal
         {
-            get { return d.ChargeTotalAmount ?? d.TradeAllowanceCharges.Where(x => x.ChargeIndicator).Sum(x => x.ActualAmount); }
+            get { return descriptor.ChargeTotalAmount ?? descriptor.TradeAllowanceCharges.Where(x => x.ChargeIndicator).Sum(x => x.ActualAmount); }
         }
 
         protected decimal TaxBasis
         {
-            get { return d.TaxBasisAmount ?? (LineTotal - AllowanceTotal + ChargeTotal); }
+            get { return descriptor.TaxBasisAmount ?? (LineTotal - AllowanceTotal + ChargeTotal); }
         }
 
         protected decimal TaxTotal
         {
-            get { return d.TaxTotalAmount ?? d.Taxes.Sum(x => x.TaxAmount); }
+            get { return descriptor.TaxTotalAmount ?? descriptor.Taxes.Sum(x => x.TaxAmount); }
         }
 
         protected decimal GrandTotal
         {
-            get { return d.GrandTotalAmount ?? (TaxBasis + TaxTotal); }
+            get { return descriptor.GrandTotalAmount ?? (TaxBasis + TaxTotal); }
         }
 
         protected decimal DuePayable
         {
-            get { return d.DuePayableAmount ?? (GrandTotal - (d.TotalPrepaidAmount ?? 0m) + (d.RoundingAmount ?? 0m)); }
+            get { return descriptor.DuePayableAmount ?? (GrandTotal - (descriptor.TotalPrepaidAmount ?? 0m) + (descriptor.RoundingAmount ?? 0m)); }
         }
 
         /// <summary>EN 16931 carries one payment terms text and one due date.</summary>
@@ -130,14 +130,14 @@ namespace s2industries.ZUGFeRD
         {
             get
             {
-                List<string> l_texts = d.PaymentTermsList.Where(x => Has(x.Description)).Select(x => x.Description).Distinct().ToList();
+                List<string> l_texts = descriptor.PaymentTermsList.Where(x => Has(x.Description)).Select(x => x.Description).Distinct().ToList();
                 return l_texts.Count == 0 ? null : string.Join(Environment.NewLine, l_texts);
             }
         }
 
         protected DateTime? DueDate
         {
-            get { return d.PaymentTermsList.Where(x => x.DueDate.HasValue).Select(x => x.DueDate).FirstOrDefault(); }
+            get { return descriptor.PaymentTermsList.Where(x => x.DueDate.HasValue).Select(x => x.DueDate).FirstOrDefault(); }
         }
 
         protected static bool IsEmpty(Party p)
