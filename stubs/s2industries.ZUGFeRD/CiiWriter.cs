@@ -15,14 +15,14 @@ namespace s2industries.ZUGFeRD
         internal CiiWriter(InvoiceDescriptor descriptor, Profile profile) : base(descriptor, profile) { }
 
 
-        private void R(string name, string value) { E("ram", name, RAM, value); }
+        private void R(string name, string value) { Element("ram", name, RAM, value); }
         private void S(string name) { Start("ram", name, RAM); }
 
         private void DateTimeString(string name, DateTime? value)
         {
             if (!value.HasValue || value.Value == DateTime.MinValue) { return; }
             S(name);
-            EA("udt", "DateTimeString", UDT, value.Value.ToString("yyyyMMdd"), "format", "102");
+            ElementWithAttributes("udt", "DateTimeString", UDT, value.Value.ToString("yyyyMMdd"), "format", "102");
             End();
         }
 
@@ -30,7 +30,7 @@ namespace s2industries.ZUGFeRD
         {
             if (!value.HasValue || value.Value == DateTime.MinValue) { return; }
             S("FormattedIssueDateTime");
-            EA("qdt", "DateTimeString", QDT, value.Value.ToString("yyyyMMdd"), "format", "102");
+            ElementWithAttributes("qdt", "DateTimeString", QDT, value.Value.ToString("yyyyMMdd"), "format", "102");
             End();
         }
 
@@ -142,7 +142,7 @@ namespace s2industries.ZUGFeRD
             if (l_address != null)
             {
                 S("URIUniversalCommunication");
-                EA("ram", "URIID", RAM, l_address, "schemeID", Code(address.ElectronicAddressSchemeID) ?? "EM");
+                ElementWithAttributes("ram", "URIID", RAM, l_address, "schemeID", Code(address.ElectronicAddressSchemeID) ?? "EM");
                 End();
             }
             if (registrations != null)
@@ -151,7 +151,7 @@ namespace s2industries.ZUGFeRD
                 {
                     if (l_reg == null || !Has(l_reg.No)) { continue; }
                     S("SpecifiedTaxRegistration");
-                    EA("ram", "ID", RAM, l_reg.No, "schemeID", Code(l_reg.SchemeID) ?? "VA");
+                    ElementWithAttributes("ram", "ID", RAM, l_reg.No, "schemeID", Code(l_reg.SchemeID) ?? "VA");
                     End();
                 }
             }
@@ -202,7 +202,7 @@ namespace s2industries.ZUGFeRD
             if (!line) { R("Name", a.Name); }
             if (!line && a.AttachmentBinaryObject != null && a.AttachmentBinaryObject.Length > 0)
             {
-                EA("ram", "AttachmentBinaryObject", RAM, Base64(a.AttachmentBinaryObject),
+                ElementWithAttributes("ram", "AttachmentBinaryObject", RAM, Base64(a.AttachmentBinaryObject),
                    "mimeCode", a.MimeType ?? MimeTypes.FromFilename(a.Filename) ?? "application/octet-stream",
                    "filename", a.Filename ?? a.ID);
             }
@@ -260,7 +260,7 @@ namespace s2industries.ZUGFeRD
             if (descriptor.ChargeAmountWritten()) { R("ChargeTotalAmount", Amount(ChargeTotal)); }
             if (descriptor.AllowanceAmountWritten()) { R("AllowanceTotalAmount", Amount(AllowanceTotal)); }
             R("TaxBasisTotalAmount", Amount(TaxBasis));
-            EA("ram", "TaxTotalAmount", RAM, Amount(TaxTotal), "currencyID", CurrencyCode);
+            ElementWithAttributes("ram", "TaxTotalAmount", RAM, Amount(TaxTotal), "currencyID", CurrencyCode);
             R("RoundingAmount", Amount(descriptor.RoundingAmount));
             R("GrandTotalAmount", Amount(GrandTotal));
             R("TotalPrepaidAmount", Amount(descriptor.TotalPrepaidAmount));
@@ -385,7 +385,7 @@ namespace s2industries.ZUGFeRD
             {
                 if (l_cls == null || !Has(l_cls.ClassCode)) { continue; }
                 S("DesignatedProductClassification");
-                EA("ram", "ClassCode", RAM, l_cls.ClassCode,
+                ElementWithAttributes("ram", "ClassCode", RAM, l_cls.ClassCode,
                    "listID", l_cls.ListID.HasValue ? Code(l_cls.ListID.Value) : "ZZZ",
                    "listVersionID", l_cls.ListVersionID);
                 R("ClassName", l_cls.ClassName);
@@ -406,7 +406,7 @@ namespace s2industries.ZUGFeRD
             {
                 S("GrossPriceProductTradePrice");
                 R("ChargeAmount", Price(li.GrossUnitPrice));
-                if (li.GrossQuantity.HasValue && li.GrossQuantity.Value != 0m) { EA("ram", "BasisQuantity", RAM, Number(li.GrossQuantity), "unitCode", UnitCode(li.UnitCode)); }
+                if (li.GrossQuantity.HasValue && li.GrossQuantity.Value != 0m) { ElementWithAttributes("ram", "BasisQuantity", RAM, Number(li.GrossQuantity), "unitCode", UnitCode(li.UnitCode)); }
                 foreach (TradeAllowanceCharge l_ac in li.GetTradeAllowanceCharges())
                 {
                     S("AppliedTradeAllowanceCharge");
@@ -419,12 +419,12 @@ namespace s2industries.ZUGFeRD
             }
             S("NetPriceProductTradePrice");
             R("ChargeAmount", Price(li.NetUnitPrice ?? 0m));
-            if (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m) { EA("ram", "BasisQuantity", RAM, Number(li.NetQuantity), "unitCode", UnitCode(li.UnitCode)); }
+            if (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m) { ElementWithAttributes("ram", "BasisQuantity", RAM, Number(li.NetQuantity), "unitCode", UnitCode(li.UnitCode)); }
             End();
             End();
 
             S("SpecifiedLineTradeDelivery");
-            EA("ram", "BilledQuantity", RAM, Number(li.BilledQuantity), "unitCode", UnitCode(li.UnitCode));
+            ElementWithAttributes("ram", "BilledQuantity", RAM, Number(li.BilledQuantity), "unitCode", UnitCode(li.UnitCode));
             End();
 
             S("SpecifiedLineTradeSettlement");

@@ -13,9 +13,9 @@ namespace s2industries.ZUGFeRD
 
         internal UblWriter(InvoiceDescriptor descriptor, Profile profile) : base(descriptor, profile) { }
 
-        private void B(string name, string value) { E("cbc", name, CBC, value); }
-        private void BA(string name, string value, params string[] attributes) { EA("cbc", name, CBC, value, attributes); }
-        private void Am(string name, decimal? value) { if (value.HasValue) { EA("cbc", name, CBC, Amount(value.Value), "currencyID", CurrencyCode); } }
+        private void B(string name, string value) { Element("cbc", name, CBC, value); }
+        private void BA(string name, string value, params string[] attributes) { ElementWithAttributes("cbc", name, CBC, value, attributes); }
+        private void Am(string name, decimal? value) { if (value.HasValue) { ElementWithAttributes("cbc", name, CBC, Amount(value.Value), "currencyID", CurrencyCode); } }
         private void S(string name) { Start("cac", name, CAC); }
         private static string Date(DateTime? value) { return value.HasValue && value.Value != DateTime.MinValue ? value.Value.ToString("yyyy-MM-dd") : null; }
 

@@ -43,13 +43,13 @@ namespace s2industries.ZUGFeRD
 
         // ---------- element helpers ----------
 
-        protected void E(string prefix, string name, string ns, string value)
+        protected void Element(string prefix, string name, string ns, string value)
         {
             if (string.IsNullOrEmpty(value)) { return; }
             writer.WriteElementString(prefix, name, ns, value);
         }
 
-        protected void EA(string prefix, string name, string ns, string value, params string[] attributes)
+        protected void ElementWithAttributes(string prefix, string name, string ns, string value, params string[] attributes)
         {
             if (string.IsNullOrEmpty(value)) { return; }
             writer.WriteStartElement(prefix, name, ns);
