@@ -15,13 +15,13 @@ namespace s2industries.ZUGFeRD
         internal CiiWriter(InvoiceDescriptor descriptor, Profile profile) : base(descriptor, profile) { }
 
 
-        private void R(string name, string value) { Element("ram", name, RAM, value); }
-        private void S(string name) { Start("ram", name, RAM); }
+        private void RamElement(string name, string value) { Element("ram", name, RAM, value); }
+        private void StartRam(string name) { Start("ram", name, RAM); }
 
         private void DateTimeString(string name, DateTime? value)
         {
             if (!value.HasValue || value.Value == DateTime.MinValue) { return; }
-            S(name);
+            StartRam(name);
             ElementWithAttributes("udt", "DateTimeString", UDT, value.Value.ToString("yyyyMMdd"), "format", "102");
             End();
         }
@@ -29,14 +29,14 @@ namespace s2industries.ZUGFeRD
         private void FormattedDate(DateTime? value)
         {
             if (!value.HasValue || value.Value == DateTime.MinValue) { return; }
-            S("FormattedIssueDateTime");
+            StartRam("FormattedIssueDateTime");
             ElementWithAttributes("qdt", "DateTimeString", QDT, value.Value.ToString("yyyyMMdd"), "format", "102");
             End();
         }
 
         private void Indicator(bool value)
         {
-            S("ChargeIndicator");
+            StartRam("ChargeIndicator");
             writer.WriteElementString("udt", "Indicator", UDT, value ? "true" : "false");
             End();
         }
@@ -51,15 +51,15 @@ namespace s2industries.ZUGFeRD
             Start("rsm", "ExchangedDocumentContext", RSM);
             if (Has(descriptor.BusinessProcess))
             {
-                S("BusinessProcessSpecifiedDocumentContextParameter"); R("ID", descriptor.BusinessProcess); End();
+                StartRam("BusinessProcessSpecifiedDocumentContextParameter"); RamElement("ID", descriptor.BusinessProcess); End();
             }
-            S("GuidelineSpecifiedDocumentContextParameter"); R("ID", Profiles.Identifier(pr_profile)); End();
+            StartRam("GuidelineSpecifiedDocumentContextParameter"); RamElement("ID", Profiles.Identifier(pr_profile)); End();
             End();
 
             Start("rsm", "ExchangedDocument", RSM);
-            R("ID", descriptor.InvoiceNo);
-            R("Name", descriptor.Name);
-            R("TypeCode", Code(descriptor.Type) ?? "380");
+            RamElement("ID", descriptor.InvoiceNo);
+            RamElement("Name", descriptor.Name);
+            RamElement("TypeCode", Code(descriptor.Type) ?? "380");
             DateTimeString("IssueDateTime", descriptor.InvoiceDate ?? DateTime.Today);
             foreach (Note l_note in descriptor.Notes) { pr_v_note(l_note); }
             End();
@@ -77,10 +77,10 @@ namespace s2industries.ZUGFeRD
         private void pr_v_note(Note note)
         {
             if (note == null || !Has(note.Content)) { return; }
-            S("IncludedNote");
-            if (note.ContentCode.HasValue) { R("ContentCode", Code(note.ContentCode.Value)); }
-            R("Content", note.Content);
-            if (note.SubjectCode.HasValue) { R("SubjectCode", Code(note.SubjectCode.Value)); }
+            StartRam("IncludedNote");
+            if (note.ContentCode.HasValue) { RamElement("ContentCode", Code(note.ContentCode.Value)); }
+            RamElement("Content", note.Content);
+            if (note.SubjectCode.HasValue) { RamElement("SubjectCode", Code(note.SubjectCode.Value)); }
             End();
         }
 
@@ -98,7 +98,7 @@ namespace s2industries.ZUGFeRD
         {
             if (IsEmpty(p) && (registrations == null || registrations.Count == 0)) { return; }
             p = p ?? new Party();
-            S(name);
+            StartRam(name);
             if (p.ID != null && !p.ID.IsEmpty)
             {
                 // an identifier with scheme is a global identifier (BT-29 with scheme)
@@ -106,42 +106,42 @@ namespace s2industries.ZUGFeRD
                 else { Start("ram", "ID", RAM); writer.WriteString(p.ID.ID); End(); }
             }
             pr_v_global_id("GlobalID", p.GlobalID);
-            R("Name", p.Name);
-            R("Description", p.Description);
+            RamElement("Name", p.Name);
+            RamElement("Description", p.Description);
             LegalOrganization l_legal = p.SpecifiedLegalOrganization;
             if (l_legal != null && ((l_legal.ID != null && !l_legal.ID.IsEmpty) || Has(l_legal.TradingBusinessName)))
             {
-                S("SpecifiedLegalOrganization");
+                StartRam("SpecifiedLegalOrganization");
                 pr_v_global_id("ID", l_legal.ID);
-                R("TradingBusinessName", l_legal.TradingBusinessName);
+                RamElement("TradingBusinessName", l_legal.TradingBusinessName);
                 End();
             }
             if (!IsEmpty(contact))
             {
-                S("DefinedTradeContact");
-                R("PersonName", contact.Name);
-                R("DepartmentName", contact.OrgUnit);
-                if (Has(contact.PhoneNo)) { S("TelephoneUniversalCommunication"); R("CompleteNumber", contact.PhoneNo); End(); }
-                if (Has(contact.FaxNo)) { S("FaxUniversalCommunication"); R("CompleteNumber", contact.FaxNo); End(); }
-                if (Has(contact.EmailAddress)) { S("EmailURIUniversalCommunication"); R("URIID", contact.EmailAddress); End(); }
+                StartRam("DefinedTradeContact");
+                RamElement("PersonName", contact.Name);
+                RamElement("DepartmentName", contact.OrgUnit);
+                if (Has(contact.PhoneNo)) { StartRam("TelephoneUniversalCommunication"); RamElement("CompleteNumber", contact.PhoneNo); End(); }
+                if (Has(contact.FaxNo)) { StartRam("FaxUniversalCommunication"); RamElement("CompleteNumber", contact.FaxNo); End(); }
+                if (Has(contact.EmailAddress)) { StartRam("EmailURIUniversalCommunication"); RamElement("URIID", contact.EmailAddress); End(); }
                 End();
             }
             if (p.HasAddress)
             {
-                S("PostalTradeAddress");
-                R("PostcodeCode", p.Postcode);
-                R("LineOne", AddressLine1(p));
-                R("LineTwo", AddressLine2(p));
-                R("LineThree", p.AddressLine3);
-                R("CityName", p.City);
-                R("CountryID", Code(p.Country));
-                R("CountrySubDivisionName", p.CountrySubdivisionName);
+                StartRam("PostalTradeAddress");
+                RamElement("PostcodeCode", p.Postcode);
+                RamElement("LineOne", AddressLine1(p));
+                RamElement("LineTwo", AddressLine2(p));
+                RamElement("LineThree", p.AddressLine3);
+                RamElement("CityName", p.City);
+                RamElement("CountryID", Code(p.Country));
+                RamElement("CountrySubDivisionName", p.CountrySubdivisionName);
                 End();
             }
             string l_address = address != null && Has(address.Address) ? address.Address : null;
             if (l_address != null)
             {
-                S("URIUniversalCommunication");
+                StartRam("URIUniversalCommunication");
                 ElementWithAttributes("ram", "URIID", RAM, l_address, "schemeID", Code(address.ElectronicAddressSchemeID) ?? "EM");
                 End();
             }
@@ -150,7 +150,7 @@ namespace s2industries.ZUGFeRD
                 foreach (TaxRegistration l_reg in registrations)
                 {
                     if (l_reg == null || !Has(l_reg.No)) { continue; }
-                    S("SpecifiedTaxRegistration");
+                    StartRam("SpecifiedTaxRegistration");
                     ElementWithAttributes("ram", "ID", RAM, l_reg.No, "schemeID", Code(l_reg.SchemeID) ?? "VA");
                     End();
                 }
@@ -160,31 +160,31 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_agreement()
         {
-            S("ApplicableHeaderTradeAgreement");
-            R("BuyerReference", descriptor.ReferenceOrderNo);
+            StartRam("ApplicableHeaderTradeAgreement");
+            RamElement("BuyerReference", descriptor.ReferenceOrderNo);
             pr_v_party("SellerTradeParty", descriptor.Seller ?? new Party(), descriptor.SellerContact, descriptor.SellerElectronicAddress, descriptor.SellerTaxRegistration);
-            if (IsEmpty(descriptor.Seller) && descriptor.SellerTaxRegistration.Count == 0) { S("SellerTradeParty"); End(); }
+            if (IsEmpty(descriptor.Seller) && descriptor.SellerTaxRegistration.Count == 0) { StartRam("SellerTradeParty"); End(); }
             pr_v_party("BuyerTradeParty", descriptor.Buyer ?? new Party(), descriptor.BuyerContact, descriptor.BuyerElectronicAddress, descriptor.BuyerTaxRegistration);
-            if (IsEmpty(descriptor.Buyer) && descriptor.BuyerTaxRegistration.Count == 0) { S("BuyerTradeParty"); End(); }
+            if (IsEmpty(descriptor.Buyer) && descriptor.BuyerTaxRegistration.Count == 0) { StartRam("BuyerTradeParty"); End(); }
             pr_v_party("SellerTaxRepresentativeTradeParty", descriptor.SellerTaxRepresentative, null, null, descriptor.SellerTaxRepresentativeTaxRegistration);
             if (descriptor.SellerOrderReferencedDocument != null && Has(descriptor.SellerOrderReferencedDocument.ID))
             {
-                S("SellerOrderReferencedDocument"); R("IssuerAssignedID", descriptor.SellerOrderReferencedDocument.ID); End();
+                StartRam("SellerOrderReferencedDocument"); RamElement("IssuerAssignedID", descriptor.SellerOrderReferencedDocument.ID); End();
             }
             if (Has(descriptor.OrderNo))
             {
-                S("BuyerOrderReferencedDocument"); R("IssuerAssignedID", descriptor.OrderNo); FormattedDate(descriptor.OrderDate); End();
+                StartRam("BuyerOrderReferencedDocument"); RamElement("IssuerAssignedID", descriptor.OrderNo); FormattedDate(descriptor.OrderDate); End();
             }
             if (descriptor.ContractReferencedDocument != null && Has(descriptor.ContractReferencedDocument.ID))
             {
-                S("ContractReferencedDocument"); R("IssuerAssignedID", descriptor.ContractReferencedDocument.ID); End();
+                StartRam("ContractReferencedDocument"); RamElement("IssuerAssignedID", descriptor.ContractReferencedDocument.ID); End();
             }
             foreach (AdditionalReferencedDocument l_doc in descriptor.AdditionalReferencedDocuments) { pr_v_additional_document(l_doc, false); }
             if (descriptor.SpecifiedProcuringProject != null && Has(descriptor.SpecifiedProcuringProject.ID))
             {
-                S("SpecifiedProcuringProject");
-                R("ID", descriptor.SpecifiedProcuringProject.ID);
-                R("Name", Has(descriptor.SpecifiedProcuringProject.Name) ? descriptor.SpecifiedProcuringProject.Name : "Projektreferenz");
+                StartRam("SpecifiedProcuringProject");
+                RamElement("ID", descriptor.SpecifiedProcuringProject.ID);
+                RamElement("Name", Has(descriptor.SpecifiedProcuringProject.Name) ? descriptor.SpecifiedProcuringProject.Name : "Projektreferenz");
                 End();
             }
             End();
@@ -193,13 +193,13 @@ namespace s2industries.ZUGFeRD
         private void pr_v_additional_document(AdditionalReferencedDocument a, bool line)
         {
             if (a == null || !Has(a.ID)) { return; }
-            S("AdditionalReferencedDocument");
-            R("IssuerAssignedID", a.ID);
-            if (!line) { R("URIID", a.URIID); }
+            StartRam("AdditionalReferencedDocument");
+            RamElement("IssuerAssignedID", a.ID);
+            if (!line) { RamElement("URIID", a.URIID); }
             AdditionalReferencedDocumentTypeCode l_type = a.TypeCode.HasValue && a.TypeCode.Value != AdditionalReferencedDocumentTypeCode.Unknown
                 ? a.TypeCode.Value : (line ? AdditionalReferencedDocumentTypeCode.InvoiceDataSheet : AdditionalReferencedDocumentTypeCode.ReferenceDocument);
-            R("TypeCode", Code(l_type));
-            if (!line) { R("Name", a.Name); }
+            RamElement("TypeCode", Code(l_type));
+            if (!line) { RamElement("Name", a.Name); }
             if (!line && a.AttachmentBinaryObject != null && a.AttachmentBinaryObject.Length > 0)
             {
                 ElementWithAttributes("ram", "AttachmentBinaryObject", RAM, Base64(a.AttachmentBinaryObject),
@@ -208,7 +208,7 @@ namespace s2industries.ZUGFeRD
             }
             if (l_type == AdditionalReferencedDocumentTypeCode.InvoiceDataSheet && a.ReferenceTypeCode.HasValue)
             {
-                R("ReferenceTypeCode", Code(a.ReferenceTypeCode.Value));
+                RamElement("ReferenceTypeCode", Code(a.ReferenceTypeCode.Value));
             }
             FormattedDate(a.IssueDateTime);
             End();
@@ -216,29 +216,29 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_delivery()
         {
-            S("ApplicableHeaderTradeDelivery");
+            StartRam("ApplicableHeaderTradeDelivery");
             pr_v_party("ShipToTradeParty", descriptor.ShipTo, null, null, null);
             if (descriptor.ActualDeliveryDate.HasValue)
             {
-                S("ActualDeliverySupplyChainEvent");
+                StartRam("ActualDeliverySupplyChainEvent");
                 DateTimeString("OccurrenceDateTime", descriptor.ActualDeliveryDate);
                 End();
             }
             if (descriptor.DeliveryNoteReferencedDocument != null && Has(descriptor.DeliveryNoteReferencedDocument.ID))
             {
-                S("DespatchAdviceReferencedDocument"); R("IssuerAssignedID", descriptor.DeliveryNoteReferencedDocument.ID); End();
+                StartRam("DespatchAdviceReferencedDocument"); RamElement("IssuerAssignedID", descriptor.DeliveryNoteReferencedDocument.ID); End();
             }
             End();
         }
 
         private void pr_v_settlement()
         {
-            S("ApplicableHeaderTradeSettlement");
+            StartRam("ApplicableHeaderTradeSettlement");
             PaymentMeans pm = descriptor.PaymentMeans;
-            R("CreditorReferenceID", pm == null ? null : pm.SEPACreditorIdentifier);
-            R("PaymentReference", descriptor.PaymentReference);
-            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown) { R("TaxCurrencyCode", Code(descriptor.TaxCurrency.Value)); }
-            R("InvoiceCurrencyCode", CurrencyCode);
+            RamElement("CreditorReferenceID", pm == null ? null : pm.SEPACreditorIdentifier);
+            RamElement("PaymentReference", descriptor.PaymentReference);
+            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown) { RamElement("TaxCurrencyCode", Code(descriptor.TaxCurrency.Value)); }
+            RamElement("InvoiceCurrencyCode", CurrencyCode);
             pr_v_party("PayeeTradeParty", descriptor.Payee, null, null, null);
             pr_v_payment_means();
             foreach (Tax l_tax in descriptor.Taxes) { pr_v_tax(l_tax, true); }
@@ -249,31 +249,31 @@ namespace s2industries.ZUGFeRD
             string l_mandate = pm == null ? null : pm.SEPAMandateReference;
             if (Has(l_terms) || l_due.HasValue || Has(l_mandate))
             {
-                S("SpecifiedTradePaymentTerms");
-                R("Description", l_terms);
+                StartRam("SpecifiedTradePaymentTerms");
+                RamElement("Description", l_terms);
                 DateTimeString("DueDateDateTime", l_due);
-                R("DirectDebitMandateID", l_mandate);
+                RamElement("DirectDebitMandateID", l_mandate);
                 End();
             }
-            S("SpecifiedTradeSettlementHeaderMonetarySummation");
-            R("LineTotalAmount", Amount(LineTotal));
-            if (descriptor.ChargeAmountWritten()) { R("ChargeTotalAmount", Amount(ChargeTotal)); }
-            if (descriptor.AllowanceAmountWritten()) { R("AllowanceTotalAmount", Amount(AllowanceTotal)); }
-            R("TaxBasisTotalAmount", Amount(TaxBasis));
+            StartRam("SpecifiedTradeSettlementHeaderMonetarySummation");
+            RamElement("LineTotalAmount", Amount(LineTotal));
+            if (descriptor.ChargeAmountWritten()) { RamElement("ChargeTotalAmount", Amount(ChargeTotal)); }
+            if (descriptor.AllowanceAmountWritten()) { RamElement("AllowanceTotalAmount", Amount(AllowanceTotal)); }
+            RamElement("TaxBasisTotalAmount", Amount(TaxBasis));
             ElementWithAttributes("ram", "TaxTotalAmount", RAM, Amount(TaxTotal), "currencyID", CurrencyCode);
-            R("RoundingAmount", Amount(descriptor.RoundingAmount));
-            R("GrandTotalAmount", Amount(GrandTotal));
-            R("TotalPrepaidAmount", Amount(descriptor.TotalPrepaidAmount));
-            R("DuePayableAmount", Amount(DuePayable));
+            RamElement("RoundingAmount", Amount(descriptor.RoundingAmount));
+            RamElement("GrandTotalAmount", Amount(GrandTotal));
+            RamElement("TotalPrepaidAmount", Amount(descriptor.TotalPrepaidAmount));
+            RamElement("DuePayableAmount", Amount(DuePayable));
             End();
             if (Has(descriptor.InvoiceReferencedDocumentID))
             {
-                S("InvoiceReferencedDocument"); R("IssuerAssignedID", descriptor.InvoiceReferencedDocumentID); FormattedDate(descriptor.InvoiceReferencedDocumentDate); End();
+                StartRam("InvoiceReferencedDocument"); RamElement("IssuerAssignedID", descriptor.InvoiceReferencedDocumentID); FormattedDate(descriptor.InvoiceReferencedDocumentDate); End();
             }
             foreach (ReceivableSpecifiedTradeAccountingAccount l_acc in descriptor.ReceivableSpecifiedTradeAccountingAccounts)
             {
                 if (l_acc == null || !Has(l_acc.TradeAccountID)) { continue; }
-                S("ReceivableSpecifiedTradeAccountingAccount"); R("ID", l_acc.TradeAccountID); End();
+                StartRam("ReceivableSpecifiedTradeAccountingAccount"); RamElement("ID", l_acc.TradeAccountID); End();
             }
             End();
         }
@@ -289,26 +289,26 @@ namespace s2industries.ZUGFeRD
             int l_count = Math.Max(1, l_creditor.Count);
             for (int i = 0; i < l_count; i++)
             {
-                S("SpecifiedTradeSettlementPaymentMeans");
-                R("TypeCode", l_code ?? "1");
-                R("Information", pm == null ? null : pm.Information);
+                StartRam("SpecifiedTradeSettlementPaymentMeans");
+                RamElement("TypeCode", l_code ?? "1");
+                RamElement("Information", pm == null ? null : pm.Information);
                 if (i == 0 && l_card)
                 {
-                    S("ApplicableTradeSettlementFinancialCard"); R("ID", pm.FinancialCard.Id); R("CardholderName", pm.FinancialCard.CardholderName); End();
+                    StartRam("ApplicableTradeSettlementFinancialCard"); RamElement("ID", pm.FinancialCard.Id); RamElement("CardholderName", pm.FinancialCard.CardholderName); End();
                 }
                 if (i == 0 && l_debitor != null)
                 {
-                    S("PayerPartyDebtorFinancialAccount"); R("IBANID", l_debitor.IBAN); End();
+                    StartRam("PayerPartyDebtorFinancialAccount"); RamElement("IBANID", l_debitor.IBAN); End();
                 }
                 if (i < l_creditor.Count)
                 {
                     BankAccount l_acc = l_creditor[i];
-                    S("PayeePartyCreditorFinancialAccount");
-                    R("IBANID", l_acc.IBAN);
-                    R("AccountName", l_acc.Name);
-                    R("ProprietaryID", l_acc.ID);
+                    StartRam("PayeePartyCreditorFinancialAccount");
+                    RamElement("IBANID", l_acc.IBAN);
+                    RamElement("AccountName", l_acc.Name);
+                    RamElement("ProprietaryID", l_acc.ID);
                     End();
-                    if (Has(l_acc.BIC)) { S("PayeeSpecifiedCreditorFinancialInstitution"); R("BICID", l_acc.BIC); End(); }
+                    if (Has(l_acc.BIC)) { StartRam("PayeeSpecifiedCreditorFinancialInstitution"); RamElement("BICID", l_acc.BIC); End(); }
                 }
                 End();
             }
@@ -316,25 +316,25 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_tax(Tax t, bool header)
         {
-            S("ApplicableTradeTax");
-            if (header) { R("CalculatedAmount", Amount(t.TaxAmount)); }
-            R("TypeCode", TaxTypeCode(t.TypeCode));
-            if (header) { R("ExemptionReason", t.ExemptionReason); }
-            if (header) { R("BasisAmount", Amount(t.BasisAmount)); }
-            if (t.CategoryCode.HasValue) { R("CategoryCode", Code(t.CategoryCode.Value)); }
-            if (header && t.ExemptionReasonCode.HasValue) { R("ExemptionReasonCode", Code(t.ExemptionReasonCode.Value)); }
+            StartRam("ApplicableTradeTax");
+            if (header) { RamElement("CalculatedAmount", Amount(t.TaxAmount)); }
+            RamElement("TypeCode", TaxTypeCode(t.TypeCode));
+            if (header) { RamElement("ExemptionReason", t.ExemptionReason); }
+            if (header) { RamElement("BasisAmount", Amount(t.BasisAmount)); }
+            if (t.CategoryCode.HasValue) { RamElement("CategoryCode", Code(t.CategoryCode.Value)); }
+            if (header && t.ExemptionReasonCode.HasValue) { RamElement("ExemptionReasonCode", Code(t.ExemptionReasonCode.Value)); }
             if (header && t.TaxPointDate.HasValue)
             {
-                S("TaxPointDate"); writer.WriteElementString("udt", "DateString", UDT, t.TaxPointDate.Value.ToString("yyyyMMdd")); End();
+                StartRam("TaxPointDate"); writer.WriteElementString("udt", "DateString", UDT, t.TaxPointDate.Value.ToString("yyyyMMdd")); End();
             }
-            R("RateApplicablePercent", Percent(t.Percent));
+            RamElement("RateApplicablePercent", Percent(t.Percent));
             End();
         }
 
         private void pr_v_period(DateTime? start, DateTime? end)
         {
             if (!start.HasValue && !end.HasValue) { return; }
-            S("BillingSpecifiedPeriod");
+            StartRam("BillingSpecifiedPeriod");
             DateTimeString("StartDateTime", start);
             DateTimeString("EndDateTime", end);
             End();
@@ -342,19 +342,19 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_allowance_charge(TradeAllowanceCharge ac, bool header)
         {
-            S("SpecifiedTradeAllowanceCharge");
+            StartRam("SpecifiedTradeAllowanceCharge");
             Indicator(ac.ChargeIndicator);
-            R("CalculationPercent", ac.ChargePercentage.HasValue && ac.ChargePercentage.Value != 0m ? Percent(ac.ChargePercentage.Value) : null);
-            R("BasisAmount", ac.BasisAmount.HasValue && ac.BasisAmount.Value != 0m ? Amount(ac.BasisAmount) : null);
-            R("ActualAmount", Amount(ac.ActualAmount));
-            R("ReasonCode", ac.ReasonCode);
-            R("Reason", ac.Reason);
+            RamElement("CalculationPercent", ac.ChargePercentage.HasValue && ac.ChargePercentage.Value != 0m ? Percent(ac.ChargePercentage.Value) : null);
+            RamElement("BasisAmount", ac.BasisAmount.HasValue && ac.BasisAmount.Value != 0m ? Amount(ac.BasisAmount) : null);
+            RamElement("ActualAmount", Amount(ac.ActualAmount));
+            RamElement("ReasonCode", ac.ReasonCode);
+            RamElement("Reason", ac.Reason);
             if (header && ac.Tax != null)
             {
-                S("CategoryTradeTax");
-                R("TypeCode", TaxTypeCode(ac.Tax.TypeCode));
-                if (ac.Tax.CategoryCode.HasValue) { R("CategoryCode", Code(ac.Tax.CategoryCode.Value)); }
-                R("RateApplicablePercent", Percent(ac.Tax.Percent));
+                StartRam("CategoryTradeTax");
+                RamElement("TypeCode", TaxTypeCode(ac.Tax.TypeCode));
+                if (ac.Tax.CategoryCode.HasValue) { RamElement("CategoryCode", Code(ac.Tax.CategoryCode.Value)); }
+                RamElement("RateApplicablePercent", Percent(ac.Tax.Percent));
                 End();
             }
             End();
@@ -362,85 +362,85 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_line(TradeLineItem li)
         {
-            S("IncludedSupplyChainTradeLineItem");
+            StartRam("IncludedSupplyChainTradeLineItem");
 
-            S("AssociatedDocumentLineDocument");
-            R("LineID", li.AssociatedDocument.LineID);
-            R("ParentLineID", li.AssociatedDocument.ParentLineID);
+            StartRam("AssociatedDocumentLineDocument");
+            RamElement("LineID", li.AssociatedDocument.LineID);
+            RamElement("ParentLineID", li.AssociatedDocument.ParentLineID);
             foreach (Note l_note in li.AssociatedDocument.Notes) { pr_v_note(l_note); }
             End();
 
-            S("SpecifiedTradeProduct");
+            StartRam("SpecifiedTradeProduct");
             pr_v_global_id("GlobalID", li.GlobalID);
-            R("SellerAssignedID", li.SellerAssignedID);
-            R("BuyerAssignedID", li.BuyerAssignedID);
-            R("Name", li.Name);
-            R("Description", li.Description);
+            RamElement("SellerAssignedID", li.SellerAssignedID);
+            RamElement("BuyerAssignedID", li.BuyerAssignedID);
+            RamElement("Name", li.Name);
+            RamElement("Description", li.Description);
             foreach (ApplicableProductCharacteristic l_char in li.ApplicableProductCharacteristics)
             {
                 if (l_char == null || (!Has(l_char.Description) && !Has(l_char.Value))) { continue; }
-                S("ApplicableProductCharacteristic"); R("Description", l_char.Description); R("Value", l_char.Value); End();
+                StartRam("ApplicableProductCharacteristic"); RamElement("Description", l_char.Description); RamElement("Value", l_char.Value); End();
             }
             foreach (DesignatedProductClassification l_cls in li.DesignatedProductClassifications)
             {
                 if (l_cls == null || !Has(l_cls.ClassCode)) { continue; }
-                S("DesignatedProductClassification");
+                StartRam("DesignatedProductClassification");
                 ElementWithAttributes("ram", "ClassCode", RAM, l_cls.ClassCode,
                    "listID", l_cls.ListID.HasValue ? Code(l_cls.ListID.Value) : "ZZZ",
                    "listVersionID", l_cls.ListVersionID);
-                R("ClassName", l_cls.ClassName);
+                RamElement("ClassName", l_cls.ClassName);
                 End();
             }
             if (li.OriginTradeCountry.HasValue && li.OriginTradeCountry.Value != CountryCodes.Unknown)
             {
-                S("OriginTradeCountry"); R("ID", Code(li.OriginTradeCountry.Value)); End();
+                StartRam("OriginTradeCountry"); RamElement("ID", Code(li.OriginTradeCountry.Value)); End();
             }
             End();
 
-            S("SpecifiedLineTradeAgreement");
+            StartRam("SpecifiedLineTradeAgreement");
             if (li.BuyerOrderReferencedDocument != null && Has(li.BuyerOrderReferencedDocument.LineID))
             {
-                S("BuyerOrderReferencedDocument"); R("LineID", li.BuyerOrderReferencedDocument.LineID); End();
+                StartRam("BuyerOrderReferencedDocument"); RamElement("LineID", li.BuyerOrderReferencedDocument.LineID); End();
             }
             if (li.GrossUnitPrice.HasValue && li.GrossUnitPrice.Value != 0m)
             {
-                S("GrossPriceProductTradePrice");
-                R("ChargeAmount", Price(li.GrossUnitPrice));
+                StartRam("GrossPriceProductTradePrice");
+                RamElement("ChargeAmount", Price(li.GrossUnitPrice));
                 if (li.GrossQuantity.HasValue && li.GrossQuantity.Value != 0m) { ElementWithAttributes("ram", "BasisQuantity", RAM, Number(li.GrossQuantity), "unitCode", UnitCode(li.UnitCode)); }
                 foreach (TradeAllowanceCharge l_ac in li.GetTradeAllowanceCharges())
                 {
-                    S("AppliedTradeAllowanceCharge");
+                    StartRam("AppliedTradeAllowanceCharge");
                     Indicator(l_ac.ChargeIndicator);
-                    R("ActualAmount", Price(l_ac.ActualAmount));
-                    R("Reason", l_ac.Reason);
+                    RamElement("ActualAmount", Price(l_ac.ActualAmount));
+                    RamElement("Reason", l_ac.Reason);
                     End();
                 }
                 End();
             }
-            S("NetPriceProductTradePrice");
-            R("ChargeAmount", Price(li.NetUnitPrice ?? 0m));
+            StartRam("NetPriceProductTradePrice");
+            RamElement("ChargeAmount", Price(li.NetUnitPrice ?? 0m));
             if (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m) { ElementWithAttributes("ram", "BasisQuantity", RAM, Number(li.NetQuantity), "unitCode", UnitCode(li.UnitCode)); }
             End();
             End();
 
-            S("SpecifiedLineTradeDelivery");
+            StartRam("SpecifiedLineTradeDelivery");
             ElementWithAttributes("ram", "BilledQuantity", RAM, Number(li.BilledQuantity), "unitCode", UnitCode(li.UnitCode));
             End();
 
-            S("SpecifiedLineTradeSettlement");
+            StartRam("SpecifiedLineTradeSettlement");
             pr_v_tax(new Tax() { TypeCode = li.TaxType, CategoryCode = li.TaxCategoryCode == TaxCategoryCodes.Undefined ? (TaxCategoryCodes?)null : li.TaxCategoryCode, Percent = li.TaxPercent }, false);
             pr_v_period(li.BillingPeriodStart, li.BillingPeriodEnd);
             foreach (TradeAllowanceCharge l_ac in li.GetSpecifiedTradeAllowances().Concat(li.GetSpecifiedTradeCharges()))
             {
                 pr_v_allowance_charge(l_ac, false);
             }
-            S("SpecifiedTradeSettlementLineMonetarySummation");
-            R("LineTotalAmount", Amount(li.LineTotalAmount ?? Math.Round(li.BilledQuantity * (li.NetUnitPrice ?? 0m) / (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m ? li.NetQuantity.Value : 1m), 2)));
+            StartRam("SpecifiedTradeSettlementLineMonetarySummation");
+            RamElement("LineTotalAmount", Amount(li.LineTotalAmount ?? Math.Round(li.BilledQuantity * (li.NetUnitPrice ?? 0m) / (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m ? li.NetQuantity.Value : 1m), 2)));
             End();
             AdditionalReferencedDocument l_object = li.AdditionalReferencedDocuments.FirstOrDefault(x => x != null && Has(x.ID));
             if (l_object != null) { pr_v_additional_document(l_object, true); }
             ReceivableSpecifiedTradeAccountingAccount l_acc = li.ReceivableSpecifiedTradeAccountingAccounts.FirstOrDefault(x => x != null && Has(x.TradeAccountID));
-            if (l_acc != null) { S("ReceivableSpecifiedTradeAccountingAccount"); R("ID", l_acc.TradeAccountID); End(); }
+            if (l_acc != null) { StartRam("ReceivableSpecifiedTradeAccountingAccount"); RamElement("ID", l_acc.TradeAccountID); End(); }
             End();
 
             End();
