@@ -13,10 +13,10 @@ namespace s2industries.ZUGFeRD
 
         internal UblWriter(InvoiceDescriptor descriptor, Profile profile) : base(descriptor, profile) { }
 
-        private void B(string name, string value) { Element("cbc", name, CBC, value); }
-        private void BA(string name, string value, params string[] attributes) { ElementWithAttributes("cbc", name, CBC, value, attributes); }
-        private void Am(string name, decimal? value) { if (value.HasValue) { ElementWithAttributes("cbc", name, CBC, Amount(value.Value), "currencyID", CurrencyCode); } }
-        private void S(string name) { Start("cac", name, CAC); }
+        private void CbcElement(string name, string value) { Element("cbc", name, CBC, value); }
+        private void CbcElementWithAttributes(string name, string value, params string[] attributes) { ElementWithAttributes("cbc", name, CBC, value, attributes); }
+        private void AmountElement(string name, decimal? value) { if (value.HasValue) { ElementWithAttributes("cbc", name, CBC, Amount(value.Value), "currencyID", CurrencyCode); } }
+        private void StartCac(string name) { Start("cac", name, CAC); }
         private static string Date(DateTime? value) { return value.HasValue && value.Value != DateTime.MinValue ? value.Value.ToString("yyyy-MM-dd") : null; }
 
         private static bool IsCreditNote(InvoiceType type)
@@ -42,38 +42,38 @@ namespace s2industries.ZUGFeRD
             writer.WriteAttributeString("xmlns", "cac", null, CAC);
             writer.WriteAttributeString("xmlns", "cbc", null, CBC);
 
-            B("CustomizationID", Profiles.Identifier(pr_profile));
-            B("ProfileID", Has(descriptor.BusinessProcess) ? descriptor.BusinessProcess : Profiles.BusinessProcessPeppol);
-            B("ID", descriptor.InvoiceNo);
-            B("IssueDate", Date(descriptor.InvoiceDate ?? DateTime.Today));
-            if (!pr_credit_note) { B("DueDate", Date(DueDate)); }
-            B(pr_credit_note ? "CreditNoteTypeCode" : "InvoiceTypeCode", Code(descriptor.Type) ?? "380");
+            CbcElement("CustomizationID", Profiles.Identifier(pr_profile));
+            CbcElement("ProfileID", Has(descriptor.BusinessProcess) ? descriptor.BusinessProcess : Profiles.BusinessProcessPeppol);
+            CbcElement("ID", descriptor.InvoiceNo);
+            CbcElement("IssueDate", Date(descriptor.InvoiceDate ?? DateTime.Today));
+            if (!pr_credit_note) { CbcElement("DueDate", Date(DueDate)); }
+            CbcElement(pr_credit_note ? "CreditNoteTypeCode" : "InvoiceTypeCode", Code(descriptor.Type) ?? "380");
             foreach (Note l_note in descriptor.Notes)
             {
                 if (l_note == null || !Has(l_note.Content)) { continue; }
                 string l_subject = l_note.SubjectCode.HasValue ? Code(l_note.SubjectCode.Value) : null;
-                B("Note", l_subject == null ? l_note.Content : "#" + l_subject + "#" + l_note.Content);
+                CbcElement("Note", l_subject == null ? l_note.Content : "#" + l_subject + "#" + l_note.Content);
             }
-            B("DocumentCurrencyCode", CurrencyCode);
-            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown) { B("TaxCurrencyCode", Code(descriptor.TaxCurrency.Value)); }
+            CbcElement("DocumentCurrencyCode", CurrencyCode);
+            if (descriptor.TaxCurrency.HasValue && descriptor.TaxCurrency.Value != CurrencyCodes.Unknown) { CbcElement("TaxCurrencyCode", Code(descriptor.TaxCurrency.Value)); }
             ReceivableSpecifiedTradeAccountingAccount l_acc = descriptor.ReceivableSpecifiedTradeAccountingAccounts.FirstOrDefault(x => x != null && Has(x.TradeAccountID));
-            if (l_acc != null) { B("AccountingCost", l_acc.TradeAccountID); }
-            B("BuyerReference", descriptor.ReferenceOrderNo);
+            if (l_acc != null) { CbcElement("AccountingCost", l_acc.TradeAccountID); }
+            CbcElement("BuyerReference", descriptor.ReferenceOrderNo);
             pr_v_period(descriptor.BillingPeriodStart, descriptor.BillingPeriodEnd);
             string l_sales_order = descriptor.SellerOrderReferencedDocument == null ? null : descriptor.SellerOrderReferencedDocument.ID;
             if (Has(descriptor.OrderNo) || Has(l_sales_order))
             {
-                S("OrderReference"); B("ID", Has(descriptor.OrderNo) ? descriptor.OrderNo : "NA"); B("SalesOrderID", l_sales_order); End();
+                StartCac("OrderReference"); CbcElement("ID", Has(descriptor.OrderNo) ? descriptor.OrderNo : "NA"); CbcElement("SalesOrderID", l_sales_order); End();
             }
             if (Has(descriptor.InvoiceReferencedDocumentID))
             {
-                S("BillingReference"); S("InvoiceDocumentReference");
-                B("ID", descriptor.InvoiceReferencedDocumentID); B("IssueDate", Date(descriptor.InvoiceReferencedDocumentDate));
+                StartCac("BillingReference"); StartCac("InvoiceDocumentReference");
+                CbcElement("ID", descriptor.InvoiceReferencedDocumentID); CbcElement("IssueDate", Date(descriptor.InvoiceReferencedDocumentDate));
                 End(); End();
             }
             if (descriptor.DeliveryNoteReferencedDocument != null && Has(descriptor.DeliveryNoteReferencedDocument.ID))
             {
-                S("DespatchDocumentReference"); B("ID", descriptor.DeliveryNoteReferencedDocument.ID); End();
+                StartCac("DespatchDocumentReference"); CbcElement("ID", descriptor.DeliveryNoteReferencedDocument.ID); End();
             }
             List<AdditionalReferencedDocument> l_docs = descriptor.AdditionalReferencedDocuments.Where(x => x != null && Has(x.ID)).ToList();
             AdditionalReferencedDocument l_tender = l_docs.FirstOrDefault(x => x.TypeCode == AdditionalReferencedDocumentTypeCode.ValidatedPricedTender);
@@ -81,14 +81,14 @@ namespace s2industries.ZUGFeRD
             else { pr_v_originator(l_tender); pr_v_contract(); pr_v_documents(l_docs, l_tender); }
             if (descriptor.SpecifiedProcuringProject != null && Has(descriptor.SpecifiedProcuringProject.ID))
             {
-                S("ProjectReference"); B("ID", descriptor.SpecifiedProcuringProject.ID); End();
+                StartCac("ProjectReference"); CbcElement("ID", descriptor.SpecifiedProcuringProject.ID); End();
             }
 
-            S("AccountingSupplierParty");
+            StartCac("AccountingSupplierParty");
             pr_v_party(descriptor.Seller ?? new Party(), descriptor.SellerContact, descriptor.SellerElectronicAddress, descriptor.SellerTaxRegistration, true,
                        descriptor.Payee == null || IsEmpty(descriptor.Payee) ? pr_f_creditor_id() : null);
             End();
-            S("AccountingCustomerParty");
+            StartCac("AccountingCustomerParty");
             pr_v_party(descriptor.Buyer ?? new Party(), descriptor.BuyerContact, descriptor.BuyerElectronicAddress, descriptor.BuyerTaxRegistration, true, null);
             End();
             if (!IsEmpty(descriptor.Payee)) { pr_v_payee(); }
@@ -96,16 +96,16 @@ namespace s2industries.ZUGFeRD
             pr_v_delivery();
             pr_v_payment_means();
             string l_terms = PaymentTermsText;
-            if (Has(l_terms)) { S("PaymentTerms"); B("Note", l_terms); End(); }
+            if (Has(l_terms)) { StartCac("PaymentTerms"); CbcElement("Note", l_terms); End(); }
             foreach (TradeAllowanceCharge l_ac in descriptor.TradeAllowanceCharges) { pr_v_allowance_charge(l_ac, true); }
 
-            S("TaxTotal");
-            Am("TaxAmount", TaxTotal);
+            StartCac("TaxTotal");
+            AmountElement("TaxAmount", TaxTotal);
             foreach (Tax l_tax in descriptor.Taxes)
             {
-                S("TaxSubtotal");
-                Am("TaxableAmount", l_tax.BasisAmount);
-                Am("TaxAmount", l_tax.TaxAmount);
+                StartCac("TaxSubtotal");
+                AmountElement("TaxableAmount", l_tax.BasisAmount);
+                AmountElement("TaxAmount", l_tax.TaxAmount);
                 pr_v_tax_category("TaxCategory", l_tax.CategoryCode, l_tax.Percent, l_tax.TypeCode, l_tax.ExemptionReasonCode, l_tax.ExemptionReason);
                 End();
             }
@@ -115,15 +115,15 @@ namespace s2industries.ZUGFeRD
                 // VAT total in accounting currency (BT-111) is not kept by the descriptor
             }
 
-            S("LegalMonetaryTotal");
-            Am("LineExtensionAmount", LineTotal);
-            Am("TaxExclusiveAmount", TaxBasis);
-            Am("TaxInclusiveAmount", GrandTotal);
-            if (descriptor.AllowanceAmountWritten()) { Am("AllowanceTotalAmount", AllowanceTotal); }
-            if (descriptor.ChargeAmountWritten()) { Am("ChargeTotalAmount", ChargeTotal); }
-            Am("PrepaidAmount", descriptor.TotalPrepaidAmount);
-            Am("PayableRoundingAmount", descriptor.RoundingAmount);
-            Am("PayableAmount", DuePayable);
+            StartCac("LegalMonetaryTotal");
+            AmountElement("LineExtensionAmount", LineTotal);
+            AmountElement("TaxExclusiveAmount", TaxBasis);
+            AmountElement("TaxInclusiveAmount", GrandTotal);
+            if (descriptor.AllowanceAmountWritten()) { AmountElement("AllowanceTotalAmount", AllowanceTotal); }
+            if (descriptor.ChargeAmountWritten()) { AmountElement("ChargeTotalAmount", ChargeTotal); }
+            AmountElement("PrepaidAmount", descriptor.TotalPrepaidAmount);
+            AmountElement("PayableRoundingAmount", descriptor.RoundingAmount);
+            AmountElement("PayableAmount", DuePayable);
             End();
 
             foreach (TradeLineItem l_line in descriptor.TradeLineItems.Where(x => !Has(x.AssociatedDocument.ParentLineID)))
@@ -140,14 +140,14 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_originator(AdditionalReferencedDocument tender)
         {
-            if (tender != null) { S("OriginatorDocumentReference"); B("ID", tender.ID); End(); }
+            if (tender != null) { StartCac("OriginatorDocumentReference"); CbcElement("ID", tender.ID); End(); }
         }
 
         private void pr_v_contract()
         {
             if (descriptor.ContractReferencedDocument != null && Has(descriptor.ContractReferencedDocument.ID))
             {
-                S("ContractDocumentReference"); B("ID", descriptor.ContractReferencedDocument.ID); End();
+                StartCac("ContractDocumentReference"); CbcElement("ID", descriptor.ContractReferencedDocument.ID); End();
             }
         }
 
@@ -156,22 +156,22 @@ namespace s2industries.ZUGFeRD
             foreach (AdditionalReferencedDocument a in docs)
             {
                 if (a == tender) { continue; }
-                S("AdditionalDocumentReference");
+                StartCac("AdditionalDocumentReference");
                 bool l_object = a.TypeCode == AdditionalReferencedDocumentTypeCode.InvoiceDataSheet;
-                BA("ID", a.ID, "schemeID", l_object && a.ReferenceTypeCode.HasValue ? Code(a.ReferenceTypeCode.Value) : null);
-                if (l_object) { B("DocumentTypeCode", "130"); }
-                B("DocumentDescription", a.Name);
+                CbcElementWithAttributes("ID", a.ID, "schemeID", l_object && a.ReferenceTypeCode.HasValue ? Code(a.ReferenceTypeCode.Value) : null);
+                if (l_object) { CbcElement("DocumentTypeCode", "130"); }
+                CbcElement("DocumentDescription", a.Name);
                 bool l_binary = a.AttachmentBinaryObject != null && a.AttachmentBinaryObject.Length > 0;
                 if (l_binary || Has(a.URIID))
                 {
-                    S("Attachment");
+                    StartCac("Attachment");
                     if (l_binary)
                     {
-                        BA("EmbeddedDocumentBinaryObject", Base64(a.AttachmentBinaryObject),
+                        CbcElementWithAttributes("EmbeddedDocumentBinaryObject", Base64(a.AttachmentBinaryObject),
                            "mimeCode", a.MimeType ?? MimeTypes.FromFilename(a.Filename) ?? "application/octet-stream",
                            "filename", a.Filename ?? a.ID);
                     }
-                    if (Has(a.URIID)) { S("ExternalReference"); B("URI", a.URIID); End(); }
+                    if (Has(a.URIID)) { StartCac("ExternalReference"); CbcElement("URI", a.URIID); End(); }
                     End();
                 }
                 End();
@@ -181,25 +181,25 @@ namespace s2industries.ZUGFeRD
         private void pr_v_period(DateTime? start, DateTime? end)
         {
             if (!start.HasValue && !end.HasValue) { return; }
-            S("InvoicePeriod"); B("StartDate", Date(start)); B("EndDate", Date(end)); End();
+            StartCac("InvoicePeriod"); CbcElement("StartDate", Date(start)); CbcElement("EndDate", Date(end)); End();
         }
 
         private void pr_v_identifier(GlobalID id)
         {
             if (id == null || id.IsEmpty) { return; }
-            S("PartyIdentification"); BA("ID", id.ID, "schemeID", SchemeCode(id)); End();
+            StartCac("PartyIdentification"); CbcElementWithAttributes("ID", id.ID, "schemeID", SchemeCode(id)); End();
         }
 
         private void pr_v_address(Party p)
         {
-            S("PostalAddress");
-            B("StreetName", AddressLine1(p));
-            B("AdditionalStreetName", AddressLine2(p));
-            B("CityName", p.City);
-            B("PostalZone", p.Postcode);
-            B("CountrySubentity", p.CountrySubdivisionName);
-            if (Has(p.AddressLine3)) { S("AddressLine"); B("Line", p.AddressLine3); End(); }
-            S("Country"); B("IdentificationCode", Code(p.Country) ?? "DE"); End();
+            StartCac("PostalAddress");
+            CbcElement("StreetName", AddressLine1(p));
+            CbcElement("AdditionalStreetName", AddressLine2(p));
+            CbcElement("CityName", p.City);
+            CbcElement("PostalZone", p.Postcode);
+            CbcElement("CountrySubentity", p.CountrySubdivisionName);
+            if (Has(p.AddressLine3)) { StartCac("AddressLine"); CbcElement("Line", p.AddressLine3); End(); }
+            StartCac("Country"); CbcElement("IdentificationCode", Code(p.Country) ?? "DE"); End();
             End();
         }
 
@@ -209,44 +209,44 @@ namespace s2industries.ZUGFeRD
             foreach (TaxRegistration l_reg in registrations)
             {
                 if (l_reg == null || !Has(l_reg.No)) { continue; }
-                S("PartyTaxScheme");
-                B("CompanyID", l_reg.No);
-                S("TaxScheme"); B("ID", l_reg.SchemeID == TaxRegistrationSchemeID.VA ? "VAT" : "FC"); End();
+                StartCac("PartyTaxScheme");
+                CbcElement("CompanyID", l_reg.No);
+                StartCac("TaxScheme"); CbcElement("ID", l_reg.SchemeID == TaxRegistrationSchemeID.VA ? "VAT" : "FC"); End();
                 End();
             }
         }
 
         private void pr_v_party(Party p, Contact contact, ElectronicAddress address, List<TaxRegistration> registrations, bool legalEntity, string creditorId)
         {
-            S("Party");
+            StartCac("Party");
             if (address != null && Has(address.Address))
             {
-                BA("EndpointID", address.Address, "schemeID", Code(address.ElectronicAddressSchemeID) ?? "EM");
+                CbcElementWithAttributes("EndpointID", address.Address, "schemeID", Code(address.ElectronicAddressSchemeID) ?? "EM");
             }
             pr_v_identifier(p.ID);
             pr_v_identifier(p.GlobalID);
-            if (Has(creditorId)) { S("PartyIdentification"); BA("ID", creditorId, "schemeID", "SEPA"); End(); }
+            if (Has(creditorId)) { StartCac("PartyIdentification"); CbcElementWithAttributes("ID", creditorId, "schemeID", "SEPA"); End(); }
             LegalOrganization l_legal = p.SpecifiedLegalOrganization;
             if (l_legal != null && Has(l_legal.TradingBusinessName))
             {
-                S("PartyName"); B("Name", l_legal.TradingBusinessName); End();
+                StartCac("PartyName"); CbcElement("Name", l_legal.TradingBusinessName); End();
             }
             pr_v_address(p);
             pr_v_tax_schemes(registrations);
             if (legalEntity)
             {
-                S("PartyLegalEntity");
-                B("RegistrationName", p.Name);
-                if (l_legal != null && l_legal.ID != null && !l_legal.ID.IsEmpty) { BA("CompanyID", l_legal.ID.ID, "schemeID", SchemeCode(l_legal.ID)); }
-                B("CompanyLegalForm", p.Description);
+                StartCac("PartyLegalEntity");
+                CbcElement("RegistrationName", p.Name);
+                if (l_legal != null && l_legal.ID != null && !l_legal.ID.IsEmpty) { CbcElementWithAttributes("CompanyID", l_legal.ID.ID, "schemeID", SchemeCode(l_legal.ID)); }
+                CbcElement("CompanyLegalForm", p.Description);
                 End();
             }
             if (!IsEmpty(contact))
             {
-                S("Contact");
-                B("Name", contact.Name);
-                B("Telephone", contact.PhoneNo);
-                B("ElectronicMail", contact.EmailAddress);
+                StartCac("Contact");
+                CbcElement("Name", contact.Name);
+                CbcElement("Telephone", contact.PhoneNo);
+                CbcElement("ElectronicMail", contact.EmailAddress);
                 End();
             }
             End();
@@ -255,16 +255,16 @@ namespace s2industries.ZUGFeRD
         private void pr_v_payee()
         {
             Party p = descriptor.Payee;
-            S("PayeeParty");
+            StartCac("PayeeParty");
             pr_v_identifier(p.ID);
             pr_v_identifier(p.GlobalID);
             string l_creditor = pr_f_creditor_id();
-            if (Has(l_creditor)) { S("PartyIdentification"); BA("ID", l_creditor, "schemeID", "SEPA"); End(); }
-            S("PartyName"); B("Name", p.Name); End();
+            if (Has(l_creditor)) { StartCac("PartyIdentification"); CbcElementWithAttributes("ID", l_creditor, "schemeID", "SEPA"); End(); }
+            StartCac("PartyName"); CbcElement("Name", p.Name); End();
             if (p.SpecifiedLegalOrganization != null && p.SpecifiedLegalOrganization.ID != null && !p.SpecifiedLegalOrganization.ID.IsEmpty)
             {
-                S("PartyLegalEntity");
-                BA("CompanyID", p.SpecifiedLegalOrganization.ID.ID, "schemeID", SchemeCode(p.SpecifiedLegalOrganization.ID));
+                StartCac("PartyLegalEntity");
+                CbcElementWithAttributes("CompanyID", p.SpecifiedLegalOrganization.ID.ID, "schemeID", SchemeCode(p.SpecifiedLegalOrganization.ID));
                 End();
             }
             End();
@@ -273,8 +273,8 @@ namespace s2industries.ZUGFeRD
         private void pr_v_tax_representative()
         {
             Party p = descriptor.SellerTaxRepresentative;
-            S("TaxRepresentativeParty");
-            S("PartyName"); B("Name", p.Name); End();
+            StartCac("TaxRepresentativeParty");
+            StartCac("PartyName"); CbcElement("Name", p.Name); End();
             pr_v_address(p);
             pr_v_tax_schemes(descriptor.SellerTaxRepresentativeTaxRegistration);
             End();
@@ -285,30 +285,30 @@ namespace s2industries.ZUGFeRD
             Party p = descriptor.ShipTo;
             bool l_party = !IsEmpty(p);
             if (!l_party && !descriptor.ActualDeliveryDate.HasValue) { return; }
-            S("Delivery");
-            B("ActualDeliveryDate", Date(descriptor.ActualDeliveryDate));
+            StartCac("Delivery");
+            CbcElement("ActualDeliveryDate", Date(descriptor.ActualDeliveryDate));
             if (l_party)
             {
                 GlobalID l_id = p.GlobalID != null && !p.GlobalID.IsEmpty ? p.GlobalID : p.ID;
                 if ((l_id != null && !l_id.IsEmpty) || p.HasAddress)
                 {
-                    S("DeliveryLocation");
-                    if (l_id != null && !l_id.IsEmpty) { BA("ID", l_id.ID, "schemeID", SchemeCode(l_id)); }
+                    StartCac("DeliveryLocation");
+                    if (l_id != null && !l_id.IsEmpty) { CbcElementWithAttributes("ID", l_id.ID, "schemeID", SchemeCode(l_id)); }
                     if (p.HasAddress)
                     {
-                        S("Address");
-                        B("StreetName", AddressLine1(p));
-                        B("AdditionalStreetName", AddressLine2(p));
-                        B("CityName", p.City);
-                        B("PostalZone", p.Postcode);
-                        B("CountrySubentity", p.CountrySubdivisionName);
-                        if (Has(p.AddressLine3)) { S("AddressLine"); B("Line", p.AddressLine3); End(); }
-                        S("Country"); B("IdentificationCode", Code(p.Country) ?? "DE"); End();
+                        StartCac("Address");
+                        CbcElement("StreetName", AddressLine1(p));
+                        CbcElement("AdditionalStreetName", AddressLine2(p));
+                        CbcElement("CityName", p.City);
+                        CbcElement("PostalZone", p.Postcode);
+                        CbcElement("CountrySubentity", p.CountrySubdivisionName);
+                        if (Has(p.AddressLine3)) { StartCac("AddressLine"); CbcElement("Line", p.AddressLine3); End(); }
+                        StartCac("Country"); CbcElement("IdentificationCode", Code(p.Country) ?? "DE"); End();
                         End();
                     }
                     End();
                 }
-                if (Has(p.Name)) { S("DeliveryParty"); S("PartyName"); B("Name", p.Name); End(); End(); }
+                if (Has(p.Name)) { StartCac("DeliveryParty"); StartCac("PartyName"); CbcElement("Name", p.Name); End(); End(); }
             }
             End();
         }
@@ -325,32 +325,32 @@ namespace s2industries.ZUGFeRD
             int l_count = Math.Max(1, l_creditor.Count);
             for (int i = 0; i < l_count; i++)
             {
-                S("PaymentMeans");
-                BA("PaymentMeansCode", l_code ?? "1", "name", pm == null ? null : pm.Information);
-                if (pr_credit_note && i == 0) { B("PaymentDueDate", Date(DueDate)); }
-                B("PaymentID", descriptor.PaymentReference);
+                StartCac("PaymentMeans");
+                CbcElementWithAttributes("PaymentMeansCode", l_code ?? "1", "name", pm == null ? null : pm.Information);
+                if (pr_credit_note && i == 0) { CbcElement("PaymentDueDate", Date(DueDate)); }
+                CbcElement("PaymentID", descriptor.PaymentReference);
                 if (i == 0 && l_card)
                 {
-                    S("CardAccount");
-                    B("PrimaryAccountNumberID", pm.FinancialCard.Id);
-                    B("NetworkID", "NA");
-                    B("HolderName", pm.FinancialCard.CardholderName);
+                    StartCac("CardAccount");
+                    CbcElement("PrimaryAccountNumberID", pm.FinancialCard.Id);
+                    CbcElement("NetworkID", "NA");
+                    CbcElement("HolderName", pm.FinancialCard.CardholderName);
                     End();
                 }
                 if (i < l_creditor.Count)
                 {
                     BankAccount l_acc = l_creditor[i];
-                    S("PayeeFinancialAccount");
-                    B("ID", Has(l_acc.IBAN) ? l_acc.IBAN : l_acc.ID);
-                    B("Name", l_acc.Name);
-                    if (Has(l_acc.BIC)) { S("FinancialInstitutionBranch"); B("ID", l_acc.BIC); End(); }
+                    StartCac("PayeeFinancialAccount");
+                    CbcElement("ID", Has(l_acc.IBAN) ? l_acc.IBAN : l_acc.ID);
+                    CbcElement("Name", l_acc.Name);
+                    if (Has(l_acc.BIC)) { StartCac("FinancialInstitutionBranch"); CbcElement("ID", l_acc.BIC); End(); }
                     End();
                 }
                 if (i == 0 && (l_mandate || l_debitor != null))
                 {
-                    S("PaymentMandate");
-                    B("ID", pm == null ? null : pm.SEPAMandateReference);
-                    if (l_debitor != null) { S("PayerFinancialAccount"); B("ID", l_debitor.IBAN); End(); }
+                    StartCac("PaymentMandate");
+                    CbcElement("ID", pm == null ? null : pm.SEPAMandateReference);
+                    if (l_debitor != null) { StartCac("PayerFinancialAccount"); CbcElement("ID", l_debitor.IBAN); End(); }
                     End();
                 }
                 End();
@@ -360,24 +360,24 @@ namespace s2industries.ZUGFeRD
         private void pr_v_tax_category(string name, TaxCategoryCodes? category, decimal percent, TaxTypes type,
                                        TaxExemptionReasonCodes? exemptionCode, string exemptionReason)
         {
-            S(name);
-            B("ID", category.HasValue ? Code(category.Value) : null);
-            if (category != TaxCategoryCodes.O) { B("Percent", Percent(percent)); }
-            if (exemptionCode.HasValue) { B("TaxExemptionReasonCode", Code(exemptionCode.Value)); }
-            B("TaxExemptionReason", exemptionReason);
-            S("TaxScheme"); B("ID", TaxTypeCode(type)); End();
+            StartCac(name);
+            CbcElement("ID", category.HasValue ? Code(category.Value) : null);
+            if (category != TaxCategoryCodes.O) { CbcElement("Percent", Percent(percent)); }
+            if (exemptionCode.HasValue) { CbcElement("TaxExemptionReasonCode", Code(exemptionCode.Value)); }
+            CbcElement("TaxExemptionReason", exemptionReason);
+            StartCac("TaxScheme"); CbcElement("ID", TaxTypeCode(type)); End();
             End();
         }
 
         private void pr_v_allowance_charge(TradeAllowanceCharge ac, bool header)
         {
-            S("AllowanceCharge");
-            B("ChargeIndicator", ac.ChargeIndicator ? "true" : "false");
-            B("AllowanceChargeReasonCode", ac.ReasonCode);
-            B("AllowanceChargeReason", ac.Reason);
-            B("MultiplierFactorNumeric", ac.ChargePercentage.HasValue && ac.ChargePercentage.Value != 0m ? Percent(ac.ChargePercentage.Value) : null);
-            Am("Amount", ac.ActualAmount);
-            if (ac.BasisAmount.HasValue && ac.BasisAmount.Value != 0m) { Am("BaseAmount", ac.BasisAmount); }
+            StartCac("AllowanceCharge");
+            CbcElement("ChargeIndicator", ac.ChargeIndicator ? "true" : "false");
+            CbcElement("AllowanceChargeReasonCode", ac.ReasonCode);
+            CbcElement("AllowanceChargeReason", ac.Reason);
+            CbcElement("MultiplierFactorNumeric", ac.ChargePercentage.HasValue && ac.ChargePercentage.Value != 0m ? Percent(ac.ChargePercentage.Value) : null);
+            AmountElement("Amount", ac.ActualAmount);
+            if (ac.BasisAmount.HasValue && ac.BasisAmount.Value != 0m) { AmountElement("BaseAmount", ac.BasisAmount); }
             if (header && ac.Tax != null)
             {
                 pr_v_tax_category("TaxCategory", ac.Tax.CategoryCode, ac.Tax.Percent, ac.Tax.TypeCode, null, null);
@@ -387,25 +387,25 @@ namespace s2industries.ZUGFeRD
 
         private void pr_v_line(TradeLineItem li, string element)
         {
-            S(element);
-            B("ID", li.AssociatedDocument.LineID);
+            StartCac(element);
+            CbcElement("ID", li.AssociatedDocument.LineID);
             string l_note = string.Join(Environment.NewLine, li.AssociatedDocument.Notes.Where(x => x != null && Has(x.Content)).Select(x => x.Content));
-            B("Note", l_note);
-            BA(pr_credit_note ? "CreditedQuantity" : "InvoicedQuantity", Number(li.BilledQuantity), "unitCode", UnitCode(li.UnitCode));
-            Am("LineExtensionAmount", li.LineTotalAmount ?? Math.Round(li.BilledQuantity * (li.NetUnitPrice ?? 0m) / (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m ? li.NetQuantity.Value : 1m), 2));
+            CbcElement("Note", l_note);
+            CbcElementWithAttributes(pr_credit_note ? "CreditedQuantity" : "InvoicedQuantity", Number(li.BilledQuantity), "unitCode", UnitCode(li.UnitCode));
+            AmountElement("LineExtensionAmount", li.LineTotalAmount ?? Math.Round(li.BilledQuantity * (li.NetUnitPrice ?? 0m) / (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m ? li.NetQuantity.Value : 1m), 2));
             ReceivableSpecifiedTradeAccountingAccount l_acc = li.ReceivableSpecifiedTradeAccountingAccounts.FirstOrDefault(x => x != null && Has(x.TradeAccountID));
-            if (l_acc != null) { B("AccountingCost", l_acc.TradeAccountID); }
+            if (l_acc != null) { CbcElement("AccountingCost", l_acc.TradeAccountID); }
             pr_v_period(li.BillingPeriodStart, li.BillingPeriodEnd);
             if (li.BuyerOrderReferencedDocument != null && Has(li.BuyerOrderReferencedDocument.LineID))
             {
-                S("OrderLineReference"); B("LineID", li.BuyerOrderReferencedDocument.LineID); End();
+                StartCac("OrderLineReference"); CbcElement("LineID", li.BuyerOrderReferencedDocument.LineID); End();
             }
             AdditionalReferencedDocument l_object = li.AdditionalReferencedDocuments.FirstOrDefault(x => x != null && Has(x.ID));
             if (l_object != null)
             {
-                S("DocumentReference");
-                BA("ID", l_object.ID, "schemeID", l_object.ReferenceTypeCode.HasValue ? Code(l_object.ReferenceTypeCode.Value) : null);
-                B("DocumentTypeCode", "130");
+                StartCac("DocumentReference");
+                CbcElementWithAttributes("ID", l_object.ID, "schemeID", l_object.ReferenceTypeCode.HasValue ? Code(l_object.ReferenceTypeCode.Value) : null);
+                CbcElement("DocumentTypeCode", "130");
                 End();
             }
             foreach (TradeAllowanceCharge l_ac in li.GetSpecifiedTradeAllowances().Concat(li.GetSpecifiedTradeCharges()))
@@ -413,24 +413,24 @@ namespace s2industries.ZUGFeRD
                 pr_v_allowance_charge(l_ac, false);
             }
 
-            S("Item");
-            B("Description", li.Description);
-            B("Name", li.Name);
-            if (Has(li.BuyerAssignedID)) { S("BuyersItemIdentification"); B("ID", li.BuyerAssignedID); End(); }
-            if (Has(li.SellerAssignedID)) { S("SellersItemIdentification"); B("ID", li.SellerAssignedID); End(); }
+            StartCac("Item");
+            CbcElement("Description", li.Description);
+            CbcElement("Name", li.Name);
+            if (Has(li.BuyerAssignedID)) { StartCac("BuyersItemIdentification"); CbcElement("ID", li.BuyerAssignedID); End(); }
+            if (Has(li.SellerAssignedID)) { StartCac("SellersItemIdentification"); CbcElement("ID", li.SellerAssignedID); End(); }
             if (li.GlobalID != null && !li.GlobalID.IsEmpty)
             {
-                S("StandardItemIdentification"); BA("ID", li.GlobalID.ID, "schemeID", SchemeCode(li.GlobalID)); End();
+                StartCac("StandardItemIdentification"); CbcElementWithAttributes("ID", li.GlobalID.ID, "schemeID", SchemeCode(li.GlobalID)); End();
             }
             if (li.OriginTradeCountry.HasValue && li.OriginTradeCountry.Value != CountryCodes.Unknown)
             {
-                S("OriginCountry"); B("IdentificationCode", Code(li.OriginTradeCountry.Value)); End();
+                StartCac("OriginCountry"); CbcElement("IdentificationCode", Code(li.OriginTradeCountry.Value)); End();
             }
             foreach (DesignatedProductClassification l_cls in li.DesignatedProductClassifications)
             {
                 if (l_cls == null || !Has(l_cls.ClassCode)) { continue; }
-                S("CommodityClassification");
-                BA("ItemClassificationCode", l_cls.ClassCode, "listID", l_cls.ListID.HasValue ? Code(l_cls.ListID.Value) : "ZZZ", "listVersionID", l_cls.ListVersionID);
+                StartCac("CommodityClassification");
+                CbcElementWithAttributes("ItemClassificationCode", l_cls.ClassCode, "listID", l_cls.ListID.HasValue ? Code(l_cls.ListID.Value) : "ZZZ", "listVersionID", l_cls.ListVersionID);
                 End();
             }
             pr_v_tax_category("ClassifiedTaxCategory", li.TaxCategoryCode == TaxCategoryCodes.Undefined ? (TaxCategoryCodes?)null : li.TaxCategoryCode,
@@ -438,20 +438,20 @@ namespace s2industries.ZUGFeRD
             foreach (ApplicableProductCharacteristic l_char in li.ApplicableProductCharacteristics)
             {
                 if (l_char == null || (!Has(l_char.Description) && !Has(l_char.Value))) { continue; }
-                S("AdditionalItemProperty"); B("Name", l_char.Description); B("Value", l_char.Value); End();
+                StartCac("AdditionalItemProperty"); CbcElement("Name", l_char.Description); CbcElement("Value", l_char.Value); End();
             }
             End();
 
-            S("Price");
-            BA("PriceAmount", Price(li.NetUnitPrice ?? 0m), "currencyID", CurrencyCode);
-            if (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m) { BA("BaseQuantity", Number(li.NetQuantity), "unitCode", UnitCode(li.UnitCode)); }
+            StartCac("Price");
+            CbcElementWithAttributes("PriceAmount", Price(li.NetUnitPrice ?? 0m), "currencyID", CurrencyCode);
+            if (li.NetQuantity.HasValue && li.NetQuantity.Value != 0m) { CbcElementWithAttributes("BaseQuantity", Number(li.NetQuantity), "unitCode", UnitCode(li.UnitCode)); }
             TradeAllowanceCharge l_discount = li.GetTradeAllowanceCharges().FirstOrDefault(x => !x.ChargeIndicator);
             if (li.GrossUnitPrice.HasValue && li.GrossUnitPrice.Value != 0m)
             {
-                S("AllowanceCharge");
-                B("ChargeIndicator", "false");
-                BA("Amount", Price(l_discount == null ? li.GrossUnitPrice.Value - (li.NetUnitPrice ?? 0m) : l_discount.ActualAmount), "currencyID", CurrencyCode);
-                BA("BaseAmount", Price(li.GrossUnitPrice), "currencyID", CurrencyCode);
+                StartCac("AllowanceCharge");
+                CbcElement("ChargeIndicator", "false");
+                CbcElementWithAttributes("Amount", Price(l_discount == null ? li.GrossUnitPrice.Value - (li.NetUnitPrice ?? 0m) : l_discount.ActualAmount), "currencyID", CurrencyCode);
+                CbcElementWithAttributes("BaseAmount", Price(li.GrossUnitPrice), "currencyID", CurrencyCode);
                 End();
             }
             End();
