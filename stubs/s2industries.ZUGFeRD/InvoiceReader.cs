@@ -45,20 +45,20 @@ namespace s2industries.ZUGFeRD
     internal abstract class XmlInvoiceReaderBase
     {
         protected readonly XmlDocument pr_doc;
-        protected readonly XmlNamespaceManager ns;
+        protected readonly XmlNamespaceManager namespaceManager;
 
         protected XmlInvoiceReaderBase(XmlDocument doc, params string[] namespaces)
         {
             pr_doc = doc;
-            ns = new XmlNamespaceManager(doc.NameTable);
-            for (int i = 0; i + 1 < namespaces.Length; i += 2) { ns.AddNamespace(namespaces[i], namespaces[i + 1]); }
+            namespaceManager = new XmlNamespaceManager(doc.NameTable);
+            for (int i = 0; i + 1 < namespaces.Length; i += 2) { namespaceManager.AddNamespace(namespaces[i], namespaces[i + 1]); }
         }
 
-        protected string Text(XmlNode n, string x) { return XmlUtils.Text(n, x, ns); }
-        protected decimal? Decimal(XmlNode n, string x) { return XmlUtils.Decimal(n, x, ns); }
-        protected DateTime? Date(XmlNode n, string x) { return XmlUtils.Date(n, x, ns); }
-        protected XmlNode Node(XmlNode n, string x) { return n == null ? null : n.SelectSingleNode(x, ns); }
-        protected XmlNodeList Nodes(XmlNode n, string x) { return n.SelectNodes(x, ns); }
+        protected string Text(XmlNode n, string x) { return XmlUtils.Text(n, x, namespaceManager); }
+        protected decimal? Decimal(XmlNode n, string x) { return XmlUtils.Decimal(n, x, namespaceManager); }
+        protected DateTime? Date(XmlNode n, string x) { return XmlUtils.Date(n, x, namespaceManager); }
+        protected XmlNode Node(XmlNode n, string x) { return n == null ? null : n.SelectSingleNode(x, namespaceManager); }
+        protected XmlNodeList Nodes(XmlNode n, string x) { return n.SelectNodes(x, namespaceManager); }
     }
 
     /// <summary>Reads rsm:CrossIndustryInvoice (ZUGFeRD 2.x, Factur-X, XRechnung CII).</summary>
@@ -167,7 +167,7 @@ namespace s2industries.ZUGFeRD
                 string l_cur = EnumCodes.ToCode(d.Currency);
                 XmlNode l_taxtotal = l_cur == null ? null : Node(sum, "ram:TaxTotalAmount[@currencyID='" + l_cur + "']");
                 if (l_taxtotal == null) { l_taxtotal = Node(sum, "ram:TaxTotalAmount"); }
-                d.TaxTotalAmount = l_taxtotal == null ? null : XmlUtils.Decimal(l_taxtotal, ".", ns);
+                d.TaxTotalAmount = l_taxtotal == null ? null : XmlUtils.Decimal(l_taxtotal, ".", namespaceManager);
                 d.RoundingAmount = Decimal(sum, "ram:RoundingAmount");
                 d.GrandTotalAmount = Decimal(sum, "ram:GrandTotalAmount");
                 d.TotalPrepaidAmount = Decimal(sum, "ram:TotalPrepaidAmount");
@@ -427,7 +427,7 @@ namespace s2industries.ZUGFeRD
             XmlNode l_qty = Node(dlv, "ram:BilledQuantity");
             if (l_qty != null)
             {
-                li.BilledQuantity = XmlUtils.Decimal(l_qty, ".", ns) ?? 0m;
+                li.BilledQuantity = XmlUtils.Decimal(l_qty, ".", namespaceManager) ?? 0m;
                 li.UnitCode = EnumCodes.FromCode(l_qty.Attributes["unitCode"] == null ? null : l_qty.Attributes["unitCode"].Value, QuantityCodes.Unknown);
             }
             li.ShipTo = pr_f_party(Node(dlv, "ram:ShipToTradeParty"));

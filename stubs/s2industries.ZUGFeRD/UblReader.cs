@@ -146,7 +146,7 @@ namespace s2industries.ZUGFeRD
                 XmlNode l_amount = Node(l_total, "cbc:TaxAmount");
                 string l_amount_cur = A(l_amount, "currencyID");
                 if (l_amount_cur != null && l_cur != null && l_amount_cur != l_cur) { continue; }
-                d.TaxTotalAmount = XmlUtils.Decimal(l_total, "cbc:TaxAmount", ns);
+                d.TaxTotalAmount = XmlUtils.Decimal(l_total, "cbc:TaxAmount", namespaceManager);
                 foreach (XmlNode l_sub in Nodes(l_total, "cac:TaxSubtotal"))
                 {
                     XmlNode l_cat = Node(l_sub, "cac:TaxCategory");
@@ -328,7 +328,7 @@ namespace s2industries.ZUGFeRD
             XmlNode l_qty = Node(n, creditNote ? "cbc:CreditedQuantity" : "cbc:InvoicedQuantity");
             if (l_qty != null)
             {
-                li.BilledQuantity = XmlUtils.Decimal(l_qty, ".", ns) ?? 0m;
+                li.BilledQuantity = XmlUtils.Decimal(l_qty, ".", namespaceManager) ?? 0m;
                 li.UnitCode = EnumCodes.FromCode(A(l_qty, "unitCode"), QuantityCodes.Unknown);
             }
             li.LineTotalAmount = Decimal(n, "cbc:LineExtensionAmount");
