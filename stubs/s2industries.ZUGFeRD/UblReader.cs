@@ -9,7 +9,7 @@ namespace s2industries.ZUGFeRD
     {
         internal UblReader(XmlDocument doc) : base(doc, "cac", InvoiceReader.NsCac, "cbc", InvoiceReader.NsCbc) { }
 
-        private static string A(XmlNode n, string attribute) { return n == null || n.Attributes == null || n.Attributes[attribute] == null ? null : n.Attributes[attribute].Value; }
+        private static string AttributeValue(XmlNode n, string attribute) { return n == null || n.Attributes == null || n.Attributes[attribute] == null ? null : n.Attributes[attribute].Value; }
 
         internal InvoiceDescriptor Read()
         {
@@ -102,7 +102,7 @@ namespace s2industries.ZUGFeRD
                 if (l_first)
                 {
                     d.PaymentMeans.TypeCode = EnumCodes.FromCode(Text(pm, "cbc:PaymentMeansCode"), PaymentMeansTypeCodes.Unknown);
-                    d.PaymentMeans.Information = A(Node(pm, "cbc:PaymentMeansCode"), "name");
+                    d.PaymentMeans.Information = AttributeValue(Node(pm, "cbc:PaymentMeansCode"), "name");
                     d.PaymentReference = Text(pm, "cbc:PaymentID");
                     XmlNode l_card = Node(pm, "cac:CardAccount");
                     if (l_card != null)
@@ -144,7 +144,7 @@ namespace s2industries.ZUGFeRD
             foreach (XmlNode l_total in Nodes(r, "cac:TaxTotal"))
             {
                 XmlNode l_amount = Node(l_total, "cbc:TaxAmount");
-                string l_amount_cur = A(l_amount, "currencyID");
+                string l_amount_cur = AttributeValue(l_amount, "currencyID");
                 if (l_amount_cur != null && l_cur != null && l_amount_cur != l_cur) { continue; }
                 d.TaxTotalAmount = XmlUtils.Decimal(l_total, "cbc:TaxAmount", namespaceManager);
                 foreach (XmlNode l_sub in Nodes(l_total, "cac:TaxSubtotal"))
@@ -195,7 +195,7 @@ namespace s2industries.ZUGFeRD
         private GlobalID pr_f_global_id(XmlNode n)
         {
             if (n == null) { return null; }
-            string l_scheme = A(n, "schemeID");
+            string l_scheme = AttributeValue(n, "schemeID");
             return new GlobalID(l_scheme == null ? (GlobalIDSchemeIdentifiers?)null : EnumCodes.FromCode(l_scheme, GlobalIDSchemeIdentifiers.Unknown), n.InnerText.Trim());
         }
 
@@ -205,7 +205,7 @@ namespace s2industries.ZUGFeRD
             Party p = new Party();
             foreach (XmlNode l_pid in Nodes(n, "cac:PartyIdentification/cbc:ID"))
             {
-                if (A(l_pid, "schemeID") == "SEPA") { continue; }
+                if (AttributeValue(l_pid, "schemeID") == "SEPA") { continue; }
                 GlobalID l_gid = pr_f_global_id(l_pid);
                 if (l_gid.SchemeID.HasValue) { if (p.GlobalID == null) { p.GlobalID = l_gid; } }
                 else if (p.ID == null) { p.ID = l_gid; }
@@ -246,7 +246,7 @@ namespace s2industries.ZUGFeRD
         private ElectronicAddress pr_f_endpoint(XmlNode n)
         {
             if (n == null) { return null; }
-            return new ElectronicAddress(n.InnerText.Trim(), EnumCodes.FromCode(A(n, "schemeID"), ElectronicAddressSchemeIdentifiers.Unknown));
+            return new ElectronicAddress(n.InnerText.Trim(), EnumCodes.FromCode(AttributeValue(n, "schemeID"), ElectronicAddressSchemeIdentifiers.Unknown));
         }
 
         private void pr_v_tax_schemes(XmlNode party, List<TaxRegistration> list)
@@ -267,7 +267,7 @@ namespace s2industries.ZUGFeRD
         {
             AdditionalReferencedDocument a = new AdditionalReferencedDocument();
             a.ID = Text(n, "cbc:ID");
-            string l_scheme = A(Node(n, "cbc:ID"), "schemeID");
+            string l_scheme = AttributeValue(Node(n, "cbc:ID"), "schemeID");
             if (l_scheme != null) { a.ReferenceTypeCode = EnumCodes.FromCode(l_scheme, ReferenceTypeCodes.Unknown); }
             string l_type = Text(n, "cbc:DocumentTypeCode");
             a.TypeCode = l_type == null ? AdditionalReferencedDocumentTypeCode.ReferenceDocument : EnumCodes.FromCode(l_type, AdditionalReferencedDocumentTypeCode.Unknown);
@@ -276,8 +276,8 @@ namespace s2industries.ZUGFeRD
             if (l_bin != null)
             {
                 a.AttachmentBinaryObject = Convert.FromBase64String(l_bin.InnerText.Trim());
-                a.MimeType = A(l_bin, "mimeCode");
-                a.Filename = A(l_bin, "filename");
+                a.MimeType = AttributeValue(l_bin, "mimeCode");
+                a.Filename = AttributeValue(l_bin, "filename");
             }
             a.URIID = Text(n, "cac:Attachment/cac:ExternalReference/cbc:URI");
             return a;
@@ -329,7 +329,7 @@ namespace s2industries.ZUGFeRD
             if (l_qty != null)
             {
                 li.BilledQuantity = XmlUtils.Decimal(l_qty, ".", namespaceManager) ?? 0m;
-                li.UnitCode = EnumCodes.FromCode(A(l_qty, "unitCode"), QuantityCodes.Unknown);
+                li.UnitCode = EnumCodes.FromCode(AttributeValue(l_qty, "unitCode"), QuantityCodes.Unknown);
             }
             li.LineTotalAmount = Decimal(n, "cbc:LineExtensionAmount");
             string l_cost = Text(n, "cbc:AccountingCost");
@@ -361,8 +361,8 @@ namespace s2industries.ZUGFeRD
             {
                 foreach (XmlNode l_cls in Nodes(item, "cac:CommodityClassification/cbc:ItemClassificationCode"))
                 {
-                    DesignatedProductClassification l_dpc = new DesignatedProductClassification() { ClassCode = l_cls.InnerText.Trim(), ListVersionID = A(l_cls, "listVersionID") };
-                    string l_list = A(l_cls, "listID");
+                    DesignatedProductClassification l_dpc = new DesignatedProductClassification() { ClassCode = l_cls.InnerText.Trim(), ListVersionID = AttributeValue(l_cls, "listVersionID") };
+                    string l_list = AttributeValue(l_cls, "listID");
                     if (l_list != null) { l_dpc.ListID = EnumCodes.FromCode(l_list, DesignatedProductClassificationClassCodes.Unknown); }
                     li.DesignatedProductClassifications.Add(l_dpc);
                 }
