@@ -67,7 +67,7 @@ namespace pelronor
                 // erforderliche programmdateien einlesen
 
                 cls_statics.p_eigenschaften.p_liste_erforderliche_programm_dateien = null;
-                // Step 1. The field is cleared first, so if the builder throws, the field is left
+                // The field is cleared first, so if the builder throws, the field is left
                 // null rather than holding the previous list.
                 cls_statics.p_eigenschaften.p_liste_erforderliche_programm_dateien = pr_f_liste_erstellen_erforderliche_programm_dateien_v2();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
@@ -88,7 +88,7 @@ namespace pelronor
                 // eigenschaften dieses programms
                 // ini 1 dateien einlesen
                 cls_statics.p_eigenschaften.p_liste_ini_parameter = null;
-                // Step 2. A null list reports "2" and stops before the page-setup list is read.
+                // A null list reports "2" and stops before the page-setup list is read.
                 cls_statics.p_eigenschaften.p_liste_ini_parameter = pr_f_liste_erstellen_ini_parameter_v2();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_liste_ini_parameter == null)
@@ -102,7 +102,7 @@ namespace pelronor
 
                 // ini 2 dateien einlesen
                 cls_statics.p_eigenschaften.p_liste_ini_blatt_einstellungen_parameter = null;
-                // Step 3, the page-setup list. Same clear-then-assign pattern as step 1.
+                // The page-setup list. Same clear-then-assign pattern as the program file list.
                 cls_statics.p_eigenschaften.p_liste_ini_blatt_einstellungen_parameter = pr_f_liste_erstellen_ini_blatt_einstellungen_parameter_v2();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_liste_ini_blatt_einstellungen_parameter == null)
@@ -116,7 +116,7 @@ namespace pelronor
 
                 // aus liste dictionary bilden
                 cls_statics.p_eigenschaften.p_dic_ini_parameter = null;
-                // Step 4. This runs after steps 2 and 3 and reads whatever values p_eigenschaften
+                // This runs after the two lists above and reads whatever values p_eigenschaften
                 // holds at that point. The builder below always returns a new dictionary, so the
                 // null check can only fire through an exception-free null, which it never returns.
                 cls_statics.p_eigenschaften.p_dic_ini_parameter = p_f_dic_erstellen_ini_parameter_v2();
@@ -131,7 +131,8 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter = null;
-                // Step 5, page-setup dictionary. Built the same way as step 4 and never null.
+                // Page-setup dictionary. Built the same way as the settings dictionary and never
+                // null.
                 cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter = p_f_dic_erstellen_ini_blatt_einstellungen_parameter_v2();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_ini_blatt_einstellungen_parameter == null)
@@ -145,7 +146,7 @@ namespace pelronor
 
                 // erst die tabellen einlesen
                 cls_statics.p_eigenschaften.p_liste_aller_datenbank_tabellen = null;
-                // Step 6. It must come before the column-name check, which loops over this list.
+                // It must come before the column-name check, which loops over this list.
                 // Because a null list breaks here, the foreach below never sees null.
                 cls_statics.p_eigenschaften.p_liste_aller_datenbank_tabellen = p_f_liste_erstellen_datenbank_tabellen();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
@@ -188,7 +189,7 @@ namespace pelronor
 
 
                 cls_statics.p_eigenschaften.p_dic_electronic_address_scheme_int_beschreibung = null;
-                // Step 7. From here on every lookup dictionary follows the same
+                // From here on every lookup dictionary follows the same
                 // null-check-and-break rule.
                 cls_statics.p_eigenschaften.p_dic_electronic_address_scheme_int_beschreibung = pr_f_dic_erstellen_electronic_address_scheme_int_beschreibung();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
@@ -202,7 +203,6 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_invoice_type_name_eng_deu = null;
-                // Step 8.
                 cls_statics.p_eigenschaften.p_dic_invoice_type_name_eng_deu = pr_f_dic_erstellen_invoice_type_name_eng_deu();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_invoice_type_name_eng_deu == null)
@@ -215,7 +215,6 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_spalten_name_ueberschrift = null;
-                // Step 9.
                 cls_statics.p_eigenschaften.p_dic_spalten_name_ueberschrift = pr_f_dic_erstellen_spalten_name_ueberschrift();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_spalten_name_ueberschrift == null)
@@ -229,7 +228,6 @@ namespace pelronor
 
 
                 cls_statics.p_eigenschaften.p_dic_int_invoice_type = null;
-                // Step 10.
                 cls_statics.p_eigenschaften.p_dic_int_invoice_type = pr_f_dic_erstellen_int_invoice_type();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_int_invoice_type == null)
@@ -242,7 +240,6 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_payment_means_type_codes_eng_deu = null;
-                // Step 11.
                 cls_statics.p_eigenschaften.p_dic_payment_means_type_codes_eng_deu = pr_f_dic_erstellen_payment_means_type_codes_eng_deu();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_payment_means_type_codes_eng_deu == null)
@@ -255,7 +252,6 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_int_payment_means_type_code = null;
-                // Step 12.
                 cls_statics.p_eigenschaften.p_dic_int_payment_means_type_code = pr_f_dic_erstellen_int_payment_means_type_code();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_int_payment_means_type_code == null)
@@ -268,7 +264,6 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_eng_deu = null;
-                // Step 13.
                 cls_statics.p_eigenschaften.p_dic_eng_deu = pr_f_dic_erstellen_eng_deu();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_eng_deu == null)
@@ -283,7 +278,6 @@ namespace pelronor
 
                 // speicher formate
                 cls_statics.p_eigenschaften.p_dic_e_rechnung_speichern_format = null;
-                // Step 14.
                 cls_statics.p_eigenschaften.p_dic_e_rechnung_speichern_format = pr_f_dic_erstellen_e_rechnung_speichern_format();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_e_rechnung_speichern_format == null)
@@ -297,8 +291,8 @@ namespace pelronor
 
                 // Mapping Liste zwischen Xrechnung Datei und ZGF (auch zugferd  datei)
                 cls_statics.p_eigenschaften.p_liste_xrech_zgf_mapping = null;
-                // Step 15. Its result is the input of step 16, so these two must stay in this
-                // order.
+                // Its result is the input of the mapping table below, so these two must stay in
+                // this order.
                 cls_statics.p_eigenschaften.p_liste_xrech_zgf_mapping = pr_f_liste_erstellen_xrech_zgf_mapping();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_liste_xrech_zgf_mapping == null)
@@ -311,7 +305,7 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dt_xrech_zgf_mapping = null;
-                // Step 16. If step 15 had returned null, the loop would already have ended, so the
+                // If the mapping list had been null, the loop would already have ended, so the
                 // argument here is never null.
                 cls_statics.p_eigenschaften.p_dt_xrech_zgf_mapping = pr_f_dt_erstellen_xrech_zgf_mapping(cls_statics.p_eigenschaften.p_liste_xrech_zgf_mapping);
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
@@ -327,7 +321,6 @@ namespace pelronor
 
                 // Identifier
                 cls_statics.p_eigenschaften.p_liste_identifier = null;
-                // Step 17.
                 cls_statics.p_eigenschaften.p_liste_identifier = pr_f_liste_erstellen_identifier();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_liste_identifier == null)
@@ -340,7 +333,7 @@ namespace pelronor
                 } // if 1 ende
 
                 cls_statics.p_eigenschaften.p_dic_quantity_codes = null;
-                // Step 18, the last one. A null result reports "18".
+                // The last one. A null result reports "18".
                 cls_statics.p_eigenschaften.p_dic_quantity_codes = pr_f_dic_erstellen_quantity_codes();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (cls_statics.p_eigenschaften.p_dic_quantity_codes == null)
@@ -416,7 +409,7 @@ namespace pelronor
             for(;intCounterForSchleife0 == intCounterForSchleife2;intCounterForSchleife0++) 
             { // for 0
                 l_liste_cls_tabellen_return = null;
-                // Step 2. The list is built without arguments, and a null result reports "2".
+                // The list is built without arguments, and a null result reports "2".
                 l_liste_cls_tabellen_return = pr_f_liste_ausgabetabellen_erstellen_liste_cls_tabellen();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_liste_cls_tabellen_return == null)
@@ -459,7 +452,7 @@ namespace pelronor
             intCounterForSchleife2 = 1;
 
             intCounterForSchleife1 = 1;
-            // Step 1 checks the form for null. It must come before any property assignment below,
+            // The null check of the form must come before any property assignment below,
             // because writing to a null form would throw a NullReferenceException.
             for (; intCounterForSchleife1 == intCounterForSchleife2; intCounterForSchleife1++)
             {
@@ -490,7 +483,7 @@ namespace pelronor
             { // for 0
 
 
-                // Step 2. The list is written straight onto the form, so the form itself carries
+                // The list is written straight onto the form, so the form itself carries
                 // the partial state when a later step fails.
                 l_frm_rechnung_erstellen_03.p_liste_pflicht_baugruppen = null;
                 l_frm_rechnung_erstellen_03.p_liste_pflicht_baugruppen = pr_f_liste_erstellen_frm_rechnung_erstellen_03_pflicht_baugruppen();
@@ -505,7 +498,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_pflicht_nodes_zusaetzlich = null;
-                // Step 3.
                 l_frm_rechnung_erstellen_03.p_liste_pflicht_nodes_zusaetzlich = pr_f_liste_erstellen_frm_rechnung_erstellen_03_pflicht_nodes_zusaetzlich();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_pflicht_nodes_zusaetzlich == null)
@@ -519,7 +511,7 @@ namespace pelronor
 
 
                 l_frm_rechnung_erstellen_03.p_liste_node_namen_root = null;
-                // Step 4, root node names.
+                // Root node names.
                 l_frm_rechnung_erstellen_03.p_liste_node_namen_root = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_root();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_node_namen_root == null)
@@ -532,8 +524,8 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_00_INVOICE = null;
-                // Step 5. The node lists that follow go one group after another, each with its own
-                // step number.
+                // The node lists that follow go one group after another, each with its own
+                // number in the stop report.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_00_INVOICE = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_00_INVOICE();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_00_INVOICE == null)
@@ -546,7 +538,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_04_SELLER = null;
-                // Step 6.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_04_SELLER = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_04_SELLER();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_04_SELLER == null)
@@ -559,7 +550,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_06_CONTACT = null;
-                // Step 7.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_06_CONTACT = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_06_CONTACT();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_06_CONTACT == null)
@@ -572,7 +562,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_07_BUYER = null;
-                // Step 8.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_07_BUYER = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_07_BUYER();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_07_BUYER == null)
@@ -585,7 +574,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_09_CONTACT = null;
-                // Step 9.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_09_CONTACT = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_09_CONTACT();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_09_CONTACT == null)
@@ -598,7 +586,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_10_PAYEE = null;
-                // Step 10.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_10_PAYEE = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_10_PAYEE();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_10_PAYEE == null)
@@ -611,7 +598,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY = null;
-                // Step 11.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY == null)
@@ -624,7 +610,7 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY_spez = null;
-                // Step 12, the _spez variant of the group of step 11, filled by its own builder.
+                // The _spez variant of the group above, filled by its own builder.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY_spez = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY_spez();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY_spez == null)
@@ -637,7 +623,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_13_DELIVERY_INFORMATION = null;
-                // Step 13.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_13_DELIVERY_INFORMATION = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_13_DELIVERY_INFORMATION();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_13_DELIVERY_INFORMATION == null)
@@ -650,7 +635,7 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_13_DELIVERY_INFORMATION_spez = null;
-                // Step 14, the _spez variant of the group of step 13.
+                // The _spez variant of the group above.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_13_DELIVERY_INFORMATION_spez = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_13_DELIVERY_INFORMATION_spez();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_13_DELIVERY_INFORMATION_spez == null)
@@ -663,7 +648,6 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_16_PAYMENT_INSTRUCTION = null;
-                // Step 15.
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_16_PAYMENT_INSTRUCTION = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_16_PAYMENT_INSTRUCTION();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_16_PAYMENT_INSTRUCTION == null)
@@ -676,7 +660,7 @@ namespace pelronor
                 } // if 1 ende
 
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_22_DOCUMENT_TOTALS = null;
-                // Step 16, the last list. A null result reports "16".
+                // The last list. A null result reports "16".
                 l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_22_DOCUMENT_TOTALS = pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_22_DOCUMENT_TOTALS();
                 l_intAnzahlerSchritte = l_intAnzahlerSchritte + 1;
                 if (l_frm_rechnung_erstellen_03.p_liste_sub_node_namen_BG_22_DOCUMENT_TOTALS == null)
