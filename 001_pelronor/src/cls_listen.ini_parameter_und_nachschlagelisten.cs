@@ -25,10 +25,10 @@ namespace pelronor
         /// </summary>
         private static List<string> pr_f_liste_erstellen_ini_parameter_v2()
         {
-            List<string> Rint_ret = default;
-            Rint_ret = null;
-            Rint_ret = new List<string>() { "StandardDrucker", "DatenbankOrdner", "ArchivOrdner" };
-            return Rint_ret;
+            List<string> l_liste_return = default;
+            l_liste_return = null;
+            l_liste_return = new List<string>() { "StandardDrucker", "DatenbankOrdner", "ArchivOrdner" };
+            return l_liste_return;
 
         }
         /// <summary>
@@ -38,10 +38,10 @@ namespace pelronor
         /// </summary>
         private static List<string> pr_f_liste_erstellen_ini_blatt_einstellungen_parameter_v2()
         {
-            List<string> Rint_ret = default;
-            Rint_ret = null;
-            Rint_ret = new List<string>() { "BlattFormat", "BlattAusrichtung", "BlattBreite", "BlattHoehe", "SeitenrandOben", "SeitenrandUnten", "SeitenrandLinks", "SeitenrandRechts" };
-            return Rint_ret;
+            List<string> l_liste_return = default;
+            l_liste_return = null;
+            l_liste_return = new List<string>() { "BlattFormat", "BlattAusrichtung", "BlattBreite", "BlattHoehe", "SeitenrandOben", "SeitenrandUnten", "SeitenrandLinks", "SeitenrandRechts" };
+            return l_liste_return;
         }
 
         private static Dictionary<string, string> pr_f_dic_erstellen_electronic_address_scheme_int_beschreibung()
@@ -49,9 +49,9 @@ namespace pelronor
             // Runs outside the try block, so an exception thrown here goes straight to the caller
             // instead of to the error handler below.
             cls_startwerte.p_v_default();
-            Dictionary<string, string> Rint_ret = default;
-            Rint_ret = null;
-            Rint_ret = new Dictionary<string, string>();
+            Dictionary<string, string> l_dic_return = default;
+            l_dic_return = null;
+            l_dic_return = new Dictionary<string, string>();
 
             // Dictionary.Add throws on a key that is already present, so every code below must be
             // unique. If a code were repeated, the catch would run, and the returned dictionary
@@ -60,99 +60,99 @@ namespace pelronor
             {
                 // Keys are kept as strings so that leading zeros survive: "0002" stays four
                 // characters, and a lookup with "2" finds nothing.
-                Rint_ret.Add("0002", "System Information et Repertoire des Entreprise et des Etablissements: SIRENE");
-                Rint_ret.Add("0007", "Organisationsnummer (Swedish legal entities)");
-                Rint_ret.Add("0009", "SIRET-CODE");
-                Rint_ret.Add("0037", "LY-tunnus");
-                Rint_ret.Add("0060", "Data Universal Numbering System(D-U-N-S Number)");
-                Rint_ret.Add("0088", "EAN Location Code");
-                Rint_ret.Add("0096", "DANISH CHAMBER OF COMMERCE Scheme(EDIRA compliant)");
-                Rint_ret.Add("0097", "FTI - Ediforum Italia, (EDIRA compliant)");
+                l_dic_return.Add("0002", "System Information et Repertoire des Entreprise et des Etablissements: SIRENE");
+                l_dic_return.Add("0007", "Organisationsnummer (Swedish legal entities)");
+                l_dic_return.Add("0009", "SIRET-CODE");
+                l_dic_return.Add("0037", "LY-tunnus");
+                l_dic_return.Add("0060", "Data Universal Numbering System(D-U-N-S Number)");
+                l_dic_return.Add("0088", "EAN Location Code");
+                l_dic_return.Add("0096", "DANISH CHAMBER OF COMMERCE Scheme(EDIRA compliant)");
+                l_dic_return.Add("0097", "FTI - Ediforum Italia, (EDIRA compliant)");
                 // The escaped quotes become part of the stored description text, so this value
                 // starts and ends with a literal quote character.
-                Rint_ret.Add("0106", "\"Vereniging van Kamers van Koophandel en Fabrieken in Nederland(Association of Chambers of Commerce and Industry in the Netherlands), Scheme(EDIRA compliant)\"");
-                Rint_ret.Add("0130", "Directorates of the European Commission");
-                Rint_ret.Add("0135", "SIA Object Identifiers");
-                Rint_ret.Add("0142", "SECETI Object Identifiers");
-                Rint_ret.Add("0151", "Australian Business Number(ABN) Scheme");
-                Rint_ret.Add("0177", "Odette International Limited");
-                Rint_ret.Add("0183", "Numéro d'identification suisse des enterprises (IDE), Swiss Unique Business Identification Number (UIDB)");
-                Rint_ret.Add("0184", "DIGSTORG");
-                Rint_ret.Add("0188", "Corporate Number of The Social Security and Tax Number System");
-                Rint_ret.Add("0190", "Dutch Originator's Identification Number");
-                Rint_ret.Add("0191", "Centre of Registers and Information Systems of the Ministry of Justice");
-                Rint_ret.Add("0192", "Enhetsregisteret ved Bronnoysundregisterne");
-                Rint_ret.Add("0193", "UBL.BE party identifier");
-                Rint_ret.Add("0195", "Singapore UEN identifier");
-                Rint_ret.Add("0196", "Kennitala - Iceland legal id for individuals and legal entities");
-                Rint_ret.Add("0198", "ERSTORG");
-                Rint_ret.Add("0199", "Legal Entity Identifier(LEI)");
-                Rint_ret.Add("0200", "Legal entity code(Lithuania)");
-                Rint_ret.Add("0201", "Codice Univoco Unità Organizzativa iPA");
-                Rint_ret.Add("0202", "Indirizzo di Posta Elettronica Certificata");
-                Rint_ret.Add("0204", "Leitweg-ID");
-                Rint_ret.Add("0208", "Numero d'entreprise / ondernemingsnummer / Unternehmensnummer");
-                Rint_ret.Add("0209", "GS1 identification keys");
-                Rint_ret.Add("0210", "CODICE FISCALE");
-                Rint_ret.Add("0211", "PARTITA IVA");
-                Rint_ret.Add("0212", "Finnish Organization Identifier");
-                Rint_ret.Add("0213", "Finnish Organization Value Add Tax Identifier");
-                Rint_ret.Add("0215", "Net service ID");
-                Rint_ret.Add("0216", "OVTcode");
-                Rint_ret.Add("0218", "Unified registration number(Latvia)");
-                Rint_ret.Add("0221", "The registered number of the qualified invoice issuer(Japan)");
-                Rint_ret.Add("0230", "National e-Invoicing Framework(Malaysia)");
-                Rint_ret.Add("0235", "UAE Tax Identification Number(TIN)");
-                Rint_ret.Add("9901", "Danish Ministry of the Interior and Health");
-                Rint_ret.Add("9910", "Hungary VAT number");
-                Rint_ret.Add("9913", "Business Registers Network");
-                Rint_ret.Add("9914", "Österreichische Umsatzsteuer-Identifikationsnummer");
-                Rint_ret.Add("9915", "\"Österreichisches Verwaltungs bzw.Organisationskennzeichen\"");
-                Rint_ret.Add("9918", "\"SOCIETY FOR WORLDWIDE INTERBANK FINANCIAL, TELECOMMUNICATION S.W.I.F.T\"");
-                Rint_ret.Add("9919", "Kennziffer des Unternehmensregisters");
-                Rint_ret.Add("9920", "Agencia Española de Administración Tributaria");
-                Rint_ret.Add("9922", "Andorra VAT number");
-                Rint_ret.Add("9923", "Albania VAT number");
-                Rint_ret.Add("9924", "Bosnia and Herzegovina VAT number");
-                Rint_ret.Add("9925", "Belgium VAT number");
-                Rint_ret.Add("9926", "Bulgaria VAT number");
-                Rint_ret.Add("9927", "Switzerland VAT number");
-                Rint_ret.Add("9928", "Cyprus VAT number");
-                Rint_ret.Add("9929", "Czech Republic VAT number");
-                Rint_ret.Add("9930", "Germany VAT number");
-                Rint_ret.Add("9931", "Estonia VAT number");
-                Rint_ret.Add("9932", "United Kingdom VAT number");
-                Rint_ret.Add("9933", "Greece VAT number");
-                Rint_ret.Add("9934", "Croatia VAT number");
-                Rint_ret.Add("9935", "Ireland VAT number");
-                Rint_ret.Add("9936", "Liechtenstein VAT number");
-                Rint_ret.Add("9937", "Lithuania VAT number");
-                Rint_ret.Add("9938", "Luxemburg VAT number");
-                Rint_ret.Add("9939", "Latvia VAT number");
-                Rint_ret.Add("9940", "Monaco VAT number");
-                Rint_ret.Add("9941", "Montenegro VAT number");
-                Rint_ret.Add("9942", "Macedonia, the former Yugoslav Republic of VAT number");
-                Rint_ret.Add("9943", "Malta VAT number");
-                Rint_ret.Add("9944", "Netherlands VAT number");
-                Rint_ret.Add("9945", "Poland VAT number");
-                Rint_ret.Add("9946", "Portugal VAT number");
-                Rint_ret.Add("9947", "Romania VAT number");
-                Rint_ret.Add("9948", "Serbia VAT number");
-                Rint_ret.Add("9949", "Slovenia VAT number");
-                Rint_ret.Add("9950", "Slovakia VAT number");
-                Rint_ret.Add("9951", "San Marino VAT number");
-                Rint_ret.Add("9952", "Turkey VAT number");
-                Rint_ret.Add("9953", "Holy See(Vatican City State) VAT number");
-                Rint_ret.Add("9957", "French VAT number");
-                Rint_ret.Add("9959", "Employer Identification Number(EIN, USA)");
+                l_dic_return.Add("0106", "\"Vereniging van Kamers van Koophandel en Fabrieken in Nederland(Association of Chambers of Commerce and Industry in the Netherlands), Scheme(EDIRA compliant)\"");
+                l_dic_return.Add("0130", "Directorates of the European Commission");
+                l_dic_return.Add("0135", "SIA Object Identifiers");
+                l_dic_return.Add("0142", "SECETI Object Identifiers");
+                l_dic_return.Add("0151", "Australian Business Number(ABN) Scheme");
+                l_dic_return.Add("0177", "Odette International Limited");
+                l_dic_return.Add("0183", "Numéro d'identification suisse des enterprises (IDE), Swiss Unique Business Identification Number (UIDB)");
+                l_dic_return.Add("0184", "DIGSTORG");
+                l_dic_return.Add("0188", "Corporate Number of The Social Security and Tax Number System");
+                l_dic_return.Add("0190", "Dutch Originator's Identification Number");
+                l_dic_return.Add("0191", "Centre of Registers and Information Systems of the Ministry of Justice");
+                l_dic_return.Add("0192", "Enhetsregisteret ved Bronnoysundregisterne");
+                l_dic_return.Add("0193", "UBL.BE party identifier");
+                l_dic_return.Add("0195", "Singapore UEN identifier");
+                l_dic_return.Add("0196", "Kennitala - Iceland legal id for individuals and legal entities");
+                l_dic_return.Add("0198", "ERSTORG");
+                l_dic_return.Add("0199", "Legal Entity Identifier(LEI)");
+                l_dic_return.Add("0200", "Legal entity code(Lithuania)");
+                l_dic_return.Add("0201", "Codice Univoco Unità Organizzativa iPA");
+                l_dic_return.Add("0202", "Indirizzo di Posta Elettronica Certificata");
+                l_dic_return.Add("0204", "Leitweg-ID");
+                l_dic_return.Add("0208", "Numero d'entreprise / ondernemingsnummer / Unternehmensnummer");
+                l_dic_return.Add("0209", "GS1 identification keys");
+                l_dic_return.Add("0210", "CODICE FISCALE");
+                l_dic_return.Add("0211", "PARTITA IVA");
+                l_dic_return.Add("0212", "Finnish Organization Identifier");
+                l_dic_return.Add("0213", "Finnish Organization Value Add Tax Identifier");
+                l_dic_return.Add("0215", "Net service ID");
+                l_dic_return.Add("0216", "OVTcode");
+                l_dic_return.Add("0218", "Unified registration number(Latvia)");
+                l_dic_return.Add("0221", "The registered number of the qualified invoice issuer(Japan)");
+                l_dic_return.Add("0230", "National e-Invoicing Framework(Malaysia)");
+                l_dic_return.Add("0235", "UAE Tax Identification Number(TIN)");
+                l_dic_return.Add("9901", "Danish Ministry of the Interior and Health");
+                l_dic_return.Add("9910", "Hungary VAT number");
+                l_dic_return.Add("9913", "Business Registers Network");
+                l_dic_return.Add("9914", "Österreichische Umsatzsteuer-Identifikationsnummer");
+                l_dic_return.Add("9915", "\"Österreichisches Verwaltungs bzw.Organisationskennzeichen\"");
+                l_dic_return.Add("9918", "\"SOCIETY FOR WORLDWIDE INTERBANK FINANCIAL, TELECOMMUNICATION S.W.I.F.T\"");
+                l_dic_return.Add("9919", "Kennziffer des Unternehmensregisters");
+                l_dic_return.Add("9920", "Agencia Española de Administración Tributaria");
+                l_dic_return.Add("9922", "Andorra VAT number");
+                l_dic_return.Add("9923", "Albania VAT number");
+                l_dic_return.Add("9924", "Bosnia and Herzegovina VAT number");
+                l_dic_return.Add("9925", "Belgium VAT number");
+                l_dic_return.Add("9926", "Bulgaria VAT number");
+                l_dic_return.Add("9927", "Switzerland VAT number");
+                l_dic_return.Add("9928", "Cyprus VAT number");
+                l_dic_return.Add("9929", "Czech Republic VAT number");
+                l_dic_return.Add("9930", "Germany VAT number");
+                l_dic_return.Add("9931", "Estonia VAT number");
+                l_dic_return.Add("9932", "United Kingdom VAT number");
+                l_dic_return.Add("9933", "Greece VAT number");
+                l_dic_return.Add("9934", "Croatia VAT number");
+                l_dic_return.Add("9935", "Ireland VAT number");
+                l_dic_return.Add("9936", "Liechtenstein VAT number");
+                l_dic_return.Add("9937", "Lithuania VAT number");
+                l_dic_return.Add("9938", "Luxemburg VAT number");
+                l_dic_return.Add("9939", "Latvia VAT number");
+                l_dic_return.Add("9940", "Monaco VAT number");
+                l_dic_return.Add("9941", "Montenegro VAT number");
+                l_dic_return.Add("9942", "Macedonia, the former Yugoslav Republic of VAT number");
+                l_dic_return.Add("9943", "Malta VAT number");
+                l_dic_return.Add("9944", "Netherlands VAT number");
+                l_dic_return.Add("9945", "Poland VAT number");
+                l_dic_return.Add("9946", "Portugal VAT number");
+                l_dic_return.Add("9947", "Romania VAT number");
+                l_dic_return.Add("9948", "Serbia VAT number");
+                l_dic_return.Add("9949", "Slovenia VAT number");
+                l_dic_return.Add("9950", "Slovakia VAT number");
+                l_dic_return.Add("9951", "San Marino VAT number");
+                l_dic_return.Add("9952", "Turkey VAT number");
+                l_dic_return.Add("9953", "Holy See(Vatican City State) VAT number");
+                l_dic_return.Add("9957", "French VAT number");
+                l_dic_return.Add("9959", "Employer Identification Number(EIN, USA)");
                 // The two-letter codes follow the numeric ones in the same dictionary. The default
                 // string comparer is ordinal and case-sensitive, so "em" does not find the "EM"
                 // entry.
-                Rint_ret.Add("AN", "O.F.T.P. (ODETTE File Transfer Protocol)");
-                Rint_ret.Add("AQ", "X.400 address for mail text");
-                Rint_ret.Add("AS", "AS2 exchange");
-                Rint_ret.Add("AU", "File Transfer Protocol");
-                Rint_ret.Add("EM", "Electronic mail(SMPT)");
+                l_dic_return.Add("AN", "O.F.T.P. (ODETTE File Transfer Protocol)");
+                l_dic_return.Add("AQ", "X.400 address for mail text");
+                l_dic_return.Add("AS", "AS2 exchange");
+                l_dic_return.Add("AU", "File Transfer Protocol");
+                l_dic_return.Add("EM", "Electronic mail(SMPT)");
             }
             catch (Exception ex)
             {
@@ -162,7 +162,7 @@ namespace pelronor
                 p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}",1));
             }
 
-            return Rint_ret;
+            return l_dic_return;
 
         }
 
@@ -175,37 +175,37 @@ namespace pelronor
         private static Dictionary<string, string> pr_f_dic_erstellen_invoice_type_name_eng_deu()
         {
             cls_startwerte.p_v_default();
-            Dictionary<string, string> Rint_ret = default;
-            Type _TypISchemname = default;
+            Dictionary<string, string> l_dic_return = default;
+            Type l_typ_invoice_type = default;
 
-            Rint_ret = null;
+            l_dic_return = null;
 
-            Rint_ret = new Dictionary<string, string>();
-            _TypISchemname = null;
+            l_dic_return = new Dictionary<string, string>();
+            l_typ_invoice_type = null;
             // The Type object is handed to every Enum.GetName call below, so it is set once
             // instead of being looked up per entry.
-            _TypISchemname = typeof(InvoiceType);
+            l_typ_invoice_type = typeof(InvoiceType);
 
             try
             {
                 // If two calls produced the same name string, Add would throw and the catch would
                 // end the fill at that point, leaving later labels out.
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.Unknown), "Unbekannt");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.Debitnote), "Wertbelastung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.CreditNoteRelatedToFinacialAdjustment), "GutschriftAufEigeneRechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PartialInvoice), "Teilrechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.CommercialInvoice), "Handelsrechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.CreditNote), "Gutschrift");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.DebitNote), "Belastungsanzeige");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.CorrectedInvoice), "Korrekturrechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PrepaymentInvoice), "Vorauszahlungsrechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.SelfBilledInvoice), "SelbstausgestellteRechnung");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.InvoiceInformationForAccountingPurposes), "Buchungshilfe");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.Correction), "Storno");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PartialConstructionInvoice), "AbschlagsrechnungBau");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.PartialFinalConstructionInvoice), "TeilschlussrechnungBau");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.FinalConstructionInvoice), "SchlussrechnungBau");
-                Rint_ret.Add(System.Enum.GetName(_TypISchemname, InvoiceType.DebitAdvice), "Lastschrift_mit_Selbstfakturierung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.Unknown), "Unbekannt");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.Debitnote), "Wertbelastung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.CreditNoteRelatedToFinacialAdjustment), "GutschriftAufEigeneRechnung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.PartialInvoice), "Teilrechnung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.CommercialInvoice), "Handelsrechnung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.CreditNote), "Gutschrift");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.DebitNote), "Belastungsanzeige");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.CorrectedInvoice), "Korrekturrechnung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.PrepaymentInvoice), "Vorauszahlungsrechnung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.SelfBilledInvoice), "SelbstausgestellteRechnung");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.InvoiceInformationForAccountingPurposes), "Buchungshilfe");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.Correction), "Storno");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.PartialConstructionInvoice), "AbschlagsrechnungBau");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.PartialFinalConstructionInvoice), "TeilschlussrechnungBau");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.FinalConstructionInvoice), "SchlussrechnungBau");
+                l_dic_return.Add(System.Enum.GetName(l_typ_invoice_type, InvoiceType.DebitAdvice), "Lastschrift_mit_Selbstfakturierung");
             }
             catch (Exception ex)
             {
@@ -213,8 +213,8 @@ namespace pelronor
                 // p_eigenschaften.p_stop, and the partly filled dictionary is still returned.
                 p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}",1));
             }
-            _TypISchemname = null;
-            return Rint_ret;
+            l_typ_invoice_type = null;
+            return l_dic_return;
         }
         /// <summary>
         /// Maps snake_case field names to German column headings. The entries from name through
@@ -224,32 +224,32 @@ namespace pelronor
         private static cls_dic_string_string pr_f_dic_erstellen_spalten_name_ueberschrift()
         {
             cls_startwerte.p_v_default();
-            cls_dic_string_string Rint_ret = default;
-            Rint_ret = null;
-            Rint_ret = new cls_dic_string_string();
-            Rint_ret.Add("name", "Name");
-            Rint_ret.Add("trading_name", "Handelsname");
-            Rint_ret.Add("identifier", "Identifikationsnummer");
-            Rint_ret.Add("legal_registration_identifier", "Registernummer");
-            Rint_ret.Add("electronic_address", "E-Mail");
-            Rint_ret.Add("vat_identifier", "UmsatzsteuerID");
-            Rint_ret.Add("tax_registration_identifier", "Steuernummer");
-            Rint_ret.Add("address_line_1", "Straße/Postfach");
-            Rint_ret.Add("address_line_2", "Adresszusatz 1");
-            Rint_ret.Add("address_line_3", "Adresszusatz 2");
-            Rint_ret.Add("post_code", "PLZ");
-            Rint_ret.Add("city", "Ort");
-            Rint_ret.Add("country_code", "Land");
+            cls_dic_string_string l_dic_return = default;
+            l_dic_return = null;
+            l_dic_return = new cls_dic_string_string();
+            l_dic_return.Add("name", "Name");
+            l_dic_return.Add("trading_name", "Handelsname");
+            l_dic_return.Add("identifier", "Identifikationsnummer");
+            l_dic_return.Add("legal_registration_identifier", "Registernummer");
+            l_dic_return.Add("electronic_address", "E-Mail");
+            l_dic_return.Add("vat_identifier", "UmsatzsteuerID");
+            l_dic_return.Add("tax_registration_identifier", "Steuernummer");
+            l_dic_return.Add("address_line_1", "Straße/Postfach");
+            l_dic_return.Add("address_line_2", "Adresszusatz 1");
+            l_dic_return.Add("address_line_3", "Adresszusatz 2");
+            l_dic_return.Add("post_code", "PLZ");
+            l_dic_return.Add("city", "Ort");
+            l_dic_return.Add("country_code", "Land");
             // Both identifier keys get article-number headings; the buyer's one is told apart only
             // by the "des Käufers" suffix.
-            Rint_ret.Add("sellers_identifier", "Artikelnr");
-            Rint_ret.Add("buyers_identifier", "Artikelnr des Käufers");
-            Rint_ret.Add("description", "Beschreibung");
-            Rint_ret.Add("net_price", "NettoPreis");
-            Rint_ret.Add("line_object_identifier", "Objektkennung");
-            Rint_ret.Add("line_note", "Notiz");
+            l_dic_return.Add("sellers_identifier", "Artikelnr");
+            l_dic_return.Add("buyers_identifier", "Artikelnr des Käufers");
+            l_dic_return.Add("description", "Beschreibung");
+            l_dic_return.Add("net_price", "NettoPreis");
+            l_dic_return.Add("line_object_identifier", "Objektkennung");
+            l_dic_return.Add("line_note", "Notiz");
 
-            return Rint_ret;
+            return l_dic_return;
         }
 
         /// <summary>
@@ -261,27 +261,27 @@ namespace pelronor
         private static Dictionary<int, InvoiceType> pr_f_dic_erstellen_int_invoice_type()
         {
             cls_startwerte.p_v_default();
-            Dictionary<int, InvoiceType> Rint_ret = default;
-            Array _INvoicetypes = default;
-            FieldInfo _Fi = default;
-            int _Int = 0;
+            Dictionary<int, InvoiceType> l_dic_return = default;
+            Array l_invoice_types = default;
+            FieldInfo l_field_info = default;
+            int l_int_code = 0;
 
-            Rint_ret = null;
+            l_dic_return = null;
 
 
-            Rint_ret = new Dictionary<int, InvoiceType>();
+            l_dic_return = new Dictionary<int, InvoiceType>();
 
             try
             {
-                _INvoicetypes = null;
+                l_invoice_types = null;
                 // GetValues returns only declared values, so ToString on each one gives a member
                 // name that GetField can resolve to the enum's static field.
-                _INvoicetypes = Enum.GetValues(typeof(InvoiceType));
-                foreach (InvoiceType INvoiceType in _INvoicetypes)
+                l_invoice_types = Enum.GetValues(typeof(InvoiceType));
+                foreach (InvoiceType l_invoice_type in l_invoice_types)
                 {
-                    _Fi = null;
-                    _Fi = INvoiceType.GetType().GetField(INvoiceType.ToString());
-                    foreach (CustomAttributeData CustomAttributeData in _Fi.CustomAttributes)
+                    l_field_info = null;
+                    l_field_info = l_invoice_type.GetType().GetField(l_invoice_type.ToString());
+                    foreach (CustomAttributeData CustomAttributeData in l_field_info.CustomAttributes)
                     {
                         // The attribute is matched by its simple type name only, not by namespace
                         // or Type identity. The empty branch means every other attribute on the
@@ -294,13 +294,13 @@ namespace pelronor
                             // leaves this loop once one argument has been read.
                             foreach (CustomAttributeTypedArgument CustomAttributeTypedArgument in CustomAttributeData.ConstructorArguments)
                             {
-                                _Int = 0;
+                                l_int_code = 0;
                                 // Convert.ToInt32 throws FormatException on a non-numeric string.
                                 // Add throws if two members carry the same number. Either
                                 // exception ends the whole loop through the catch, so entries for
                                 // later members are missing from the result.
-                                _Int = Convert.ToInt32(CustomAttributeTypedArgument.Value);
-                                Rint_ret.Add(_Int, INvoiceType);
+                                l_int_code = Convert.ToInt32(CustomAttributeTypedArgument.Value);
+                                l_dic_return.Add(l_int_code, l_invoice_type);
                                 break;
                             }
                         }
@@ -315,11 +315,11 @@ namespace pelronor
                 // mapped before the failure are kept.
                 p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}",1));
             }
-            _INvoicetypes = null;
-            _Fi = null;
+            l_invoice_types = null;
+            l_field_info = null;
             // The dictionary was created before the try block, so the caller gets an empty map
             // rather than null if no member had a usable attribute.
-            return Rint_ret;
+            return l_dic_return;
         }
 
     }
