@@ -57,7 +57,7 @@ namespace pelronor
 
                         //========
 
-                        foreach (cls_xrech_zgf_mapping xyz in l_liste_xrech_zgf_mapping)
+                        foreach (cls_xrech_zgf_mapping l_xrech_zgf_mapping in l_liste_xrech_zgf_mapping)
                         {
                             // Rows.Add with an object array fills cells by position, so the array
                             // order must match the column order above. Moving a column without
@@ -65,12 +65,12 @@ namespace pelronor
                             l_dt_xrech_zgf_mapping.Rows.Add(
                             new object[]
                                     {
-                                        xyz.p_bg_bt,
-                                        xyz.p_wert,
-                                        xyz.p_frm_name,
-                                        xyz.p_programm_name,
-                                        xyz.p_xrechnung,
-                                        xyz.p_zugferd
+                                        l_xrech_zgf_mapping.p_bg_bt,
+                                        l_xrech_zgf_mapping.p_wert,
+                                        l_xrech_zgf_mapping.p_frm_name,
+                                        l_xrech_zgf_mapping.p_programm_name,
+                                        l_xrech_zgf_mapping.p_xrechnung,
+                                        l_xrech_zgf_mapping.p_zugferd
                                     }
                             );
                         }
