@@ -738,7 +738,7 @@ namespace pelronor
             cls_startwerte.p_v_default();
 
             #region Vorlagen: Dekleration-Basis
-            cls_rechnung_generieren cls_rechnung = null;
+            cls_rechnung_generieren l_rechnung_generieren = null;
             cls_objekt_datei_kopieren cls_objekt_datei_kopieren_var = null;//13.10.2020
 
             string sQuelle = null;
@@ -749,19 +749,19 @@ namespace pelronor
             bool lResult = false;
             int n = 0;
 
-            byte pcint0000 = 1;
-            byte pcint0002 = 0;
+            byte l_byte_true = 1;
+            byte l_index = 0;
             #endregion
 
             flag = false;
 
             if (cls_statics.p_eigenschaften.p_stop)
                 {
-                pcint0000 = 0;
+                l_byte_true = 0;
                 }
 
-            pcint0002 = 1;
-            for (; pcint0002 == pcint0000; pcint0002++)
+            l_index = 1;
+            for (; l_index == l_byte_true; l_index++)
                 {
                 //die Schleife bleibt wg. break
 
@@ -802,11 +802,11 @@ namespace pelronor
                     sQuelle = sQuelle + "Die E-Rechnung wird anhand der vorhandenen Daten rekonstruiert.";
                     cls_msgbox.p_f_frm_msgbox_information_ok(sQuelle, true, null, true);
 
-                    cls_rechnung = null;
-                    cls_rechnung = new cls_rechnung_generieren();
-                    cls_rechnung.p_v_initialisieren(this);//13.10.2020
+                    l_rechnung_generieren = null;
+                    l_rechnung_generieren = new cls_rechnung_generieren();
+                    l_rechnung_generieren.p_v_initialisieren(this);//13.10.2020
                     lResult = false;
-                    lResult = cls_rechnung.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.oeffnen);//13.10.2020
+                    lResult = l_rechnung_generieren.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.oeffnen);//13.10.2020
                     if (lResult)
                         {
                         flag = true;
@@ -821,12 +821,12 @@ namespace pelronor
                         }
                     }
 
-                FileInfo objFile_teschd_inforiges_neu = null;
-                objFile_teschd_inforiges_neu = null;
-                objFile_teschd_inforiges_neu = cls_dateisystem.p_f_datei_info(cls_objekt_datei_kopieren_var.p_alter_name);
+                FileInfo l_datei_info = null;
+                l_datei_info = null;
+                l_datei_info = cls_dateisystem.p_f_datei_info(cls_objekt_datei_kopieren_var.p_alter_name);
 
                 flag = false;
-                flag = objFile_teschd_inforiges_neu.Exists;
+                flag = l_datei_info.Exists;
                 if (flag == false)
                     {
                     sQuelle = string.Empty;
@@ -834,11 +834,11 @@ namespace pelronor
                     sQuelle = sQuelle + "Die E-Rechnung wird anhand der vorhandenen Daten rekonstruiert.";
                     cls_msgbox.p_f_frm_msgbox_information_ok(sQuelle, true, null, true);
 
-                    cls_rechnung = null;
-                    cls_rechnung = new cls_rechnung_generieren();
-                    cls_rechnung.p_v_initialisieren(this);//13.10.2020
+                    l_rechnung_generieren = null;
+                    l_rechnung_generieren = new cls_rechnung_generieren();
+                    l_rechnung_generieren.p_v_initialisieren(this);//13.10.2020
                     lResult = false;
-                    lResult = cls_rechnung.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.oeffnen);//13.10.2020
+                    lResult = l_rechnung_generieren.p_f_rechnung_generieren(true, pc_enum.ausfuehrung_modus.oeffnen);//13.10.2020
                     if (lResult)
                         {
                         flag = true;
@@ -897,9 +897,9 @@ namespace pelronor
                 flag = true;
                 }
 
-            pcint0002 = 0;
+            l_index = 0;
             #region Vorlagen: Resource
-            cls_rechnung = null;
+            l_rechnung_generieren = null;
             cls_objekt_datei_kopieren_var = null;//13.10.2020
             #endregion
             return flag;
