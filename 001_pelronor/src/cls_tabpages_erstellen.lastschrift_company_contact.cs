@@ -47,7 +47,7 @@ namespace pelronor
                 // node of the form's tree, so it matches the tree's wording; both nodes must
                 // exist, because the name indexer yields null for a missing node and the next
                 // access would then throw.
-                l_ueberschrift = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_16_PAYMENT_INSTRUCTIONS"].Nodes["cls_BG_19_DIRECT_DEBIT"].Text;
+                l_ueberschrift = pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_16_PAYMENT_INSTRUCTIONS"].Nodes["cls_BG_19_DIRECT_DEBIT"].Text;
                 pr_f_tabpage_ueberschrift(pr_frm_rechnung_erstellen_03.p_tlp_BG_16_PAYMENT_INSTRUCTION_BG_19, l_ueberschrift, l_zhl_02);
                 l_zhl_02++;
 
@@ -448,7 +448,7 @@ namespace pelronor
                     l_uee.p_zgf_binding_objekt = null;
                     l_uee.p_zgf_binding_variablenname = string.Empty;
                     // The label takes its text from the tree node, with " *" appended.
-                    l_uee.p_lbl_text = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["vat_identifier"].Text + " *";
+                    l_uee.p_lbl_text = pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["vat_identifier"].Text + " *";
                     l_uee.p_row_zaehler = l_zhl_01;
                     l_uc_tbt = null;
                     l_uc_tbt = pr_f_lbl_uc_textbox_text_erstellen(l_uee);
@@ -464,7 +464,7 @@ namespace pelronor
                     l_uee.p_treenode = l_treenode.Nodes["tax_registration_identifier"];
                     l_uee.p_zgf_binding_objekt = null;
                     l_uee.p_zgf_binding_variablenname = string.Empty;
-                    l_uee.p_lbl_text = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["tax_registration_identifier"].Text;
+                    l_uee.p_lbl_text = pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["tax_registration_identifier"].Text;
                     l_uee.p_row_zaehler = l_zhl_01;
                     l_uc_tbt = null;
                     l_uc_tbt = pr_f_lbl_uc_textbox_text_erstellen(l_uee);
@@ -526,7 +526,7 @@ namespace pelronor
                     l_uee.p_zgf_binding_objekt = null;
                     l_uee.p_zgf_binding_variablenname = string.Empty;
                     // The buyer label is read from the cls_BG_07_BUYER tree node.
-                    l_uee.p_lbl_text = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_07_BUYER"].Nodes["vat_identifier"].Text + " *";
+                    l_uee.p_lbl_text = pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_07_BUYER"].Nodes["vat_identifier"].Text + " *";
                     l_uee.p_row_zaehler = l_zhl_01;
                     l_uc_tbt = null;
                     l_uc_tbt = pr_f_lbl_uc_textbox_text_erstellen(l_uee);
@@ -560,7 +560,7 @@ namespace pelronor
                 l_uee.p_treenode = l_treenode.Nodes["additional_legal_information"];
                 l_uee.p_zgf_binding_variablenname = string.Empty;
 
-                l_uee.p_lbl_text = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["additional_legal_information"].Text;
+                l_uee.p_lbl_text = pr_frm_rechnung_erstellen_03.p_trv.Nodes["cls_BG_04_SELLER"].Nodes["additional_legal_information"].Text;
                 l_uee.p_row_zaehler = l_zhl_01;
                 l_uc_tbt = null;
                 l_uc_tbt = pr_f_lbl_uc_textbox_text_erstellen(l_uee);
@@ -777,7 +777,7 @@ namespace pelronor
                 l_uee.p_binding_variablenname = "telephone_number";
                 // Telephone and e-mail labels are read from the tree under l_name, so the seller
                 // and buyer pages each show their own tree wording.
-                l_uee.p_lbl_text = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes[l_name].Nodes["telephone_number"].Text;
+                l_uee.p_lbl_text = pr_frm_rechnung_erstellen_03.p_trv.Nodes[l_name].Nodes["telephone_number"].Text;
                 l_uee.p_zgf_binding_variablenname = "PhoneNo";
                 l_uee.p_row_zaehler = l_zhl_01;
                 l_uee.p_treenode = l_treenode.Nodes["telephone_number"];
@@ -792,7 +792,7 @@ namespace pelronor
                 l_uee.p_binding_objekt = l_contact;
                 l_uee.p_zgf_binding_objekt = l_contact_zgf;
                 l_uee.p_binding_variablenname = "email_address";
-                l_uee.p_lbl_text = (string)pr_frm_rechnung_erstellen_03.p_trv.Nodes[l_name].Nodes["email_address"].Text;
+                l_uee.p_lbl_text = pr_frm_rechnung_erstellen_03.p_trv.Nodes[l_name].Nodes["email_address"].Text;
                 // The e-mail maps to the ZUGFeRD contact's EmailAddress.
                 l_uee.p_zgf_binding_variablenname = "EmailAddress";
                 l_uee.p_row_zaehler = l_zhl_01;

@@ -32,9 +32,9 @@ namespace pelronor {
                 }
                 l_byt_1 += 1;
             }
-            l_byt_1 = (byte)(0);
+            l_byt_1 = 0;
             if (cls_statics.p_eigenschaften.p_stop == true) {
-                loop1 = (byte)(0);
+                loop1 = 0;
             }
             l_byt_2 = 1;
             while (l_byt_2 == loop1) {
@@ -104,7 +104,7 @@ namespace pelronor {
                 l_uc_datagridview.ColumnHeaderMouseClick +=
                     new System.Windows.Forms.DataGridViewCellMouseEventHandler(
                         cls_frm_events.p_v_dgv_column_header_mouse_click);
-                l_tlp.Controls.Add((System.Windows.Forms.Control)l_uc_datagridview, 0, l_i_tabpage_zeile);
+                l_tlp.Controls.Add(l_uc_datagridview, 0, l_i_tabpage_zeile);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
                     "prozentsatz")].ValueType = typeof(decimal);
@@ -208,9 +208,9 @@ namespace pelronor {
                 }
                 l_byt_1 += 1;
             }
-            l_byt_1 = (byte)(0);
+            l_byt_1 = 0;
             if (cls_statics.p_eigenschaften.p_stop == true) {
-                loop1 = (byte)(0);
+                loop1 = 0;
             }
             l_byt_2 = 1;
             while (l_byt_2 == loop1) {
@@ -289,7 +289,7 @@ namespace pelronor {
                 l_uc_datagridview.ColumnHeaderMouseClick +=
                     new System.Windows.Forms.DataGridViewCellMouseEventHandler(
                         cls_frm_events.p_v_dgv_column_header_mouse_click);
-                l_tlp.Controls.Add((System.Windows.Forms.Control)l_uc_datagridview, 0, l_i_tabpage_zeile);
+                l_tlp.Controls.Add(l_uc_datagridview, 0, l_i_tabpage_zeile);
                 l_uc_datagridview.Columns[001].DefaultCellStyle.Font = cls_statics.p_schrift_zahlen;
                 l_tn_tp_tag.p_tabpage = l_tabpage;
                 l_tn_tp_tag.p_tlp = l_tlp;
@@ -341,9 +341,9 @@ namespace pelronor {
                 }
                 l_byt_1 += 1;
             }
-            l_byt_1 = (byte)(0);
+            l_byt_1 = 0;
             if (cls_statics.p_eigenschaften.p_stop == true) {
-                loop1 = (byte)(0);
+                loop1 = 0;
             }
             l_byt_2 = 1;
             while (l_byt_2 == loop1) {
@@ -407,7 +407,7 @@ namespace pelronor {
                 l_uc_datagridview.ColumnHeaderMouseClick +=
                     new System.Windows.Forms.DataGridViewCellMouseEventHandler(
                         cls_frm_events.p_v_dgv_column_header_mouse_click);
-                l_tlp.Controls.Add((System.Windows.Forms.Control)l_uc_datagridview, 0, l_i_tabpage_zeile);
+                l_tlp.Controls.Add(l_uc_datagridview, 0, l_i_tabpage_zeile);
                 l_uc_datagridview.Columns[string.Concat(
                     "col_",
                     "steuerbefreiungsgrund_code")].ValueType = typeof(string);
@@ -519,9 +519,9 @@ namespace pelronor {
                 }
                 l_byt_1 += 1;
             }
-            l_byt_1 = (byte)(0);
+            l_byt_1 = 0;
             if (cls_statics.p_eigenschaften.p_stop == true) {
-                loop1 = (byte)(0);
+                loop1 = 0;
             }
             l_byt_2 = 1;
             while (l_byt_2 == loop1) {
@@ -608,7 +608,7 @@ namespace pelronor {
                 l_uc_datagridview.ColumnHeaderMouseClick +=
                     new System.Windows.Forms.DataGridViewCellMouseEventHandler(
                         cls_frm_events.p_v_dgv_column_header_mouse_click);
-                l_tlp.Controls.Add((System.Windows.Forms.Control)l_uc_datagridview, 0, l_i_tabpage_zeile);
+                l_tlp.Controls.Add(l_uc_datagridview, 0, l_i_tabpage_zeile);
                 l_uc_datagridview.Tag = pr_frm_rechnung_erstellen_03.p_BG_00_INVOICE.p_liste_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS;
                 l_tn_tp_tag.p_tabpage = l_tabpage;
                 l_tn_tp_tag.p_tlp = l_tlp;

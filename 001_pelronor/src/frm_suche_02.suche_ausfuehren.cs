@@ -137,7 +137,7 @@ namespace pelronor
 
                     pr_dic_spaltennamen.Add("note", "Notiz");
                 }
-                catch (Exception ex) { cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", (int)i_step)); }
+                catch (Exception ex) { cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", i_step)); }
             }
 
             return;
@@ -154,7 +154,7 @@ namespace pelronor
                 i_step++;
                 this.Controls.Add(cls_menue_ml_frm_suche_02.p_menueleiste);
             }
-            catch (Exception ex) { cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", (int)i_step)); }
+            catch (Exception ex) { cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", i_step)); }
             this.MainMenuStrip = cls_menue_ml_frm_suche_02.p_menueleiste;
         }
 
@@ -250,7 +250,7 @@ namespace pelronor
 
                 // plausibilitaetsabfragen
                 int i_step = 0;
-                i_step++; if (this.pr_liste_invoice_ids_rechnung == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (int)i_step)); }
+                i_step++; if (this.pr_liste_invoice_ids_rechnung == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", i_step)); }
 
 
 
@@ -467,7 +467,7 @@ namespace pelronor
 
             for (byte b1 = 1; b1 == b_yn; b1++)
             {
-                i_step++; if (l_liste_invoice_id_gesamt == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (int)i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
+                i_step++; if (l_liste_invoice_id_gesamt == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
             }
 
             if (cls_statics.p_eigenschaften.p_stop) { b_yn = 0; }
@@ -536,15 +536,15 @@ namespace pelronor
 
             for (byte b1 = 1; b1 == b_yn; b1++)
             {
-                i_step++; if (this.pr_dt_anzeige_spalten_rechnung == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (int)i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
-                i_step++; if (this.pr_liste_invoice_id_gesamt == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (int)i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
+                i_step++; if (this.pr_dt_anzeige_spalten_rechnung == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
+                i_step++; if (this.pr_liste_invoice_id_gesamt == null) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
             }
 
             if (cls_statics.p_eigenschaften.p_stop) { b_yn = 0; }
 
             for (byte b2 = 1; b2 == b_yn; b2++)
             {
-                if (this.pr_liste_invoice_id_gesamt.Count == 0) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (int)i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
+                if (this.pr_liste_invoice_id_gesamt.Count == 0) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
 
 
                 // spaltendefinitionen zusammenstellen
@@ -554,7 +554,7 @@ namespace pelronor
                 {
                     b_erfolg = false;
                     b_erfolg = cls_fb_code.p_f_fb_db_oeffnen();
-                    i_step++; if (!b_erfolg) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", (int)i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
+                    i_step++; if (!b_erfolg) { cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}", i_step)); } if (cls_statics.p_eigenschaften.p_stop) { break; }
                 }
 
                 s_sql_F = string.Empty;
@@ -626,7 +626,7 @@ namespace pelronor
                         dc1.ColumnName = "Rechnung" + "\r\n" + pr_f_spaltennamen_uebersetzung(dc1.ColumnName);
                     }
                 }
-                catch (Exception ex) { cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", (int)i_step_try)); }
+                catch (Exception ex) { cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, string.Format("{0}", i_step_try)); }
 
 
                 l_dt_zurueck = dt_temp.Copy();
