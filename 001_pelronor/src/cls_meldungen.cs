@@ -418,10 +418,10 @@ namespace pelronor
 
             //=======================================
 
-            frm_dgv l_frm_dpgdv = null;
+            frm_dgv l_frm_dgv = null;
 
 
-            DialogResult l_frm_dpgdv_result = default;
+            DialogResult l_frm_dgv_result = default;
 
 
             DataTable l_datatable = null;
@@ -505,30 +505,30 @@ namespace pelronor
                     }
                 }
 
-                l_frm_dpgdv = null;
+                l_frm_dgv = null;
 
-                l_frm_dpgdv = new frm_dgv(l_datatable, string.Empty);
+                l_frm_dgv = new frm_dgv(l_datatable, string.Empty);
 
-                l_frm_dpgdv.p_immer_im_vordergrund_halten = true;
+                l_frm_dgv.p_immer_im_vordergrund_halten = true;
 
-                l_frm_dpgdv.p_std_buttons_v2 = pc_enum.std_buttons_v2.ok;
+                l_frm_dgv.p_std_buttons_v2 = pc_enum.std_buttons_v2.ok;
 
-                l_frm_dpgdv.p_rechnung_02 =
+                l_frm_dgv.p_rechnung_02 =
                     l_rechnung_02;
 
-                l_frm_dpgdv.p_hinweis_anzeigen =
+                l_frm_dgv.p_hinweis_anzeigen =
                     !l_rechnung_02.p_berechnungsfehler_hinweis_nicht_mehr_anzeigen;
 
                 //---------
 
-                l_frm_dpgdv_result = DialogResult.None;
+                l_frm_dgv_result = DialogResult.None;
 
                 try
                 {
 
                     l_aufruf_z += 1;
 
-                    l_frm_dpgdv_result = l_frm_dpgdv.ShowDialog();
+                    l_frm_dgv_result = l_frm_dgv.ShowDialog();
 
                 }
                 catch (Exception ex)
@@ -544,7 +544,7 @@ namespace pelronor
                                 l_aufruf_z));
                 }
 
-                l_frm_dpgdv.Dispose();
+                l_frm_dgv.Dispose();
 
                 //-------------------
 
