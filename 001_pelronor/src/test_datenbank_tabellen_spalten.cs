@@ -3,9 +3,9 @@ using System.Data;
 
 namespace pelronor
 {
-    internal class test_20250924
+    internal class test_datenbank_tabellen_spalten
     {
-        private void pr_v_test_20250924()
+        private void pr_v_test_datenbank_tabellen_spalten()
         {
             DataTable l_dt = new DataTable();
 
