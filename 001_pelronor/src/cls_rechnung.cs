@@ -163,10 +163,10 @@ namespace pelronor
                 p_csv_string[l_spalten_index] = "\"" + l_text + "\"";
                 p_dt_csv_ausgabe_tabelle.Rows.Add(p_csv_string);
                }
-            catch (Exception L___ex)
+            catch (Exception ex)
                {
                 cls_statics.p_eigenschaften.p_stop
-                     = cls_try.p_f_err(L___ex, false, true, false, $"{anz_log}");
+                     = cls_try.p_f_err(ex, false, true, false, $"{anz_log}");
                }
 
             #endregion hinzufügen
@@ -294,10 +294,10 @@ namespace pelronor
                     zaehler += 1;
                    }
                }
-            catch (Exception L___ex)
+            catch (Exception ex)
                {
                 cls_statics.p_eigenschaften.p_stop
-                     = cls_try.p_f_err(L___ex, false, true, false, $"{anz_log}");
+                     = cls_try.p_f_err(ex, false, true, false, $"{anz_log}");
                }
 
             #endregion befüllen
@@ -310,10 +310,10 @@ namespace pelronor
 
                 p_dt_csv_ausgabe_tabelle.Rows.Add(p_csv_string);
                }
-            catch (Exception L___ex)
+            catch (Exception ex)
                {
                 cls_statics.p_eigenschaften.p_stop
-                     = cls_try.p_f_err(L___ex, false, true, false, $"{anz_log}");
+                     = cls_try.p_f_err(ex, false, true, false, $"{anz_log}");
                }
 
             #endregion hinzufügen

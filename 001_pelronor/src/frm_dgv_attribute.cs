@@ -157,8 +157,8 @@ namespace pelronor {
                 pr_frm_rechnung_erstellen_03.Invoke(new MethodInvoker(delegate {
                     pr_frm_rechnung_erstellen_03.p_v_btn_attribute_image_aendern(l_int_anzahl);
                 }));
-            } catch(Exception l_e_245) {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(l_e_245, false, true, false, $"{1}");
+            } catch(Exception ex) {
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{1}");
             }
             btn_uebernehmen.Enabled = false;
             uc_dgv.ClearSelection();
@@ -215,8 +215,8 @@ namespace pelronor {
                 pr_frm_rechnung_erstellen_03.Invoke(new MethodInvoker(delegate {
                     pr_frm_rechnung_erstellen_03.p_v_btn_attribute_image_aendern(l_int_anzahl);
                 }));
-            } catch(Exception l_e_4) {
-                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(l_e_4, false, true, false, $"{1}");
+            } catch(Exception ex) {
+                cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, $"{1}");
             }
             l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES = null;
             l_DataRow_2 = null;
