@@ -123,7 +123,7 @@ namespace pelronor {
         }
         private void pr_v_btn_uebernehmen_click(object sender, EventArgs e) {
             cls_startwerte.p_v_default();
-            cls_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68 = null;
+            cls_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES = null;
             Int32 l_int_anzahl = 0;
             // Commits a cell that is still being edited; otherwise its value would not yet be in
             // the row when it is read below.
@@ -134,14 +134,14 @@ namespace pelronor {
             l_int_anzahl = 0;
             l_int_anzahl = pr_tabelle.DefaultView.Count;
             if(l_int_anzahl > 0) {
-                foreach(DataRowView l_DataRow_2_0_010 in pr_tabelle.DefaultView) {
-                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68 = null;
+                foreach(DataRowView l_zeile in pr_tabelle.DefaultView) {
+                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES = null;
                     // Each added row becomes a new attribute object on the line, with Name and
                     // Wert converted to strings.
-                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68 = new cls_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES(pr_frm_rechnung_erstellen_03.p_rechnung_02);
-                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68.attribute_name = Convert.ToString(l_DataRow_2_0_010.Row["Name"]);
-                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68.attribute_value = Convert.ToString(l_DataRow_2_0_010.Row["Wert"]);
-                    pr_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.p_liste_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES.Add(l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68);
+                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES = new cls_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES(pr_frm_rechnung_erstellen_03.p_rechnung_02);
+                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES.attribute_name = Convert.ToString(l_zeile.Row["Name"]);
+                    l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES.attribute_value = Convert.ToString(l_zeile.Row["Wert"]);
+                    pr_BG_25_INVOICE_LINE.BG_31_INVOICE_LINE_ITEM_INFORMATION.p_liste_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES.Add(l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES);
                 }
                 // Marks the copied rows Unchanged so that a second click does not add them to the
                 // line again.
@@ -162,7 +162,7 @@ namespace pelronor {
             }
             btn_uebernehmen.Enabled = false;
             uc_dgv.ClearSelection();
-            l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES_68 = null;
+            l_BG_32_INVOICE_LINE_ITEM_ATTRIBUTES = null;
         }
         private void pr_v_btn_hinzufuegen_click(object sender, EventArgs e) {
             cls_startwerte.p_v_default();
