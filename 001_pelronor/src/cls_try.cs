@@ -73,9 +73,9 @@ namespace pelronor
                 l_meldungs_text += l_stack_name;
                 l_anzahl = 0;
                 l_anzahl = l_stackTrace.FrameCount;
-                if (l_anzahl > 4)
+                if (l_anzahl > cls_statics.p_max_anz_stack_try)
                 {
-                    l_anzahl = 4;
+                    l_anzahl = cls_statics.p_max_anz_stack_try;
                 }
                 for (l_i = 2; l_i < l_anzahl; l_i++)
                 {
