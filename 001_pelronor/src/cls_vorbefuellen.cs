@@ -1445,14 +1445,14 @@ namespace pelronor
 			object ph_BL_item_artikelnummer_dgv = null;
 			object ph_BL_item_name_dgv = null;
 			object ph_BL_item_Anzahl_dgv = null;
-			object ph_BL_item_Steuerkennzeichen_dgv = null;
+			object ph_BL_item_Einheit_dgv = null;
 			object ph_BL_item_Preis_dgv = null;
 			object ph_BL_item_SteuerSatz_dgv = null;
 			object ph_BL_item_Positions_Gesamtpreis_dgv = null;
 			string _BL_item_id = null;
 			string _BL_item_artikelnummer_dgv = null;
 			string _BL_item_name_dgv = null;
-			string _BL_item_SteuerSchluessel_dgv = null;
+			string _BL_item_Einheit_dgv = null;
 			string _BL_item_Anzahl_dgv = null;
 			string _BL_item_Preis_dgv = null;
 			string _BL_item_Gesamtpreis_dgv = null;
@@ -1480,7 +1480,7 @@ namespace pelronor
 			_BL_item_id = string.Empty;
 			_BL_item_artikelnummer_dgv = string.Empty;
 			_BL_item_name_dgv = string.Empty;
-			_BL_item_SteuerSchluessel_dgv = string.Empty;
+			_BL_item_Einheit_dgv = string.Empty;
 			_BL_item_Anzahl_dgv = string.Empty;
 			_BL_item_Preis_dgv = string.Empty;
 			_BL_item_Gesamtpreis_dgv = string.Empty;
@@ -1514,7 +1514,7 @@ namespace pelronor
 			_bits_item_Anzahl_dgv_dec = 0;
 			_bits_item_Anzahl_dgv_dec = cls_konvertierung.p_f_convert_to_decimal_v1(l_item_BG_25_INVOICE_LINE.bits_quantity_dec,-1);
 
-			_BL_item_SteuerSchluessel_dgv = l_item_BG_25_INVOICE_LINE.quantity_unit_of_measure_code;
+			_BL_item_Einheit_dgv = l_item_BG_25_INVOICE_LINE.quantity_unit_of_measure_code;
 
 			_BL_item_Preis_dgv = cls_konvertierung.p_f_string_als_zahl_formatierung_n_nachkommastellen(l_item_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.net_price);
 
@@ -1567,7 +1567,7 @@ namespace pelronor
 			ph_BL_item_artikelnummer_dgv = System.DBNull.Value;
 			ph_BL_item_name_dgv = System.DBNull.Value;
 			ph_BL_item_Anzahl_dgv = System.DBNull.Value;
-			ph_BL_item_Steuerkennzeichen_dgv = System.DBNull.Value;
+			ph_BL_item_Einheit_dgv = System.DBNull.Value;
 			ph_BL_item_Preis_dgv = System.DBNull.Value;
 			ph_BL_item_SteuerSatz_dgv = System.DBNull.Value;
 			ph_BL_item_Positions_Gesamtpreis_dgv = System.DBNull.Value;
@@ -1590,8 +1590,8 @@ namespace pelronor
 			if (_bits_item_Anzahl_dgv_dec != decimal.Zero)//decimal
 				ph_BL_item_Anzahl_dgv = _bits_item_Anzahl_dgv_dec;
 
-			if (!string.IsNullOrEmpty(_BL_item_SteuerSchluessel_dgv))
-				ph_BL_item_Steuerkennzeichen_dgv = _BL_item_SteuerSchluessel_dgv;
+			if (!string.IsNullOrEmpty(_BL_item_Einheit_dgv))
+				ph_BL_item_Einheit_dgv = _BL_item_Einheit_dgv;
 
 			if (_bits_BL_item_Preis_dgv_dec != decimal.Zero)//decimal
 				ph_BL_item_Preis_dgv = _bits_BL_item_Preis_dgv_dec;
@@ -1609,7 +1609,7 @@ namespace pelronor
 				ph_BL_item_artikelnummer_dgv,
 				ph_BL_item_name_dgv,
 				ph_BL_item_Anzahl_dgv,
-				ph_BL_item_Steuerkennzeichen_dgv,
+				ph_BL_item_Einheit_dgv,
 				ph_BL_item_Preis_dgv,
 				ph_BL_item_SteuerSatz_dgv,
 				ph_BL_item_Positions_Gesamtpreis_dgv);
@@ -1621,7 +1621,7 @@ namespace pelronor
 			ph_BL_item_artikelnummer_dgv = null;
 			ph_BL_item_name_dgv = null;
 			ph_BL_item_Anzahl_dgv = null;
-			ph_BL_item_Steuerkennzeichen_dgv = null;
+			ph_BL_item_Einheit_dgv = null;
 			ph_BL_item_Preis_dgv = null;
 			ph_BL_item_SteuerSatz_dgv = null;
 			ph_BL_item_Positions_Gesamtpreis_dgv = null;
