@@ -1475,7 +1475,7 @@ namespace pelronor
 			_bits_BL_item_Positions_Gesamtpreis_dgv = default(decimal);
 
 			int _index_row = 0;
-			int _line_total_parse = 0;
+			int _laufende_nr = 0;
 
 			_BL_item_id = string.Empty;
 			_BL_item_artikelnummer_dgv = string.Empty;
@@ -1487,8 +1487,8 @@ namespace pelronor
 			_BL_item_SteuerSatz_dgv = string.Empty;
 
 			//laufende Nummer der Zeile im DGV
-			_line_total_parse = 0;
-			_line_total_parse = l_ucr_dgv.Rows.Count + 1;
+			_laufende_nr = 0;
+			_laufende_nr = l_ucr_dgv.Rows.Count + 1;
 
 			_BL_item_id = l_item_BG_25_INVOICE_LINE.line_identifier.identifier;
 
@@ -1573,7 +1573,7 @@ namespace pelronor
 			ph_BL_item_Positions_Gesamtpreis_dgv = System.DBNull.Value;
 
 			//do positions_id
-			ph_BL_item_id = _line_total_parse;
+			ph_BL_item_id = _laufende_nr;
 
 			//do Ebene
 			ph_BL_item_ebene_dgv = l_ebene_int;
