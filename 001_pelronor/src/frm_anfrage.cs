@@ -190,17 +190,17 @@ namespace pelronor
                 }
                 else if (p_control_gedrueckt == true)
                 {
-                    if (e.KeyValue == 67)
+                    if (e.KeyValue == (int)Keys.C)
                     {
                         if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } p_control_gedrueckt = false;
                     }
-                    else if (e.KeyValue == 86)
+                    else if (e.KeyValue == (int)Keys.V)
                     {
                         // Paste replaces the whole input with the clipboard text instead of
                         // inserting at the caret.
                         rtb_eingabe.Text = Clipboard.GetText(TextDataFormat.Text); p_control_gedrueckt = false;
                     }
-                    else if (e.KeyValue == 88)
+                    else if (e.KeyValue == (int)Keys.X)
                     {
                         // Cut copies the entire text, not the selection, and then empties the box.
                         if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } rtb_eingabe.Text = string.Empty; p_control_gedrueckt = false;
@@ -213,15 +213,15 @@ namespace pelronor
                 // three handled ones.
                 p_control_gedrueckt = true;
 
-                if (e.KeyValue == 67)
+                if (e.KeyValue == (int)Keys.C)
                 {
                     if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } p_control_gedrueckt = false;
                 }
-                else if (e.KeyValue == 86)
+                else if (e.KeyValue == (int)Keys.V)
                 {
                     rtb_eingabe.Text = Clipboard.GetText(TextDataFormat.Text); p_control_gedrueckt = false;
                 }
-                else if (e.KeyValue == 88)
+                else if (e.KeyValue == (int)Keys.X)
                 {
                     if (rtb_eingabe.Text.Length > 0) { Clipboard.SetText(rtb_eingabe.Text); } rtb_eingabe.Text = string.Empty; p_control_gedrueckt = false;
                 }
