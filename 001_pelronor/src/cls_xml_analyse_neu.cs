@@ -32,7 +32,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_str_return = string.Empty;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -53,7 +52,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -137,7 +136,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_str_return = string.Empty;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -158,7 +156,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -186,7 +184,7 @@ namespace pelronor
                         foreach (XmlNode l_n in l_nXmlNodeList)
                         {
                             l_nXmlNodeList_tmp = null;
-                            l_nXmlNodeList_tmp = l_n.SelectNodes(l_suchstring_02, withBlock.pr_nsmgr);
+                            l_nXmlNodeList_tmp = l_n.SelectNodes(l_suchstring_02, this.pr_nsmgr);
                             foreach (XmlNode l_n_tmp in l_nXmlNodeList_tmp)
                             {
                                 if (string.IsNullOrEmpty(l_str_value))
@@ -265,7 +263,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_str_return = string.Empty;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -286,7 +283,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -368,7 +365,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_n_return = null;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -389,7 +385,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -485,7 +481,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_n_return = null;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -506,7 +501,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -587,7 +582,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_List_return = null;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -609,7 +603,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -657,7 +651,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_List_return = null;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -678,7 +671,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -776,7 +769,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_str_return = string.Empty;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -797,7 +789,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -882,7 +874,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_str_return = string.Empty;
                 bool _WhileLoop = true;
                 while (_WhileLoop)
@@ -903,7 +894,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -994,7 +985,6 @@ namespace pelronor
             int l_ctry = 0;
             int l_ctry_neg = 0;
             {
-                var withBlock = this;
                 l_obj_temp = l_nXmlNode_temp;
                 l_str_return = string.Empty;
                 bool _WhileLoop = true;
@@ -1016,7 +1006,7 @@ namespace pelronor
                             l_ctry += 1;
                             l_try = false;
                             l_nXmlNodeList = null;
-                            l_nXmlNodeList = withBlock.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, withBlock.pr_nsmgr);
+                            l_nXmlNodeList = this.pr_xml_document.DocumentElement.SelectNodes(l_suchstring, this.pr_nsmgr);
                             l_try = true;
                         }
                         catch (Exception ex)
@@ -1043,7 +1033,7 @@ namespace pelronor
                         {
                             //................................................................
                             l_nXmlNodeList_tmp = null;
-                            l_nXmlNodeList_tmp = l_n.SelectNodes("//ram:TypeCode", withBlock.pr_nsmgr);
+                            l_nXmlNodeList_tmp = l_n.SelectNodes("//ram:TypeCode", this.pr_nsmgr);
                             foreach (XmlNode l_n_tmp in l_nXmlNodeList_tmp)
                             {
                                 if (l_n_tmp.ParentNode != l_n)
