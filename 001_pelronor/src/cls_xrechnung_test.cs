@@ -630,12 +630,8 @@ namespace pelronor
             if (seller == null)
                 return null;
 
-            string tmp1 = xpath + "/cac:PostalAddress";
-
             var party = pr_f_nodeAsAddressParty(seller, xpath + "/cac:PostalAddress", nsmgr) ?? new cls_Party_test();
 
-            string tmp2 =  NodeAsString(seller, "cac:PartyIdentification/cbc:ID/@schemeID", nsmgr);
-            string tmp3 = NodeAsString(seller, "cac:PartyIdentification/cbc:ID", nsmgr);
             // The scheme comes from the schemeID attribute of the first PartyIdentification/ID,
             // converted with StringToEnum, and the value from that element's text.
             GlobalID _globalID = new GlobalID((GlobalIDSchemeIdentifiers?)XmlUtils.NodeAsString(seller, "cac:PartyIdentification/cbc:ID/@schemeID", nsmgr).StringToEnum<GlobalIDSchemeIdentifiers>(), XmlUtils.NodeAsString(seller, "cac:PartyIdentification/cbc:ID", nsmgr));
