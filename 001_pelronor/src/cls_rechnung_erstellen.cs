@@ -3600,10 +3600,10 @@ namespace pelronor
                     #endregion
 
                     #region LineTotalAmount
-                    lh_tli.LineTotalAmount = pr_f_decimal_nullable_uebertragen_wenn_befuellt(cls_konvertierung.p_f_convert_to_decimal_v1((decimal)(lh_tli.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
+                    lh_tli.LineTotalAmount = pr_f_decimal_nullable_uebertragen_wenn_befuellt(cls_konvertierung.p_f_convert_to_decimal_v1(lh_tli.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
                         / (l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec == 0 ? 1 : l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec)
                         + l_BG_25_INVOICE_LINE.p_liste_BG_28_INVOICE_LINE_CHARGE.Sum(l_ac => l_ac.bits_amount_dec)
-                        - l_BG_25_INVOICE_LINE.p_liste_BG_27_INVOICE_LINE_ALLOWANCE.Sum(l_ac => l_ac.bits_amount_dec)), 2));
+                        - l_BG_25_INVOICE_LINE.p_liste_BG_27_INVOICE_LINE_ALLOWANCE.Sum(l_ac => l_ac.bits_amount_dec), 2));
                     #endregion
 
                     #region Lite - Mengen und Beträge zurücksetzen
