@@ -21,7 +21,7 @@ namespace pelronor
             TabPage ltabpage_erstellt = null;
             TabPage ltabpage_erstellt_03 = null;
 
-            bool lb0_fehler = false;
+            bool l_ok = false;
             int lv_fehler_stelle = 0;
             int sm_b_p_uebersicht = 0;
             byte l_exit = 0;
@@ -88,7 +88,7 @@ namespace pelronor
                 {
                     lv_fehler_stelle++;
 
-                    lb0_fehler = false;
+                    l_ok = false;
 
                     #region Beschreibung
                     //Dieser Abschnitt legt fest, wie neue Tabseiten am Ende hinzugefügt werden.
@@ -110,7 +110,7 @@ namespace pelronor
                         l_frm_rechnung_erstellen_03.p_tabs.Controls.Add(ltabpage_erstellt);
                     }
 
-                    lb0_fehler = true;
+                    l_ok = true;
                 }
                 catch (Exception ex)
                 {// Hier ist der Fehler 2
@@ -120,7 +120,7 @@ namespace pelronor
                 
                 sm_b_p_uebersicht++;
 
-                if (!lb0_fehler)
+                if (!l_ok)
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, string.Format("{0}",
                                     (sm_b_p_uebersicht)));
