@@ -45,12 +45,12 @@ namespace pelronor
             int p_z = 0;
             int p_z_p = 0;
             int p_z_z = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
-            p_b_s_pr = 1;
-            t_b0 = 1;
-            while (t_b0 == p_b_s_pr)
+            byte l_weiter = 0;
+            byte l_schleife_pruefung = 0;
+            byte l_schleife = 0;
+            l_weiter = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_weiter)
             {
                 p_z_z++;
                 if (l_BG_00_INVOICE == null)
@@ -61,15 +61,15 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b0++;
+                l_schleife_pruefung++;
             }
-            t_b0 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                p_b_s_pr = 0;
+                l_weiter = 0;
             }
-            t_b3 = 1;
-            while (t_b3 == p_b_s_pr)
+            l_schleife = 1;
+            while (l_schleife == l_weiter)
             {
                 l_liste_spalten = null;
                 l_liste_spalten = new List<string>();
@@ -109,9 +109,9 @@ namespace pelronor
                 {
                     p_f_alle_positionen_auslesen_rekursiv(l_dt_ausgabetabelle_positionen, l_bg_25, p_z);
                 }
-                t_b3++;
+                l_schleife++;
             }
-            t_b3 = 0;
+            l_schleife = 0;
             l_liste_spalten = null;
             return l_dt_ausgabetabelle_positionen;
         }
@@ -132,16 +132,16 @@ namespace pelronor
             DataTable p_funk_rw = null;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b1 = 0;
+            byte l_weiter = 0;
+            byte l_schleife_pruefung = 0;
+            byte l_schleife = 0;
             p_o = l_zuschlag_summe;
             p_o = l_hochzaehlen;
             p_o = l_abschlag_hochzaehlen;
             p_funk_rw = null;
-            p_b_s_pr = 1;
-            t_b0 = 1;
-            while (t_b0 == p_b_s_pr)
+            l_weiter = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_weiter)
             {
                 p_z_p++;
                 if (l_tabelle == null)
@@ -161,15 +161,15 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b0++;
+                l_schleife_pruefung++;
             }
-            t_b0 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                p_b_s_pr = 0;
+                l_weiter = 0;
             }
-            t_b1 = 1;
-            while (t_b1 == p_b_s_pr)
+            l_schleife = 1;
+            while (l_schleife == l_weiter)
             {
                 try
                 {
@@ -249,9 +249,9 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
                 }
                 p_funk_rw = l_tabelle;
-                t_b1++;
+                l_schleife++;
             }
-            t_b1 = 0;
+            l_schleife = 0;
             l_zeile = null;
             p_o = null;
             return p_funk_rw;
@@ -298,13 +298,13 @@ namespace pelronor
             int l_anzahl_steuersaetze = 0;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b3 = 0;
-            byte t_b161 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = null;
-            p_b_s_pr = 1;
-            t_b161 = 1;
-            while (t_b161 == p_b_s_pr)
+            l_weiter = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_weiter)
             {
                 p_z_p++;
                 if (l_BG_00_INVOICE == null)
@@ -333,15 +333,15 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b161++;
+                l_schleife_pruefung++;
             }
-            t_b161 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                p_b_s_pr = 0;
+                l_weiter = 0;
             }
-            t_b3 = 1;
-            while (t_b3 == p_b_s_pr)
+            l_schleife = 1;
+            while (l_schleife == l_weiter)
             {
                 l_rechnung_02 = null;
                 l_rechnung_02 = l_BG_00_INVOICE.p_rechnung_02;
@@ -660,9 +660,9 @@ namespace pelronor
                                                          , true);
                 }
                 p_funk_rw = l_dt_positionen;
-                t_b3++;
+                l_schleife++;
             }
-            t_b3 = 0;
+            l_schleife = 0;
             l_dt_postionen_brutto = cls_dispose.p_f_dispose_datatable(l_dt_postionen_brutto);
             l_steuersatz = null;
             l_dt_postionen_brutto = null;
@@ -687,13 +687,13 @@ namespace pelronor
             DataTable p_funk_rw = null;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = null;
-            t_b0 = 1;
-            t_b3 = 1;
-            while (t_b3 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_BG_00_INVOICE == null)
@@ -722,14 +722,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b3++;
+                l_schleife_pruefung++;
             }
-            t_b3 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 l_rechnung_02 = null;
@@ -787,9 +787,9 @@ namespace pelronor
                 }
                 p_z = 0;
                 p_funk_rw = l_dt_abschlaege;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_BG_ab = null;
             l_steuersatz = null;
             l_dt_abschlaege = null;
@@ -812,13 +812,13 @@ namespace pelronor
             DataTable p_funk_rw = null;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = null;
-            t_b0 = 1;
-            t_b3 = 1;
-            while (t_b3 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_BG_00_INVOICE == null)
@@ -847,14 +847,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b3++;
+                l_schleife_pruefung++;
             }
-            t_b3 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 l_rechnung_02 = null;
@@ -911,9 +911,9 @@ namespace pelronor
                 }
                 p_z = 0;
                 p_funk_rw = l_dt_zuschlaege;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_dt_zuschlaege = cls_dispose.p_f_dispose_datatable(l_dt_zuschlaege);
             l_BG_zu = null;
             l_steuersatz = null;
@@ -932,13 +932,13 @@ namespace pelronor
             DataTable l_funk_rw = null;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife_pruefung = 0;
+            byte l_schleife = 0;
             l_funk_rw = null;
-            p_b_s_pr = 1;
-            t_b0 = 1;
-            while (t_b0 == p_b_s_pr)
+            l_weiter = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_weiter)
             {
                 p_z_p++;
                 if (l_BG_00_INVOICE == null)
@@ -949,15 +949,15 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b0++;
+                l_schleife_pruefung++;
             }
-            t_b0 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                p_b_s_pr = 0;
+                l_weiter = 0;
             }
-            t_b3 = 1;
-            while (t_b3 == p_b_s_pr)
+            l_schleife = 1;
+            while (l_schleife == l_weiter)
             {
                 p_liste_funk_string = null;
                 p_liste_funk_string = new List<string>();
@@ -1016,9 +1016,9 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
                 }
                 l_funk_rw = p_funk_datatable;
-                t_b3++;
+                l_schleife++;
             }
-            t_b3 = 0;
+            l_schleife = 0;
             p_funk_datatable = cls_dispose.p_f_dispose_datatable(p_funk_datatable);
             l_steuersatz = null;
             p_funk_datatable = null;
@@ -1040,13 +1040,13 @@ namespace pelronor
             bool p_funk_rw = false;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b161 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = false;
-            t_b0 = 1;
-            t_b161 = 1;
-            while (t_b161 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_rechnung_02 == null)
@@ -1066,14 +1066,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b161++;
+                l_schleife_pruefung++;
             }
-            t_b161 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 if (l_dt_vat_breakdown.Rows.Count != l_rechnung_02.p_liste_steuersaetze.Count)
@@ -1122,9 +1122,9 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
                 }
                 p_funk_rw = true;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_zeilen = null;
             return p_funk_rw;
         }
@@ -1151,13 +1151,13 @@ namespace pelronor
             bool t_w5 = false;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b161 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = false;
-            t_b0 = 1;
-            t_b161 = 1;
-            while (t_b161 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_rechnung_02 == null)
@@ -1186,14 +1186,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b161++;
+                l_schleife_pruefung++;
             }
-            t_b161 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 try
@@ -1310,9 +1310,9 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
                 }
                 p_funk_rw = true;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_zeilen = null;
             return p_funk_rw;
         }
@@ -1340,13 +1340,13 @@ namespace pelronor
             bool p_funk_rw = false;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = false;
-            t_b0 = 1;
-            t_b3 = 1;
-            while (t_b3 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_rechnung_02 == null)
@@ -1393,14 +1393,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b3++;
+                l_schleife_pruefung++;
             }
-            t_b3 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 try
@@ -1503,9 +1503,9 @@ namespace pelronor
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
                 }
                 p_funk_rw = true;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_zeilen = null;
             p_of = null;
             return p_funk_rw;
@@ -1525,13 +1525,13 @@ namespace pelronor
             int p_länge = 0;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = null;
-            t_b0 = 1;
-            t_b3 = 1;
-            while (t_b3 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_BG_00_INVOICE == null)
@@ -1569,14 +1569,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b3++;
+                l_schleife_pruefung++;
             }
-            t_b3 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 l_totals = null;
@@ -1708,9 +1708,9 @@ namespace pelronor
                     l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.amount_due_for_payment = cls_zahlen.p_f_decimal_to_string_v1(l_totals.p_BT_115_Faelliger_Betrag);
                 }
                 p_funk_rw = l_totals;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_BG_ab = null;
             l_BG_zu = null;
             l_totals = null;
@@ -1737,13 +1737,13 @@ namespace pelronor
             bool kontrolle_BG_00_verzugszuschlag = false;
             bool kontrolle_BG_24_zusatzdokumente = false;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = false;
-            t_b0 = 1;
-            t_b3 = 1;
-            while (t_b3 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
                 p_z_p++;
                 if (l_BG_00_INVOICE == null)
@@ -1781,14 +1781,14 @@ namespace pelronor
                 {
                     break;
                 }
-                t_b3++;
+                l_schleife_pruefung++;
             }
-            t_b3 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
 
                 l_rechnung_02 = null;
@@ -2003,9 +2003,9 @@ namespace pelronor
                     l_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_text_meldung);
                 }
                 p_funk_rw = true;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_rechnung_02 = null;
             return p_funk_rw;
         }
@@ -2046,22 +2046,22 @@ namespace pelronor
             bool kontrolle_BG_20_dokumentenzu_oder_abschlaege = false;
             int p_z = 0;
             int p_z_p = 0;
-            byte p_b_s_pr = 0;
-            byte t_b0 = 0;
-            byte t_b3 = 0;
+            byte l_weiter = 0;
+            byte l_schleife = 0;
+            byte l_schleife_pruefung = 0;
             p_funk_rw = false;
-            t_b0 = 1;
-            t_b3 = 1;
-            while (t_b3 == t_b0)
+            l_schleife = 1;
+            l_schleife_pruefung = 1;
+            while (l_schleife_pruefung == l_schleife)
             {
-                t_b3++;
+                l_schleife_pruefung++;
             }
-            t_b3 = 0;
+            l_schleife_pruefung = 0;
             if (cls_statics.p_eigenschaften.p_stop)
             {
-                t_b0 = 0;
+                l_schleife = 0;
             }
-            while (t_b0 == 1)
+            while (l_schleife == 1)
             {
                 l_rechnung_02 = null;
                 l_rechnung_02 = l_BG_00_INVOICE.p_rechnung_02;
@@ -2694,9 +2694,9 @@ namespace pelronor
                     }
                 }
                 p_funk_rw = true;
-                t_b0++;
+                l_schleife++;
             }
-            t_b0 = 0;
+            l_schleife = 0;
             l_rechnung_02 = null;
             return p_funk_rw;
         }
