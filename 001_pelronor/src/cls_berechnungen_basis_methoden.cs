@@ -43,8 +43,8 @@ namespace pelronor
             DataTable l_dt_ausgabetabelle_positionen = null;
             List<string> l_liste_spalten;
             int p_z = 0;
-            int p_z_p = 0;
-            int p_z_z = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife_pruefung = 0;
             byte l_schleife = 0;
@@ -52,10 +52,10 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_weiter)
             {
-                p_z_z++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -92,7 +92,7 @@ namespace pelronor
                 l_dt_ausgabetabelle_positionen = new DataTable();
                 try
                 {
-                    p_z_p++;
+                    l_schritt_try++;
                     foreach (string rpt_text in l_liste_spalten)
                     {
                         l_dt_ausgabetabelle_positionen.Columns.Add(rpt_text).DataType = typeof(decimal);
@@ -102,7 +102,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 p_z = 0;
                 foreach (cls_BG_25_INVOICE_LINE l_bg_25 in l_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES)
@@ -130,8 +130,8 @@ namespace pelronor
             bool l_hochzaehlen = false;
             bool l_abschlag_hochzaehlen = false;
             DataTable p_funk_rw = null;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife_pruefung = 0;
             byte l_schleife = 0;
@@ -143,19 +143,19 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_weiter)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_tabelle == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_25_INVOICE_LINE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -173,7 +173,7 @@ namespace pelronor
             {
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     l_zeile = null;
                     l_zeile = l_tabelle.Rows.Add();
                     l_zeile["ebene"] = l_ebene;
@@ -246,7 +246,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = l_tabelle;
                 l_schleife++;
@@ -296,8 +296,8 @@ namespace pelronor
             int l_z_stz = 0;
             int l_anzahl = 0;
             int l_anzahl_steuersaetze = 0;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -306,28 +306,28 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_weiter)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_positionen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_liste_fehlermeldungen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -363,7 +363,7 @@ namespace pelronor
                 l_zaehler_line_net_amount_unterschied = 0;
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     l_anzahl = 0;
                     l_anzahl = l_dt_positionen.Rows.Count;
                     for (l_z = 0; l_z < l_anzahl; l_z++)
@@ -467,7 +467,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 if (l_unterschied_gefunden)
                 {
@@ -503,7 +503,7 @@ namespace pelronor
                 l_dic_meldungen = new SortedDictionary<int, string>();
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     while (l_dt_postionen_brutto.Rows.Count > 0)
                     {
                         l_kathegorie = string.Empty;
@@ -537,12 +537,12 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
 
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     l_zaehler_positionen = 0;
                     l_zaehler = 0;
                     l_anzahl_steuersaetze = 0;
@@ -642,7 +642,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
 
                 if (l_zaehler != l_rechnung_02.p_liste_steuersaetze.Count)
@@ -686,7 +686,7 @@ namespace pelronor
             bool tt = false;
             DataTable p_funk_rw = null;
             int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -695,28 +695,28 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_abschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_positionen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -811,7 +811,7 @@ namespace pelronor
             bool tt = false;
             DataTable p_funk_rw = null;
             int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -820,28 +820,28 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_zuschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_positionen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -930,8 +930,8 @@ namespace pelronor
             DataRow p_funk_datarow = null;
             List<string> p_liste_funk_string = null;
             DataTable l_funk_rw = null;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife_pruefung = 0;
             byte l_schleife = 0;
@@ -940,10 +940,10 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_weiter)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -977,7 +977,7 @@ namespace pelronor
                 p_funk_datatable.Columns["category_tax_amount"].DataType = typeof(decimal);
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     foreach (cls_BG_23_VAT_BREAKDOWN l_BG_23 in l_BG_00_INVOICE.p_liste_BG_23_VAT_BREAKDOWNS)
                     {
                         foreach (cls_BG_99_TAX_SUB_TOTAL l_BG_99 in l_BG_23.p_liste_TAX_SUB_TOTALS)
@@ -1013,7 +1013,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 l_funk_rw = p_funk_datatable;
                 l_schleife++;
@@ -1038,8 +1038,8 @@ namespace pelronor
             decimal p_rw_dec3 = decimal.Zero;
             decimal p_rw_dec4 = decimal.Zero;
             bool p_funk_rw = false;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -1048,19 +1048,19 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_rechnung_02 == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_vat_breakdown == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -1085,7 +1085,7 @@ namespace pelronor
 
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     foreach (cls_steuersatz l_steuersatz in l_rechnung_02.p_liste_steuersaetze)
                     {
                         l_kategorie = string.Empty;
@@ -1119,7 +1119,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = true;
                 l_schleife++;
@@ -1149,8 +1149,8 @@ namespace pelronor
             decimal l_mwst_betrag = decimal.Zero;
             bool p_funk_rw = false;
             bool t_w5 = false;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -1159,28 +1159,28 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_rechnung_02 == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_abschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_zuschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -1198,7 +1198,7 @@ namespace pelronor
 
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     foreach (cls_steuersatz l_steuersatz in l_rechnung_02.p_liste_steuersaetze)
                     {
                         l_mwst_kathegorie = string.Empty;
@@ -1307,7 +1307,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = true;
                 l_schleife++;
@@ -1338,8 +1338,8 @@ namespace pelronor
             decimal l_summe_zuschlaege = decimal.Zero;
             decimal l_steuersatz_zuschlag = decimal.Zero;
             bool p_funk_rw = false;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -1348,46 +1348,46 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_rechnung_02 == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_positionen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_abschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_zuschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_vat_breakdown == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -1405,7 +1405,7 @@ namespace pelronor
 
                 try
                 {
-                    p_z++;
+                    l_schritt_try++;
                     foreach (cls_steuersatz l_steuersatz in l_rechnung_02.p_liste_steuersaetze)
                     {
                         l_mwst_satz = decimal.Zero;
@@ -1500,7 +1500,7 @@ namespace pelronor
                 }
                 catch (Exception p_e)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = true;
                 l_schleife++;
@@ -1524,7 +1524,7 @@ namespace pelronor
             cls_totals p_funk_rw = null;
             int p_länge = 0;
             int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -1533,37 +1533,37 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_positionen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_abschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_zuschlaege == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -1736,7 +1736,7 @@ namespace pelronor
             bool kontrolle_BG_20_dokumentenzu_oder_abschlaege = false;
             bool kontrolle_BG_00_verzugszuschlag = false;
             bool kontrolle_BG_24_zusatzdokumente = false;
-            int p_z_p = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -1745,37 +1745,37 @@ namespace pelronor
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
             {
-                p_z_p++;
+                l_schritt++;
                 if (l_BG_00_INVOICE == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_totals == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_dt_vat_breakdown == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
                     break;
                 }
-                p_z_p++;
+                l_schritt++;
                 if (l_liste_fehlermeldungen == null)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                 }
                 if (cls_statics.p_eigenschaften.p_stop)
                 {
@@ -2044,8 +2044,8 @@ namespace pelronor
             bool p_funk_rw = false;
             bool t_w6 = false;
             bool kontrolle_BG_20_dokumentenzu_oder_abschlaege = false;
-            int p_z = 0;
-            int p_z_p = 0;
+            int l_schritt_try = 0;
+            int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
@@ -2350,10 +2350,10 @@ namespace pelronor
                                         l_meldung = string.Empty;
                                         l_meldung = cls_texte.p_f_format_1_parameter("Pos {0} enthält für Menge bzw. Einzelpreis keine gueltigen Werte.",
                                                                                       l_zeile["Art"]);
-                                        p_z_p++;
+                                        l_schritt++;
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
-                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                         }
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
@@ -2380,21 +2380,21 @@ namespace pelronor
                                     p_rw_dec11 = decimal.Zero;
                                     try
                                     {
-                                        p_z++;
+                                        l_schritt_try++;
                                         l_meldung = Convert.ToString(l_zeile["MwSt"]);
                                         p_rw_dec11 = cls_konvertierung.p_f_convert_to_decimal_v1(l_meldung, 2);
                                     }
                                     catch (Exception p_e)
                                     {
-                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                                     }
                                     try
                                     {
-                                        p_z++;
+                                        l_schritt_try++;
                                     }
                                     catch (Exception p_e)
                                     {
-                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                                     }
                                 }
                             }
@@ -2459,10 +2459,10 @@ namespace pelronor
                                                                                           p_rw_dec5,
                                                                                           p_rw_dec16,
                                                                                           cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec5 - p_rw_dec16, 2));
-                                    p_z_p++;
+                                    l_schritt++;
                                     if (cls_statics.p_eigenschaften.p_stop)
                                     {
-                                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                     }
                                     if (cls_statics.p_eigenschaften.p_stop)
                                     {
@@ -2495,10 +2495,10 @@ namespace pelronor
                                                                                       p_rw_dec10,
                                                                                       p_rw_dec16,
                                                                                       cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec10 - p_rw_dec16, 2));
-                                        p_z_p++;
+                                        l_schritt++;
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
-                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                         }
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
@@ -2519,10 +2519,10 @@ namespace pelronor
                                                                                       p_rw_dec9,
                                                                                       p_rw_dec16,
                                                                                       cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec9 - p_rw_dec16, 2));
-                                        p_z_p++;
+                                        l_schritt++;
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
-                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                         }
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
@@ -2553,10 +2553,10 @@ namespace pelronor
                                                                                   p_rw_dec5,
                                                                                   p_rw_dec16,
                                                                                   cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec5 - p_rw_dec16, 2));
-                                    p_z_p++;
+                                    l_schritt++;
                                     if (cls_statics.p_eigenschaften.p_stop)
                                     {
-                                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                        cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                     }
                                     if (cls_statics.p_eigenschaften.p_stop)
                                     {
@@ -2586,10 +2586,10 @@ namespace pelronor
                                                                                       p_rw_dec5,
                                                                                       p_rw_dec16,
                                                                                       cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec5 - p_rw_dec16, 2));
-                                        p_z_p++;
+                                        l_schritt++;
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
-                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                            cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                         }
                                         if (cls_statics.p_eigenschaften.p_stop)
                                         {
@@ -2620,10 +2620,10 @@ namespace pelronor
                                                                                           p_rw_dec5,
                                                                                           p_rw_dec16,
                                                                                           cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec5 - p_rw_dec16, 2));
-                                            p_z_p++;
+                                            l_schritt++;
                                             if (cls_statics.p_eigenschaften.p_stop)
                                             {
-                                                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                                cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                             }
                                             if (cls_statics.p_eigenschaften.p_stop)
                                             {
@@ -2640,7 +2640,7 @@ namespace pelronor
                                 p_rw_dec17 = decimal.Zero;
                                 try
                                 {
-                                    p_z++;
+                                    l_schritt_try++;
                                     foreach (DataRow l_zeile1 in l_rechnung_02.p_liste_ausgabetabellen.p_f_item(pc_enum.tabellen_typ.gesamt_betraege).Rows)
                                     {
                                         if (Convert.ToString(l_zeile1[0]).Contains("Vorauszahlung") == true)
@@ -2655,7 +2655,7 @@ namespace pelronor
                                 }
                                 catch (Exception p_e)
                                 {
-                                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, p_z.ToString());
+                                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                                 }
                                 if (p_rw_dec15 != decimal.Zero)
                                 {
@@ -2675,10 +2675,10 @@ namespace pelronor
                                                                                               p_rw_dec14,
                                                                                               p_rw_dec17,
                                                                                               cls_konvertierung.p_f_convert_to_decimal_v1(p_rw_dec12, 2));
-                                                p_z_p++;
+                                                l_schritt++;
                                                 if (cls_statics.p_eigenschaften.p_stop)
                                                 {
-                                                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, p_z_p.ToString());
+                                                    cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, l_schritt.ToString());
                                                 }
                                                 if (cls_statics.p_eigenschaften.p_stop)
                                                 {
