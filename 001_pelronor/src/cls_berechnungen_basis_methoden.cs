@@ -42,7 +42,7 @@ namespace pelronor
             cls_startwerte.p_v_default();
             DataTable l_dt_ausgabetabelle_positionen = null;
             List<string> l_liste_spalten;
-            int p_z = 0;
+            int l_ebene = 0;
             int l_schritt_try = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
@@ -104,10 +104,10 @@ namespace pelronor
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
                 }
-                p_z = 0;
+                l_ebene = 0;
                 foreach (cls_BG_25_INVOICE_LINE l_bg_25 in l_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES)
                 {
-                    p_f_alle_positionen_auslesen_rekursiv(l_dt_ausgabetabelle_positionen, l_bg_25, p_z);
+                    p_f_alle_positionen_auslesen_rekursiv(l_dt_ausgabetabelle_positionen, l_bg_25, l_ebene);
                 }
                 l_schleife++;
             }
@@ -685,7 +685,7 @@ namespace pelronor
             decimal p_rw_dec2 = decimal.Zero;
             bool tt = false;
             DataTable p_funk_rw = null;
-            int p_z = 0;
+            int l_zaehler = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
@@ -785,7 +785,7 @@ namespace pelronor
                     l_steuersatz = null;
                     l_steuersatz = l_rechnung_02.p_liste_steuersaetze.p_f_add(l_BG_ab.vat_category_code, l_p_steuer_satz, decimal.Zero, true, true);
                 }
-                p_z = 0;
+                l_zaehler = 0;
                 p_funk_rw = l_dt_abschlaege;
                 l_schleife++;
             }
@@ -810,7 +810,7 @@ namespace pelronor
             decimal p_rw_dec2 = decimal.Zero;
             bool tt = false;
             DataTable p_funk_rw = null;
-            int p_z = 0;
+            int l_zaehler = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
@@ -909,7 +909,7 @@ namespace pelronor
                     l_steuersatz = null;
                     l_steuersatz = l_rechnung_02.p_liste_steuersaetze.p_f_add(l_BG_zu.vat_category_code, l_p_steuer_satz, decimal.Zero, true, false);
                 }
-                p_z = 0;
+                l_zaehler = 0;
                 p_funk_rw = l_dt_zuschlaege;
                 l_schleife++;
             }
@@ -1523,7 +1523,7 @@ namespace pelronor
             decimal p_rw_dec2 = decimal.Zero;
             cls_totals p_funk_rw = null;
             int p_länge = 0;
-            int p_z = 0;
+            int l_zaehler = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
@@ -2708,7 +2708,7 @@ namespace pelronor
             string l_aufruf = null;
             decimal p_funk_rw = 0;
             int p_länge = 0;
-            int p_z = 0;
+            int l_zaehler = 0;
             l_aufruf = string.Empty;
             l_aufruf = "Ebene" + " = 0  AND "
                       + "item_vat_rate" + " = " + cls_zahlen.p_f_decimal_to_string_v1(l_mwst_satz);
@@ -2723,7 +2723,7 @@ namespace pelronor
                 l_zeile = l_zeilen[i];
                 p_funk_rw += cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gesamt_netto_der_position_berechnet"], 2);
             }
-            p_z = 0;
+            l_zaehler = 0;
             l_zeilen = null;
             l_zeile = null;
             return p_funk_rw;
