@@ -100,9 +100,9 @@ namespace pelronor
                     l_dt_ausgabetabelle_positionen.Columns["line_identifier"].DataType = typeof(string);
                     l_dt_ausgabetabelle_positionen.Columns["item_vat_category_code"].DataType = typeof(string);
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 l_ebene = 0;
                 foreach (cls_BG_25_INVOICE_LINE l_bg_25 in l_BG_00_INVOICE.p_liste_BG_25_INVOICE_LINES)
@@ -244,9 +244,9 @@ namespace pelronor
                         p_f_alle_positionen_auslesen_rekursiv(l_tabelle, l_l, l_ebene);
                     }
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = l_tabelle;
                 l_schleife++;
@@ -465,9 +465,9 @@ namespace pelronor
                     }
                     l_z = 0;
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 if (l_unterschied_gefunden)
                 {
@@ -535,9 +535,9 @@ namespace pelronor
                         l_z = 0;
                     }
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
 
                 try
@@ -640,9 +640,9 @@ namespace pelronor
                     }
                     l_z_stz = 0;
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
 
                 if (l_zaehler != l_rechnung_02.p_liste_steuersaetze.Count)
@@ -1011,9 +1011,9 @@ namespace pelronor
                         }
                     }
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 l_funk_rw = p_funk_datatable;
                 l_schleife++;
@@ -1117,9 +1117,9 @@ namespace pelronor
                         l_steuersatz.p_category_tax_amount_aus_vat_breakdown_ausgelesen = p_rw_dec1;
                     }
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = true;
                 l_schleife++;
@@ -1305,9 +1305,9 @@ namespace pelronor
                         }
                     }
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = true;
                 l_schleife++;
@@ -1498,9 +1498,9 @@ namespace pelronor
                         }
                     }
                 }
-                catch (Exception p_e)
+                catch (Exception ex)
                 {
-                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
                 p_funk_rw = true;
                 l_schleife++;
@@ -2384,17 +2384,17 @@ namespace pelronor
                                         l_meldung = Convert.ToString(l_zeile["MwSt"]);
                                         p_rw_dec11 = cls_konvertierung.p_f_convert_to_decimal_v1(l_meldung, 2);
                                     }
-                                    catch (Exception p_e)
+                                    catch (Exception ex)
                                     {
-                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                                     }
                                     try
                                     {
                                         l_schritt_try++;
                                     }
-                                    catch (Exception p_e)
+                                    catch (Exception ex)
                                     {
-                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                                        cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                                     }
                                 }
                             }
@@ -2653,9 +2653,9 @@ namespace pelronor
                                         }
                                     }
                                 }
-                                catch (Exception p_e)
+                                catch (Exception ex)
                                 {
-                                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(p_e, false, true, false, l_schritt_try.ToString());
+                                    cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                                 }
                                 if (p_rw_dec15 != decimal.Zero)
                                 {
