@@ -129,7 +129,7 @@ namespace pelronor
             decimal l_netto_preis_berechnet = decimal.Zero;
             bool l_hochzaehlen = false;
             bool l_abschlag_hochzaehlen = false;
-            DataTable p_funk_rw = null;
+            DataTable l_ergebnis = null;
             int l_schritt_try = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
@@ -138,7 +138,7 @@ namespace pelronor
             p_o = l_zuschlag_summe;
             p_o = l_hochzaehlen;
             p_o = l_abschlag_hochzaehlen;
-            p_funk_rw = null;
+            l_ergebnis = null;
             l_weiter = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_weiter)
@@ -248,13 +248,13 @@ namespace pelronor
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
-                p_funk_rw = l_tabelle;
+                l_ergebnis = l_tabelle;
                 l_schleife++;
             }
             l_schleife = 0;
             l_zeile = null;
             p_o = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static DataTable p_f_positionen_auswerten(cls_BG_00_INVOICE l_BG_00_INVOICE, DataTable l_dt_positionen, cls_liste_fehlermeldungen l_liste_fehlermeldungen, bool l_schreiben = false)
@@ -291,7 +291,7 @@ namespace pelronor
             int l_anzahl_erkannte_kathegorien = 0;
             int l_zaehler_line_net_amount_unterschied = 0;
             bool l_unterschied_gefunden = false;
-            DataTable p_funk_rw = null;
+            DataTable l_ergebnis = null;
             int l_z = 0;
             int l_z_stz = 0;
             int l_anzahl = 0;
@@ -301,7 +301,7 @@ namespace pelronor
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = null;
+            l_ergebnis = null;
             l_weiter = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_weiter)
@@ -659,7 +659,7 @@ namespace pelronor
                                                          + " - die Anzahl der analysierten Positionen stimmt nicht."
                                                          , true);
                 }
-                p_funk_rw = l_dt_positionen;
+                l_ergebnis = l_dt_positionen;
                 l_schleife++;
             }
             l_schleife = 0;
@@ -669,7 +669,7 @@ namespace pelronor
             l_zeilen = null;
             l_zeile = null;
             l_dic_meldungen = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static DataTable p_f_abschlage_auslesen(cls_BG_00_INVOICE l_BG_00_INVOICE, DataTable l_dt_abschlaege, DataTable l_dt_positionen)
@@ -684,13 +684,13 @@ namespace pelronor
             decimal p_rw_dec1 = decimal.Zero;
             decimal p_rw_dec2 = decimal.Zero;
             bool tt = false;
-            DataTable p_funk_rw = null;
+            DataTable l_ergebnis = null;
             int l_zaehler = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = null;
+            l_ergebnis = null;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -786,7 +786,7 @@ namespace pelronor
                     l_steuersatz = l_rechnung_02.p_liste_steuersaetze.p_f_add(l_BG_ab.vat_category_code, l_p_steuer_satz, decimal.Zero, true, true);
                 }
                 l_zaehler = 0;
-                p_funk_rw = l_dt_abschlaege;
+                l_ergebnis = l_dt_abschlaege;
                 l_schleife++;
             }
             l_schleife = 0;
@@ -794,7 +794,7 @@ namespace pelronor
             l_steuersatz = null;
             l_dt_abschlaege = null;
             l_zeile_abschlag = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static DataTable p_f_zuschlage_auslesen(cls_BG_00_INVOICE l_BG_00_INVOICE, DataTable l_dt_zuschlaege, DataTable l_dt_positionen)
@@ -809,13 +809,13 @@ namespace pelronor
             decimal p_rw_dec1 = decimal.Zero;
             decimal p_rw_dec2 = decimal.Zero;
             bool tt = false;
-            DataTable p_funk_rw = null;
+            DataTable l_ergebnis = null;
             int l_zaehler = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = null;
+            l_ergebnis = null;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -910,7 +910,7 @@ namespace pelronor
                     l_steuersatz = l_rechnung_02.p_liste_steuersaetze.p_f_add(l_BG_zu.vat_category_code, l_p_steuer_satz, decimal.Zero, true, false);
                 }
                 l_zaehler = 0;
-                p_funk_rw = l_dt_zuschlaege;
+                l_ergebnis = l_dt_zuschlaege;
                 l_schleife++;
             }
             l_schleife = 0;
@@ -919,7 +919,7 @@ namespace pelronor
             l_steuersatz = null;
             l_dt_zuschlaege = null;
             p_str_zeile = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static DataTable p_f_vat_breakdown_auslesen(cls_BG_00_INVOICE l_BG_00_INVOICE)
@@ -1037,13 +1037,13 @@ namespace pelronor
             decimal p_rw_dec2 = decimal.Zero;
             decimal p_rw_dec3 = decimal.Zero;
             decimal p_rw_dec4 = decimal.Zero;
-            bool p_funk_rw = false;
+            bool l_ergebnis = false;
             int l_schritt_try = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = false;
+            l_ergebnis = false;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -1121,12 +1121,12 @@ namespace pelronor
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
-                p_funk_rw = true;
+                l_ergebnis = true;
                 l_schleife++;
             }
             l_schleife = 0;
             l_zeilen = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static bool p_f_steuersaetze_korrigieren_mit_zu_und_abschlagen(cls_rechnung l_rechnung_02, DataTable l_dt_abschlaege, DataTable l_dt_zuschlaege)
@@ -1147,14 +1147,14 @@ namespace pelronor
             decimal l_rw_dec8 = decimal.Zero;
             decimal l_rw_dec9 = decimal.Zero;
             decimal l_mwst_betrag = decimal.Zero;
-            bool p_funk_rw = false;
+            bool l_ergebnis = false;
             bool t_w5 = false;
             int l_schritt_try = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = false;
+            l_ergebnis = false;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -1309,12 +1309,12 @@ namespace pelronor
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
-                p_funk_rw = true;
+                l_ergebnis = true;
                 l_schleife++;
             }
             l_schleife = 0;
             l_zeilen = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static bool p_f_kontrolle_fuer_neu_neu_von(cls_rechnung l_rechnung_02, DataTable l_dt_positionen, DataTable l_dt_abschlaege, DataTable l_dt_zuschlaege, DataTable l_dt_vat_breakdown, cls_liste_fehlermeldungen l_liste_fehlermeldungen)
@@ -1337,13 +1337,13 @@ namespace pelronor
             decimal l_mwst_summe_positionen = decimal.Zero;
             decimal l_summe_zuschlaege = decimal.Zero;
             decimal l_steuersatz_zuschlag = decimal.Zero;
-            bool p_funk_rw = false;
+            bool l_ergebnis = false;
             int l_schritt_try = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = false;
+            l_ergebnis = false;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -1502,13 +1502,13 @@ namespace pelronor
                 {
                     cls_statics.p_eigenschaften.p_stop = cls_try.p_f_err(ex, false, true, false, l_schritt_try.ToString());
                 }
-                p_funk_rw = true;
+                l_ergebnis = true;
                 l_schleife++;
             }
             l_schleife = 0;
             l_zeilen = null;
             p_of = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static cls_totals p_f_totals_berechnen(cls_BG_00_INVOICE l_BG_00_INVOICE, DataTable l_dt_positionen, DataTable l_dt_abschlaege, DataTable l_dt_zuschlaege, bool l_schreiben = false)
@@ -1521,14 +1521,14 @@ namespace pelronor
             cls_steuersatz l_steuersatz = null;
             decimal p_rw_dec = decimal.Zero;
             decimal p_rw_dec2 = decimal.Zero;
-            cls_totals p_funk_rw = null;
+            cls_totals l_ergebnis = null;
             int p_länge = 0;
             int l_zaehler = 0;
             int l_schritt = 0;
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = null;
+            l_ergebnis = null;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -1707,7 +1707,7 @@ namespace pelronor
                 {
                     l_BG_00_INVOICE.BG_22_DOCUMENT_TOTALS.amount_due_for_payment = cls_zahlen.p_f_decimal_to_string_v1(l_totals.p_BT_115_Faelliger_Betrag);
                 }
-                p_funk_rw = l_totals;
+                l_ergebnis = l_totals;
                 l_schleife++;
             }
             l_schleife = 0;
@@ -1715,7 +1715,7 @@ namespace pelronor
             l_BG_zu = null;
             l_totals = null;
             l_steuersatz = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static bool p_f_betraege_kontrollieren(cls_BG_00_INVOICE l_BG_00_INVOICE, cls_totals l_totals, DataTable l_dt_vat_breakdown, cls_liste_fehlermeldungen l_liste_fehlermeldungen)
@@ -1726,7 +1726,7 @@ namespace pelronor
             decimal p_rw_dec1 = decimal.Zero;
             decimal p_rw_dec2 = decimal.Zero;
             decimal p_rw_dec3 = decimal.Zero;
-            bool p_funk_rw = false;
+            bool l_ergebnis = false;
             bool kontrolle_objekt_kennung = false;
             bool kontrolle_BG_01_zahlungsanmerkung = false;
             bool kontrolle_BG_10_abweichender_zahlungsempfaenger = false;
@@ -1740,7 +1740,7 @@ namespace pelronor
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = false;
+            l_ergebnis = false;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -2002,12 +2002,12 @@ namespace pelronor
                     l_text_meldung = cls_texte.p_f_format_3_parameter(l_ausgabe, p_rw_dec1, p_rw_dec2, Math.Abs(p_rw_dec3));
                     l_liste_fehlermeldungen.p_v_fehlermeldungen_hinzufuegen(l_text_meldung);
                 }
-                p_funk_rw = true;
+                l_ergebnis = true;
                 l_schleife++;
             }
             l_schleife = 0;
             l_rechnung_02 = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
 
@@ -2041,7 +2041,7 @@ namespace pelronor
             decimal p_rw_dec17 = decimal.Zero;
             int l_anzahl = 0;
             int l_zaehler = 0;
-            bool p_funk_rw = false;
+            bool l_ergebnis = false;
             bool t_w6 = false;
             bool kontrolle_BG_20_dokumentenzu_oder_abschlaege = false;
             int l_schritt_try = 0;
@@ -2049,7 +2049,7 @@ namespace pelronor
             byte l_weiter = 0;
             byte l_schleife = 0;
             byte l_schleife_pruefung = 0;
-            p_funk_rw = false;
+            l_ergebnis = false;
             l_schleife = 1;
             l_schleife_pruefung = 1;
             while (l_schleife_pruefung == l_schleife)
@@ -2693,12 +2693,12 @@ namespace pelronor
                         }
                     }
                 }
-                p_funk_rw = true;
+                l_ergebnis = true;
                 l_schleife++;
             }
             l_schleife = 0;
             l_rechnung_02 = null;
-            return p_funk_rw;
+            return l_ergebnis;
         }
 
         internal static decimal p_f_netto_summe_alle_positionen_berechnen(DataTable l_dt_positionen, decimal l_mwst_satz)
@@ -2706,7 +2706,7 @@ namespace pelronor
             DataRow[] l_zeilen = null;
             DataRow l_zeile = null;
             string l_aufruf = null;
-            decimal p_funk_rw = 0;
+            decimal l_summe_netto = 0;
             int p_länge = 0;
             int l_zaehler = 0;
             l_aufruf = string.Empty;
@@ -2714,32 +2714,32 @@ namespace pelronor
                       + "item_vat_rate" + " = " + cls_zahlen.p_f_decimal_to_string_v1(l_mwst_satz);
             l_zeilen = null;
             l_zeilen = l_dt_positionen.Select(l_aufruf);
-            p_funk_rw = decimal.Zero;
+            l_summe_netto = decimal.Zero;
             p_länge = 0;
             p_länge = l_zeilen.Length;
             for (int i = 0; i < p_länge; i++)
             {
                 l_zeile = null;
                 l_zeile = l_zeilen[i];
-                p_funk_rw += cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gesamt_netto_der_position_berechnet"], 2);
+                l_summe_netto += cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gesamt_netto_der_position_berechnet"], 2);
             }
             l_zaehler = 0;
             l_zeilen = null;
             l_zeile = null;
-            return p_funk_rw;
+            return l_summe_netto;
         }
 
         private static decimal p_f_netto_summe_positionen_der_kategorie_berechnen(DataTable l_dt_positionen, string l_kategorie, decimal l_mwst_satz)
         {
-            decimal p_funk_rw = decimal.Zero;
+            decimal l_summe_netto = decimal.Zero;
             string l_aufruf = "Ebene" + " = 0  AND "
                       + "item_vat_rate" + " = " + cls_zahlen.p_f_decimal_to_string_v1(l_mwst_satz)
                       + " AND ISNULL(item_vat_category_code, '') = '" + (l_kategorie ?? string.Empty).Replace("'", "''") + "'";
             foreach (DataRow l_zeile in l_dt_positionen.Select(l_aufruf))
             {
-                p_funk_rw += cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gesamt_netto_der_position_berechnet"], 2);
+                l_summe_netto += cls_zahlen.p_f_convert_to_decimal_v1(l_zeile["gesamt_netto_der_position_berechnet"], 2);
             }
-            return p_funk_rw;
+            return l_summe_netto;
         }
 
 
