@@ -120,7 +120,7 @@ namespace pelronor
         {
             cls_startwerte.p_v_default();
             DataRow l_zeile = null;
-            object p_o = null;
+            object l_dummy = null;
             decimal l_zuschlag = decimal.Zero;
             decimal l_zuschlag2 = decimal.Zero;
             decimal l_zuschlag_summe = decimal.Zero;
@@ -135,9 +135,9 @@ namespace pelronor
             byte l_weiter = 0;
             byte l_schleife_pruefung = 0;
             byte l_schleife = 0;
-            p_o = l_zuschlag_summe;
-            p_o = l_hochzaehlen;
-            p_o = l_abschlag_hochzaehlen;
+            l_dummy = l_zuschlag_summe;
+            l_dummy = l_hochzaehlen;
+            l_dummy = l_abschlag_hochzaehlen;
             l_ergebnis = null;
             l_weiter = 1;
             l_schleife_pruefung = 1;
@@ -253,7 +253,7 @@ namespace pelronor
             }
             l_schleife = 0;
             l_zeile = null;
-            p_o = null;
+            l_dummy = null;
             return l_ergebnis;
         }
 
@@ -1321,7 +1321,7 @@ namespace pelronor
         {
             cls_startwerte.p_v_default();
             DataRow[] l_zeilen = null;
-            object p_of = null;
+            object l_wert = null;
             string l_zeile = null;
             string l_ausgabe = null;
             decimal l_summe_abschlaege = decimal.Zero;
@@ -1421,12 +1421,12 @@ namespace pelronor
                             l_steuersatz_position = cls_zahlen.p_f_convert_to_decimal_v1(l_zeile1["item_vat_rate"], 2);
                             if (l_steuersatz_position == l_mwst_satz)
                             {
-                                p_of = null;
-                                p_of = l_zeile1["mwst_betrag_der_position_berechnet"];
-                                if (p_of != DBNull.Value)
+                                l_wert = null;
+                                l_wert = l_zeile1["mwst_betrag_der_position_berechnet"];
+                                if (l_wert != DBNull.Value)
                                 {
                                     l_rw_dec2 = decimal.Zero;
-                                    l_rw_dec2 = cls_zahlen.p_f_convert_to_decimal_v1(p_of, 2);
+                                    l_rw_dec2 = cls_zahlen.p_f_convert_to_decimal_v1(l_wert, 2);
                                     l_mwst_summe_positionen += l_rw_dec2;
                                 }
                             }
@@ -1469,15 +1469,15 @@ namespace pelronor
                         l_mwst_summe_gesamt = cls_zahlen.p_f_dec_gerundet(l_mwst_summe_gesamt, 2);
                         foreach (DataRow l_zeile1 in l_dt_vat_breakdown.Rows)
                         {
-                            p_of = null;
-                            p_of = l_zeile1["percent"];
-                            if (p_of == DBNull.Value)
+                            l_wert = null;
+                            l_wert = l_zeile1["percent"];
+                            if (l_wert == DBNull.Value)
                             {
                                 cls_meldungen.p_v_erreicht();
                                 continue;
                             }
                             l_steuersatz_breakdown = decimal.Zero;
-                            l_steuersatz_breakdown = cls_zahlen.p_f_convert_to_decimal_v1(p_of, 2);
+                            l_steuersatz_breakdown = cls_zahlen.p_f_convert_to_decimal_v1(l_wert, 2);
                             if (l_steuersatz_breakdown == l_mwst_satz)
                             {
                                 l_mwst_betrag_ausgelesen = decimal.Zero;
@@ -1507,7 +1507,7 @@ namespace pelronor
             }
             l_schleife = 0;
             l_zeilen = null;
-            p_of = null;
+            l_wert = null;
             return l_ergebnis;
         }
 
