@@ -539,7 +539,7 @@ internal class cls_stop: System.Object
       i_for_1 = o_stack_trace.FrameCount;
       // Capped at 4 so that at most frames 2 and 3 are added; with 3 frames only frame 2 is added,
       // with 2 or fewer none.
-      if (i_for_1 > 4) { i_for_1 = 4; }
+      if (i_for_1 > cls_statics.p_max_anz_stack_stop) { i_for_1 = cls_statics.p_max_anz_stack_stop; }
 
       i_for_2 = 2;
       for (i_for_2 = 2; i_for_2 < i_for_1; i_for_2++)
