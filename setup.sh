@@ -22,4 +22,4 @@ lpadmin -d PDF
 xdg-mime default dillo.desktop text/html
 
 # Firebird server on localhost with the program's database
-sh 001_pelronor/db/firebird_setup.sh
+sh pelronor/db/firebird_setup.sh

@@ -2,7 +2,7 @@
 # Sets up the local Firebird 3 server (Debian firebird3.0-server) for the program, without questions:
 # SYSDBA password as the program connects (cls_statics: SYSDBA/masterkey), the database alias "pelronor"
 # (INI: DatenbankOrdner={pelronor}), starts the server and creates the database from schema.sql once.
-# Run as root: sh 001_pelronor/db/firebird_setup.sh
+# Run as root: sh pelronor/db/firebird_setup.sh
 set -eu
 DIR=$(cd "$(dirname "$0")" && pwd)
 FB_PASSWORD=masterkey

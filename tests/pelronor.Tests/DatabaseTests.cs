@@ -1,6 +1,6 @@
 // Tests of the Firebird database jobs: archive, search the archive, database info and backup.
 // They need the Firebird server on localhost with the database alias "pelronor"
-// (sh 001_pelronor/db/firebird_setup.sh, run as root, sets it up and starts it).
+// (sh pelronor/db/firebird_setup.sh, run as root, sets it up and starts it).
 using System;
 using System.Collections.Generic;
 using System.Data;
