@@ -749,19 +749,19 @@ namespace pelronor
             bool lResult = false;
             int n = 0;
 
-            byte l_byte_true = 1;
-            byte l_index = 0;
+            byte l_weiter = 1;
+            byte l_schleife = 0;
             #endregion
 
             flag = false;
 
             if (cls_statics.p_eigenschaften.p_stop)
                 {
-                l_byte_true = 0;
+                l_weiter = 0;
                 }
 
-            l_index = 1;
-            for (; l_index == l_byte_true; l_index++)
+            l_schleife = 1;
+            for (; l_schleife == l_weiter; l_schleife++)
                 {
                 //die Schleife bleibt wg. break
 
@@ -897,7 +897,7 @@ namespace pelronor
                 flag = true;
                 }
 
-            l_index = 0;
+            l_schleife = 0;
             #region Vorlagen: Resource
             l_rechnung_generieren = null;
             cls_objekt_datei_kopieren_var = null;//13.10.2020
