@@ -2470,6 +2470,7 @@ namespace pelronor
          Boolean lb_stop_02 = false;
          Boolean lb_stop_03 = false;
          Boolean lb_hochkomma_entfernt = false;
+         Boolean lb_archiv_angelegt = false;
          Int32 li_stop_try = 0;
          Int32 li_stop = 0;
          Byte __lit_zaehler = 0;
@@ -3094,6 +3095,8 @@ namespace pelronor
             #endregion
             #endregion
             #endregion
+
+            lb_archiv_angelegt = true;
          }
          if (cls_statics.p_eigenschaften.p_stop) __lit_wiederholung = 0;
 
@@ -3439,6 +3442,23 @@ namespace pelronor
          }
 
          __lit_wiederholung = 0;
+         #endregion
+
+         #region falls nicht erfolgreich, die Dateien und die DB Datensätze der Rechnung wieder löschen
+         if (lb_archiv_angelegt && !lb_erfolg)
+         {
+            lb_stop_03 = false;
+            lb_stop_03 = cls_dateisystem.p_f_datei_loeschen(ls_archiv_pfad, String.Empty);
+
+            lb_stop_03 = false;
+            lb_stop_03 = cls_dateisystem.p_f_datei_loeschen(ls_pfad_01, String.Empty);
+
+            foreach (DataTable lo_datatable in this.pr_rechnung_02.p_liste_datenbank_tabellen)
+            {
+               lb_stop_03 = false;
+               lb_stop_03 = this.pr_f_datensatz_loeschen(lo_datatable.TableName, this.pr_invoice_id, false);
+            }
+         }
          #endregion
 
          #region Datenbankverbindung schliessen

@@ -551,5 +551,30 @@ namespace pelronor.Tests
 
             pr_v_suchfenster_schliessen(l_frm);
         }
+
+        [Fact]
+        public void Archivieren_das_scheitert_hinterlaesst_keine_Rechnung_und_keine_Dateien()
+        {
+            string l_archiv = Path.Combine(pr_fixture.p_ordner, "archiv");
+            string l_backup = Path.Combine(pr_fixture.p_ordner, "archiv_bck");
+            long l_id = Convert.ToInt64(cls_fb_code.p_f_fb_wert_auslesen("SELECT COALESCE(MAX(\"ID\"), 0) + 1 FROM \"INVOICE\";"));
+            Func<long> l_zeilen = () => cls_statics.p_eigenschaften.p_liste_aller_datenbank_tabellen.Cast<DataTable>().Sum(l_dt => Convert.ToInt64(cls_fb_code.p_f_fb_wert_auslesen(
+                "SELECT COUNT(*) FROM \"" + l_dt.TableName + "\" WHERE \"invoice_id\" = @id;", new Dictionary<string, object> { { "@id", l_id } })));
+
+            // a new invoice whose line has a description longer than a column of the archive can take (Firebird, UTF8: 8191 characters):
+            // writing the line fails after the invoice row, its seller and the copies of the XML file were made
+            cls_rechnung l_rechnung = p_f_rechnung_laden(p_f_testrechnungen()[1]);
+            p_f_invoice(l_rechnung).invoice_number.identifier = "LANG-1";
+            p_f_invoice(l_rechnung).p_liste_BG_25_INVOICE_LINES[0].BG_31_INVOICE_LINE_ITEM_INFORMATION.description = new string('x', 9000);
+            bool l_ok = true;
+            p_f_mit_dialogen(() => l_ok = new cls_fb_archivieren(l_rechnung).p_f_archivieren(true));
+            Assert.False(l_ok);
+            // nothing of it is left, so a new try is not taken for "already archived"
+            Assert.Equal(0L, l_zeilen());
+            Assert.Empty(Directory.GetFiles(l_archiv, l_id + ".xml", SearchOption.AllDirectories));
+            Assert.Empty(Directory.GetFiles(l_backup, l_id + ".xml", SearchOption.AllDirectories));
+            p_f_mit_dialogen(() => l_ok = cls_fb_code.p_f_rechnung_bereits_gespeichert(l_rechnung));
+            Assert.False(l_ok);
+        }
     }
 }
