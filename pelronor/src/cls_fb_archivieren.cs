@@ -3031,6 +3031,8 @@ namespace pelronor
                lb_stop_03 = false;
                lb_stop_03 = this.pr_f_datensatz_loeschen(pc_txt.db_dt_INVOICE, this.pr_invoice_id, true);
 
+               li_stop++;
+               cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, String.Format("{0}", li_stop));
                break;
                #endregion
             }
@@ -3089,6 +3091,8 @@ namespace pelronor
                lb_stop_03 = false;
                lb_stop_03 = this.pr_f_datensatz_loeschen(pc_txt.db_dt_INVOICE, this.pr_invoice_id, true);
 
+               li_stop++;
+               cls_statics.p_eigenschaften.p_stop = cls_stop.p_f_err(true, true, false, String.Format("{0}", li_stop));
                break;
                #endregion
             }

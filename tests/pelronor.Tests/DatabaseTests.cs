@@ -575,6 +575,21 @@ namespace pelronor.Tests
             Assert.Empty(Directory.GetFiles(l_backup, l_id + ".xml", SearchOption.AllDirectories));
             p_f_mit_dialogen(() => l_ok = cls_fb_code.p_f_rechnung_bereits_gespeichert(l_rechnung));
             Assert.False(l_ok);
+
+            // a new invoice whose copy would overwrite a file in the archive (as after the restore of an older database backup): archiving stops
+            l_rechnung = p_f_rechnung_laden(p_f_testrechnungen()[1]);
+            p_f_invoice(l_rechnung).invoice_number.identifier = "BELEGT-1";
+            string l_belegt = Path.Combine(l_archiv, Convert.ToString(p_f_invoice(l_rechnung).bits_invoice_issue_date_date.Year), l_id + ".xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(l_belegt));
+            File.WriteAllText(l_belegt, "belegt");
+            l_ok = true;
+            List<string> l_meldungen = p_f_mit_dialogen(() => l_ok = new cls_fb_archivieren(l_rechnung).p_f_archivieren(true));
+            Assert.Equal("belegt", File.ReadAllText(l_belegt));
+            File.Delete(l_belegt);
+            Assert.False(l_ok);
+            Assert.DoesNotContain(l_meldungen, l_m => l_m.Contains("erfolgreich archiviert"));
+            Assert.Equal(0L, l_zeilen());
+            Assert.Equal(2, pr_f_archiv().Rows.Count);
         }
     }
 }
