@@ -54,10 +54,6 @@ namespace pelronor
         {
           pr_rechnung_02.p_ist_reverse_charge = true;
         }
-        else
-        {
-          pr_rechnung_02.p_ist_reverse_charge = false;
-        }
 
       }
     }

@@ -616,5 +616,19 @@ namespace pelronor.Tests
             }
             finally { pr_v_schliessen(l_viewer); }
         }
+
+        [Fact]
+        public void Oeffnen_UBL_Reverse_Charge_Position_vor_anderer_Kategorie_bleibt_Reverse_Charge()
+        {
+            string l_datei = pr_f_kopie("viewer_ubl.xml", "reverse_charge");
+            File.WriteAllText(l_datei, File.ReadAllText(l_datei).Replace("<cac:ClassifiedTaxCategory><cbc:ID>S</cbc:ID><cbc:Percent>19<", "<cac:ClassifiedTaxCategory><cbc:ID>AE</cbc:ID><cbc:Percent>0<"));
+            frm_rechnung l_viewer = pr_f_viewer_oeffnen(l_datei);
+            try
+            {
+                // line 1 AE (reverse charge), line 2 S 7 %: the invoice is reverse charge
+                Assert.True(l_viewer.p_rechnung_02.p_ist_reverse_charge);
+            }
+            finally { pr_v_schliessen(l_viewer); }
+        }
     }
 }
