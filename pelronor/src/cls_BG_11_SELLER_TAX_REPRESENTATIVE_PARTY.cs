@@ -117,6 +117,13 @@ namespace pelronor
                     }
                 }
 
+                // tax_rep_vat_ident: CII SpecifiedTaxRegistration, UBL PartyTaxScheme
+                l_node_1 = null;
+                l_node_1 = cls_xml_analyse.p_f_xml_node_aus_nodes_contains_v1(ref l_liste_nodes, "taxregistration");
+                if (l_node_1 == null) { l_node_1 = cls_xml_analyse.p_f_xml_node_aus_nodes_contains_v1(ref l_liste_nodes, "partytaxscheme"); }
+                if (l_node_1 != null) { l_node_1 = cls_xml_analyse.p_f_xml_node_aus_node_contains_rekursiv(l_node_1, "id"); }
+                if (l_node_1 != null) { tax_rep_vat_ident = new cls_BG_99_IDENTIFIER("cls_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY", "tax_rep_vat_ident", 0, l_node_1); }
+
                 // zgf_description
                 if (string.IsNullOrEmpty(zgf_description))
                 {
@@ -125,7 +132,7 @@ namespace pelronor
                 }
 
 
-                if (!string.IsNullOrEmpty(tax_representative_name)) { l_b_ret = true; }
+                if (!string.IsNullOrEmpty(tax_representative_name) || !string.IsNullOrEmpty(tax_rep_vat_ident.identifier)) { l_b_ret = true; }
                 break;
             }// l_yy
             l_yy = 0;

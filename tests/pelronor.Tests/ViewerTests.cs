@@ -630,5 +630,19 @@ namespace pelronor.Tests
             }
             finally { pr_v_schliessen(l_viewer); }
         }
+
+        [Fact]
+        public void Steuervertreter_mit_nur_der_Umsatzsteuer_ID_wird_gelesen()
+        {
+            System.Xml.XmlDocument l_doc = new System.Xml.XmlDocument();
+            l_doc.LoadXml("<ram:SellerTaxRepresentativeTradeParty xmlns:ram=\"urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:100\">"
+                + "<ram:SpecifiedTaxRegistration><ram:ID schemeID=\"VA\">FR13420354785</ram:ID></ram:SpecifiedTaxRegistration></ram:SellerTaxRepresentativeTradeParty>");
+            cls_rechnung l_rechnung = new cls_rechnung();
+            cls_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY l_BG_11 = new cls_BG_11_SELLER_TAX_REPRESENTATIVE_PARTY(l_rechnung);
+
+            Assert.True(l_BG_11.p_f_analysieren(l_doc.DocumentElement));
+            Assert.Equal("FR13420354785", l_BG_11.tax_rep_vat_ident.identifier);
+            Assert.Equal("VA", l_BG_11.tax_rep_vat_ident.scheme_id);
+        }
     }
 }
