@@ -417,13 +417,12 @@ namespace pelronor
                     foreach (XmlNode l_xml_node in l_liste_xml_nodes_temp)
                     {
                         if (!l_xml_node.ParentNode.LocalName.ToLower().Contains("taxcategory")) { continue; }
-                        if (String.IsNullOrEmpty(quantity_unit_of_measure_code))
+                        if (String.IsNullOrEmpty(BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code))
                         {
                             cls_meldungen.p_v_erreicht();
-                            quantity_unit_of_measure_code = l_xml_node.InnerText;
-                            quantity_unit_of_measure_code = quantity_unit_of_measure_code.Replace("\"", string.Empty);
-                            cls_code_spez.p_v_listen_eintrag(130, l_index, "quantity_unit_of_measure_code", quantity_unit_of_measure_code, "taxcategory - id", true);
-                            cls_xml_code.p_v_xml_node_aus_liste_loeschen(quantity_unit_of_measure_code, l_liste_xml_nodes, l_xml_node);
+                            BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code = l_xml_node.InnerText;
+                            cls_code_spez.p_v_listen_eintrag(151, l_index, "item_vat_category_code", BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code, "taxcategory - id", true);
+                            cls_xml_code.p_v_xml_node_aus_liste_loeschen(BG_30_INVOICE_LINE_VAT_INFORMATION.item_vat_category_code, l_liste_xml_nodes, l_xml_node);
                         }
                         break;
                     }//foreach (XmlNode l_xml_node in l_liste_xml_nodes_temp)
