@@ -393,8 +393,8 @@ namespace pelronor
 
 
         /// <summary>
-        /// Returns the contact field entries. Both entries carry cls_BG_04_SELLER as their section
-        /// string, so any lookup by section string groups them with the seller's own fields.
+        /// Returns the contact field entries. Both entries carry cls_BG_06_SELLER_CONTACT as their
+        /// section string, the section under which the editor builds them.
         /// </summary>
         private static List<cls_tn_tp_tag> pr_f_liste_erstellen_frm_rechnung_erstellen_03_tn_tp_tag_namen_BG_06_CONTACT()
         {
@@ -403,10 +403,8 @@ namespace pelronor
             liste = null;
             liste = new List<cls_tn_tp_tag>();
 
-            // The field strings telephone_number and email_address do not appear in the seller
-            // field list above, so within cls_BG_04_SELLER the field strings stay unique.
-            liste.Add(new cls_tn_tp_tag("Telefonnr.", "cls_BG_04_SELLER", "telephone_number"));
-            liste.Add(new cls_tn_tp_tag("E-Mail", "cls_BG_04_SELLER", "email_address"));
+            liste.Add(new cls_tn_tp_tag("Telefonnr.", "cls_BG_06_SELLER_CONTACT", "telephone_number"));
+            liste.Add(new cls_tn_tp_tag("E-Mail", "cls_BG_06_SELLER_CONTACT", "email_address"));
 
 
             return liste;

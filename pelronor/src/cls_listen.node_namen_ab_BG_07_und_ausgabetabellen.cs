@@ -43,11 +43,8 @@ namespace pelronor
 
             pr_l_return = new List<cls_tn_tp_tag>();
 
-            // Both contact entries carry the data group name cls_BG_07_BUYER rather than a contact
-            // group name, so they are looked up through that group under the fields
-            // telephone_number and email_address.
-            pr_l_return.Add(new cls_tn_tp_tag("Telefonnr.", "cls_BG_07_BUYER", "telephone_number"));
-            pr_l_return.Add(new cls_tn_tp_tag("E-Mail", "cls_BG_07_BUYER", "email_address"));
+            pr_l_return.Add(new cls_tn_tp_tag("Telefonnr.", "cls_BG_09_BUYER_CONTACT", "telephone_number"));
+            pr_l_return.Add(new cls_tn_tp_tag("E-Mail", "cls_BG_09_BUYER_CONTACT", "email_address"));
 
             return pr_l_return;
         }
