@@ -321,7 +321,8 @@ namespace pelronor
             b_schleife_b = 1;
             for (; b_schleife_b == b_schleife_a; b_schleife_b++)
             {
-                if (l_xml_speichern_format == pc_enum.xml_speichern_format.Individuell)
+                if (l_xml_speichern_format == pc_enum.xml_speichern_format.Individuell
+                    || (l_xml_speichern_format == pc_enum.xml_speichern_format.none && cls_statics.p_eigenschaften.p_ini_e_rechnung_speichern_format == pc_enum.xml_speichern_format.Individuell))
                 {
 
                     gr_frm = null;

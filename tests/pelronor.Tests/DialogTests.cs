@@ -453,6 +453,23 @@ namespace pelronor.Tests
             Assert.Contains("CrossIndustryInvoice", l_xml);
             Assert.Contains(l_zgf.InvoiceNo, l_xml);
             File.Delete(l_datei);
+
+            // no format from the caller ("Rechnung speichern unter"): the INI's Individuell asks it too
+            using (Waechter l_waechter = new Waechter())
+            {
+                l_waechter.p_format = "XRechnung";
+                l_waechter.p_datei = l_datei;
+                Thread l_thread = new Thread(() => cls_datei.p_f_e_rechnung_speichern(l_zgf, pc_enum.xml_speichern_format.none)) { IsBackground = true };
+                l_thread.SetApartmentState(ApartmentState.STA);
+                l_thread.Start();
+                Assert.True(l_thread.Join(30000));
+                pr_v_protokoll(l_waechter);
+                lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
+            }
+            l_xml = File.ReadAllText(l_datei);
+            Assert.Contains("urn:oasis:names:specification:ubl:schema:xsd:Invoice-2", l_xml);
+            Assert.Contains(l_zgf.InvoiceNo, l_xml);
+            File.Delete(l_datei);
         }
 
         [Fact]
