@@ -990,7 +990,7 @@ namespace pelronor
                                     l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason_code,
                                     l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason,
                                     cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.category_taxable_amount),
-                                    cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.id),
+                                    cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.percent),
                                     cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.category_tax_amount)
                                 }
                                 );
