@@ -1525,7 +1525,7 @@ namespace pelronor
                 {
                     l_textbox = null;
                     l_textbox = l_frm_dgv_zeile.p_dic_aller_textbox.p_f_textbox_nach_name_endswith("_dateiname");
-                    if (l_textbox != null)
+                    if (l_textbox != null && !string.IsNullOrEmpty(l_textbox.Text))
                     {
                         lfit_x = null;
                         lfit_x = new System.IO.FileInfo(l_textbox.Text);

@@ -337,6 +337,34 @@ namespace pelronor.Tests
         }
 
         [Fact]
+        public void Anlage_ohne_datei_wird_mit_kennung_und_verweis_uebernommen()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    // an attachment that only refers to a document kept elsewhere: no file chosen
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS", "tb_kennung");
+                    pr_v_tippen(l_dlg, "tb_kennung", "LS-4711");
+                    pr_v_tippen(l_dlg, "tb_verweis", "https://www.example.com/lieferschein.pdf");
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.Count == 1
+                        && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS").Rows.Count == 1);
+                    cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS l_anlage = CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS[0]);
+                    Assert.Equal("LS-4711", l_anlage.supporting_document_reference);
+                    Assert.Equal("https://www.example.com/lieferschein.pdf", l_anlage.external_document_location);
+                    Assert.Null(l_anlage.bits_bytes);
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
+                }
+            }
+        }
+
+        [Fact]
         public void Nachlass_in_prozent_aendert_die_summen_und_steht_in_der_xrechnung()
         {
             pr_v_start();
