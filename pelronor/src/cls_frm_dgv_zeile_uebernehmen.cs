@@ -990,7 +990,7 @@ namespace pelronor
                                     l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason_code,
                                     l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason,
                                     cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.category_taxable_amount),
-                                    cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.id),
+                                    cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.percent),
                                     cls_konvertierung.p_f_string_als_zahl_formatierung_waehrung(l_BG_99_TAX_SUB_TOTAL.category_tax_amount)
                                 }
                                 );
@@ -1525,7 +1525,7 @@ namespace pelronor
                 {
                     l_textbox = null;
                     l_textbox = l_frm_dgv_zeile.p_dic_aller_textbox.p_f_textbox_nach_name_endswith("_dateiname");
-                    if (l_textbox != null)
+                    if (l_textbox != null && !string.IsNullOrEmpty(l_textbox.Text))
                     {
                         lfit_x = null;
                         lfit_x = new System.IO.FileInfo(l_textbox.Text);

@@ -337,6 +337,34 @@ namespace pelronor.Tests
         }
 
         [Fact]
+        public void Anlage_ohne_datei_wird_mit_kennung_und_verweis_uebernommen()
+        {
+            pr_v_start();
+            using (Waechter l_waechter = new Waechter())
+            {
+                frm_rechnung_erstellen l_frm = pr_f_rechnung_neu();
+                try
+                {
+                    // an attachment that only refers to a document kept elsewhere: no file chosen
+                    frm_dgv_zeile l_dlg = pr_f_dialog_hinzufuegen(l_frm, "cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS", "tb_kennung");
+                    pr_v_tippen(l_dlg, "tb_kennung", "LS-4711");
+                    pr_v_tippen(l_dlg, "tb_verweis", "https://www.example.com/lieferschein.pdf");
+                    pr_v_uebernehmen(l_frm, l_dlg, i => i.p_liste_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS.Count == 1
+                        && CreateTests.p_f_uc_dgv(l_frm, "cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS").Rows.Count == 1);
+                    cls_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS l_anlage = CreateTests.p_f_ui(l_frm, () => l_frm.p_BG_00_INVOICE.p_liste_BG_24_ADDITIONAL_SUPPORTING_DOCUMENTS[0]);
+                    Assert.Equal("LS-4711", l_anlage.supporting_document_reference);
+                    Assert.Equal("https://www.example.com/lieferschein.pdf", l_anlage.external_document_location);
+                    Assert.Null(l_anlage.bits_bytes);
+                }
+                finally
+                {
+                    pr_v_schliessen(l_frm);
+                    pr_v_protokoll(l_waechter);
+                }
+            }
+        }
+
+        [Fact]
         public void Nachlass_in_prozent_aendert_die_summen_und_steht_in_der_xrechnung()
         {
             pr_v_start();
@@ -451,6 +479,23 @@ namespace pelronor.Tests
             Assert.True(File.Exists(l_datei));
             string l_xml = File.ReadAllText(l_datei);
             Assert.Contains("CrossIndustryInvoice", l_xml);
+            Assert.Contains(l_zgf.InvoiceNo, l_xml);
+            File.Delete(l_datei);
+
+            // no format from the caller ("Rechnung speichern unter"): the INI's Individuell asks it too
+            using (Waechter l_waechter = new Waechter())
+            {
+                l_waechter.p_format = "XRechnung";
+                l_waechter.p_datei = l_datei;
+                Thread l_thread = new Thread(() => cls_datei.p_f_e_rechnung_speichern(l_zgf, pc_enum.xml_speichern_format.none)) { IsBackground = true };
+                l_thread.SetApartmentState(ApartmentState.STA);
+                l_thread.Start();
+                Assert.True(l_thread.Join(30000));
+                pr_v_protokoll(l_waechter);
+                lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
+            }
+            l_xml = File.ReadAllText(l_datei);
+            Assert.Contains("urn:oasis:names:specification:ubl:schema:xsd:Invoice-2", l_xml);
             Assert.Contains(l_zgf.InvoiceNo, l_xml);
             File.Delete(l_datei);
         }
