@@ -1690,7 +1690,7 @@ namespace pelronor
                                         {
                                             p_zgf_reason = l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason;
                                         }
-                                        p_strings[0] = p_zgf_reason;
+                                        p_strings[0] = l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.id;
 
                                         p_strings[1] = string.Empty;
                                         p_strings[2] = string.Empty;
@@ -1714,6 +1714,10 @@ namespace pelronor
                                         p_zgf_tax_type_code = default;
                                         p_zgf_categorycode = default;
                                         p_zgf_exemptionreasoncode = null;
+                                        if (!string.IsNullOrEmpty(l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason_code))
+                                        {
+                                            p_zgf_exemptionreasoncode = l_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.bits_tax_exemption_reason_code;
+                                        }
                                         p_zgf_code_category = string.Empty;
 
                                         p_amount = 0;
@@ -1761,7 +1765,7 @@ namespace pelronor
                                               p_zgf_categorycode,
                                               decimal.Zero,
                                               p_zgf_exemptionreasoncode,
-                                              p_zgf_code_category,
+                                              p_zgf_reason,
                                               null);
                                         }
                                         else
@@ -1773,7 +1777,7 @@ namespace pelronor
                                               p_zgf_categorycode,
                                               p_decimal4,
                                               p_zgf_exemptionreasoncode,
-                                              p_zgf_code_category,
+                                              p_zgf_reason,
                                               null);
                                     }
                                 }

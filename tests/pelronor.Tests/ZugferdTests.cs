@@ -264,5 +264,27 @@ namespace pelronor.Tests
 
             Assert.Equal("4711-100", l_zgf.ReceivableSpecifiedTradeAccountingAccounts.Single().TradeAccountID);
         }
+
+        /// <summary>
+        /// The VAT breakdown (BG-23) of an invoice saved through cls_invoice_to_zugferd keeps the category code (BT-118)
+        /// of each subtotal; an exempt one keeps its exemption reason (BT-120) and code (BT-121) as such, and the lines follow.
+        /// </summary>
+        [Fact]
+        public void Steueraufschluesselung_behaelt_Kategorie_und_Befreiungsgrund()
+        {
+            InvoiceDescriptor l_zgf = pr_f_konvertieren(l_invoice =>
+            {
+                cls_BG_99_TAX_SUB_TOTAL l_befreit = l_invoice.p_liste_BG_23_VAT_BREAKDOWNS.SelectMany(x => x.p_liste_TAX_SUB_TOTALS).Last();
+                l_befreit.category_tax_amount = "0";
+                l_befreit.CLASSIFIED_TAX_CATEGORY.percent = "0";
+                l_befreit.CLASSIFIED_TAX_CATEGORY.id = "E";
+                l_befreit.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason = "Steuerfrei nach § 4 Nr. 21 UStG";
+                l_befreit.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason_code = "VATEX-EU-132";
+            });
+
+            Assert.Equal(new[] { "S 19  ", "E 0 Steuerfrei nach § 4 Nr. 21 UStG VATEX_EU_132" },
+                         l_zgf.Taxes.Select(x => x.CategoryCode + " " + x.Percent.ToString("0.##") + " " + x.ExemptionReason + " " + x.ExemptionReasonCode));
+            Assert.Equal(2, l_zgf.GetTradeLineItems().Count);
+        }
     }
 }
