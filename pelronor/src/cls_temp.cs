@@ -1452,7 +1452,7 @@ namespace pelronor
                                         if (!string.IsNullOrEmpty(l_tax_sub_total.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason))
                                             l_wert_01 = l_tax_sub_total.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason;
 
-                                        l_string_array_01[0] = l_wert_01;
+                                        l_string_array_01[0] = l_tax_sub_total.CLASSIFIED_TAX_CATEGORY.id;
                                         l_string_array_01[1] = string.Empty;
                                         l_string_array_01[2] = string.Empty;
 
@@ -1470,6 +1470,8 @@ namespace pelronor
                                         l_tax_type = default(TaxTypes);
                                         l_tax_category_code = default(TaxCategoryCodes);
                                         l_tax_exemption_reasondcode = null;
+                                        if (!string.IsNullOrEmpty(l_tax_sub_total.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason_code))
+                                            l_tax_exemption_reasondcode = l_tax_sub_total.CLASSIFIED_TAX_CATEGORY.bits_tax_exemption_reason_code;
 
                                         l_wert_02 = string.Empty;
                                         l_applicable_amount = 0;
@@ -1508,7 +1510,7 @@ namespace pelronor
                                                     l_tax_category_code,
                                                     decimal.Zero,
                                                     l_tax_exemption_reasondcode,
-                                                    l_wert_02,
+                                                    l_wert_01,
                                                     null);
 
                                         else
@@ -1520,7 +1522,7 @@ namespace pelronor
                                                 l_tax_category_code,
                                                 l_applicable_basis_amount,
                                                 l_tax_exemption_reasondcode,
-                                                l_wert_02,
+                                                l_wert_01,
                                                 null);
                                     }
                                 }
