@@ -2720,7 +2720,8 @@ namespace pelronor
                                         {
                                             l_terc = 0;
                                             lo_bl_tryparse = false;
-                                            lo_bl_tryparse = Enum.TryParse<TaxExemptionReasonCodes>(lo_cls_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.tax_exemption_reason_code, out l_terc);
+                                            l_terc = lo_cls_BG_99_TAX_SUB_TOTAL.CLASSIFIED_TAX_CATEGORY.bits_tax_exemption_reason_code;
+                                            lo_bl_tryparse = l_terc != 0;
 
                                             if (lo_bl_tryparse == false) { l_terc_nb = null; }
                                             else { l_terc_nb = l_terc; }

@@ -700,5 +700,56 @@ namespace pelronor.Tests
             }
             Assert.False(File.Exists(l_datei));
         }
+
+        /// <summary>
+        /// A new invoice made from a file with an exempt VAT subtotal (category E, reason code VATEX-EU-132 as the
+        /// file writes it) keeps the reason code (BT-121) and the reason (BT-120) when it is saved as XRechnung.
+        /// </summary>
+        [Fact]
+        public void Neu_von_behaelt_den_Steuerbefreiungsgrund_beim_Speichern()
+        {
+            pr_v_start();
+            string l_vorlage = Path.Combine(Path.GetTempPath(), "neu_von_befreit_" + Guid.NewGuid().ToString("N") + ".xml");
+            string l_datei = Path.Combine(Path.GetTempPath(), "create_befreit_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(l_vorlage, File.ReadAllText(Path.Combine(pr_daten, "neu_von_ubl.xml"))
+                .Replace("5.30</cbc:TaxAmount>", "0.00</cbc:TaxAmount>")
+                .Replace("<cac:TaxCategory><cbc:ID>S</cbc:ID><cbc:Percent>7</cbc:Percent>", "<cac:TaxCategory><cbc:ID>E</cbc:ID><cbc:Percent>0</cbc:Percent>"
+                    + "<cbc:TaxExemptionReasonCode>VATEX-EU-132</cbc:TaxExemptionReasonCode><cbc:TaxExemptionReason>Steuerfrei nach § 4 Nr. 21 UStG</cbc:TaxExemptionReason>")
+                .Replace("<cbc:ID>S</cbc:ID><cbc:Percent>7</cbc:Percent>", "<cbc:ID>E</cbc:ID><cbc:Percent>0</cbc:Percent>"));
+            using (DialogWaechter l_waechter = new DialogWaechter())
+            {
+                l_waechter.p_oeffnen = l_vorlage;
+                cls_statics.p_eigenschaften.p_letzter_ordner = Path.GetTempPath();
+                Thread l_t = new Thread(() =>
+                {
+                    l_waechter.p_threads.Add(Thread.CurrentThread.ManagedThreadId);
+                    cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu_von(new ToolStripMenuItem() { Tag = new frm_bedienung() });
+                });
+                l_t.SetApartmentState(ApartmentState.STA);
+                l_t.IsBackground = true;
+                l_t.Start();
+
+                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                try
+                {
+                    l_waechter.p_speichern.Enqueue(l_datei);
+                    pr_v_menue(l_frm, "mnu_rechnung_speichern_xrechnung");
+                    Assert.True(p_f_warten(() => File.Exists(l_datei) && new FileInfo(l_datei).Length > 0 ? l_datei : null) != null,
+                        "Die Datei wurde nicht geschrieben. " + l_waechter.p_f_protokoll());
+                    Thread.Sleep(500);
+                }
+                finally
+                {
+                    p_v_schliessen(l_frm);
+                }
+            }
+
+            cls_BG_99_TAX_CATEGORY l_befreit = p_f_invoice(p_f_oeffnen(l_datei)).p_liste_BG_23_VAT_BREAKDOWNS.SelectMany(b => b.p_liste_TAX_SUB_TOTALS)
+                .Single(t => t.CLASSIFIED_TAX_CATEGORY.id == "E").CLASSIFIED_TAX_CATEGORY;
+            Assert.Equal("VATEX-EU-132", l_befreit.tax_exemption_reason_code);
+            Assert.Equal("Steuerfrei nach § 4 Nr. 21 UStG", l_befreit.tax_exemption_reason);
+            File.Delete(l_vorlage);
+            File.Delete(l_datei);
+        }
     }
 }
