@@ -1331,6 +1331,8 @@ namespace pelronor
             int l_rows = 0;
             int l_cols = 0;
             int l_line_ID = 0;
+            int l_index_account_identifier = 0;
+            int l_index_service_provider_identifier = 0;
             int l_for = 0;
             int l_for_counter = 0;
             int l_fehler_zaehler = 0;
@@ -1542,15 +1544,16 @@ namespace pelronor
                     }
                     else if (pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS.Count > 1)
                     {
+                        //die Zeilen kommen in der Reihenfolge der Überweisungen, die n-te Zeile einer Kennung gehört zur n-ten Überweisung
                         if (l_column_name == "account_identifier")
                         {
                             pr_v_bg_99_identifier_befuellen(l_row: l_row,
-                                                            l_BG_99_IDENTIFIER: pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS[0].account_identifier);
+                                                            l_BG_99_IDENTIFIER: pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS[l_index_account_identifier++].account_identifier);
                         }
                         else if (l_column_name == "service_provider_identifier")
                         {
                             pr_v_bg_99_identifier_befuellen(l_row: l_row,
-                                                            l_BG_99_IDENTIFIER: pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS[0].service_provider_identifier);
+                                                            l_BG_99_IDENTIFIER: pr_rechnung_02.p_xrechnung.p_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS[l_index_service_provider_identifier++].service_provider_identifier);
                         }
                     }
                 }

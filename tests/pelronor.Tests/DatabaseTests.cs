@@ -551,5 +551,55 @@ namespace pelronor.Tests
 
             pr_v_suchfenster_schliessen(l_frm);
         }
+
+        [Fact]
+        public void Oeffnen_ohne_Archivdatei_rekonstruiert_jedes_Konto_mit_seiner_IBAN()
+        {
+            cls_rechnung l_rechnung = p_f_rechnung_laden(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "database", "ubl_rekonstruktion.xml"));
+            cls_BG_00_INVOICE l_invoice = p_f_invoice(l_rechnung);
+            // a second account beside the file's one (BG-17 may repeat)
+            cls_BG_17_CREDIT_TRANSFER l_zweites_konto = new cls_BG_17_CREDIT_TRANSFER(l_rechnung) { account_name = "Büro Möller Handels GmbH" };
+            l_zweites_konto.account_identifier.identifier = "DE89370400440532013000";
+            l_zweites_konto.service_provider_identifier.identifier = "COBADEFFXXX";
+            l_invoice.BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS.Add(l_zweites_konto);
+            bool l_ok = false;
+            p_f_mit_dialogen(() => l_ok = new cls_fb_archivieren(l_rechnung).p_f_archivieren(true));
+            Assert.True(l_ok);
+            Dictionary<string, object> l_id = new Dictionary<string, object> { { "@id", l_invoice.p_invoice_id } };
+            try
+            {
+                // the archived file is gone: the program rebuilds the invoice from the database
+                string l_archive_file = Convert.ToString(cls_fb_code.p_f_fb_wert_auslesen("SELECT \"archive_file\" FROM \"ARCHIV\" WHERE \"invoice_id\" = @id;", l_id));
+                File.Delete(cls_dateisystem.p_f_ordner_namen_korrektur(cls_statics.p_eigenschaften.p_ini_archiv_ordner, pc_enum.dateisystem_modus.ordner) + "\\" + l_archive_file);
+
+                cls_statics.p_eigenschaften.p_frm_bedienung = new frm_bedienung();
+                IntPtr l_handle = cls_statics.p_eigenschaften.p_frm_bedienung.Handle;
+                frm_suche_02 l_frm = pr_f_suchfenster_oeffnen();
+                Assert.Single(pr_f_suchen(l_frm, "tb_rechnungsnr_bt_1", "2026-11-0816"));
+                Assert.True(pr_f_im_suchfenster(l_frm, () =>
+                {
+                    l_frm.dgv.ClearSelection();
+                    l_frm.dgv.CurrentCell = l_frm.dgv.Rows[0].Cells[0];
+                    l_frm.dgv.Rows[0].Cells[0].Selected = true;
+                    return l_frm.p_f_rechnung_oeffnen();
+                }));
+                frm_rechnung l_viewer = null;
+                Assert.True(TestStart.p_f_warten(() => (l_viewer = Application.OpenForms.OfType<frm_rechnung>().FirstOrDefault(l_f => l_f.p_rechnung_02 != null
+                    && p_f_invoice(l_f.p_rechnung_02) != null && p_f_invoice(l_f.p_rechnung_02).invoice_number.identifier == "2026-11-0816" && l_f.IsHandleCreated && l_f.InvokeRequired)) != null, 60000), "Die Rechnung wurde nicht rekonstruiert.");
+                List<cls_BG_17_CREDIT_TRANSFER> l_konten = p_f_invoice(l_viewer.p_rechnung_02).BG_16_PAYMENT_INSTRUCTION.p_liste_BG_17_CREDIT_TRANSFERS;
+                pr_v_warten(l_viewer.BeginInvoke(new Action(l_viewer.p_v_schliessen)), "Der Viewer schließt nicht.");
+                pr_v_suchfenster_schliessen(l_frm);
+
+                Assert.Equal(new[] { "DE75512108001245126199", "DE89370400440532013000" }, l_konten.Select(l_k => l_k.account_identifier.identifier));
+                Assert.Equal(new[] { "SOGEDEFFXXX", "COBADEFFXXX" }, l_konten.Select(l_k => l_k.service_provider_identifier.identifier));
+            }
+            finally
+            {
+                foreach (DataTable l_dt in cls_statics.p_eigenschaften.p_liste_aller_datenbank_tabellen)
+                {
+                    if (l_dt.Columns.Contains("invoice_id")) { cls_fb_code.p_f_fb_datenbank_schreiben("DELETE FROM \"" + l_dt.TableName + "\" WHERE \"invoice_id\" = @id;", l_id, false); }
+                }
+            }
+        }
     }
 }
