@@ -1888,6 +1888,12 @@ namespace pelronor
                             l_return_rekursiv = false;
                             l_return_rekursiv = pr_f_invoice_line_rekursiv(l_BG_25_INVOICE_LINE_parent.p_liste_BG_25_INVOICE_LINES, l_parent_index);
 
+                            //fehler der unterposition: sie bleibt stehen, p_stop ist gesetzt, kein neuer durchlauf ab zeile 0
+                            if (!l_return_rekursiv)
+                            {
+                                break;
+                            }
+
                             l_rows = pr_tabelle_invoice_line.Rows.Count;
 
                             l_zeile = -1;
