@@ -932,6 +932,8 @@ namespace pelronor
                         l_konto_daten_02.p_means_text = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.means_text;
                         l_konto_daten_02.p_remittance_information = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.remittance_information;
                         l_konto_daten_02.p_account_name = l_BG_17_CREDIT_TRANSFER.account_name;
+                        l_konto_daten_02.p_account_identifier = l_BG_17_CREDIT_TRANSFER.account_identifier.identifier;
+                        l_konto_daten_02.p_service_provider_identifier = l_BG_17_CREDIT_TRANSFER.service_provider_identifier.identifier;
                     }
                 }
 
