@@ -952,6 +952,21 @@ namespace pelronor
                     l_konto_daten_02.p_holder_name = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_18_PAYMENT_CARD_INFORMATION.holder_name;
                 }
 
+                if (!string.IsNullOrEmpty(l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.mandate_reference_identifier.identifier))
+                {
+                    l_konto_daten_02 = null;
+                    l_konto_daten_02 = new cls_konto_daten();
+                    l_liste_konto_daten_02.Add(l_konto_daten_02);
+
+                    l_konto_daten_02.p_means_type_code = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.means_type_code;
+                    l_konto_daten_02.p_means_text = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.means_text;
+                    l_konto_daten_02.p_remittance_information = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.remittance_information;
+
+                    l_konto_daten_02.p_mandate_reference_identifier = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.mandate_reference_identifier.identifier;
+                    l_konto_daten_02.p_bank_assigned_creditor_identifier = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.bank_assigned_creditor_id.identifier;
+                    l_konto_daten_02.p_debited_account_identifier = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.debited_account_identifier.identifier;
+                }
+
                 try
                 {
                     l_count_02++;
