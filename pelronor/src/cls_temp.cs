@@ -2101,7 +2101,10 @@ namespace pelronor
                 l_trade_line_item.BilledQuantity = cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_25_INVOICE_LINE.bits_quantity_dec, -1);
                 l_trade_line_item.ChargeFreeQuantity = null;
                 l_trade_line_item.PackageQuantity = null;
-                l_trade_line_item.LineTotalAmount = cls_konvertierung.p_f_convert_to_decimal_v1(l_trade_line_item.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec, 2); //05.07.2022
+                l_trade_line_item.LineTotalAmount = cls_konvertierung.p_f_convert_to_decimal_v1(l_trade_line_item.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
+                    / (l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec == 0 ? 1 : l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec)
+                    + l_BG_25_INVOICE_LINE.p_liste_BG_28_INVOICE_LINE_CHARGE.Sum(l_ac => l_ac.bits_amount_dec)
+                    - l_BG_25_INVOICE_LINE.p_liste_BG_27_INVOICE_LINE_ALLOWANCE.Sum(l_ac => l_ac.bits_amount_dec), 2); //05.07.2022
 
                 if (cls_statics.p_eigenschaften.p_lite)
                 {
