@@ -932,6 +932,8 @@ namespace pelronor
                         l_konto_daten_02.p_means_text = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.means_text;
                         l_konto_daten_02.p_remittance_information = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.remittance_information;
                         l_konto_daten_02.p_account_name = l_BG_17_CREDIT_TRANSFER.account_name;
+                        l_konto_daten_02.p_account_identifier = l_BG_17_CREDIT_TRANSFER.account_identifier.identifier;
+                        l_konto_daten_02.p_service_provider_identifier = l_BG_17_CREDIT_TRANSFER.service_provider_identifier.identifier;
                     }
                 }
 
@@ -948,6 +950,21 @@ namespace pelronor
 
                     l_konto_daten_02.p_primary_account_number = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_18_PAYMENT_CARD_INFORMATION.primary_account_number;
                     l_konto_daten_02.p_holder_name = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_18_PAYMENT_CARD_INFORMATION.holder_name;
+                }
+
+                if (!string.IsNullOrEmpty(l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.mandate_reference_identifier.identifier))
+                {
+                    l_konto_daten_02 = null;
+                    l_konto_daten_02 = new cls_konto_daten();
+                    l_liste_konto_daten_02.Add(l_konto_daten_02);
+
+                    l_konto_daten_02.p_means_type_code = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.means_type_code;
+                    l_konto_daten_02.p_means_text = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.means_text;
+                    l_konto_daten_02.p_remittance_information = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.remittance_information;
+
+                    l_konto_daten_02.p_mandate_reference_identifier = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.mandate_reference_identifier.identifier;
+                    l_konto_daten_02.p_bank_assigned_creditor_identifier = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.bank_assigned_creditor_id.identifier;
+                    l_konto_daten_02.p_debited_account_identifier = l_BG_00_INVOICE.BG_16_PAYMENT_INSTRUCTION.BG_19_DIRECT_DEBIT.debited_account_identifier.identifier;
                 }
 
                 try
@@ -2086,7 +2103,10 @@ namespace pelronor
                 l_trade_line_item.BilledQuantity = cls_konvertierung.p_f_convert_to_decimal_v1(l_BG_25_INVOICE_LINE.bits_quantity_dec, -1);
                 l_trade_line_item.ChargeFreeQuantity = null;
                 l_trade_line_item.PackageQuantity = null;
-                l_trade_line_item.LineTotalAmount = cls_konvertierung.p_f_convert_to_decimal_v1(l_trade_line_item.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec, 2); //05.07.2022
+                l_trade_line_item.LineTotalAmount = cls_konvertierung.p_f_convert_to_decimal_v1(l_trade_line_item.BilledQuantity * l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_net_price_dec
+                    / (l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec == 0 ? 1 : l_BG_25_INVOICE_LINE.BG_29_INVOICE_LINE_PRICE_DETAILS.bits_price_base_quantity_dec)
+                    + l_BG_25_INVOICE_LINE.p_liste_BG_28_INVOICE_LINE_CHARGE.Sum(l_ac => l_ac.bits_amount_dec)
+                    - l_BG_25_INVOICE_LINE.p_liste_BG_27_INVOICE_LINE_ALLOWANCE.Sum(l_ac => l_ac.bits_amount_dec), 2); //05.07.2022
 
                 if (cls_statics.p_eigenschaften.p_lite)
                 {
