@@ -639,6 +639,7 @@ namespace pelronor.Tests
                 {
                     if (l_dt.Columns.Contains("invoice_id")) { cls_fb_code.p_f_fb_datenbank_schreiben("DELETE FROM \"" + l_dt.TableName + "\" WHERE \"invoice_id\" = @id;", l_id, false); }
                 }
+                foreach (string l_kopie in Directory.GetFiles(pr_fixture.p_ordner, l_invoice.p_invoice_id + ".xml", SearchOption.AllDirectories)) { File.Delete(l_kopie); }
             }
         }
     }
