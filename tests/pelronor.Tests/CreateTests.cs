@@ -225,6 +225,25 @@ namespace pelronor.Tests
         }
 
         /// <summary>
+        /// Runs "Neu von" from the menu on its own UI thread; the watcher answers the open dialog with l_vorlage,
+        /// which starts in the vorlage's folder as the last folder used. Returns the invoice form it opened.
+        /// </summary>
+        private static frm_rechnung_erstellen pr_f_neu_von(DialogWaechter l_waechter, string l_vorlage)
+        {
+            l_waechter.p_oeffnen = l_vorlage;
+            cls_statics.p_eigenschaften.p_letzter_ordner = Path.GetDirectoryName(l_vorlage);
+            Thread l_t = new Thread(() =>
+            {
+                l_waechter.p_threads.Add(Thread.CurrentThread.ManagedThreadId);
+                cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu_von(new ToolStripMenuItem() { Tag = new frm_bedienung() });
+            });
+            l_t.SetApartmentState(ApartmentState.STA);
+            l_t.IsBackground = true;
+            l_t.Start();
+            return pr_f_formular(l_waechter);
+        }
+
+        /// <summary>
         /// Waits for the invoice form that the program opened and registers its thread with the watcher.
         /// </summary>
         private static frm_rechnung_erstellen pr_f_formular(DialogWaechter l_waechter, frm_rechnung_erstellen l_nicht = null)
@@ -606,21 +625,7 @@ namespace pelronor.Tests
             pr_v_start();
             using (DialogWaechter l_waechter = new DialogWaechter())
             {
-                l_waechter.p_oeffnen = Path.Combine(pr_daten, "neu_von_ubl.xml");
-                // the open dialog starts in the last folder used
-                cls_statics.p_eigenschaften.p_letzter_ordner = pr_daten;
-                Thread l_t = new Thread(() =>
-                {
-                    l_waechter.p_threads.Add(Thread.CurrentThread.ManagedThreadId);
-                    frm_bedienung l_bed = new frm_bedienung();
-                    ToolStripMenuItem l_tsmi = new ToolStripMenuItem() { Tag = l_bed };
-                    cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu_von(l_tsmi);
-                });
-                l_t.SetApartmentState(ApartmentState.STA);
-                l_t.IsBackground = true;
-                l_t.Start();
-
-                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                frm_rechnung_erstellen l_frm = pr_f_neu_von(l_waechter, Path.Combine(pr_daten, "neu_von_ubl.xml"));
                 try
                 {
                     Assert.Equal(pc_enum.ausfuehrung_modus.neu_von, l_frm.p_rechnung_02.p_en_ausfuehrung_modus);
@@ -718,18 +723,7 @@ namespace pelronor.Tests
                 .Replace("<cbc:ID>S</cbc:ID><cbc:Percent>7</cbc:Percent>", "<cbc:ID>E</cbc:ID><cbc:Percent>0</cbc:Percent>"));
             using (DialogWaechter l_waechter = new DialogWaechter())
             {
-                l_waechter.p_oeffnen = l_vorlage;
-                cls_statics.p_eigenschaften.p_letzter_ordner = Path.GetTempPath();
-                Thread l_t = new Thread(() =>
-                {
-                    l_waechter.p_threads.Add(Thread.CurrentThread.ManagedThreadId);
-                    cls_menue_funktionen.p_v_ml_e_rechnung_erstellen_neu_von(new ToolStripMenuItem() { Tag = new frm_bedienung() });
-                });
-                l_t.SetApartmentState(ApartmentState.STA);
-                l_t.IsBackground = true;
-                l_t.Start();
-
-                frm_rechnung_erstellen l_frm = pr_f_formular(l_waechter);
+                frm_rechnung_erstellen l_frm = pr_f_neu_von(l_waechter, l_vorlage);
                 try
                 {
                     l_waechter.p_speichern.Enqueue(l_datei);

@@ -463,41 +463,35 @@ namespace pelronor.Tests
             string l_datei = Path.Combine(Path.GetTempPath(), "dialog_" + Guid.NewGuid().ToString("N") + ".xml");
             s2industries.ZUGFeRD.InvoiceDescriptor l_zgf = s2industries.ZUGFeRD.InvoiceDescriptor.Load(
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "viewer", "viewer_ubl.xml"));
-            using (Waechter l_waechter = new Waechter())
+            // saves through the format question, answered with l_format, and returns the file written
+            Func<pc_enum.xml_speichern_format, string, string> l_speichern = (l_argument, l_format) =>
             {
-                l_waechter.p_format = "ZUGFeRD";
-                l_waechter.p_datei = l_datei;
-                bool l_ok = false;
-                Thread l_thread = new Thread(() => l_ok = cls_datei.p_f_e_rechnung_speichern(l_zgf, pc_enum.xml_speichern_format.Individuell)) { IsBackground = true };
-                l_thread.SetApartmentState(ApartmentState.STA);
-                l_thread.Start();
-                Assert.True(l_thread.Join(30000));
+                using (Waechter l_waechter = new Waechter())
+                {
+                    l_waechter.p_format = l_format;
+                    l_waechter.p_datei = l_datei;
+                    Thread l_thread = new Thread(() => cls_datei.p_f_e_rechnung_speichern(l_zgf, l_argument)) { IsBackground = true };
+                    l_thread.SetApartmentState(ApartmentState.STA);
+                    l_thread.Start();
+                    Assert.True(l_thread.Join(30000));
 
-                pr_v_protokoll(l_waechter);
-                lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
-            }
-            Assert.True(File.Exists(l_datei));
-            string l_xml = File.ReadAllText(l_datei);
+                    pr_v_protokoll(l_waechter);
+                    lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
+                }
+                Assert.True(File.Exists(l_datei));
+                string l_inhalt = File.ReadAllText(l_datei);
+                File.Delete(l_datei);
+                return l_inhalt;
+            };
+
+            string l_xml = l_speichern(pc_enum.xml_speichern_format.Individuell, "ZUGFeRD");
             Assert.Contains("CrossIndustryInvoice", l_xml);
             Assert.Contains(l_zgf.InvoiceNo, l_xml);
-            File.Delete(l_datei);
 
             // no format from the caller ("Rechnung speichern unter"): the INI's Individuell asks it too
-            using (Waechter l_waechter = new Waechter())
-            {
-                l_waechter.p_format = "XRechnung";
-                l_waechter.p_datei = l_datei;
-                Thread l_thread = new Thread(() => cls_datei.p_f_e_rechnung_speichern(l_zgf, pc_enum.xml_speichern_format.none)) { IsBackground = true };
-                l_thread.SetApartmentState(ApartmentState.STA);
-                l_thread.Start();
-                Assert.True(l_thread.Join(30000));
-                pr_v_protokoll(l_waechter);
-                lock (l_waechter.p_meldungen) { Assert.Contains("Format: XRechnung (UBL) / ZUGFeRD (CII)", l_waechter.p_meldungen); }
-            }
-            l_xml = File.ReadAllText(l_datei);
+            l_xml = l_speichern(pc_enum.xml_speichern_format.none, "XRechnung");
             Assert.Contains("urn:oasis:names:specification:ubl:schema:xsd:Invoice-2", l_xml);
             Assert.Contains(l_zgf.InvoiceNo, l_xml);
-            File.Delete(l_datei);
         }
 
         [Fact]
